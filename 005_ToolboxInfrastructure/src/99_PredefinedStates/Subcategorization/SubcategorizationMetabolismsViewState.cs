@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using System.Windows.Media;
+using RENDALOR.Localization;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using RENDALOR.UI.WPF.Tools.Decorators.Models;
+using RENDALOR.UI.WPF.Tools.Models;
+using Toolbox.Infrastructure.Properties;
+
+namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Subcategorization
+{
+    public class SubcategorizationMetabolismsViewState : PredefinedMetabolismsMasterViewState
+    {
+        private static readonly Dictionary<OutcomeType, Brush> BrushDictionary = new Dictionary<OutcomeType, Brush>()
+        {
+            {OutcomeType.Converges, Brushes.Green},
+            {OutcomeType.ImprovesStatistic, Brushes.Cyan},
+            {OutcomeType.DoesNotImproveStatistic, Brushes.Yellow},
+            {OutcomeType.PredictionNotPossible, Brushes.Red},
+            {OutcomeType.Applied, Brushes.Gray},
+        };
+
+        static SubcategorizationMetabolismsViewState()
+        {
+            foreach (var brush in BrushDictionary.Values)
+            {
+                brush.Freeze();
+            }
+        }
+
+        private Brush GetItemStyle(object item)
+        {
+            TwoTierStatisticsItemContainer sContainer = item as TwoTierStatisticsItemContainer;
+            if (sContainer == null) return null;
+
+            if (sContainer.Name == Lang.ResourceManager.Translate("DoNotAccountMetabolism")) return null;
+            
+            if (sContainer.GroupingQualifiers[QualifierConstants.IsUsed]) return BrushDictionary[OutcomeType.Applied];
+            if (!(bool)sContainer.GroupingQualifiers[QualifierConstants.IsValid]) return BrushDictionary[OutcomeType.PredictionNotPossible];
+            if (!(bool)sContainer.GroupingQualifiers[QualifierConstants.ImprovesStatistics]) return BrushDictionary[OutcomeType.DoesNotImproveStatistic];
+
+            if (sContainer.GroupingQualifiers[QualifierConstants.IsAcceptable]) return BrushDictionary[OutcomeType.Converges];
+            if (sContainer.GroupingQualifiers[QualifierConstants.ImprovesStatistics]) return BrushDictionary[OutcomeType.ImprovesStatistic];
+            return null;
+        }
+
+        private bool FilterRequiredMetabolisms(object item)
+        {
+            TwoTierStatisticsItemContainer sContainer = item as TwoTierStatisticsItemContainer;
+
+            if (sContainer == null)
+                return false;
+
+            MetabolismToolboxObjectInfo asMetabolism = sContainer.ToolboxObject as MetabolismToolboxObjectInfo;
+
+            if (asMetabolism != null && asMetabolism.Caption == Lang.ResourceManager.Translate("DoNotAccountMetabolism"))
+                return true;
+
+            return sContainer.GroupingQualifiers[QualifierConstants.ImprovesStatistics];
+        }
+    }
+}

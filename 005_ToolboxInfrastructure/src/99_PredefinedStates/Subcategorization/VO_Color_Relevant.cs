@@ -1,0 +1,43 @@
+using RENDALOR.UI.WPF.Tools.Decorators.Models;
+using RENDALOR.Utilities.Excetions;
+using System;
+using System.Threading.Tasks;
+
+namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
+{
+    public class VO_Color_Relevant : MasterViewHighlightOption
+    {
+        private readonly ViewByRelevancyCore _QualifierViewByRelevancyCore;
+
+        public override async Task OnActivated(bool activatedByUser)
+        {
+            _QualifierViewByRelevancyCore.IsActive = true;
+
+            await base.OnActivated(activatedByUser);
+
+            await _QualifierViewByRelevancyCore.OnActivated(activatedByUser);
+        }
+
+        public override void OnDeactivated()
+        {
+            _QualifierViewByRelevancyCore.IsActive = false;
+
+            base.OnDeactivated();
+        }
+
+        public override bool HasLegend
+        {
+            get { return true; }
+        }
+
+        public override RENDALOR.UI.WPF.Tools.Models.Legend GetLegend()
+        {
+            return _QualifierViewByRelevancyCore.GetLegend();
+        }
+
+        public override System.Windows.Media.Brush GetItemStyle(object x)
+        {
+            return _QualifierViewByRelevancyCore.GetItemStyle(x);
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using RENDALOR.UI.WPF.Tools;
+using RENDALOR.UI.WPF.Tools.Decorators.Models;
+using RENDALOR.UI.WPF.Tools.Models;
+using RENDALOR.UI.WPF.Windows;
+using RENDALOR.Utilities;
+using RENDALOR.UI.Localization;
+using System.Windows.Media;
+using Toolbox.Client.Declarations.Profilers;
+using Toolbox.Client.Declarations.QueryResults;
+using Toolbox.General.Objects.Profiling;
+using Toolbox.General.Parsing.Predefined;
+using Toolbox.Parser.Harmonized.DocumentModel;
+using Toolbox.General.Objects.Metabolism;
+using Toolbox.Shared.Feature.Grouping.Metabolism;
+using Toolbox.Client.Enums;
+using Toolbox.Client.Declarations.QueryObjects.General;
+using Toolbox.Client.Declarations.QueryObjects.Profilers;
+using Toolbox.Client.Declarations.QueryObjects.Simulators;
+using Toolbox.Client.Declarations.Subcategorization;
+using Toolbox.General.QueryDefinitions;
+using Toolbox.General.Objects.Identification;
+using Toolbox.Shared.Feature.Grouping.Profilers;
+using Toolbox.Infrastructure.Declarations.QueryObjects;
+using Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Subcategorization;
+
+namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Profilers
+{
+    public class HighlightProfilesByOutcomeOption : MasterViewHighlightOption
+    {
+        private static readonly Dictionary<OutcomeType, Brush> BrushDictionary = new Dictionary<OutcomeType, Brush>()
+                                                                                    {
+                                                                                        {OutcomeType.Converges, Brushes.Green},
+                                                                                        {OutcomeType.ImprovesStatistic, Brushes.Cyan},
+                                                                                        {OutcomeType.DoesNotImproveStatistic, Brushes.Yellow},
+                                                                                        {OutcomeType.PredictionNotPossible, Brushes.Red},
+                                                                                        {OutcomeType.Applied, Brushes.Gray},
+                                                                                    };
+        static HighlightProfilesByOutcomeOption()
+        {
+            foreach (var brush in BrushDictionary.Values)
+            {
+                brush.Freeze();
+            }
+        }
+
+        private Color GetBrushByOutcome(OutcomeType outcome) => ((SolidColorBrush)BrushDictionary[outcome]).Color;
+        
+
+        public HighlightProfilesByOutcomeOption()
+            : base("Outcome", null)
+        {
+            PRQL = 1;
+        }
+        public override bool HasLegend
+        {
+            get { return true; }
+        }
+        public override Legend GetLegend()
+        {
+            var l = new Legend();
+            l.Description = Name;
+
+            l.Items = new List<LegendInfo>()
+            {
+                new ColorLegendInfo("Converges",GetBrushByOutcome(OutcomeType.Converges)),
+                new ColorLegendInfo("Improves statistic", GetBrushByOutcome(OutcomeType.ImprovesStatistic)),
+                new ColorLegendInfo("Does not improve statistic", GetBrushByOutcome(OutcomeType.DoesNotImproveStatistic)),
+                new ColorLegendInfo("Prediction not suitable", GetBrushByOutcome(OutcomeType.PredictionNotPossible)),
+                new ColorLegendInfo("Applied or Doesn't modify state", GetBrushByOutcome(OutcomeType.Applied)),
+            };
+
+            return l;
+        }
+        public override Brush GetItemStyle(object item)
+        {
+            TwoTierStatisticsItemContainer sContainer = item as TwoTierStatisticsItemContainer;
+            if (sContainer == null) return null;
+            if (((bool)sContainer.GroupingQualifiers["IsUsed"])) return BrushDictionary[OutcomeType.Applied]; 
+
+            if (!((bool)sContainer.GroupingQualifiers["IsValid"])) return BrushDictionary[OutcomeType.PredictionNotPossible];
+            if (!((bool)sContainer.GroupingQualifiers["ImprovesStatistics"])) return BrushDictionary[OutcomeType.DoesNotImproveStatistic];
+
+            if (((bool)sContainer.GroupingQualifiers[QualifierConstants.IsAcceptable])) return BrushDictionary[OutcomeType.Converges];
+            if (((bool)sContainer.GroupingQualifiers["ImprovesStatistics"])) return BrushDictionary[OutcomeType.ImprovesStatistic];
+            return null;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using RENDALOR.UI.WPF.Tools;
+using RENDALOR.UI.WPF.Tools.Decorators.Models;
+using RENDALOR.UI.WPF.Windows;
+using RENDALOR.Utilities;
+using RENDALOR.Utilities.Excetions;
+using Toolbox.Client.Services.Text;
+using Toolbox.General.Objects.Profiling;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using Toolbox.Infrastructure.Properties;
+using RENDALOR.Localization;
+
+namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
+{
+    public class VO_Group_Category : MasterViewGroupOption
+    {
+        public override IEnumerable<string> GetGroupsForItem(object item)
+        {
+            TwoTierSelectionExtendedItem asSTsmp = item as TwoTierSelectionExtendedItem;
+
+            // "Do not account metabolism" gets no group
+            if (asSTsmp.Name == Lang.ResourceManager.Translate("DoNotAccountMetabolism"))
+                return null;
+
+            if (!string.IsNullOrEmpty(asSTsmp.Category))
+                return new[] { asSTsmp.Category };
+
+            ToolboxObjectInfo asToolboxObject = asSTsmp.ToolboxObject;
+
+            if (asToolboxObject is ProfilerToolboxObjectInfo)
+            {
+                return new[] { EnCategoryHelper.AsString((asToolboxObject as ProfilerToolboxObjectInfo).ProfilerType) };
+            }
+            if (asToolboxObject is MetabolismToolboxObjectInfo)
+            {
+                return new[] { (asToolboxObject as MetabolismToolboxObjectInfo).IsObserved ? Lang.ResourceManager.Translate("Simulators.Documented") : Lang.ResourceManager.Translate("Simulators.Simulated") };
+            }
+            return null;
+        }
+
+        public override object GetGroupSortingQuanta(string @group)
+        {
+            return _groupOrder.IndexOf(group);
+        }
+
+        private readonly List<string> _groupOrder = new List<string>();
+    }
+}

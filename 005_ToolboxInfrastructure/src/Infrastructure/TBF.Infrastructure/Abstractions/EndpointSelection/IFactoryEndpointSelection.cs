@@ -1,0 +1,10 @@
+using System;
+
+namespace Toolbox.Infrastructure.EndpointSelection
+{
+    public interface IFactoryEndpointSelection
+    {
+        IEndpointSelectionDialog Create(Version version);
+        IEndpointSelectionDialog CreateLatest();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Toolbox.Infrastructure
+{
+    public interface IMainDataMatrix
+    {
+        Declarations.DataMatrixCell SelectedCell { get; }
+
+        IDataMatrixSource DataSource { get; set; }
+    }
+}

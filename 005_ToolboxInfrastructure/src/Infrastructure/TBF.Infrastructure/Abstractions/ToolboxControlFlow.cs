@@ -1,0 +1,7 @@
+namespace Toolbox.Infrastructure
+{
+    public enum ToolboxControlFlow
+    {
+        Default, Scripting
+    }
+}

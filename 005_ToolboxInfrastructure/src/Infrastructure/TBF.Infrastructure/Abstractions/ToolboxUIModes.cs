@@ -1,0 +1,9 @@
+namespace Toolbox.Infrastructure
+{
+	public enum ToolboxUIModes
+	{
+        Indeterminate,
+		Simplified,
+		Complicated
+	}
+}

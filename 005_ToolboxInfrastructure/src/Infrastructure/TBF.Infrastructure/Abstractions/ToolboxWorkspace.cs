@@ -1,0 +1,11 @@
+using System;
+
+namespace Toolbox.Infrastructure
+{
+	[Flags]
+	public enum ToolboxWorkspace
+	{
+		User,
+		Developer
+	}
+}

@@ -1,0 +1,9 @@
+namespace Toolbox.Infrastructure
+{
+	public enum UIWorkflowType
+	{
+		Default,
+		KeepDocumentTreeVisible,
+		Simplified
+	}
+}

@@ -1,0 +1,12 @@
+using RENDALOR.UI.WPF.Tools.Decorators.Models;
+using System;
+
+namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
+{
+    public class MVS_MetaboliteDatabases : BasicTTSCMasterViewDecoratorState
+    {
+        public MVS_MetaboliteDatabases(Guid id = default) : base(id)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using RENDALOR.Toolbox.CS.Declarations.Session;
+
+namespace Toolbox.Infrastructure.Declarations;
+
+public interface IEndpointRelevancyController
+{
+    EndpointRelevancyOptions Options { get; set; }
+
+}

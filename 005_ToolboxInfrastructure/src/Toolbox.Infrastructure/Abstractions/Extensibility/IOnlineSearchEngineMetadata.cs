@@ -1,0 +1,7 @@
+namespace Toolbox.Infrastructure.Extensibility
+{
+    public interface IOnlineSearchEngineMetadata
+    {
+        SearchEngineCapabilities[] Capabilities { get; }
+    }
+}

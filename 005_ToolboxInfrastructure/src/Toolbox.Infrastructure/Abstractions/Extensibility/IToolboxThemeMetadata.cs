@@ -1,0 +1,8 @@
+namespace Toolbox.Infrastructure.Extensibility
+{
+    public interface IToolboxThemeMetadata
+    {
+        string Name { get; }
+        string ResourceDictionaryPath { get; }
+    }
+}

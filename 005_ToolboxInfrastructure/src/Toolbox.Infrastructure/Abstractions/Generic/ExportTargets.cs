@@ -1,0 +1,9 @@
+namespace Toolbox.Infrastructure.Generic
+{
+    public enum GapFillingExportTargets
+    {
+        PDF,
+        PNG,
+        SVG
+    }
+}

@@ -1,0 +1,13 @@
+namespace Toolbox.Infrastructure.Generic
+{
+    public enum GapFillingViewType
+    {
+        Descriptors,
+        Prediction,
+        Adequacy,
+        CumulFreq,
+        Statistics,
+        Residuals,
+        Intercorrelation
+    }
+}

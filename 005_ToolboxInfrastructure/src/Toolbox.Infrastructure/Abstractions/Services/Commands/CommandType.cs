@@ -1,0 +1,7 @@
+namespace Toolbox.Infrastructure.Services
+{
+    public enum CommandType
+    {
+        Generic, Script
+    }
+}

@@ -1,0 +1,9 @@
+using System.ComponentModel;
+
+namespace Toolbox.Infrastructure.Services
+{
+    public interface IToolboxControlFlowService : INotifyPropertyChanged
+    {
+        ToolboxControlFlow CurrentControlFlow { get; set; }
+    }
+}

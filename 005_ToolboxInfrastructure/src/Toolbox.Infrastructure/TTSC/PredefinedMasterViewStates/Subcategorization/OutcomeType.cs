@@ -1,0 +1,11 @@
+namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Subcategorization
+{
+    public enum OutcomeType
+    {
+        Converges,
+        ImprovesStatistic,
+        DoesNotImproveStatistic,
+        PredictionNotPossible,
+        Applied
+    }
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using Toolbox.Client.Declarations.QueryResults;
+using RENDALOR.Toolbox.CS.Declarations.Results;
+using Toolbox.Client.Declarations.QueryObjects;
+using Toolbox.Client.Declarations.QueryObjects.Predicitons;
+using Toolbox.Client.Declarations.QueryResults.Predictions;
+using RENDALOR.Toolbox.CS.Declarations.Tools;
+
+namespace Toolbox.Infrastructure.Tools
+{
+    public static class DataMatrixTools
+    {
+        public static List<ToolboxDataPointResult> GetPredictionsFromSelectedCell(Infrastructure.Declarations.DataMatrixCell selectedCell)
+        {
+            var results = selectedCell.ResultProducer.GetResults(selectedCell.Chemical, selectedCell.AggregatedData);
+
+            var predictions = new List<ToolboxDataPointResult>();
+            if (results == null)
+                return predictions;
+
+            foreach (var result in results)
+            {
+                if (result is ToolboxDataPointResult dp && dp.IsPredictionResult())
+                {
+                    predictions.Add(dp);
+                }
+            }
+
+            return predictions;
+        }
+    }
+}

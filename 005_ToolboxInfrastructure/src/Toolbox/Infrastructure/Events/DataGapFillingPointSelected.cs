@@ -1,0 +1,9 @@
+using Prism.Events;
+using Toolbox.Infrastructure.Events.EventArgs;
+
+namespace Toolbox.Infrastructure.Events
+{
+    public class DataGapFillingPointSelected: PubSubEvent<GapFillingPointSelectedArgs>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Prism.Events;
+using Toolbox.Client.Declarations;
+
+namespace Toolbox.Infrastructure.Events
+{
+   public class DocumentTreeSelectedDocumentChangedEvent : PubSubEvent<IDocument>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Toolbox.Infrastructure.Events.EventArgs
+{
+    public class GapFillingPointSelectedArgs : EventArgsBase
+    {
+    }
+}

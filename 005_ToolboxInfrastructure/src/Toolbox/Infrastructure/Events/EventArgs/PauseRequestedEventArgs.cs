@@ -1,0 +1,7 @@
+namespace Toolbox.Infrastructure.Events.EventArgs
+{
+    public class PauseRequestedEventArgs : EventArgsBase
+    {
+        
+    }
+}

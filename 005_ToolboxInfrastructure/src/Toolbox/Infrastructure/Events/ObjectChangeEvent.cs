@@ -1,0 +1,9 @@
+using Prism.Events;
+using Toolbox.Client.Declarations.Events;
+
+namespace Toolbox.Infrastructure.Events
+{
+    public class ObjectChangeEvent : PubSubEvent<ToolboxObjectChangeEventArgs>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Prism.Events;
+using Toolbox.Infrastructure.Ribbon;
+namespace Toolbox.Infrastructure.Events
+{
+    public class RibbonSelectedTabChangedEvent : PubSubEvent<IRibbonTab>
+    {
+    }
+}

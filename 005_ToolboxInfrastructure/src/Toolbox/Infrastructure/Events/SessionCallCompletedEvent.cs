@@ -1,0 +1,10 @@
+using Prism.Events;
+using Toolbox.Client.Declarations.Events;
+
+namespace Toolbox.Infrastructure.Events
+{
+    public class SessionCallCompletedEvent : PubSubEvent<SessionCallCompletedEventArgs>
+    {
+        
+    }
+}

@@ -1,0 +1,6 @@
+using Prism.Events;
+
+namespace Toolbox.Infrastructure.Events
+{
+    public class SubcategorizationDialogClosedEvent : PubSubEvent{}
+}

@@ -1,0 +1,9 @@
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using Prism.Events;
+using Toolbox.Client.Declarations.Events;
+
+namespace Toolbox.Infrastructure.Events
+{
+    public class ToolboxClientListChangedEvent : PubSubEvent<ListStateChangedEventArgs>
+    {}
+}

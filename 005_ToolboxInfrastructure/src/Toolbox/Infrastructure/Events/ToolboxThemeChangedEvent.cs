@@ -1,0 +1,8 @@
+using Prism.Events;
+
+namespace Toolbox.Infrastructure.Events
+{
+    public class ToolboxThemeChangedEvent : PubSubEvent<string>
+    {
+    }
+}

@@ -1,0 +1,459 @@
+using Reusable;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using Prism.Commands;
+using Prism.Events;
+using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.DataStructures;
+using Toolbox.Client.Declarations.Events;
+using Toolbox.Docking.Client.Services;
+using Toolbox.Infrastructure;
+using Toolbox.Infrastructure.Declarations;
+using Toolbox.Infrastructure.MenuContexts;
+using Toolbox.Infrastructure.Ribbon;
+using Toolbox.Infrastructure.Services;
+using Toolbox.Infrastructure.Views;
+using Toolbox.Modules.DataMatrix;
+using Toolbox.Modules.Input.Dialogs.ColorLeged;
+using Toolbox.Modules.Input.Helpers;
+using Toolbox.Shared;
+using RENDALOR.Controls;
+using RENDALOR.Localization;
+using RENDALOR.Tools.Commands;
+using RENDALOR.TransversalDataTypes;
+using RENDALOR.UI.WPF;
+using RENDALOR.UI.WPF.Tools.Commands;
+
+namespace Toolbox.Modules.Input
+{
+	/// <summary>
+	/// Manages all <b>business logic</b> of Toolbox Input Module
+	/// </summary>
+	public partial class InputModuleController : ICurrentUIStateService, IInputModuleController, IMenuItemsProvider<DM_DepictionCellContext>
+	{
+		static InputModuleController()
+		{
+			manGSWbfclu = "General_Recent_UsedFiles";
+		}
+
+		#region Ribbon Commands
+
+		#region General settings tab 
+
+		public DelegateCommand SearchByNameCommand
+		{
+			get { return d7KGJhxStfH; }
+			private set { d7KGJhxStfH = value; }
+		}
+		public DelegateCommand SearchByStructureCommand
+		{
+			get { return jaJGJckbe0G; }
+			private set { jaJGJckbe0G = value; }
+		}
+		public DelegateCommand SearchBySubstructureCommand
+		{
+			get { return EfyGJnXiEh5; }
+			private set { EfyGJnXiEh5 = value; }
+		}
+		public DelegateCommand OpenFileCommand
+		{
+			get { return cYHGJKCgCLs; }
+			private set { cYHGJKCgCLs = value; }
+		}
+
+		#endregion
+
+		public DelegateCommand InterruptCurrentTaskCommand
+		{
+			get { return zyJGJDqkH4E; }
+			private set { zyJGJDqkH4E = value; }
+		}
+
+		#endregion
+
+		#region Input Tab 
+
+		public DelegateCommand InputChemicalCommand
+		{
+			get { return dueGJsMUXea; }
+			private set { dueGJsMUXea = value; }
+		}
+		public DelegateCommand InputMixtureCommand
+		{
+			get { return AJ1GJSKSnOD; }
+			private set { AJ1GJSKSnOD = value; }
+		}
+		public DelegateCommand QuerySearchCommand
+		{
+			get { return lBaGJJwFj1c; }
+			private set { lBaGJJwFj1c = value; }
+		}
+		public DelegateCommand IUCLIDSimpleSearchCommand
+		{
+			get { return pYVGJj88FMO; }
+			private set { pYVGJj88FMO = value; }
+		}
+		public DelegateCommand IUCLIDAdvancedSearchCommand
+		{
+			get { return vFvGJ7Zo18W; }
+			private set { vFvGJ7Zo18W = value; }
+		}
+
+		#endregion
+
+		#region Import Tab 
+
+		public DelegateCommand SelectFromFileCommand
+		{
+			get { return jZdGJttJ2ad; }
+			private set { jZdGJttJ2ad = value; }
+		}
+		public DelegateCommand SelectFromLastUsedFilesCommand
+		{
+			get { return U2SGJ4YDUcj; }
+			private set { U2SGJ4YDUcj = value; }
+		}
+		public DelegateCommand SelectFromLastUsedChemicalsCommand
+		{
+			get { return KyeGJYfd3NX; }
+			private set { KyeGJYfd3NX = value; }
+		}
+		public DelegateCommand SelectFromExampleFolderCommand
+		{
+			get { return a5bGJPxPlad; }
+			private set { a5bGJPxPlad = value; }
+		}
+
+		#endregion
+
+		#region Edit Tab 
+
+		public DelegateCommand UndoCommand
+		{
+			get { return HOFGJuu1vh3; }
+			private set { HOFGJuu1vh3 = value; }
+		}
+		public DelegateCommand RedoCommand
+		{
+			get { return MymGJxP8kSy; }
+			private set { MymGJxP8kSy = value; }
+		}
+
+		#endregion
+
+		#region Results Tab
+		public DelegateCommand AboutCommand
+		{
+			get { return sEbGJ2AKPrZ; }
+			private set { sEbGJ2AKPrZ = value; }
+		}
+
+		public ParameterCommand SelectTargetEndpointCommand
+		{
+			get { return ufBGJruG1m7; }
+			private set { ufBGJruG1m7 = value; }
+		}
+		#endregion
+
+		public IEventAggregator EventAggregator
+		{
+			get
+			{
+				return smFGJUtQXqG;
+			}
+			set
+			{
+				smFGJUtQXqG = value;
+			}
+		}
+
+		public IToolboxCommandInvokeService CommandInvokeService
+		{
+			get
+			{
+				return pMgGJBDv8oT;
+			}
+			private set
+			{
+				pMgGJBDv8oT = value;
+			}
+		}
+
+		private void InputModuleController_ActiveChemicalListChanged(IChemicalList activeList)
+		{
+			InitializeCommandStates(activeList);
+			SubscribeToListChanges(activeList);
+			SetColorModeForActiveList();
+		}
+
+		private void SubscribeToListChanges(IChemicalList activeList)
+		{
+			if (n4OGSwWkiIG != null)
+			{
+				n4OGSwWkiIG.StateChanged -= _activeChemicalList_StateChanged;
+			}
+
+			n4OGSwWkiIG = activeList;
+
+			if (n4OGSwWkiIG != null)
+			{
+				n4OGSwWkiIG.StateChanged += _activeChemicalList_StateChanged;
+			}
+		}
+
+		private void _activeChemicalList_StateChanged(object sender, ListStateChangedEventArgs e)
+		{
+			if (e.Operation == ListOperation.TargetEndpointChanged)
+			{
+				SetColorModeForActiveList();
+			}
+		}
+
+		private void SetColorModeForActiveList()
+		{
+			var endpointName = n4OGSwWkiIG?.TargetEndpoint?.Producer != null 
+				? Properties.Lang.ResourceManager.Translate("VO_TargetEndpoint") 
+				: Properties.Lang.ResourceManager.Translate("VO_SelectedEndpoint");
+
+			CommandInvokeService.Invoke(ToolboxConstants.IC_GroupProfilersAndMetabolismsByChanitaEtAl, null);
+
+			CommandInvokeService.Invoke(ToolboxConstants.IC_ColorProfilesBy, endpointName);
+			CommandInvokeService.Invoke(ToolboxConstants.IC_ColorMetabolismsBy, endpointName);
+			CommandInvokeService.Invoke(ToolboxConstants.IC_ColorDatabasesBy, endpointName);
+
+			CommandInvokeService.Invoke(ToolboxConstants.IC_ColorGroupingMethodsBy, endpointName);
+			CommandInvokeService.Invoke(ToolboxConstants.IC_GroupGroupingMethodsByChanitaEtAl, null);
+			CommandInvokeService.Invoke(ToolboxConstants.IC_ColorGroupingMethodsBy, endpointName);
+		}
+
+		private void InitializeCommandStates(IChemicalList activeList)
+		{
+			NotificationService?.ClearAll();
+			if (activeList != null)
+			{
+				var hints = activeList.HelpBits.ToList();
+				if (!hints.Any())
+				{
+					return;
+				}
+				var root = new ToolboxUiState(activeList,(IResultProducer) activeList.TargetEndpoint.Producer,
+										activeList.TargetEndpoint.RelevantProducers.Cast<IResultProducer>().ToList(), null);
+
+				foreach (var h in hints)
+				{
+					NotificationService.Notify(HelpBitHelper.CreateNotification(h, root));
+				}
+			}
+		}
+
+        #region IMenuItemsProvider implementations
+
+        public DM_DepictionCellContext Context
+        {
+            get
+            {
+                return uUrGJHCPdyX;
+            }
+            set
+            {
+                uUrGJHCPdyX = value;
+            }
+        }
+
+        public int Order => 16;
+
+        public IEnumerable<object> MenuItems
+        {
+            get
+            {
+                var mainItem = new MenuItem { Header = Properties.Lang.ResourceManager.Translate("MenuItem.AddInCategory") };
+ 
+                var segmentedCommand = new ActionCommand(() => UpdateDepictionCellContext(InputMethod.CAS));
+                ShortcutService.RegisterShortcut(segmentedCommand, Key.F4, ModifierKeys.Shift);
+                mainItem.Items.Add(new MenuItem 
+                {
+                    Header = "CAS#", 
+                    Command = segmentedCommand,
+                    InputGestureText = "Shift+F4",
+                    Icon = MenuItemsIconProvider.GetMenuItemIcon("CAS#")
+                });
+
+                segmentedCommand = new ActionCommand(() => UpdateDepictionCellContext(InputMethod.Name));
+                ShortcutService.RegisterShortcut(segmentedCommand, Key.F5, ModifierKeys.Shift);
+                mainItem.Items.Add(new MenuItem
+                {
+                    Header = Properties.Lang.ResourceManager.Translate("MenuItem.Name"),
+                    Command = segmentedCommand,
+                    InputGestureText = "Shift+F5",
+                    Icon = MenuItemsIconProvider.GetMenuItemIcon("Name")
+                });
+
+                segmentedCommand = new ActionCommand(() => UpdateDepictionCellContext(InputMethod.SMILES));
+                ShortcutService.RegisterShortcut(segmentedCommand, Key.F6, ModifierKeys.Shift);
+                mainItem.Items.Add(new MenuItem
+                {
+                    Header = Properties.Lang.ResourceManager.Translate("MenuItem.Structure"),
+                    Command = segmentedCommand,
+                    InputGestureText = "Shift+F6",
+                    Icon = MenuItemsIconProvider.GetMenuItemIcon("Structure")
+                });
+                
+                segmentedCommand = new ActionCommand(() => UpdateDepictionCellContext(InputMethod.Database));
+                ShortcutService.RegisterShortcut(segmentedCommand, Key.F8, ModifierKeys.Shift);
+                mainItem.Items.Add(new MenuItem
+                {
+                    Header = Properties.Lang.ResourceManager.Translate("MenuItem.DatabaseSelect"),
+                    Command = segmentedCommand,
+                    InputGestureText = "Shift+F8",
+                    Icon = MenuItemsIconProvider.GetMenuItemIcon("Select from Database")
+                });
+
+                segmentedCommand = new ActionCommand(() => UpdateDepictionCellContext(InputMethod.MetaboliteDatabase));
+                mainItem.Items.Add(new MenuItem
+                {
+                    Header = Properties.Lang.ResourceManager.Translate("MenuItem.MetaboliteDatabaseSelect"),
+                    Command = segmentedCommand,
+                    Icon = MenuItemsIconProvider.GetMenuItemIcon("Select from Database")
+                });
+
+                mainItem.Items.Add(new MenuItem
+                {
+                    Header = Properties.Lang.ResourceManager.Translate("MenuItem.InventorySelect"),
+                    Command = new ActionCommand(() => UpdateDepictionCellContext(InputMethod.Inventory)),
+                    Icon = MenuItemsIconProvider.GetMenuItemIcon("Select from Inventory")
+                });
+                
+                mainItem.Items.Add(new MenuItem
+                {
+                    Header = Properties.Lang.ResourceManager.Translate("MenuItem.FileSelect"),
+                    Command = new ActionCommand(() => UpdateDepictionCellContext(InputMethod.File)),
+                    Icon = MenuItemsIconProvider.GetMenuItemIcon("Select from File")
+                });
+                mainItem.Items.Add(new MenuItem
+                {
+                    Header = Properties.Lang.ResourceManager.Translate("MenuItem.Substructure"),
+                    Command = new ActionCommand(() => UpdateDepictionCellContext(InputMethod.SMARTS)),
+                    Icon = MenuItemsIconProvider.GetMenuItemIcon("Substructure")
+                });
+                mainItem.Items.Add(new MenuItem
+                {
+                    Header = Properties.Lang.ResourceManager.Translate("MenuItem.Substance"),
+                    Command = new ActionCommand(() => UpdateDepictionCellContext(InputMethod.Substance)),
+                    Icon = MenuItemsIconProvider.GetMenuItemIcon("Substance")
+                });
+
+                return new []{ mainItem };
+            }
+        }
+        
+        private async void UpdateDepictionCellContext(InputMethod method)
+        {
+            if (Context == null)
+            {
+                return;
+            }
+
+            var (wasSuccessful, chemical) = await DialogService.GetChemicalForDepictionContextSpecifiedInputMethod(Context, method);
+            if (!wasSuccessful)
+            {
+                return;
+            }
+
+            Context.ChemicalToModify.SetProperty(chemical);
+            EventAggregator.GetEvent<CommandExecutionTriggeredEvent>().Publish(new ToolboxCommandArgs("UpdateVisualization"));
+        }
+
+        #endregion
+
+		#region Commands
+
+		#region Input Ribbon Tabs functionality
+
+		private void InputChemical(object ignore = null)
+		{
+			if(!AhvGJ1YLdig)
+			{
+				var dlg = ToolboxColorLegendDialog.SimpleLegend();
+
+				if(((ITbDialogService)DialogService).ShowDialog(dlg, WindowStartupLocation.CenterOwner))
+				{
+					if(dlg.ShouldSkipLegend)
+					{
+						AhvGJ1YLdig = dlg.CanSkipLegend;
+					}
+				}
+			}
+		}
+
+		private void InputMixture(object ignore)
+		{
+			var dlg = ToolboxColorLegendDialog.FullLegend();
+
+			((ITbDialogService)DialogService).ShowDialog(dlg, WindowStartupLocation.CenterOwner);
+		}
+
+        public async Task<Tuple<IChemicalList, List<int>, bool>> GetListWithSearchBySmilesResults(string smiles, bool displaySelectionDialog, bool calledFromSui = false)
+        {
+            BaseStructure structureRep = null;
+
+            try
+            {
+                structureRep = new BaseStructure(smiles, SMILES.Unspecific) { Modified = BaseStructureStates.OriginalInput, Index = 1 };
+            }
+            catch (Exception ex)
+            {
+                ex.HandleInDebugMode("Structure reading from clipboard", "Building structure representation");
+
+                return null;
+            }
+            return await GetListWithSearchBySmilesResults(new List<BaseStructure> { structureRep }, displaySelectionDialog, calledFromSui);
+        }
+        #endregion
+
+		#region Documents
+
+		private async void CloseDocument(object x)
+		{
+			await CloseDocumentAsync(x as IDocument);
+		}
+
+		private async void SaveDocument(object x)
+		{
+			await SaveDocumentAsync(x as IDocument);
+		}
+
+		#endregion
+
+		/// <summary>
+		/// Opens the query tool in order to search for chemicals.
+		/// </summary>
+		private void QuerySearch()
+		{
+			InputQueryToolCommandHelper(new InvokeQueryToolArgs());
+		}
+
+		/// <summary>
+		/// Searches for IUCLID entries.
+		/// </summary>
+		private void IUCLIDSimpleSearch()
+		{
+			IUCLIDSearchDialogInputHelper(new InvokeQueryToolArgs(), IUCLIDSearchMode.Simple);
+		}
+		
+		/// <summary>
+		/// Searches for IUCLID entries.
+		/// </summary>
+		private void IUCLIDAdvancedSearch()
+		{
+			IUCLIDSearchDialogInputHelper(new InvokeQueryToolArgs(), IUCLIDSearchMode.Advanced);
+		}
+
+		#endregion
+
+	}
+}

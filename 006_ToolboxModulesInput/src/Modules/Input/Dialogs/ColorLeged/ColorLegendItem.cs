@@ -1,0 +1,4 @@
+namespace Toolbox.Modules.Input.Dialogs.ColorLeged
+{
+    public interface IColorLegendItem { string Name { get; } }
+}

@@ -1,0 +1,54 @@
+using System.Windows.Controls;
+using Toolbox.General;
+using RENDALOR.UI.WPF.Tools.Dialogs;
+
+namespace Toolbox.Modules.Input.Dialogs.Document
+{
+    /// <summary>
+    /// Interaktionslogik für DefineNewDocumentDialog.xaml
+    /// </summary>
+    public partial class DefineNewDocumentDialog : OkCancelDialog
+    {
+        private string _DesiredName;
+        public string DesiredName
+        {
+            get { return _DesiredName; }
+            set { _DesiredName = value; }
+        }
+
+        public bool AccountStereo
+        {
+            get { return AccountStereoButton.IsChecked.Value; }
+        }
+
+        public StereoMode Mode
+        {
+            get { return GetStereoMode(); }
+        }
+
+        private StereoMode GetStereoMode()
+        {
+            if (AccountStereoButton.IsChecked.Value) { return StereoMode.RECOGNIZE_AND_RECORD_STEREOISOMERS; }
+            if (AccountTautomerismButton.IsChecked.Value) { return StereoMode.ACCOUNT_FOR_TAUTOMERISM; }
+            return StereoMode.IGNORE_STEREOISOMERS;
+        }
+
+        public DefineNewDocumentDialog(string suggestedName = "")
+        {
+            InitializeComponent();
+
+            this.RequestConfirmOnExit = false;
+            this.DesiredName = suggestedName;
+            this.DataContext = this;
+
+            this.Loaded += OnWindowLoaded;
+        }
+
+        private void OnWindowLoaded(object sender, System.Windows.RoutedEventArgs e)
+        {
+            DesiredNameTextBox.SelectAll();
+            DesiredNameTextBox.Focus();
+        }
+
+    }
+}

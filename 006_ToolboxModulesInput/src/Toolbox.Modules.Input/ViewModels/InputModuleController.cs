@@ -1,0 +1,125 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using RENDALOR.UI.WPF.Tools.Dialogs;
+using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.DataStructures;
+using Toolbox.General.Substance.QA;
+using Toolbox.Infrastructure;
+using Toolbox.Infrastructure.MenuContexts;
+using Toolbox.Infrastructure.Views;
+using Toolbox.Modules.Input.Declarations;
+
+namespace Toolbox.Modules.Input
+{
+    public partial class InputModuleController : ICurrentUIStateService,
+        IInputModuleController,
+        IMenuItemsProvider<DM_DepictionCellContext>
+    {
+        /// <summary>Adds or appends chemicals to the selected chemical list</summary>
+        /// <param name="method">Specification of the input method.</param>
+        public async void AddChemicalsToSelectedList(InputMethod method)
+        {
+            var targetChemList = DocumentTree.SelectedChemicalList;
+            if (targetChemList == null)
+                return;
+            var doc = targetChemList.Document;
+            #region Get new chemicals to be added
+
+            UISearchResult searchResult = null;
+            bool isTempList = false;
+            switch (method)
+            {
+                case InputMethod.Name:
+                    searchResult = await EditByCAS_SimpleForm_QuickAdd(doc);
+                    break;
+                case InputMethod.SMILES:
+                    searchResult = await EditByQuerySimpleForm(doc);
+                    break;
+                case InputMethod.SMARTS:
+                    searchResult = await EditByAdvancedSearch(doc);
+                    break;
+                case InputMethod.Substance:
+                    searchResult = await AddOrExtendBySubstance(doc, DefineSubstanceMode.Extend);
+                    break;
+                case InputMethod.Database:
+                    searchResult = await ShowDataSource_Select(doc, SubstanceSourceType.FastExternalDatabase);
+                    break;
+                case InputMethod.Inventory:
+                    searchResult = await ShowDataSource_Select(doc, SubstanceSourceType.Inventory);
+                    break;
+                case InputMethod.MetaboliteDatabase:
+                    searchResult = await ShowDataSource_Select(doc, SubstanceSourceType.ExternalToolboxMetabolizer);
+                    break;
+                case InputMethod.File:
+                    searchResult = await AddOrExtendByFile(new OpenFileParams()
+                                        {LoadOnlySelectedChems = true, NotifyOnSuccess = false});
+                    isTempList = true;
+                    break;
+                case InputMethod.CAS:
+                   searchResult = await EditByTextInput(doc);
+                   break;
+            }
+
+            #endregion
+            //add chemicals to the list, which is maintained by the content provider
+            if (searchResult != null)
+            {
+                await ClientProvider.Client.AddToCategoryAsync(targetChemList, searchResult);
+                //after the search results have been added, the temporary list can be deleted
+                if (isTempList)
+                {
+                    DeleteList(searchResult.ChemList);
+                    DocumentTree.SelectedChemicalList = targetChemList;
+                }
+            }
+        }
+
+        public async Task CloseDocument(IDocument exceptThis)
+        {
+            var collection = ClientProvider.Client.Documents.ToList();
+            try
+            {
+                TaskbarToplevelProgress = true;
+                foreach (var document in collection)
+                {
+                    if (document == exceptThis)
+                        continue;
+                    await CloseDocumentAsync(document);
+                }
+            }
+            finally
+            {
+                TaskbarToplevelProgress = false;
+                closeAllDialogButtons = DialogButtons.OK;
+            }
+            DocumentTree.SelectedChemicalList = null;
+            DocumentTree.SelectedDocument = exceptThis;
+        }
+
+        public async Task CloseDocumentAsync(IDocument document = null)
+        {
+            document = document ?? DocumentTree.SelectedDocument;
+            if (document == null || document.IsBusy)
+                return;
+            bool? accept;
+            try
+            {
+                isClosingDocument = true;
+                accept = await SaveDocumentOnCloseAsync(document);
+                if (accept == null)
+                    return;
+            }
+            finally
+            {
+                isClosingDocument = false;
+            }
+            await ClientProvider.Client.CloseDocumentAsync(document);
+            if (ClientProvider.Client.Documents.Count == 0)
+            {
+                DocumentTree.SelectedChemicalList = null;
+                DocumentTree.SelectedDocument = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,267 @@
+using RENDALOR.UI.WPF.Controls.Dialogs.StructureInput;
+using RENDALOR.Toolbox.CS.Declarations.Session;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch;
+using RENDALOR.UI.Tools;
+using RENDALOR.UI.WPF.Controls.MixtureEditor.Models;
+using Toolbox.Client.Declarations.Remote;
+using Toolbox.Modules.Input.Properties;
+using RENDALOR.UI.WPF.Controls.MixtureEditor;
+using RENDALOR.UI.Data.StructureView;
+using System.Collections.Generic;
+using Toolbox.Infrastructure;
+using Toolbox.Infrastructure.Views;
+using System;
+using System.Windows;
+using static Toolbox.Client.Declarations.DataStructures.DefineSubstanceMode;
+using Toolbox.General.Substance;
+using RENDALOR.Toolbox.CS.Declarations.QueryTool;
+using RENDALOR.Toolbox.CS.Remote;
+using Newtonsoft.Json.Linq;
+using System.Windows.Threading;
+using RENDALOR.UI.Tools.Services;
+using Toolbox.Docking.Client.Services;
+using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.DataStructures;
+using Toolbox.General.Substance.QA;
+using System.IO;
+using RENDALOR.UI.WPF.Controls.MixtureEditor.Models.SubstanceDefinition;
+using RENDALOR.UI.WPF.Controls.DataSelection.Models;
+using System.Drawing;
+using Toolbox.Infrastructure.MenuContexts;
+using PropertySectors;
+using Toolbox.Infrastructure.Events;
+using ConfigurationBuilder = RENDALOR.Tools.Configuration.ConfigurationBuilder;
+using System.Windows.Documents;
+using RENDALOR.UI.CDK.WPF.Controls.CDKStructureEditor;
+using Toolbox.Client.Declarations.DataStructures.DataMatrix;
+using static RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch.SessionInputSubstanceSearchParameter;
+using static Toolbox.Client.Declarations.DataStructures.Permissions.PermissionsConstants;
+using Toolbox.Modules.Input.Dialogs.SearchDialogs;
+using System.Threading.Tasks;
+using System.Linq;
+using static Toolbox.Modules.Input.SearchQueries.InputModuleControllerConstants;
+using static Toolbox.Client.Declarations.DataStructures.DocumentNodeMenuItems;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
+using Lamar;
+using RENDALOR.StructureMap2;
+using RENDALOR.UI.WPF.Controls.Dialogs.DataSourcesConfiguration;
+using CommonServiceLocator;
+using Toolbox.Modules.Input.Dialogs.SelectSourceDialog;
+using Microsoft.Win32;
+using Toolbox.Infrastructure.CS.Declarations;
+using Toolbox.Client.Declarations.Services;
+using RENDALOR.Toolbox.UI.Localization;
+using Toolbox.Client.Declarations.RemoteClients;
+using Toolbox.Tools;
+using RENDALOR.Controls.Events;
+using RENDALOR.UI;
+using DrawingHorizontalAlignment = System.Drawing.StringAlignment;
+using static Toolbox.Infrastructure.Constants.EventsConstants;
+using static Toolbox.Client.Declarations.Constants;
+using RENDALOR.Controls;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.DataQueryRelated;
+using System.Windows.Media;
+using HorizontalAlignment = System.Windows.HorizontalAlignment;
+using VerticalAlignment = System.Windows.VerticalAlignment;
+using Common = Toolbox.Client.Declarations.Constants.Common;
+using static Toolbox.UI.WPF.Controls.ChemicalListView.ChemicalListView;
+using RENDALOR.UI.WPF.Controls.SourceBase;
+using RENDALOR.MolGraph;
+using GAP.Modules;
+using RENDALOR.UI.WPF.Controls.FileSystem;
+using RENDALOR.UoM.Frontend.UI.SelectUnits;
+
+namespace Toolbox.Modules.Input
+{
+    public partial class InputModuleController : ICurrentUIStateService, IInputModuleController, IMenuItemsProvider<DM_DepictionCellContext>
+    {
+        public async Task<UISearchResult> SearchBySmartsAsync(IDocument document)
+        {
+            if (!ServiceLocator.Current.GetInstance<IEndpointController>().HasAnySelectedSources)
+            {
+                this.DialogService.ShowMessage(Lang.CheckDataSourceFirst,
+                            Lang.Toolbox, null, TextAlignment.Center);
+                return null;
+            }
+
+            var dialog = new StructureInputDialog(StructureInputMode.Smarts, true);
+            if (! await DialogService.ShowDialogAsync(dialog, WindowStartupLocation.CenterOwner))
+            {
+                return null;
+            }
+
+            var smarts = dialog.SMILES;
+            if (string.IsNullOrEmpty(smarts))
+            {
+                return null;
+            }
+
+            var caption = $"SMILES: {smarts}";
+
+            SessionSmartsSearchRequest request =
+                new SessionSmartsSearchRequest(smarts, DocumentTree.SelectedDocument.Id, caption);
+            var executeSessionAction = (IExecuteSessionAction)this.RemoteSessionsClientFactory.Client;
+            SessionSmartsSearchResult result = null;
+            result = await executeSessionAction.ExecuteSessionActionAsync<SessionSmartsSearchRequest, SessionSmartsSearchResult>("SMARTs " + Lang.Action_SmartSearch,
+                document, null, request, true);
+
+            if (result.ChemicalList == null)
+            {
+                return null;
+            }
+
+            var resultChemicalList = new ChemicalList(document, null, false, result.ChemicalList);
+            List<int> selectedIndexes = null;
+            bool dialogOpened = true;
+            if (resultChemicalList.Count == 1)
+            {
+                selectedIndexes = new List<int>();
+                for (int i = 0; i < resultChemicalList.Count; i++)
+                {
+                    selectedIndexes.Add(i);
+                }
+            }
+            else
+            {
+                Application.Current.Dispatcher.Invoke(() =>
+                {
+                    this.SelectChemicalList(resultChemicalList, from t in result.ChemicalStatuses select t, true, out selectedIndexes, out dialogOpened, "Search by SMARTs");
+                });
+                if (!dialogOpened)
+                {
+                    return null;
+                }
+            }
+            return new UISearchResult("Search by SMARTs", resultChemicalList, selectedIndexes);
+        }
+
+        public async Task<UISearchResult> SearchBySmilesAsync(IDocument document)
+        {
+            var dialog = new StructureInputDialog(StructureInputMode.Smiles, true);
+            if (!await DialogService.ShowDialogAsync(dialog, WindowStartupLocation.CenterOwner))
+            {
+                return null;
+            }
+
+            var smiles = dialog.SMILES;
+            if (string.IsNullOrEmpty(smiles))
+            {
+                return null;
+            }
+
+            var result = await GetListWithSearchBySmilesResults(smiles, true);
+            if (result == null)
+            {
+                return null;
+            }
+
+            var dialogCaption = result.Item3
+                ? Lang.SearchBySmiles_ListCaption + " (" + Lang.SearchBySmiles_DoNotAccountStereo + ")"
+                : Lang.SearchBySmiles_ListCaption + " (" + Lang.SearchBySmiles_AccountStereo + ")";
+            return new UISearchResult(dialogCaption, result.Item1, result.Item2);
+        }
+
+        public async Task<UISearchResult> DefineSubstanceAsync(DefineSubstanceMode mode, IDocument document)
+        {
+            var remote = StructureMapContainer.Container.GetInstance<ISessionApi>();
+            var mixture = new Mixture();
+            var currentSubstance = GetCurrentState().Chemical;
+            if(mode == Edit)
+            {
+                if(this.DialogService.Confirm(Lang.EditSubstance))
+                {
+                    mode = Edit_In_Place;
+                }
+            }
+            if (mode == Edit_In_Place)
+            {
+                await Task.Run(() => ReverseGenerator.GetMixtureFromSubstance(currentSubstance));
+            }
+
+            InputSubstance inputSubs;
+            bool warningsOcurred;
+            do
+            {
+                var mixtureDialog = new MixtureEditorDialog(mixture, MixtureEditorMode.InputMixture);
+
+                if (! await DialogService.ShowDialogAsync(mixtureDialog, WindowStartupLocation.CenterOwner))
+                {
+                    return null;
+                }
+
+                if (currentSubstance != null)
+                {
+                    mixture.Smiles = null;
+                };
+
+                inputSubs = InputSubstanceHelper.Create(mixture);
+
+                var validationParameters = new ValidateInputSubstanceQuantitiesAPIParameters(document.Id, inputSubs);
+                var validationResult = await remote.ExecuteSessionMethodAsync<ValidateInputSubstanceQuantitiesAPIParameters, ValidateInputSubstanceQuantitiesAPIResult>(validationParameters);
+
+                warningsOcurred = !string.IsNullOrEmpty(validationResult.Report);
+                if (warningsOcurred)
+                {
+                    this.DialogService.ShowMessage(validationResult.Report,
+                        Lang.Toolbox, null, TextAlignment.Center);
+                }
+            }
+            while (warningsOcurred);
+
+            SessionInputSubstanceSearchParameter request =
+                new SessionInputSubstanceSearchParameter(inputSubs, document.Id, "Substance");
+            SessionInputSubstanceSearchResult result = await remote.ExecuteSessionMethodAsync<SessionInputSubstanceSearchParameter, SessionInputSubstanceSearchResult>(request);
+            IChemicalList list = new ChemicalList(document, null, false, result.ChemicalList);
+
+            List<int> indexes = new List<int>();
+            if (list.Count == 1)
+            {
+                for (int i = 0; i < list.Count; i++)
+                {
+                    indexes.Add(i);
+                }
+            }
+            else
+            {
+                bool selected = false;
+                SelectChemTaskResult selectResult = null;
+                Application.Current.Dispatcher.Invoke(() =>
+                {
+                    selected = SelectChemicals(DefineSubstanceChemListActivity, list, 
+                        out selectResult, "", null,
+                        false, null, false);
+                });
+
+                if (!selected || selectResult == null)
+                {
+                    return null;
+                }
+                list = selectResult.ChemList;
+                indexes = selectResult.SelectedIndexes;
+            }
+            return new UISearchResult("Substance", list, indexes);
+        }
+
+        public async void SearchPropertyByStructureCDKAsync()
+        {
+            await this.RemoteSessionsClientFactory.Client.UISMILESNameSearchAsync(this.DocumentTree.SelectedDocument);
+        }
+
+        public async Task<UISearchResult> SelectChemicalListAsync(IChemicalList list, IReadOnlyList<ChemicalStatus> chemStatuses, bool autoSelected, string dialogCaption)
+        {
+            var dialog = this.CompositionContainer.GetExportedValue<ISelectChemicalsDialog>();
+            dialog.LoadList(list, chemStatuses, autoSelected);
+            dialog.Title = dialogCaption;
+
+            if (!await DialogService.ShowDialogAsync(dialog as Window, WindowStartupLocation.CenterOwner) || dialog.SearchResult == null)
+            {
+                return null;
+            }
+
+            var searchResult = dialog.SearchResult;
+            return new UISearchResult(string.Format(Lang.SelectChemicalsDialog_Format_ListName, searchResult.SelectedIndexes.Count, list.Count),
+                searchResult.ChemList, searchResult.SelectedIndexes);
+        }
+    }
+}

@@ -1,0 +1,615 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
+using System.Linq;
+using System.Windows;
+using System.Threading.Tasks;
+using RENDALOR.Localization;
+using RENDALOR.SearchTree;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using RENDALOR.UI.WPF.Tools.Commands;
+using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.Helpers;
+using Toolbox.Client.Declarations.ReactionInformation.Constants;
+using Toolbox.Client.Declarations.Services;
+using Toolbox.General.Substance.QA;
+using Toolbox.General.Substance.SubstanceXml;
+using Toolbox.Infrastructure;
+using Toolbox.Infrastructure.Declarations;
+using Toolbox.Infrastructure.MenuContexts;
+using Toolbox.Infrastructure.Services;
+using Toolbox.Infrastructure.Views;
+using Toolbox.Modules.Input.Properties;
+using RENDALOR.IO.Parser.CS;
+using Toolbox.Infrastructure.Extensions;
+using Toolbox.Infrastructure.DialoggifiedModules;
+using Prism.Commands;
+using Toolbox.ChemicalStructures;
+using Toolbox.Toolbox.ChemicalStructures;
+using Toolbox.Infrastructure.StatusBar;
+using Toolbox.Toolbox.Infrastructure.Services;
+using Toolbox.Infrastructure.Views.IMF;
+using Toolbox.Infrastructure.Views.MF;
+using Toolbox.Infrastructure.Services.DataQuery;
+using RENDALOR.Terminology.Declarations;
+using Toolbox.Toolbox.Infrastructure.Commands;
+using Toolbox.Infrastructure.Views.Filters;
+using Toolbox.Infrastructure.Views.Home;
+using Toolbox.Modules.Input.DataQuery;
+using Toolbox.Infrastructure.Views.DataBlocks.Query;
+using RENDALOR.SearchQueries.DataQuery;
+using Toolbox.Modules.Input.Commands;
+using Toolbox.Modules.Input.ViewModels;
+using Toolbox.Toolbox.Infrastructure.Search;
+using RENDALOR.SearchQueries.IUCLIDEndpoint;
+using Toolbox.Toolbox.General.Substance;
+using Toolbox.Toolbox.General.Substance.QA;
+using Toolbox.Infrastructure.Views.Help;
+using RENDALOR.UI.WPF.Tools.Mvvm;
+using RENDALOR.SearchQuery;
+
+namespace Toolbox.Modules.Input
+{
+    public partial class InputModuleController : IInputModuleController, ICurrentUIStateService, IMenuItemsProvider<DM_DepictionCellContext>
+    {
+        #region current UI State
+        public UIWorkflowType UiWorkflowType 
+        { 
+            get
+            {
+                return KUVGS6JMttX;
+            }
+            set 
+            {
+                KUVGS6JMttX = value;
+                amxGS9cIhXv?.Invoke(this, new UIWorkflowTypeChangedEventArgs(KUVGS6JMttX));
+            }
+        }
+        public event EventHandler<UIWorkflowTypeChangedEventArgs> WorkflowTypeChanged
+        {
+            add
+            {
+                amxGS9cIhXv += value;
+            }
+            remove
+            {
+                amxGS9cIhXv -= value;
+            }
+        }
+        #endregion
+
+
+        #region Import
+        [Import]
+        public IDocumentTree DocumentTree
+        {
+            get
+            {
+                return IhdGSzGyW01;
+            }
+            set
+            {
+                IhdGSzGyW01 = value;
+            }
+        }
+
+
+        [Import]
+        public IDialogService DialogService
+        {
+            get
+            {
+                return TUrGJoYl21s;
+            }
+            set
+            {
+                TUrGJoYl21s = value;
+            }
+        }
+
+
+        [Import]
+        public IToolboxSettingsService SettingsService
+        {
+            get
+            {
+                return qyiGSdmfLo4;
+            }
+            set
+            {
+                qyiGSdmfLo4 = value;
+                if (qyiGSdmfLo4 != null)
+                {
+                    HjVGSb476ZJ = qyiGSdmfLo4.GetValue<List<string>>(manGSWbfclu) ?? new List<string>();
+                }
+            }
+        }
+
+        [Import]
+        public CompositionContainer CompositionContainer { get { return d9uGJm67O3P; } set { d9uGJm67O3P = value; } }
+
+        [Import]
+        public IProgressPanel ProgressPanel { get { return MP8GJaLn6kp; } set { MP8GJaLn6kp = value; } }
+
+        [Import]
+        public IToolboxNotificationService NotificationService { get { return Jb6GJFr7biv; } set { Jb6GJFr7biv = value; } }
+
+
+        [Import]
+        public IKeyboardShortcutsService ShortcutService { get { return cKdGJ8bMuu0; } set { cKdGJ8bMuu0 = value; } }
+
+        [Import(AllowDefault = true, AllowRecomposition = true)]
+        public Lazy<IWorkflowService> WorkflowService { get { return P66GJ0AYW75; } set { P66GJ0AYW75 = value; } }
+        #endregion
+
+        #region Undo-Redo btn
+        private void Undo()
+        {
+            var document = DocumentTree.SelectedDocument;
+            if (document is not null && !document.IsBusy && !WorkflowService.Value.IsWorkflowRunning)
+            {
+                UMyGSVV2tb4.Client.UnDoAsync(document);
+            }
+        }
+
+        private void Redo()
+        {
+            var document = DocumentTree.SelectedDocument;
+            if (document is not null && !document.IsBusy && !WorkflowService.Value.IsWorkflowRunning)
+            {
+                UMyGSVV2tb4.Client.ReDoAsync(document);
+            }
+        }
+        #endregion
+        #region About
+        private void About()
+        {
+            DialogService.ShowAboutDialog();
+        }
+        #endregion
+
+        #region New Document
+
+        private async void CreateNewDocument()
+        {
+            await CloseAllDocumentsAsync();
+            UMyGSVV2tb4.Client.NewDocumentAsync();
+        }
+
+        #endregion Document
+
+        #region Open Document
+
+        private async void OpenDocument()
+        {
+            var selectedFile = await DialogService.ShowOpenFileDialogAsync(ApplicationArguments.DOCUMENT_FILE_EXTENSION_FILTER);
+            if (selectedFile == null)
+            {
+                return;
+            }
+            await OpenDocumentAsync(selectedFile);
+            
+        }
+
+        #endregion Open Document
+
+        #region Save Document
+        private async Task<bool?> AskAndSaveDocumentAsync(IDocument document)
+        {
+            if (document == null || document.IsReadOnly || document.IsEnabled == false)
+            {
+                return null;
+            }
+
+            var queryRespond = DialogService.ShowMessageBox(Lang.Client_AskSaveDocumentBeforeOpening, Lang.Common_Save,
+                MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
+
+            if (queryRespond == MessageBoxResult.Cancel)
+            {
+                return null;
+            }
+
+            if (queryRespond == MessageBoxResult.No)
+            {
+                return true;
+            }
+
+            await Task.Run(() =>
+            {
+                _documentSaveService.SaveDocumentAsync(document, false);
+            });
+            return true;
+        }
+        private async Task SaveNewDocument(Action postAction = null)
+        {
+            string selectedFile = await DialogService.ShowInMainThreadAsync(() =>
+                                                                                DialogService.ShowSaveFileDialog(ApplicationArguments.DOCUMENT_FILE_EXTENSION_FILTER,
+                                                                                                                    SettingsService.Settings.Global.StartupDirectory));
+            if (selectedFile == null)
+            {
+                return;
+            }
+
+            await _documentSaveService.SaveDocumentOverNewFileAsync(DocumentTree.SelectedDocument.DocumentId, selectedFile, true, true, true, postAction);
+            return;
+        }
+
+        #endregion
+
+        #region Close Document
+        public async Task CloseDocumentAsync(IDocument document)
+        {
+            await UMyGSVV2tb4.Client.IsTheOnlyChemlistAsync(document).ContinueWith(
+                                                        async task =>
+                                                        {
+                                                            if (task.Exception != null)
+                                                            {
+                                                                NotificationService.Notification(_ => _.Notification_UnexpectedExceptionOccured);
+                                                                return;
+                                                            }
+
+                                                            if (task.Result &&
+                                                                await AskAndSaveDocumentAsync(document) is null)
+                                                            {
+                                                                return;
+                                                            }
+                                                            UMyGSVV2tb4.Client.CloseDocumentAsync(document);
+                                                        }
+                                                        ).Unwrap();
+        }
+
+        public async Task CloseAllDocumentsAsync(IDocument exceptThis = null)
+        {
+            if (UMyGSVV2tb4.Client.Documents == null)
+            {
+                return;
+            }
+            var docs = UMyGSVV2tb4.Client.Documents.ToList();
+
+            if (exceptThis != null)
+            {
+                docs.Remove(exceptThis);
+            }
+            await docs.Aggregate(Task.CompletedTask
+                                    , (acc, next) =>
+                                    {
+                                        return acc.ContinueWith(async task =>
+                                        {
+                                            if (task != null && task.Exception != null)
+                                            {
+                                                return;
+                                            }
+                                            await CloseDocumentAsync(next);
+                                        }).Unwrap();
+                                    });
+        }
+        #endregion
+
+        #region Database
+        private async void OpenDatabase()
+        {
+            if (!ApplicationArguments.IsIUCLIDExist())
+            {
+                NotificationService.ChangeVisibility();
+                await NotificationService.Notification(_ => _.Notification_Text_IUCLIDDataDirectoryNotFound);
+                ApplicationArguments.OpenConfigurationDialog();
+                return;
+            }
+
+            var selectedDirectory = DialogService.ShowFolderBrowserDialog();
+
+            if (selectedDirectory == null)
+            {
+                return;
+            }
+
+            var directoryName = selectedDirectory.ToString();
+
+            await UMyGSVV2tb4.Client.OpenDatabaseAsync(directoryName);
+        }
+
+        #endregion Database
+
+        #region Search
+
+        private void SearchByCAS()
+        {
+            _dialogWorkshop.SelectCasToolboxSearchAndContinue(UMyGSVV2tb4);
+        }
+        public async void SearchByCustomIdAsync()
+        {
+            var queryToolViewModel = new QueryToolMF(
+                                                        QueryToolMode.PropertyValue)
+            {
+                PropertyIds = (await UMyGSVV2tb4.Client.GetAddIdentifierGroupPropertiesAsync()).Select(x => x.Meta.Id).ToList(),
+            };
+
+            if (DocumentTree.SelectedDocument == null)
+            {
+                queryToolViewModel.SearchCompletedCallback = list =>
+                {
+                    if (list != null &&
+                        list.GetLeafChemicalsCount() > 0)
+                    {
+                        DocumentTree.SelectedDocument = list.Document;
+                        NotificationService.Notification(_ => _.Notification_Text_AllChemicalsFound);
+                    }
+                    else
+                    {
+                        NotificationService.Notification(_ => _.Notification_Text_NoChemicalsFound);
+                    }
+                };
+            }
+            _dialogWorkshop.DisplayQueryToolSearchWindow(queryToolViewModel);
+        }
+
+        public async void SearchByIUCLIDIdAsync()
+        {
+            var queryToolViewModel = new QueryToolMF(
+                                                        QueryToolMode.PropertyValue)
+            {
+                PropertyIds = IUCLIDEndpointSearchConstants.IUCLIDSearchAllowProps,
+
+            };
+
+            if (DocumentTree.SelectedDocument == null)
+            {
+                queryToolViewModel.SearchCompletedCallback = list =>
+                {
+                    if (list != null &&
+                        list.GetLeafChemicalsCount() > 0)
+                    {
+                        DocumentTree.SelectedDocument = list.Document;
+                        NotificationService.Notification(_ => _.Notification_Text_AllChemicalsFound);
+                    }
+                    else
+                    {
+                        NotificationService.Notification(_ => _.Notification_Text_NoChemicalsFound);
+                    }
+                };
+            }
+            _dialogWorkshop.DisplayQueryToolSearchWindow(queryToolViewModel);
+        }
+        #endregion
+        #region Select From IUCLID Document
+        private async void SelectFromDatabase()
+        {
+            if (!ApplicationArguments.IsIUCLIDExist())
+            {
+                NotificationService.ChangeVisibility();
+                await NotificationService.Notification(_ => _.Notification_Text_IUCLIDDataDirectoryNotFound);
+                ApplicationArguments.OpenConfigurationDialog();
+                return;
+            }
+
+            try
+            {
+                var selectedDocument = DocumentTree.SelectedDocument;
+                // no path, so dialog is asking for a database
+                if (!GetSelectedSource(out var abstractPath, out var remoteAddr, SubstanceSourceType.IUCLIDDocument))
+                {
+                    return;
+                }
+
+                await UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.IUCLIDDocument, abstractPath, remoteAddr);
+                DialogService.RefreshAll();
+            }
+            catch (Exception ex)
+            {
+                if (ex.Message.Equals(@"documentInUse"))
+                {
+                    await Task.Delay(100);
+
+                    NotificationService.ChangeVisibility();
+                    NotificationService.Notification(_ => _.Notification_Caption_IUCLIDSourceBusy, _ => _.Notification_Text_IUCLIDSourceBusy);
+                }
+            }
+        }
+        #endregion
+
+        #region Select From Metabolite Document
+        private async void SelectFromMetaboliteDocument()
+        {
+            if (!ApplicationArguments.IsIUCLIDExist())
+            {
+                NotificationService.ChangeVisibility();
+                await NotificationService.Notification(_ => _.Notification_Text_IUCLIDDataDirectoryNotFound);
+                ApplicationArguments.OpenConfigurationDialog();
+                return;
+            }
+
+            try
+            {
+                var selectedDocument = DocumentTree.SelectedDocument;
+                // no path, so dialog is asking for a database
+                if (!GetSelectedSource(out var abstractPath, out var remoteAddr, SubstanceSourceType.IUCLIDMetaboliteDocument))
+                {
+                    return;
+                }
+
+                await UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.IUCLIDMetaboliteDocument, abstractPath, remoteAddr);
+
+                DialogService.RefreshAll();
+            }
+            catch (Exception ex)
+            {
+                if (ex.Message.Equals(@"documentInUse"))
+                {
+                    await Task.Delay(100);
+
+                    NotificationService.ChangeVisibility();
+                    NotificationService.Notification(_ => _.Notification_Caption_IUCLIDSourceBusy, _ => _.Notification_Text_IUCLIDSourceBusy);
+                }
+            }
+        }
+
+        #endregion
+
+        #region Select From Inventory
+        public DelegateCommand NewDocumentCommand { get { return P87GJCrxutc; } private set { P87GJCrxutc = value; } }
+        public ParameterCommand CloseDocumentCommand { get { return KsnGJLhwueE; } private set { KsnGJLhwueE = value; } }
+        public ParameterCommand SaveDocumentCommand { get { return uL3GJOcnbYS; } private set { uL3GJOcnbYS = value; } }
+        public DelegateCommand OpenDocumentCommand { get { return IDpGJXMBODg; } private set { IDpGJXMBODg = value; } }
+        public DelegateCommand SearchByCASCommand { get { return X10GJpLXoNn; } private set { X10GJpLXoNn = value; } }
+        public DelegateCommand SearchByCustomIdCommand { get { return RcxGJvAZKMT; } private set { RcxGJvAZKMT = value; } }
+        public DelegateCommand SearchByIUCLIDIdCommand { get { return OMBGJf4wWcj; } private set { OMBGJf4wWcj = value; } }
+        public DelegateCommand OpenDataBaseCommand { get { return LXKGJRV53VF; } private set { LXKGJRV53VF = value; } }
+        public DelegateCommand SelectFromDatabaseCommand { get { return ujoGJIpfN7t; } private set { ujoGJIpfN7t = value; } }
+        public DelegateCommand SelectFromMetaboliteDatabaseCommand { get { return VUtGJ54iL2u; } private set { VUtGJ54iL2u = value; } }
+        public DelegateCommand SelectFromInventoryCommand { get { return OiIGJyR0uIH; } private set { OiIGJyR0uIH = value; } }
+        public DelegateCommand OpenInventoryCommand { get { return Da2GJA2RhMm; } private set { Da2GJA2RhMm = value; } }
+        public DelegateCommand OpenMetaboliteDatabaseCommand { get { return Sa1GJ3sHxNj; } private set { Sa1GJ3sHxNj = value; } }
+
+        private bool SelectSourceFromList(out string abstractPath, out string remoteAddr, SubstanceSourceType pSource)
+        {
+            abstractPath = null;
+            remoteAddr = null;
+
+            var title = "";
+            IReadOnlyList<DatabaseToolboxObjectInfo> infos = null;
+            switch (pSource)
+            {
+                case SubstanceSourceType.Inventory:
+                    title = Lang.ResourceManager.Translate("OpenInventoryDialog.Title");
+                    infos = UMyGSVV2tb4.Client.Inventories;
+                    break;
+                case SubstanceSourceType.Toolbox:
+                    title = Lang.ResourceManager.Translate("OpenDatabaseDialog.Title");
+                    infos = UMyGSVV2tb4.Client.Databases;
+                    break;
+                case SubstanceSourceType.MTabolites:
+                    title = Lang.ResourceManager.Translate("OpenMetaboliteDatabaseDialog.Title");
+                    infos = UMyGSVV2tb4.Client.MetaboliteDatabases;
+                    break;
+                default:
+                    throw new NotImplementedException();
+            }
+
+
+            var dialog = new Toolbox.UI.WPF.Dialogs.SelectDataSource.SelectDataSourceDialog(pSource)
+            {
+                DataSources = infos,
+                Title = title
+            };
+
+            dialog.RemoveDeleteOptionFromContextMenu();
+
+            var res = true;
+            System.Windows.Application.Current.Dispatcher.Invoke(() => res = dialog.ShowDialog().GetValueOrDefault(true));
+            if (res)
+            {
+                abstractPath = dialog.SelectedDataSource.Caption;
+
+                remoteAddr = dialog.SelectedSubSource;
+            }
+            return res;
+        }
+        private void OpenSourceFromList()
+        {
+            var selectedDocument = DocumentTree.SelectedDocument;
+            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Toolbox, null, null);
+        }
+
+
+        private void OpenInventory()
+        {
+            var selectedDocument = DocumentTree.SelectedDocument;
+            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Inventory, null, null);
+        }
+        private void OpenMetaboliteDatabase()
+        {
+            var selectedDocument = DocumentTree.SelectedDocument;
+            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.MTabolites, null, null);
+        }
+
+        private void SelectFromSourceFromList()
+        {
+            var selectedDocument = DocumentTree.SelectedDocument;
+            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.Toolbox);
+        }
+
+        private void SelectFromMetaboliteList()
+        {
+            var selectedDocument = DocumentTree.SelectedDocument;
+            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.MTabolites);
+        }
+
+        #endregion
+
+        private void InterruptCurrentTask()
+        {
+            ProgressPanel.InterruptCurrentTask();
+        }
+
+        public void DeleteList(IChemicalList list)
+        {
+            UMyGSVV2tb4.Client.DeleteChemicalListAsync(list);
+        }
+
+
+
+
+        /// <summary>
+        /// Delete descendant lists of the Document root for a document accessed by document Id.
+        /// </summary>
+        public void DeleteAllLists(int documentId, Func<IChemicalList, bool> canBeDeletedStatement = null, IChemicalList exceptThis = null)
+        {
+            var doc = UMyGSVV2tb4.Client.FindDocument(documentId);
+            List<IChemicalList> listsToRemove;
+            if(exceptThis is null)
+            {
+                listsToRemove = doc.ChildLists.ToList();
+            }
+            else
+            {
+                listsToRemove = exceptThis.AllListsNotInMyPath();
+                listsToRemove = listsToRemove.RemoveChildLists();
+                listsToRemove.AddRange(exceptThis.ChildLists);
+            }
+
+            foreach (var list in listsToRemove.Where(list => canBeDeletedStatement == null || canBeDeletedStatement(list)))
+            {
+                UMyGSVV2tb4.Client.DeleteChemicalListAsync(list);
+            }
+        }
+        public async Task SelectTargetEndpointAsync(object arg)
+        {
+            if (arg is not SelectTargetEndpointArgs paramms)
+            {
+                System.Diagnostics.Trace.Fail(@"Expect I get SelectTargetEndpointArgs.");
+                return;
+            }
+            _dialogWorkshop.SelectTargetEndpointWindowAndContinue(
+                                                                    paramms.ChildListNotToBeDeleted,
+                                                                    paramms.MessageBoxYesNo,
+                                                                    paramms.ResolveEndpointLabelForSubstanceList,
+                                                                                    ResolveEndpointLabelForSubstance_Section,
+                                                                    ResolveEndpointLabelForSubstance_Title,
+                                                                    paramms.SubSelectionColumUserCreated,
+                                                                    true,
+                                                                    paramms.Status);
+            
+        }
+        public static async Task<bool> SelectTargetEndpointAsync(object arg, CompositionContainer compositionContainer)
+        {
+            if (arg is not SelectTargetEndpointArgs paramms)
+            {
+                System.Diagnostics.Trace.Fail(@"Expect I get SelectTargetEndpointArgs.");
+                return false;
+            }
+                var  dialogWorkshop = DialogWorkshop.Instance;
+                _ = compositionContainer.SatisfyImportsOnce(dialogWorkshop);
+                return dialogWorkshop.SelectTargetEndpointWindowAndContinue(
+                                                                        paramms.ChildListNotToBeDeleted,
+                                                                        paramms.MessageBoxYesNo,
+                                                                        paramms.ResolveEndpointLabelForSubstanceList,
+                                                                                        ResolveEndpointLabelForSubstance_Section,
+                                                                                        ResolveEndpointLabelForSubstance_Title,
+                                                                        paramms.SubSelectionColumUserCreated, true, paramms.Status, true, predicate: list => paramms.Status.isSuccess = false );
+           
+        }
+
+        
+    }
+}

@@ -1,0 +1,10 @@
+namespace Toolbox.Modules.Report
+{
+    public enum ExportType
+    {
+        SMI,
+        SDF,
+        CAS,
+        DataMatrix
+    }
+}

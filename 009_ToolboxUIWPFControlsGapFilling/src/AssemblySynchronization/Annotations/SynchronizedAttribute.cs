@@ -1,0 +1,5 @@
+using System;
+
+namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels;
+
+public class SynchronizedAttribute : Attribute { }

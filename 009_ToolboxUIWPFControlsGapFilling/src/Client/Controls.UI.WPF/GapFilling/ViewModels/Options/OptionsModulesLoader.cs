@@ -1,0 +1,149 @@
+namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options;
+
+using Toolbox.UI.WPF.Controls.GapFilling.Models;
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Composition;
+using System.Linq;
+using Toolbox.Client.Declarations;
+using Toolbox.Client.Services;
+using Toolbox.ClientSharedWPF.GapfillingWizard;
+using Toolbox.Declarations.Wizard;
+using Toolbox.General.Data;
+using Toolbox.Infrastructure.Composition;
+
+using Toolbox.UI.WP.GapFilling.Common;
+
+using Toolbox.UI.WPF.Controls.GapFilling.Models.Options;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Chart;
+using Prism.Events;
+using Toolbox.Modules.DatapointExplainer.Events;
+using Toolbox.UI.WPF.Controls.GapFilling.Properties;
+using RENDALOR.Localization;
+using Toolbox.Client.Declarations.Helpers;
+using System.Windows;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Chart.LineChart;
+using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;
+using RENDALOR.UI.WPF.Tools.Controls;
+using RENDALOR.UI.WPF.Tools.Commands;
+using RENDALOR.UI.WPF.Tools.Dialogs;
+using System.Windows.Controls;
+using RENDALOR.UoM.Interfaces;
+using Toolbox.Client.Declarations.Diagnostics;
+using Toolbox.Modules.DatapointExplainer.Requests;
+using Toolbox.GapFilling.Tools.Services;
+
+/// <summary>Class in which data for the options modules is bundled.</summary>
+[Export(typeof(OptionsModulesLoader)), PartCreationPolicy(CreationPolicy.NonShared)]
+public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeContainer
+{
+    /// <summary>Shows a selection of descriptors to select from</summary>
+    private async void VisualizeMultipleDescriptors()
+    {
+        FormattedDescriptor? choice = null;
+
+        var descriptors = this.ViewModel
+            .AllDescriptors
+            .OrderBy(d => d.Name)
+            .Select(d => (FormattedDescriptor)d)
+            .ToList();
+
+        // only 1 descriptors. We can ask for the range on that
+        var result = new ChoiceDialog(descriptors, descriptors.FirstOrDefault(), "")
+        {
+            Width = 620d,
+            ResizeMode = ResizeMode.CanResize,
+        };
+
+        // add two more textbox to ask for min and max
+        var text1 = new TextBlock { Text = "≥" };
+        text1.Margin = new Thickness(0d, 0d, 2d, 0d);
+
+        var text2 = new TextBlock { Text = "≤" };
+        text2.Margin = new Thickness(10d, 0d, 2d, 0d);
+
+        var initialMinBox = new InputBox { InputType = InputTypes.Numeric, MinWidth = 80d };
+        var initialMaxBox = new InputBox { InputType = InputTypes.Numeric, MinWidth = 80d };
+
+        var tbUnit = new TextBlock { MinWidth = 80d, Margin = new Thickness(3d, 0d, 0d, 0d) };
+        tbUnit.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding { Path = new PropertyPath("Choice.Unit.Unit"), Source = result.ViewModel, Mode = System.Windows.Data.BindingMode.OneWay });
+
+        var btnUnit = new Button { Width = 80d, Content = Lang.ResourceManager.Translate("Button.ChangeUnit") };
+        btnUnit.Margin = new Thickness(0d, 0d, 10d, 0d);
+        btnUnit.Command = new ActionCommand(() => result.ChooseUnit());
+
+        var controls = new StackPanel { Children = { text1, initialMinBox, text2, initialMaxBox, tbUnit }, Orientation = System.Windows.Controls.Orientation.Horizontal };
+
+        result.Footer.Add(controls);
+        result.Buttons.Insert(0, btnUnit);
+
+        ActiveWindowMonitor.EnsureOwnership(result);
+        if (result.ShowDialog() == true)
+        {
+            result.GroupMessage = Lang.ResourceManager.Translate("ChooseDescriptor");
+
+            var tChoice = result.Choice;
+            choice = tChoice as FormattedDescriptor;
+
+            if (choice != null)
+            {
+                double minValue = double.MinValue, maxValue = double.MaxValue;
+                if (double.TryParse(initialMinBox.Text, out var d))
+                {
+                    minValue = d;
+                }
+
+                if (double.TryParse(initialMaxBox.Text, out var d2))
+                {
+                    maxValue = d2;
+                }
+
+                var options = await this.OptionsService.GetOptions(this.ViewModel.ChemicalList.ToUiState(), choice.Descriptor.Calculator);
+
+                // ask for the points between the range
+                var pts = await this.ViewModel.ChemicalList.ActiveGapFillingSession.GetPointsByDescriptorRange(this.ViewModel.ChemicalList, new Tuple<string, IUnitInfo, string>(choice.Descriptor.Name, choice.Unit, options), minValue, maxValue);
+
+                double? minimum = null;
+                if (minValue > double.MinValue)
+                {
+                    minimum = minValue;
+                }
+
+                double? maximum = null;
+                if (maxValue < double.MaxValue)
+                {
+                    maximum = maxValue;
+                }
+
+                if (this.ViewModel.ActiveModel is LineViewControl lineViewControl)
+                {
+                    // 213375 Multiple descriptors visualization fails with new polygon charts
+                    await Application.Current.Dispatcher.InvokeAsync(() => lineViewControl.InstantMultiSelectDescriptor(choice, pts, minimum, maximum));
+                }
+            }
+            else
+            {
+                this.DialogService.ShowMessage(Lang.ResourceManager.Translate("DialogSelectDescriptor"), Lang.ResourceManager.Translate("Message.Title"), null, TextAlignment.Center);
+            }
+        }
+    }
+
+    /// <summary>Handles the Select action</summary>
+    private async void PerformSelect()
+    {
+        IGapFillingStateList stateList = this.ViewModel.ChemicalList;
+
+        // if the data usage is not ALL, ask for the data usage change
+        if (stateList.StateEntryOption.YDataOptions.AggregationType.Value != DataAggregationType.All &&
+            this.DialogService.Confirm(Lang.ResourceManager.Translate("ChangeDataUsageALL"), null, false, TextAlignment.Center, 550, 200))
+        {
+            var result = await this.CreateNewGapfillingState(DataAggregationType.All);
+            if (result?.StateList != null)
+            {
+                stateList = result.StateList;
+            }
+        }
+
+        this.ViewModel.RaiseSelectFilterData(stateList);
+    }
+}

@@ -1,0 +1,355 @@
+using RENDALOR.Controls.Core;
+using RENDALOR.Controls.Core.Test;
+using RENDALOR.Controls.Wizard;
+using RENDALOR.DataQuery.Data.Requesters;
+using RENDALOR.DataQuery.Data.User.Objects.Descriptors.Conditions;
+using RENDALOR.Localization;
+using RENDALOR.StructureMap2;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
+using RENDALOR.Toolbox.CS.Declarations.ListCreateOptions;
+using RENDALOR.Toolbox.CS.Declarations.ListCreateOptions.Models;
+using RENDALOR.Toolbox.CS.Declarations.Qsars.Layout;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using RENDALOR.Toolbox.CS.ToolboxQsarEditor;
+using RENDALOR.UI.WPF.Controls.Depict;
+using RENDALOR.UI.WPF.Dialogs.AdditionalInformationDialog;
+using RENDALOR.UI.WPF.Tools.Commands.RelayCommand;
+using RENDALOR.UI.WPF.Tools.Decorators.Models;
+using RENDALOR.UI.WPF.Wizard.ListWizard;
+using RENDALOR.UoM.Classes.Quantity.Extensions;
+using RENDALOR.UoM.Interfaces;
+using OxyPlot;
+using OxyPlot.Axes;
+using OxyPlot.Series;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.Composition;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Threading;
+using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.GapFilling;
+using Toolbox.Client.Declarations.GapFilling.Bins;
+using Toolbox.Client.Declarations.ListCreate;
+using Toolbox.Client.Declarations.Objects;
+using Toolbox.Client.Declarations.Objects.StatisticalAnalysis;
+using Toolbox.Client.Declarations.Subcategorization;
+using Toolbox.Declarations.Subcategorization.Rules;
+using Toolbox.Docking.Client.Manager;
+using Toolbox.Docking.Client.Services;
+using Toolbox.GapFilling.Tools.Reporting;
+using Toolbox.General.Data;
+using Toolbox.General.InformationModels.Configurations.Cadrre;
+using Toolbox.General.InformationModels.QsarModels;
+using Toolbox.General.ModelSearch.ToolboxDb;
+using Toolbox.General.Objects;
+using Toolbox.General.Objects.Chemicals;
+using Toolbox.General.Objects.Common;
+using Toolbox.General.Objects.Predictions;
+using Toolbox.General.Objects.Qsars;
+using Toolbox.General.Objects.Trends.HyperquantileTrendModels;
+using Toolbox.General.Objects.Trends.LoessTrendModels;
+using Toolbox.General.Objects.Trends.SplineTrendModels;
+using Toolbox.General.Predictions;
+using Toolbox.General.ResourceAccess.ToolboxDatabaseQueries;
+using Toolbox.General.Utilities;
+using Toolbox.General.Utilities.Chemical;
+using Toolbox.General.Utilities.Enumerations;
+using Toolbox.Modules.DatapointExplainer.Profiling.DataGrid.Chart.Misc;
+using Toolbox.Modules.DatapointExplainer.SimpleModeElements.Wizard.Fixtures.Options;
+using Toolbox.Shared.QSAR.Editor.Definitions.InformationElement;
+using Toolbox.Shared.QSAR.Editor.Wizard.Fixtures.Options;
+using Toolbox.Shared.Wizard.General;
+using Toolbox.Shared.Wizard.Pages.DataPoints.FeatureProvider;
+using Toolbox.UI.WP.GapFilling.Common;
+using Toolbox.UI.WPF.Controls.Chart.Descriptors;
+using Toolbox.UI.WPF.Controls.Chart.Descriptors.Models;
+using Toolbox.UI.WPF.Controls.DesignationTree.Interface;
+using Toolbox.UI.WPF.Controls.GapFilling.Cadrre;
+using Toolbox.UI.WPF.Controls.GapFilling.Chart.Models;
+using Toolbox.UI.WPF.Controls.GapFilling.EditorLayout.Helper;
+using Toolbox.UI.WPF.Controls.GapFilling.GapFillingOptions;
+using Toolbox.UI.WPF.Controls.GapFilling.GapFillingOverview.Fixtures;
+using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing;
+using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Conditions;
+using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.DataFilter;
+using Toolbox.UI.WPF.Controls.GapFilling.ModelPredictionBaseChart;
+using Toolbox.UI.WPF.Controls.GapFilling.ModelPredictionBaseChart.DataFilter;
+using Toolbox.UI.WPF.Controls.GapFilling.ModelPredictionChart;
+using Toolbox.UI.WPF.Controls.GapFilling.ModelPredictionChart.DataFilter;
+using Toolbox.UI.WPF.Controls.GapFilling.ModelPredictionChart.UnivariateModelPredictionChart;
+using Toolbox.UI.WPF.Controls.GapFilling.ModelPredictionPicking.Conditions;
+using Toolbox.UI.WPF.Controls.GapFilling.Navigation;
+using Toolbox.UI.WPF.Controls.GapFilling.Navigation.BreadCrumb;
+using Toolbox.UI.WPF.Controls.GapFilling.Navigation.Menu;
+using Toolbox.UI.WPF.Controls.GapFilling.QsarModelGenerationSplittedMasterView;
+using Toolbox.UI.WPF.Controls.GapFilling.QsarModelSearch;
+using Toolbox.UI.WPF.Controls.GapFilling.QsarModelSearch.Properties;
+using Toolbox.UI.WPF.Controls.GapFilling.QsarModelSearch.Sections;
+using Toolbox.UI.WPF.Controls.GapFilling.StepsAndTabs.Tabs.Common;
+using Toolbox.UI.WPF.Controls.GapFilling.StepsAndTabs.Tabs.GapFilling.Bins;
+using Toolbox.UI.WPF.Controls.GapFilling.StepsAndTabs.Tabs.GapFilling.Bins.Fixtures;
+using Toolbox.UI.WPF.Controls.GapFilling.StepsAndTabs.Tabs.GapFilling.CreateModel.DataConditions.Analog;
+using Toolbox.UI.WPF.Controls.GapFilling.StepsAndTabs.Tabs.GapFilling.CreateModel.DataConditions.Cluster;
+using Toolbox.UI.WPF.Controls.GapFilling.StepsAndTabs.Tabs.GapFilling.CreateModel.DataConditions.CrossValidation;
+using Toolbox.UI.WPF.Controls.GapFilling.StepsAndTabs.Tabs.GapFilling.CreateModel.DataConditions.Modification;
+using Toolbox.UI.WPF.Controls.GapFilling.StepsAndTabs.Tabs.GapFilling.CreateModel.DataConditions.Outliers;
+using Toolbox.UI.WPF.Controls.GapFilling.StepsAndTabs.Tabs.GapFilling.CreateModel.DataConditions.StepwiseRegression;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Model.Specifications;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Model.Specifications.AdvancedModel;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Model.Specifications.AnalogueChemicals;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Model.Specifications.AutomaticPrediction;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Model.Specifications.Bins;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Model.Specifications.DefaultModel;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Model.Specifications.HyperquantileTrend;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Model.Specifications.LoessTrend;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Model.Specifications.QsarModelSearch;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Model.Specifications.SplineTrend;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Model.Specifications.StepwiseRegression;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Prediction.ControlViews;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Prediction.RecycleBin;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Setup.DestinationSelection;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Common.SimpleMode.Setup.SourceSelection;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.ListInformationView.Menus;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.SpreadSheet.QsarEditor;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.SpreadSheet.ToolboxObjects.Metadata;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.SplittedMasterView.Profiler.CategorizationView.Column;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.SplittedMasterView.Profiler.StepForm.ImportProfilerObjects.ReferenceSimulation.StepView.Tabs;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.SplittedMasterView.Profiler.StepForm.ImportProfilerObjects.ReferenceSimulation.StepView.TabsView;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.SplittedMasterView.Profiler.StepForm.SaveProfilerObjects.ClassificationOptions;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.SplittedMasterView.Profiler.StepForm.SaveProfilerObjects.ReferenceSimulation.StepView.Tabs;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.SplittedMasterView.Profiler.StepForm.SaveProfilerObjects.ReferenceSimulation.StepView.TabsView;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.SplittedMasterView.Profiler.StepForm.SaveProfilerObjectsToDb.ReferenceSimulation.StepView;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.SplittedMasterView.Search.Event;
+using Toolbox.UI.WPF.Controls.TwoTierSelection.Misc;
+using Toolbox.UI.WPF.Dialogs.GapFilling.Bins;
+using Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller;
+using Toolbox.UI.WPF.Dialogs.TwoTierSelectionDialog;
+using Toolbox.UI.WPF.Dialogs.TwoTierSelectionDialog.Views;
+using static RENDALOR.UoM.Classes.Quantity.UnitOfMeasureClient;
+using Brush = System.Windows.Media.Brush;
+using Color = System.Windows.Media.Color;
+
+namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
+{
+    public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeContainer
+    {
+        #region Methods
+
+
+        private async Task ToolboxQsarEditor_SaveQsar1(IGapFillingStateList iMapGapFillStateList, ToolboxQsarEditorWizardWindow qsarEditorWizard, ToolboxQsarEditorLayout wizResult, Wizard<ToolboxQsarEditorLayout> wiz)
+        {
+            ToolboxQsarEditorLayout res = ToolboxQsarEditorLayout.CopyFrom(wizResult);
+
+            //Line breaks are removed from the caption before saving.
+            res.QmrfData.Caption = res.QmrfData.Caption.Replace("\n", "").Replace("\r", "");
+
+            bool res2 = await iMapGapFillStateList.ActiveGapFillingSession.SaveToolboxQsar(iMapGapFillStateList, res);
+
+            if (res2)
+            {
+                DialogService.ShowMessage(
+                  Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("OptionsModules.ModelSaved"), Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("Message.Information"),
+                  null, TextAlignment.Center);
+
+                iMapGapFillStateList.StateInformation.HasSavedModel = true;
+                Application.Current.Dispatcher.Invoke(qsarEditorWizard.Close);
+            }
+            else
+            {
+
+                DialogService.ShowMessage(
+               Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("OptionsModules.ModelNotSaved"), Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("Message.Information"),
+               null, TextAlignment.Center);
+
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Changes the aggregation of the Y data; when the default model is used, a new model is built after confirmation.
+        /// </summary>
+        /// <param name="newAggregation">The new aggregation type.</param>
+        /// <returns>The result of the state change, or null if the user cancelled.</returns>
+        private async Task<Toolbox.Client.Declarations.GapFilling.CreateStateResult> ChangeAggregation(DataAggregationType newAggregation)
+        {
+            var gfList = ViewModel.ChemicalList;
+            Toolbox.Client.Declarations.GapFilling.CreateStateResult result = null;
+
+            if (gfList.StateEntryOption.PredictionOptions.approach == ToolboxPredictionApproach.DefaultModel)
+            {
+                if (DialogService.Confirm(Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("BuildModelRequest"), Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("BuildModelRequestTitle"), false, TextAlignment.Center, 550, 200))
+                    result = await gfList.ActiveGapFillingSession
+                        .BuildModel(gfList, null, false, newAggregation);
+                else
+                    return result;
+            }
+            else
+            {
+                result = await gfList.ActiveGapFillingSession
+                    .ChangeYDataUsage(gfList, newAggregation);
+
+                if (result.Success == false)
+                {
+                    DialogService.ShowMessage(result.ErrorMessage, Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("Message.Title"), null, TextAlignment.Center);
+                }
+            }
+
+            return result;
+        }
+
+        #region Private Method
+
+        /// Performs UpdateContinuousBins operation.
+        private async Task UpdateContinuousBins(IGapFillingStateList gfList)
+        {
+            if(PredictionApproachHelper.IsContinuousApproachOnly(gfList.StateInformation.PredictionOptions.approach))
+            {
+                if(DialogService.Confirm(Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("ChangeApproach.Message"), null, false, TextAlignment.Center, 550, 200))
+                {
+                    var result = await gfList.ActiveGapFillingSession.ChangeGapFillingApproach(gfList, ToolboxPredictionApproach.ReadAcross);
+
+                    if (result.Success == false) //update current state if needed
+                    {
+                        DialogService.ShowMessage(result.ErrorMessage, Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("WarningMessage.Title"), null, TextAlignment.Center);
+
+                        return; //unexpected error, do nothing
+                    }
+                    else
+                    {
+                        gfList = result.StateList;
+                    }
+                }
+                else
+                {
+                    return;
+                }
+            }
+
+            DescriptorRange xBinnedDescriptor;
+            DescriptorRange yBinnedDescriptor;
+            xBinnedDescriptor = null;
+            yBinnedDescriptor = null;
+
+            bool xDataAvailable = XDataAvailable();
+            bool yDataAvailable = YDataAvailable();
+
+            //UoM: Quantity for the first element of the list..
+            if(xDataAvailable)
+            {
+                var unit = gfList.StateEntryOption.XDescriptors[0].Item1.DataOptions.Unit;
+                var rawXDataFirstPair = gfList.StateInformation.AnalogueChemicalsVariability.RawXData.Values.First();
+                xBinnedDescriptor = new DescriptorRange(Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("DescriptorX"), unit, rawXDataFirstPair.Item1.Value, rawXDataFirstPair.Item2.Value);
+                            }
+
+            if (yDataAvailable)
+            {
+                var rawYData = gfList.StateInformation.AnalogueChemicalsVariability.RawYData;
+                yBinnedDescriptor = new DescriptorRange(Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("DescriptorY"), gfList.StateEntryOption.YDataOptions.Unit, rawYData.Item1.Value, rawYData.Item2.Value);
+            }
+
+Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller.BinResult res = new Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller.BinResult();
+
+            if (xDataAvailable && yDataAvailable)
+            {
+                res = BinController.DefineBins(xBinnedDescriptor, yBinnedDescriptor);
+            }
+            else if (xDataAvailable)
+            {
+                var xBin = BinController.DefineBins(xBinnedDescriptor, null);
+                if (xBin != null)
+                {
+                    res.XBinnedDescriptor = xBin.XBinnedDescriptor;
+                }
+            }
+            else if (yDataAvailable)
+            {
+                var yBin = BinController.DefineBins(null, yBinnedDescriptor);
+
+                if (yBin != null)
+                {
+                    res.YBinnedDescriptor = yBin.YBinnedDescriptor;
+                }
+            }
+
+            if (res != null && (res.XBinnedDescriptor != null || res.YBinnedDescriptor != null))
+            {
+                HashSet<Guid> descriptorQuantityFamilyIdentity = new HashSet<Guid>();
+                var list = new List<ICustomFamily>();
+
+                if (res.XBinnedDescriptor != null)
+                {
+                    list.Add(res.XBinnedDescriptor.UnitResult.BinnedFamily);
+                    descriptorQuantityFamilyIdentity.Add(res.XBinnedDescriptor.UnitResult.ContinuousUnit.Family.Identity);
+                }
+
+                if (res.YBinnedDescriptor != null)
+                {
+                    list.Add(res.YBinnedDescriptor.UnitResult.BinnedFamily);
+                    descriptorQuantityFamilyIdentity.Add(res.YBinnedDescriptor.UnitResult.ContinuousUnit.Family.Identity);
+                }
+
+                IFamilyGroup family = null;
+
+                family = StructureMapContainer.Container.GetInstance<IFamilyGroup>();
+                var familyGroup = family.NewGroup((i) => descriptorQuantityFamilyIdentity.Contains(i.Identity)); //Clone to allow revert by dropping clone
+                familyGroup.AddCustomFamilies(list);
+
+                try
+                {
+                    GfBinnedDataSourceOptions gfBinnedDescriptorXBins = null;
+                    GfBinnedDataOptions gfBinnedDescriptorYBins = null;
+
+                    var transformations = new List<RENDALOR.UoM.Interfaces.CustomTransformation.ITransformation>();
+
+                    if (res.XBinnedDescriptor != null)
+                    {
+                        transformations.Add(res.XBinnedDescriptor.UnitResult.Transformation);
+
+                        gfBinnedDescriptorXBins = new GfBinnedDataSourceOptions(gfList.StateEntryOption.XDescriptors.First().Item1, familyGroup, res.XBinnedDescriptor.UnitResult.BinnedFamily);
+                        gfBinnedDescriptorXBins.DataOptions.AggregationType = res.XBinnedDescriptor.DescriptorAggregation;
+                    }
+
+                    if (res.YBinnedDescriptor != null)
+                    {
+                        transformations.Add(res.YBinnedDescriptor.UnitResult.Transformation);
+
+                        var gfBinnedDescriptorYOptions = gfList.StateEntryOption.YDataOptions;
+                        gfBinnedDescriptorYBins = new GfBinnedDataOptions(gfBinnedDescriptorYOptions, gfBinnedDescriptorYOptions.Unit, familyGroup, res.YBinnedDescriptor.UnitResult.BinnedFamily);
+                        gfBinnedDescriptorYBins.AggregationType = res.YBinnedDescriptor.DescriptorAggregation;
+                    }
+
+                    familyGroup.SetTransformations(transformations, overwrite: false, addUsage: true);
+
+                    var createBinsResult = await gfList.ActiveGapFillingSession.CreateBins(gfList, gfBinnedDescriptorXBins, gfBinnedDescriptorYBins);
+                }
+                finally
+                {
+                    if(res != null && family != null && family.Families() != null) //Should never happen, family should never be null
+                    {
+                        if(res.XBinnedDescriptor != null && res.XBinnedDescriptor.UnitResult != null && res.XBinnedDescriptor.UnitResult.BinnedFamily != null)
+                        {
+                            if(!res.XBinnedDescriptor.UnitResult.BinnedFamily.Identity.Equals(System.Guid.Empty))
+                                family.RemoveCustomFamily(res.XBinnedDescriptor.UnitResult.BinnedFamily);
+                        }
+                        if (res.YBinnedDescriptor != null && res.YBinnedDescriptor.UnitResult != null && res.YBinnedDescriptor.UnitResult.BinnedFamily != null)
+                        {
+                            if (!res.YBinnedDescriptor.UnitResult.BinnedFamily.Identity.Equals(System.Guid.Empty))
+                                family.RemoveCustomFamily(res.YBinnedDescriptor.UnitResult.BinnedFamily);
+                        }
+                    }
+                }
+
+                family = null;
+            }
+        }
+        #endregion
+    }
+}

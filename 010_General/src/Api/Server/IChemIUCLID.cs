@@ -1,0 +1,10 @@
+using Toolbox.General.IUCLID.Id;
+using System.Collections.Generic;
+
+namespace Toolbox.General.Server
+{
+    public interface IChemIUCLID : IChem
+    {
+        IEnumerable<IUCLIDIdRawToolboxId> IUCLIDIds { get; }
+    }
+}

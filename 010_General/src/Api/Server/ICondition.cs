@@ -1,0 +1,10 @@
+using Toolbox.General.Metadata;
+
+namespace Toolbox.General.Server
+{
+    public interface ICondition
+    {
+        StereoMode StereoMode { get; }
+        EndpointTree.IDesignation TargetEndpoint { get; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace Toolbox.General.Server
+{
+    public interface ISearchChemResult : IEnumerable<IChem>
+    {
+        bool Result { get; }
+        string Message { get; }
+    }
+}

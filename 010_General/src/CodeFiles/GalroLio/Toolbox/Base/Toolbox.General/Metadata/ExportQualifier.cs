@@ -1,0 +1,7 @@
+namespace Toolbox.General.Metadata
+{
+	public class ExportQualifier : System.Attribute
+	{
+		public ExportQualifier() { }
+	}
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace Toolbox.General.Helper
+{
+    [Serializable]
+    public enum HelpBitType { Information, Warning }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Toolbox.General.Objects.Qsars
+{
+    [Serializable]
+    public abstract class UserData
+    {
+        protected UserData()
+        {
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Toolbox.General.IUCLID
+{
+    public enum IUCLIDAssignSmilesModeEnum { CASonly, EConly, CASoverEC, ECoverCAS };
+}

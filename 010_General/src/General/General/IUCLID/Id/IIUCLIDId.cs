@@ -1,0 +1,8 @@
+namespace Toolbox.General.IUCLID.Id
+{
+    public interface IIUCLIDId
+    {
+        string IUCLIDEntityId { get; }
+        IUCLIDIdType Type { get; }
+    }
+}

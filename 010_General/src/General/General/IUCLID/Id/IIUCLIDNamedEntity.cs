@@ -1,0 +1,7 @@
+namespace Toolbox.General.IUCLID.Id
+{
+    public interface IIUCLIDNamedEntity
+    {
+        string IUCLIDName { get; }
+    }
+}

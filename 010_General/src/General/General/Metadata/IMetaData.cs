@@ -1,0 +1,9 @@
+using System;
+
+namespace Toolbox.General.Metadata
+{
+    public interface IMetaData : INamedField, IEquatable<IMetaData>, IComparable<IMetaData>
+    {
+        int TypeOrder { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Toolbox.General.Metadata
+{
+    public interface INamedField
+    {
+        string Name { get; }
+    }
+}

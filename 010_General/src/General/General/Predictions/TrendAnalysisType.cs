@@ -1,0 +1,7 @@
+using System;
+
+namespace Toolbox.General.Predictions
+{
+    [Serializable]
+    public enum TrendAnalysisType { Linear, Quadratic }
+}

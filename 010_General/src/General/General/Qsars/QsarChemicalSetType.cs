@@ -1,0 +1,7 @@
+using System;
+
+namespace Toolbox.General.Qsars
+{
+    [Serializable]
+    public enum QsarChemicalSetType { TrainingSet, TestSet, Additional };
+}

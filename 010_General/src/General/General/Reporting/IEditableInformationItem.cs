@@ -1,0 +1,9 @@
+using Toolbox.Declarations;
+
+namespace Toolbox.General.Reporting
+{
+    public interface IEditableInformationItem : IInformationItem
+    {
+        string Editor { get; }
+    }
+}

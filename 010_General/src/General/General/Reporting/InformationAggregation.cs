@@ -1,0 +1,4 @@
+namespace Toolbox.General.Reporting
+{
+    public enum InformationAggregation { UseAll, UseUnique, UseFirstByType, UseLastByType }
+}

@@ -1,0 +1,4 @@
+namespace Toolbox.General.Reporting
+{
+    public enum InformationIcon { Text, ChemDepict, Picture, Table, BarChart, PieChart, LineChart, Other }
+}

@@ -1,0 +1,6 @@
+namespace Toolbox.General.PGRawRepresntation.DatabaseStat
+{
+    public class PGDatabasePathDescriptorsUnits : PGDatabasePathValueList
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace Toolbox.General.Data
+{
+    [Serializable]
+    public enum DataAggregationType
+    {
+        None = 0,
+        Minimal,
+        Maximal,
+        ArithmeticMean,
+        GeometricMean,
+        Median,
+        LowerMedian,
+        HigherMedian,
+        Mode,
+        LowestMode,
+        HighestMode
+    };
+}

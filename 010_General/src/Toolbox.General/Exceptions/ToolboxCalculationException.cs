@@ -1,0 +1,9 @@
+namespace Toolbox.General.Exceptions
+{
+    public class ToolboxCalculationException : ToolboxException
+    {
+        public ToolboxCalculationException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Toolbox.General.Exceptions
+{
+    public class UnknownToolboxObjectException : ToolboxException
+    {
+        public UnknownToolboxObjectException(string message)
+            : base(message)
+        {
+        }
+    }
+}

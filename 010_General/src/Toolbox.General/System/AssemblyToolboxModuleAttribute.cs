@@ -1,0 +1,12 @@
+using System;
+
+namespace Toolbox.General.System
+{
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public class AssemblyToolboxModuleAttribute : Attribute
+    {
+        public AssemblyToolboxModuleAttribute()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Toolbox.General.Data
+{
+    public interface IDataWithId : IData
+    {
+        int Id { get; }
+        TestMaterialEquality TestMaterialSubstance { get; }
+    }
+}

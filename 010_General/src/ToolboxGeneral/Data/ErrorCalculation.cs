@@ -1,0 +1,7 @@
+namespace Toolbox.General.Data
+{
+    public interface IErrorCalculation : IIncompleteCalculation
+    {
+        string ErrorType { get; }
+    }
+}

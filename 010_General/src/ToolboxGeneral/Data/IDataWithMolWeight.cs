@@ -1,0 +1,7 @@
+namespace Toolbox.General.Data
+{
+    public interface IDataWithMolWeight : IData
+    {
+        double? MolWeight { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Toolbox.General.Data
+{
+    public interface IScalarData : System.ICloneable
+    {
+        RENDALOR.UoM.Interfaces.IUnitInfo Unit { get; }
+        double? Value { get; }
+        DataQualifier Qualifier { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Toolbox.General.Data
+{
+    public interface ITimeOutCalculation : IIncompleteCalculation
+    {
+        int Milliseconds { get; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.IO;
+
+namespace Toolbox.General
+{
+    public interface IPersistMapperService<T>
+    {
+        T FromStream(Stream stream);
+        void ToStream(T docSnapshot, Stream stream);
+    }
+}
