@@ -258,10 +258,9 @@ namespace RENDALOR.Math.Model
             Matrix.TransposeMatrix(_modelParamsEntryTrainData, ref _experMatrix);
             Matrix.MultiplyMatrices(_modelParamsEntryTrainData, _experMatrix, ref _fisherMatrix);
 
-            if (_checkForLinearDependency)
             {
                 _linearDependencyIndexList =
-                    Matrix.CheckForLinearDependency(_fisherMatrix);
+                    _checkForLinearDependency ? Matrix.CheckForLinearDependency(_fisherMatrix) : new List<int>();
                 if (_linearDependencyIndexList.Count > 0)
                 {
                     if (_raiseLinearDependencyError)
@@ -1063,7 +1062,7 @@ namespace RENDALOR.Math.Model
             var j = 0;
             for (var i = 0; i < xPredictors.Length; i++)
             {
-                if (!_linearDependencyIndexList.Exists(ind => ind + 1 == i))
+                if (!_linearDependencyIndexList.Exists(ind => ind == i))
                 {
                     xCalcPredictors[j] = xPredictors[i];
                     j++;
