@@ -37,6 +37,9 @@ namespace Toolbox.General.Extensions
                 case DataQuery.QualifierType.NotEqual:
                     return DataQualifier.NotEqual;
 
+                case DataQuery.QualifierType.Circa:
+                    return DataQualifier.Circa;
+
                 case DataQuery.QualifierType.ClosedRange:
                     return DataQualifier.ClosedRange;
 

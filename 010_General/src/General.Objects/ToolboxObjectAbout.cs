@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using Toolbox.General.Properties;
 
 namespace Toolbox.General.Objects
 {
@@ -96,7 +95,7 @@ namespace Toolbox.General.Objects
             {
                 if (!String.IsNullOrWhiteSpace(HelpFile))
                 {
-                    if (!System.IO.File.Exists(HelpFile))
+                    if (!global::System.IO.File.Exists(HelpFile))
                     {
                         if (Uri.TryCreate(HelpFile, UriKind.Absolute, out var uri))
                         {

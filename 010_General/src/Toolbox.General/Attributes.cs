@@ -36,7 +36,7 @@ namespace Toolbox.General.Attributes
             }
             if (foundImplementations == 0) return true;
             if (!AllowMultipleImlementations && foundImplementations == 1) return true;
-            return false;
+            return AllowMultipleImlementations;
         }
 
         string LogicToString()

@@ -108,7 +108,7 @@ public static class DataQualifierExtensions
         }
     }
 
-    public static bool EqualQualifiers(DataQualifier a, DataQualifier b)
+    public static bool EqualQualifiers(this DataQualifier a, DataQualifier b)
     {
         if (a == b)
         {

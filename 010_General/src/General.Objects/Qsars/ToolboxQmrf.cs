@@ -1,5 +1,4 @@
 using System;
-using Toolbox.General.Properties;
 
 namespace Toolbox.General.Objects.Qsars
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Toolbox.General.Properties;
 using Lamar;
 
 namespace Toolbox.General.Objects.Qsars
@@ -481,7 +480,7 @@ namespace Toolbox.General.Objects.Qsars
                         {
                             var formats = new[] { "dd/MM/yyyy", "MM/dd/yyyy", "yyyy-MM-dd" };
 
-                            if (DateTime.TryParseExact(value, formats, null, System.Globalization.DateTimeStyles.None, out var dt))
+                            if (DateTime.TryParseExact(value, formats, null, global::System.Globalization.DateTimeStyles.None, out var dt))
                             {
                                 propertyInfo.SetValue(qsarData, dt);
                             }
@@ -533,7 +532,7 @@ namespace Toolbox.General.Objects.Qsars
             }
 
             var link = filePathsAsLink ? "file:///" : "";
-            if (System.IO.Path.IsPathRooted(qmrf.ContentLocation))
+            if (global::System.IO.Path.IsPathRooted(qmrf.ContentLocation))
             {
                 link += qmrf.ContentLocation;
             }

@@ -658,17 +658,17 @@ namespace Toolbox.General.Data
       switch(dataType)
       {
         case DataValueType.BiunivocalSubSet:
-          return aggregationType >= DataAggregationType.NoAggregation &&
+          return aggregationType >= DataAggregationType.None &&
                  aggregationType <= DataAggregationType.HighestMode; // allowing all aggregations
 
         case DataValueType.OrderedSet:
-          return (aggregationType >= DataAggregationType.NoAggregation &&
+          return (aggregationType >= DataAggregationType.None &&
                   aggregationType <= DataAggregationType.Maximal) ||
                  (aggregationType >= DataAggregationType.Median &&
                   aggregationType <= DataAggregationType.HighestMode); // allowing all except the means
 
         case DataValueType.FuzzySet:
-          return aggregationType == DataAggregationType.NoAggregation ||
+          return aggregationType == DataAggregationType.None ||
                  aggregationType == DataAggregationType.Mode; // allowing only these
 
         default:
@@ -859,10 +859,10 @@ namespace Toolbox.General.Data
           }
           for(int k = 0; k<toAgregate.Count; ++k)
           {
-            summatres += Math.Log(toAgregate[k] * filteredRelativeWeights[k]);
+            summatres += filteredRelativeWeights[k] * Math.Log(toAgregate[k]);
           }
 
-          return Math.Exp(summatres / toAgregate.Count);
+          return Math.Exp(summatres / filteredRelativeWeights.Sum());
 
         case DataAggregationType.Median:
         case DataAggregationType.LowerMedian:
@@ -1113,7 +1113,7 @@ namespace Toolbox.General.Data
           : DataProcess.TakeFirstConverted;
       }
 
-      if(aggregationType == DataAggregationType.NoAggregation)
+      if(aggregationType == DataAggregationType.None)
         throw new DataToolsAggregationException(
           string.Format(Resource1.Exception_TooManyDataForChemical,
                          sourceData.Count));
@@ -1137,7 +1137,7 @@ namespace Toolbox.General.Data
           : DataProcess.TakeFirstConverted;
       }
 
-      if(aggregationType == DataAggregationType.NoAggregation)
+      if(aggregationType == DataAggregationType.None)
       {
         throw new DataToolsAggregationException(string.Format(
                                                   Resource1.Exception_TooManyDataForChemical,

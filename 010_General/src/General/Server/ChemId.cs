@@ -1,6 +1,5 @@
 using System;
 using RENDALOR.UoM.Interfaces;
-using Toolbox.General.ExtractionNetwork.AtomEncoding;
 
 namespace Toolbox.General.Server
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using Toolbox.Declarations.DataDefinition.ToxicologicalProfiling;
 
 namespace Toolbox.General.Objects.Profiling
 {

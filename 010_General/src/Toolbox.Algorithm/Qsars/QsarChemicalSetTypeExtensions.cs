@@ -1,4 +1,3 @@
-using RENDALOR.System.LogFunctions;
 
 namespace Toolbox.General.Qsars
 {
@@ -15,7 +14,7 @@ namespace Toolbox.General.Qsars
                 case QsarChemicalSetType.Additional:
                     return ChemicalList.ChemListType.AdditionalList;
                 default:
-                    throw new System.ArgumentOutOfRangeException();
+                    throw new global::System.ArgumentOutOfRangeException();
             }
         }
 
@@ -30,7 +29,7 @@ namespace Toolbox.General.Qsars
                 case QsarChemicalSetType.Additional:
                     return "Additional set";
                 default:
-                    throw new System.ArgumentOutOfRangeException();
+                    throw new global::System.ArgumentOutOfRangeException();
             }
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using RENDALOR.System.LogFunctions;
 using Toolbox.General.EndpointTree;
 
 namespace Toolbox.General.Relevancy

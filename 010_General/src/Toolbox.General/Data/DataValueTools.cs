@@ -156,7 +156,7 @@ public static class DataValueTools
         }
         if (info.Family is ICustomFamily)
         {
-            if (info.Family is IRatioFamily && info.Operations != Operations.MathOperation.None)
+            if (info.Family is IRatioFamily && info.Operations != MathOperation.None)
             {
                 return info.Unit + " " + info.Family.Name;
             }
@@ -165,7 +165,7 @@ public static class DataValueTools
         return info.Unit;
     }
 
-    public static string GetMetaDataText(IMetaData metaData, IToolboxFormatOptions fo, IFamilyGroup allFamilies)
+    public static string GetMetaDataText(this IMetaData metaData, IToolboxFormatOptions fo, IFamilyGroup allFamilies)
     {
         if (metaData is IStringMetaData)
         {

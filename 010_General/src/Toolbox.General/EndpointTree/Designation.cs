@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Toolbox.General.Helper;
 using Toolbox.General.Metadata;
-using Toolbox.Work.TreeTraversal.DataPointPolicies;
 
 namespace Toolbox.General.EndpointTree
 {

@@ -2,7 +2,6 @@ using Toolbox.General.Metadata;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Toolbox.Work.TreeTraversal.DataPointPolicies;
 
 namespace Toolbox.General.EndpointTree
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Toolbox.Work.TreeTraversal.DataPointPolicies;
 
 namespace Toolbox.General.EndpointTree
 {

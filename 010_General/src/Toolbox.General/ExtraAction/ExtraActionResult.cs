@@ -2,7 +2,6 @@ using System;
 using Toolbox.Declarations;
 using Toolbox.Docking.Api.ExtraActions;
 using Toolbox.General.Objects;
-using Toolbox.Work;
 
 namespace Toolbox.General.ExtraAction
 {

@@ -1,6 +1,6 @@
 namespace Toolbox.General.Data
 {
-    public interface IScalarData : System.ICloneable
+    public interface IScalarData : global::System.ICloneable
     {
         RENDALOR.UoM.Interfaces.IUnitInfo Unit { get; }
         double? Value { get; }

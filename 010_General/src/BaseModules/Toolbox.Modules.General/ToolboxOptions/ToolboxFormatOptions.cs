@@ -1,12 +1,10 @@
 using System;
 using RENDALOR.OptionsDefinitions;
-using Toolbox.General.Options.Interfaces;
 using RENDALOR.OptionsDefinitions.Abstraction;
 using RENDALOR.UoM.Interfaces;
 using RENDALOR.UoM.Interfaces.SmoothConvert;
 using System.Globalization;
 using System.Runtime.Serialization;
-using RENDALOR.Options.Definitions;
 using RENDALOR.Tools;
 using Newtonsoft.Json;
 using RENDALOR.UoM.Options;

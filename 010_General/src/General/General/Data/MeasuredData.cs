@@ -1,4 +1,3 @@
-using Toolbox.General.Basic;
 
 using static Toolbox.General.Data.MeasuredDataTypeConsts;
 

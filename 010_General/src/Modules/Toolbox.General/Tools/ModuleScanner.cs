@@ -85,7 +85,7 @@ namespace Toolbox.General.Tools
             registry.Scan(scan =>
             {
                 foreach(var assembly in ModuleScanHelper.ScanDirectory(scan, folderPath,
-                insertCondition: assembly =>
+                filter: assembly =>
                 {
                     string assemblyName = assembly.GetName().Name;
                     if (alreadyScanned.Contains(assemblyName))

@@ -5,7 +5,7 @@ namespace Toolbox.General.UoM
 {
     public static class UnitInfoTools
     {
-        public static DataValueType ConvertToKnownValueType(DataValueType valueType) =>
+        public static DataValueType ConvertToKnownValueType(this DataValueType valueType) =>
             valueType == DataValueType.Unknown ? DataValueType.Constant : valueType;
 
         public static IUnitInfo GetValidForSerializationUnit(IQualitativeFamily unitFamily) =>

@@ -37,7 +37,7 @@ namespace Toolbox.General.Helper
             {
                 return -1;
             }
-            return string.Compare(r1, r2, System.StringComparison.InvariantCulture);
+            return string.Compare(r1, r2, global::System.StringComparison.InvariantCulture);
         }
     }
 }

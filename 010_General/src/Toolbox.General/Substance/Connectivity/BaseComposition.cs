@@ -9,7 +9,7 @@ using Toolbox.General.IUCLID.Id;
 namespace Toolbox.General.Substance.Connectivity;
 
 [Serializable]
-public abstract class BaseComposition : ICompositionQuantity, IQuantitativeRange, IIUCLIDNamedEntity, IIUCLIDId
+public abstract class BaseComposition : IQuantitativeRange, IIUCLIDNamedEntity, IIUCLIDId
 {
     private float? _degreeOfPuritiMax;
 
@@ -24,7 +24,7 @@ public abstract class BaseComposition : ICompositionQuantity, IQuantitativeRange
 
     protected string Units;
 
-    protected BaseComposition(ICompositionQuantity composition):this(composition.Min,composition.Max,composition.UnitRangeAsText)
+    protected BaseComposition(IQuantitativeRange composition):this(composition.Min,composition.Max,composition.UnitRangeAsText)
     {
         _minDataQualifier = composition.MinQualifier;
         _maxDataQualifier = composition.MaxQualifier;

@@ -45,7 +45,7 @@ namespace Toolbox.General.Substance.Connectivity
             _components = components != null ? components.ToDictionary(k => k.Key, v => v.Value) : null;
         }
 
-        public Composition(ICompositionQuantity composition) : base(composition) { }
+        public Composition(IQuantitativeRange composition) : base(composition) { }
 
         public Composition() { }
 

@@ -1,6 +1,6 @@
 namespace Toolbox.General.Substance.Connectivity
 {
-    using System;
+    using global::System;
     using RENDALOR.UoM.Interfaces;
     using Toolbox.General.IUCLID.Id;
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Toolbox.General.IDType;
 namespace Toolbox.General.Substance
 {
     public interface ISubstanceIdentity

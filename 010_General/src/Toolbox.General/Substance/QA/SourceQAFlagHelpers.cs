@@ -30,7 +30,7 @@ public static class SourceQaFlagHelpers
         return (int)flag;
     }
 
-    public static void FromWeight(this SubstanceSourceQaFlag flag, int weight)
+    public static void FromWeight(ref this SubstanceSourceQaFlag flag, int weight)
     {
         flag = (SubstanceSourceQaFlag)weight;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using Toolbox.General.ChemId;
+using Toolbox.General.Data;
 using Toolbox.General.Substance.Connectivity;
 using Toolbox.General.Substance.Data;
 
@@ -149,7 +150,7 @@ public class SubstanceWriterV2<T, SMI, UNIT> : SubstanceWriter<T, SMI, UNIT> whe
 
     public virtual void WriteCompositions(T substance)
     {
-        if (substance.CompositionCount <= 1)
+        if (substance.CompositionCount >= 1)
         {
             Writer.WritePropertyName("compositions");
             Writer.WriteStartArray();
@@ -181,6 +182,8 @@ public class SubstanceWriterV2<T, SMI, UNIT> : SubstanceWriter<T, SMI, UNIT> whe
         {
             WriteSubstanceNames(names);
         }
+
+        WriteCompositions(substance);
 
         Writer.WriteEndObject();
     }

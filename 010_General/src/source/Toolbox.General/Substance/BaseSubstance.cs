@@ -201,11 +201,11 @@ namespace Toolbox.General.Substance
     {
       StringBuilder sb = new StringBuilder();
       this.FillFullData(sb, structKeySelector);
-      var config = new System.Data.HashFunction.CityHash.CityHashConfig
+      var config = new global::System.Data.HashFunction.CityHash.CityHashConfig
       {
         HashSizeInBits = 128
       };
-      return CitiHashExtensions.ComputeHashGuid(System.Data.HashFunction.CityHash.CityHashFactory.Instance.Create(config),sb.ToString());
+      return CitiHashExtensions.ComputeHashGuid(global::System.Data.HashFunction.CityHash.CityHashFactory.Instance.Create(config),sb.ToString());
     }
 
     /// <summary>
@@ -240,17 +240,17 @@ namespace Toolbox.General.Substance
 
   public static class CitiHashExtensions
   {
-    static readonly System.Data.HashFunction.CityHash.ICityHash lhasher;
+    static readonly global::System.Data.HashFunction.CityHash.ICityHash lhasher;
 
     #region constructor
 
     static CitiHashExtensions()
     {
-      var config = new System.Data.HashFunction.CityHash.CityHashConfig
+      var config = new global::System.Data.HashFunction.CityHash.CityHashConfig
       {
         HashSizeInBits = 64
       };
-      lhasher = System.Data.HashFunction.CityHash.CityHashFactory.Instance.Create(config);
+      lhasher = global::System.Data.HashFunction.CityHash.CityHashFactory.Instance.Create(config);
     }
 
     #endregion
@@ -261,13 +261,13 @@ namespace Toolbox.General.Substance
     public static long GetConsistentHashCode(this string s)
     {
       return BitConverter.ToInt64(lhasher
-        .ComputeHash(System.Text.Encoding.UTF8.GetBytes(s)).Hash, 0);
+        .ComputeHash(global::System.Text.Encoding.UTF8.GetBytes(s)).Hash, 0);
     }
 
     /// <summary>
     /// compute string hash
     /// </summary>
-    public static string ComputeHash(this System.Data.HashFunction.CityHash.ICityHash hasher, string s)
+    public static string ComputeHash(this global::System.Data.HashFunction.CityHash.ICityHash hasher, string s)
     {
       var hash = hasher.ComputeHashGuid(s);
       return hash.ToString("N");
@@ -276,16 +276,16 @@ namespace Toolbox.General.Substance
     /// <summary>
     /// compute string hash
     /// </summary>
-    public static Guid ComputeHashGuid(this System.Data.HashFunction.CityHash.ICityHash hasher, string s)
+    public static Guid ComputeHashGuid(this global::System.Data.HashFunction.CityHash.ICityHash hasher, string s)
     {
-      var result = hasher.ComputeHash(System.Text.Encoding.UTF8.GetBytes(s));
+      var result = hasher.ComputeHash(global::System.Text.Encoding.UTF8.GetBytes(s));
       return new Guid(result.Hash);
     }
 
     /// <summary>
     /// compute StringBuulder hash
     /// </summary>
-    public static string ComputeHash(this System.Data.HashFunction.CityHash.ICityHash hasher, StringBuilder sb)
+    public static string ComputeHash(this global::System.Data.HashFunction.CityHash.ICityHash hasher, StringBuilder sb)
     {
       return ComputeHash(hasher, sb.ToString());
     }

@@ -22,7 +22,7 @@ public class SubstanceReaderV2 : SubstanceReader
             for (int i = 0; i < compositionsResult.Result.Count; i++)
             {
                 var compotitionObj = compositionsResult.Result.ElementAt(i) as JObject;
-                ReadComposition(compotitionObj, substance, true);
+                ReadComposition(compotitionObj, substance, i == 0);
             }
         }
     }

@@ -1,6 +1,6 @@
 using System;
 using Toolbox.Docking.Api.Objects;
-using Toolbox.General.Ld4Data;
+using Toolbox.General.ChemId;
 
 namespace Toolbox.General.Data
 {
@@ -88,6 +88,10 @@ namespace Toolbox.General.Data
 	    #endregion Properties
 
         #region IToolboxQsarStatistics Members
+
+        int? IToolboxQsarStatistics.Count => DataCount;
+        double? IToolboxQsarStatistics.Fisher_tab => FisherCritical;
+        double? IToolboxQsarStatistics.S => Sdev;
 
         public void Clear()
         {

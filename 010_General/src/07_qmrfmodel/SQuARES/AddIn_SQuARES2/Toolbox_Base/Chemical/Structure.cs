@@ -1,6 +1,5 @@
 using System;
 using Toolbox.Declarations;
-using Toolbox.General.Ld4Data;
 
 namespace Toolbox.General.Chemical
 {

@@ -249,6 +249,8 @@ namespace Toolbox.General.Substance
           return SubstanceType.Polymer;
         case InputSubstanceType.Uvcb:
           return SubstanceType.Uvcb;
+        case InputSubstanceType.Microorganism:
+          return SubstanceType.Microorganism;
         case InputSubstanceType.Other:
           return SubstanceType.Other;
         default:

@@ -5,7 +5,7 @@ namespace Toolbox.General.Substance
   /// <summary>
   /// Infor about test material used in the measurement
   /// </summary>
-  [System.Serializable]
+  [global::System.Serializable]
   public class TestMaterialInfo
   {
     public InputSubstance Material { get; private set; }

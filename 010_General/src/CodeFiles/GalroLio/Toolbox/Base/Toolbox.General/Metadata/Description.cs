@@ -8,7 +8,6 @@ using System.Runtime.Serialization;
 using RENDALOR.Math.Base;
 
 using Toolbox.General.Data;
-using Toolbox.General.Interfaces;
 using Toolbox.General.MetaDataLibrary;
 
 namespace Toolbox.General.Metadata
@@ -321,7 +320,7 @@ namespace Toolbox.General.Metadata
 				IData updated = data;
 				if (Equals(((IData)data).Unit, ((IData)md).Unit) == false) // convert data
 				{
-					updated = ((IData)data).ConvertData(((IData)md).Unit);
+					updated = ((IData)data).ConvertData(((IData)md).Unit, String.Empty);
 				}
 
 				if (updated == null)

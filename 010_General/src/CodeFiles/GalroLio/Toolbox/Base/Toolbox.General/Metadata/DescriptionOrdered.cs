@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 
-using Toolbox.General.Interfaces;
 
 namespace Toolbox.General.Metadata
 {

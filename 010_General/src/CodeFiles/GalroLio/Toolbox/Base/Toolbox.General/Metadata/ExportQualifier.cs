@@ -1,6 +1,6 @@
 namespace Toolbox.General.Metadata
 {
-	public class ExportQualifier : System.Attribute
+	public class ExportQualifier : global::System.Attribute
 	{
 		public ExportQualifier() { }
 	}

@@ -1,6 +1,5 @@
 using System;
 using Toolbox.Docking.Api.Objects;
-using Toolbox.General.Ld4Data;
 
 namespace Toolbox.General.Data
 {
@@ -17,7 +16,7 @@ namespace Toolbox.General.Data
         private bool _containsPrivateData;
         private TbDomainStatus _domainResult;
         private TbObjectId _domainId;
-        [System.Runtime.Serialization.OptionalField(VersionAdded = 2)]
+        [global::System.Runtime.Serialization.OptionalField(VersionAdded = 2)]
         private bool? _isDataValid;
         private readonly int _id;
         private readonly TestMaterialEquality _testMaterial;
@@ -37,7 +36,7 @@ namespace Toolbox.General.Data
             _containsPrivateData = containsPrivateData;
             _domainResult = domainResult;
             _domainId = domainId;
-            _isDataValid = Ld4Data.DataValueTools.IsValid(data);
+            _isDataValid = DataValueTools.IsValid(data);
             _id = dataId;
             _testMaterial = testMaterial;
         }

@@ -1,0 +1,9 @@
+namespace Toolbox.Docking.Api.Control
+{
+    /// <summary>
+    /// Calculation service offered to a work task.
+    /// </summary>
+    public interface ITbCalcService
+    {
+    }
+}

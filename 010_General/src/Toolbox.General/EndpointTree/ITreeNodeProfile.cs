@@ -1,0 +1,6 @@
+namespace Toolbox.General.EndpointTree
+{
+    public interface ITreeNodeProfile : ITreeNode
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Toolbox.General.Exceptions
+{
+    public class ToolboxException : Exception
+    {
+        public ToolboxException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Toolbox.General.Objects
+{
+    /// <summary>Info of a prediction domain object.</summary>
+    public interface IDomainToolboxObjectInfo : IToolboxObjectInfo
+    {
+    }
+}

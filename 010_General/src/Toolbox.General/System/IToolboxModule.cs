@@ -1,0 +1,7 @@
+namespace Toolbox.General.System
+{
+    /// <summary>Marks a module interface of the Toolbox.</summary>
+    public interface IToolboxModule
+    {
+    }
+}

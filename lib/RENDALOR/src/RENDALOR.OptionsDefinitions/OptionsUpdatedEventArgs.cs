@@ -1,0 +1,16 @@
+using System;
+using RENDALOR.OptionsDefinitions.Abstraction;
+
+namespace RENDALOR.OptionsDefinitions
+{
+    public class OptionsUpdatedEventArgs : EventArgs
+    {
+        public OptionsUpdatedEventArgs(IOption option)
+        {
+            Option = option;
+        }
+
+        /// <summary>The options the values were taken from.</summary>
+        public IOption Option { get; }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+namespace RENDALOR.UoM.Interfaces
+{
+    /// <summary>A family of ordered labels (nominal or ordinal scale).</summary>
+    public interface IQualitativeFamily : IUnitFamily
+    {
+        /// <summary>The labels, in the family's order.</summary>
+        IReadOnlyList<IUnitInfo> Units { get; }
+
+        /// <summary>The family's empty label: a value of the family with no label chosen.</summary>
+        IUnitInfo BaseUnit { get; }
+
+        /// <summary><see cref="DataValueType.OrderedSet"/> for an ordinal, <see cref="DataValueType.FuzzySet"/> for a nominal scale.</summary>
+        DataValueType UnitType { get; }
+
+        bool ContainsUnit(string unit);
+    }
+}

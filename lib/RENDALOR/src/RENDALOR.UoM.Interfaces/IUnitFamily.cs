@@ -1,0 +1,20 @@
+using RENDALOR.UoM.Interfaces.ScaleDeclarations;
+
+namespace RENDALOR.UoM.Interfaces
+{
+    /// <summary>A family of units that convert into each other.</summary>
+    public interface IUnitFamily
+    {
+        string Name { get; }
+
+        /// <summary>Inventory code of the family.</summary>
+        string InvCode { get; }
+
+        string BaseUnitString { get; }
+
+        ScaleDeclaration GetDeclaration();
+
+        /// <summary>Finds a unit of the family by its text or its name ("h" or "Hours").</summary>
+        bool Unit(string unit, out IUnitInfo unitInfo);
+    }
+}

@@ -1,0 +1,7 @@
+namespace RENDALOR
+{
+    /// <summary>Log of a task.</summary>
+    public interface IOasisLogSource
+    {
+    }
+}

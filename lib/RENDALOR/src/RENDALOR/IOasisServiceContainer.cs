@@ -1,0 +1,7 @@
+namespace RENDALOR
+{
+    /// <summary>Services available to a task.</summary>
+    public interface IOasisServiceContainer
+    {
+    }
+}
