@@ -39,7 +39,7 @@ namespace Toolbox.General.Substance.Storage
       DataQualifier finalMinQualifier = ProecessQualfier(minQualifier);
       
 
-      ReadResut<string> maxValue = this.ReadValue<string>(obj, "max_value");
+      ReadResut<float> maxValue = this.ReadValue<float>(obj, "max_value");
       ReadResut<string> maxQualifier = this.ReadValue<string>(obj, "max_qualifier");
       DataQualifier finalMaxQualifier = ProecessQualfier(maxQualifier);
       ReadResut<string> minMaxUnit = this.ReadValue<string>(obj, "unit");
@@ -52,7 +52,7 @@ namespace Toolbox.General.Substance.Storage
       var substance = this.ReadValue<JObject>(obj, "substance");
       var substanceInSubstance = ReadSubstance(substance.Result);
 
-      return new CompositionRecord<AbstractSubstance<string, string>, string>(substanceInSubstance);
+      return new CompositionRecord<AbstractSubstance<string, string>, string>(substanceInSubstance, finalMinQualifier, minFloat.IsOk ? minFloat.Result : null, finalMaxQualifier, maxValue.IsOk ? maxValue.Result : null, finalTypQualifier, typFloat.IsOk ? typFloat.Result : null, typUnit.Result, minMaxUnit.Result);
     }
 
     protected virtual void ReadAndAddComponents(ComponentType compType, ReadResut<JArray> jarr, Composition<AbstractSubstance<string, string>, string> composition)
@@ -72,12 +72,12 @@ namespace Toolbox.General.Substance.Storage
 
     protected virtual void ReadComposition(JObject obj, InputSubstance substance, bool defaultC)
     {
-      var composition = new Composition<AbstractSubstance<string, string>, string>();
-      substance.AddComposition(composition,defaultC);
       ReadResut<float> cf = this.ReadValue<float>(obj, "max");
       
       ReadResut<float> mf = this.ReadValue<float>(obj, "min");
       ReadResut<string> ms = this.ReadValue<string>(obj, "unit");
+      var composition = new Composition<AbstractSubstance<string, string>, string>(ms.Result, mf.IsOk ? mf.Result : null, cf.IsOk ? cf.Result : null, null);
+      substance.AddComposition(composition,defaultC);
 
       ReadResut<JArray> ca = this.ReadValue<JArray>(obj, "constituents");
       ReadResut<JArray> cb = this.ReadValue<JArray>(obj, "additives");
