@@ -5,13 +5,10 @@ using Toolbox.Infrastructure.Properties;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
 using Toolbox.Infrastructure.Services;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Grouping;
-using RENDALOR.WorkflowEditor.General.Declarations;
 using CommonServiceLocator;
 using Toolbox.General.ChemicalList;
 using Toolbox.Client.Declarations;
-using Toolbox.Client.Declarations.Services;
 using Toolbox.Infrastructure.Views;
-using Toolbox.Shared;
 
 namespace Toolbox.Infrastructure.Helpers
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RENDALOR.UI.WPF.Tools.Decorators.Models;
-using RENDALOR.UI.Localization;
 
 namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Subcategorization
 {

@@ -1,4 +1,3 @@
-using RENDALOR.UI.Localization;
 using Toolbox.Infrastructure.Properties;
 
 namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Subcategorization

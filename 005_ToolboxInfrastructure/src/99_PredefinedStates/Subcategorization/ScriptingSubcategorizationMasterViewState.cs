@@ -1,6 +1,5 @@
 using System.Linq;
 using RENDALOR.UI.WPF.Tools.Decorators.Models;
-using RENDALOR.UI.Localization;
 
 using Toolbox.Client.Declarations.Subcategorization;
 using Toolbox.General.Objects.Profiling;

@@ -1,5 +1,4 @@
 using RENDALOR.UI.WPF.Tools.Decorators.Models;
-using RENDALOR.UI.Localization;
 
 namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Subcategorization
 {

@@ -3,7 +3,6 @@ using System.Windows.Media;
 using RENDALOR.Localization;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using RENDALOR.UI.WPF.Tools.Decorators.Models;
-using RENDALOR.UI.WPF.Tools.Models;
 using Toolbox.Infrastructure.Properties;
 
 namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Subcategorization
@@ -25,6 +24,18 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Subcategorizati
             {
                 brush.Freeze();
             }
+        }
+
+        /// <param name="sortType">0: sort by relevancy, otherwise by the order of use.</param>
+        public SubcategorizationMetabolismsViewState(int sortType)
+        {
+            MasterViewSortOption sortOption = sortType == 0 ? new SortByRelevancyOption() : new SortByOrderOption();
+            SortingOptions.Add(sortOption);
+            CurrentSortingOption = sortOption;
+
+            var outcomeOption = new MasterViewHighlightOption("Outcome", GetItemStyle);
+            HighlightingOptions.Add(outcomeOption);
+            CurrentHighlightingOption = outcomeOption;
         }
 
         private Brush GetItemStyle(object item)

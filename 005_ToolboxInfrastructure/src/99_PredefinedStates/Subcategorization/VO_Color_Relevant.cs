@@ -1,5 +1,4 @@
 using RENDALOR.UI.WPF.Tools.Decorators.Models;
-using RENDALOR.Utilities.Excetions;
 using System;
 using System.Threading.Tasks;
 
@@ -8,6 +7,12 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
     public class VO_Color_Relevant : MasterViewHighlightOption
     {
         private readonly ViewByRelevancyCore _QualifierViewByRelevancyCore;
+
+        public VO_Color_Relevant(MasterViewDecoratorState state, ViewByRelevancyMode mode)
+            : base(ViewByRelevancyCore.GetOptionName(mode), null)
+        {
+            _QualifierViewByRelevancyCore = new ViewByRelevancyCore(state, mode, (action, activatedByUser) => action(activatedByUser));
+        }
 
         public override async Task OnActivated(bool activatedByUser)
         {

@@ -1,10 +1,5 @@
 using System.Collections.Generic;
-using RENDALOR.UI.WPF.Tools;
 using RENDALOR.UI.WPF.Tools.Decorators.Models;
-using RENDALOR.UI.WPF.Windows;
-using RENDALOR.Utilities;
-using RENDALOR.Utilities.Excetions;
-using Toolbox.Client.Services.Text;
 using Toolbox.General.Objects.Profiling;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using Toolbox.Infrastructure.Properties;

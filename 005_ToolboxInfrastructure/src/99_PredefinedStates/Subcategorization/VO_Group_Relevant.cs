@@ -3,8 +3,6 @@ using RENDALOR.UI.WPF.Tools.Decorators.Models;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Toolbox.General.Objects.Identification;
-using Toolbox.Infrastructure.Predefined.MasterViewStates.PredicionQualitySorting;
 using Toolbox.Infrastructure.Properties;
 using Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Subcategorization;
 
@@ -28,6 +26,12 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
 
         public VO_Group_Relevant()
         {
+        }
+
+        public VO_Group_Relevant(MasterViewDecoratorState state, ViewByRelevancyMode mode)
+            : base(ViewByRelevancyCore.GetOptionName(mode), null)
+        {
+            _QualifierViewByRelevancyCore = new ViewByRelevancyCore(state, mode, (action, activatedByUser) => action(activatedByUser));
         }
         public override async Task OnActivated(bool activatedByUser)
         {

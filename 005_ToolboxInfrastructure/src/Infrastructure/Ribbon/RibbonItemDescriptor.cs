@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using RENDALOR.Localization;
-using RENDALOR.UI.WPF.Tools.Controls;
 using CommonServiceLocator;
 using Toolbox.Infrastructure.Services;
 using Toolbox.Modules.Ribbon.Controls;

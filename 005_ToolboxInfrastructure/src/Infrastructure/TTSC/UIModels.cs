@@ -1,15 +1,9 @@
-using RENDALOR.FE.ES.UI.FLC101.Controls.TTSC;
-using RENDALOR.FE.ES.UI.FLC101.Localization;
-using RENDALOR.Localization;
-using RENDALOR.Toolbox.CS.Declarations.DataSources;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
-using RENDALOR.UI.Declarations.FLC;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Subcategorization;
-using Toolbox.Client.Declarations.Subcategorization.Results;
 
 namespace Toolbox.Infrastructure.TTSC
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using RENDALOR.Localization;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using RENDALOR.UI.WPF.Tools.Decorators.Models;
-using RENDALOR.UI.WPF.Tools.MasterView;
 using Toolbox.General.Objects;
 using Toolbox.Infrastructure.Properties;
 

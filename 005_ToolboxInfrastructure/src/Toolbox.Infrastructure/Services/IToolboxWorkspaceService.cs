@@ -2,8 +2,6 @@ using System;
 
 namespace Toolbox.Infrastructure.Services
 {
-    using RENDALOR.Prism.Mvvm;
-
     public interface IToolboxWorkspaceService
     {
         ToolboxWorkspace CurrentWorkspace { get; }

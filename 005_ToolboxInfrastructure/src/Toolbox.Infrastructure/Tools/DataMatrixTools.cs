@@ -1,9 +1,5 @@
 using System.Collections.Generic;
-using Toolbox.Client.Declarations.QueryResults;
 using RENDALOR.Toolbox.CS.Declarations.Results;
-using Toolbox.Client.Declarations.QueryObjects;
-using Toolbox.Client.Declarations.QueryObjects.Predicitons;
-using Toolbox.Client.Declarations.QueryResults.Predictions;
 using RENDALOR.Toolbox.CS.Declarations.Tools;
 
 namespace Toolbox.Infrastructure.Tools

@@ -5,6 +5,10 @@ namespace Toolbox.Infrastructure
 {
     public partial class ToolboxCompositionException : Exception
     {
+        public ToolboxCompositionException(Exception e) : base(CreateMessage(e), e)
+        {
+        }
+
         private static string CreateMessage(Exception e)
         {
             StringBuilder sb = new StringBuilder();

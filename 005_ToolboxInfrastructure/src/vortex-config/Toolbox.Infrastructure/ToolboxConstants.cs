@@ -1,6 +1,5 @@
 using System;
 using RENDALOR.Toolbox.Client.Localization;
-using Toolbox.Client.Declarations;
 
 namespace Toolbox.Infrastructure
 {

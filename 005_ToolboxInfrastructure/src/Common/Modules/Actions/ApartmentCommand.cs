@@ -1,5 +1,4 @@
 using Toolbox.Infrastructure.Services;
-using Toolbox.Infrastructure.Services.Documents;
 using Toolbox.Infrastructure.Views;
 using Toolbox.Client.Declarations;
 using RENDALOR.Localization;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.DataMatrix;
 using Toolbox.Client.Declarations;
 using Toolbox.Infrastructure.Declarations;
-using Toolbox.Shared;
 
 namespace Toolbox.Infrastructure
 {

@@ -1,4 +1,3 @@
-using RENDALOR.UI.WPF.Tools.Decorators.Models;
 using System;
 
 namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates

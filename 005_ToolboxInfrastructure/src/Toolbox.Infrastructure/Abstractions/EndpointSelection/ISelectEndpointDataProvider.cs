@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Toolbox.General.EndpointTree.Endpoint;
 using Toolbox.General.EndpointTree;
-using RENDALOR.Toolbox.CS.Declarations;
 
 namespace Toolbox.Infrastructure.EndpointSelection
 {

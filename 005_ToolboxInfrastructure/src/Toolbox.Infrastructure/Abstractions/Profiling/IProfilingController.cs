@@ -1,4 +1,3 @@
-using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using System.Collections;
 using System.Collections.Generic;
 using Toolbox.General.Objects;

@@ -1,4 +1,3 @@
-using RENDALOR.Toolbox.CS.Declarations.BBCategories;
 using System;
 using System.Collections.Generic;
 using Toolbox.Client.Declarations;

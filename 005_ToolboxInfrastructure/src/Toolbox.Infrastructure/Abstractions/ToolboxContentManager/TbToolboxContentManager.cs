@@ -2,10 +2,8 @@ using System;
 using System.Windows.Controls;
 
 using Toolbox.General;
-using Toolbox.Client.Declarations;
 using Toolbox.Infrastructure.Declarations;
 using Prism.Commands;
-using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using Toolbox.General.Reporting;
 using Toolbox.General.ChemicalList;
 

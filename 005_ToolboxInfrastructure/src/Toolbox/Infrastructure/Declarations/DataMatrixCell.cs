@@ -1,10 +1,7 @@
-using RENDALOR.Toolbox.CS.Declarations.Results;
 using System;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Interfaces;
-using Toolbox.Docking.Client.Interfaces;
 using Toolbox.General.EndpointTree;
-using Toolbox.General.Profiler;
 using ToolboxObjectStorable = Toolbox.Client.Declarations.ToolboxUiState;
 
 namespace Toolbox.Infrastructure.Declarations

@@ -1,4 +1,3 @@
-using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using Prism.Events;
 using Toolbox.Client.Declarations.Events;
 

@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using Toolbox.Client.Declarations;
 using Toolbox.General.Objects;
 using Toolbox.Infrastructure.SidePanel;
-using Toolbox.Shared.ListCreateOptions;
 
 namespace Toolbox.Infrastructure.Services
 {

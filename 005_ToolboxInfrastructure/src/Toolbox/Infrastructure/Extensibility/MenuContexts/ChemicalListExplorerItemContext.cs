@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows;
-using RENDALOR.Toolbox.CS.Declarations;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
 using Toolbox.Client.Declarations;
-using Toolbox.Client.Declarations.Interfaces;
 
 namespace Toolbox.Infrastructure.Extensibility.MenuContexts
 {

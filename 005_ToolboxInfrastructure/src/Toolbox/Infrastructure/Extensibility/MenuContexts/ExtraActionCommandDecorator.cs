@@ -16,7 +16,7 @@ namespace Toolbox.Infrastructure.Extensibility.MenuContexts
 
         public virtual void Execute(object parameter)
         {
-            DecoratedCommand?.Execute(null);
+            DecoratedCommand?.Execute(parameter);
         }
 
         public event EventHandler CanExecuteChanged;

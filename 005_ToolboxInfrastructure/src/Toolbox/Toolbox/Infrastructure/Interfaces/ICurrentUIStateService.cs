@@ -1,6 +1,5 @@
 using System;
 using Toolbox.Client.Declarations;
-using Toolbox.Client.Declarations.Interfaces;
 
 namespace Toolbox.Infrastructure
 {

@@ -1,5 +1,4 @@
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.InfoItems;
-using RENDALOR.Toolbox.CS.Declarations.Reporting;
 using RENDALOR.Toolbox.CS.Declarations.Results;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -7,31 +7,21 @@ using System.Windows.Media;
 using CommonServiceLocator;
 using Lamar;
 using RENDALOR.Localization;
-using RENDALOR.QueryComponents.Parameters.QueryComponents;
 using RENDALOR.StructureMap2;
-using RENDALOR.Ginkgo.Profilers.Definition.Profiles;
-using RENDALOR.Queries.Definitions.DataQuery;
-using RENDALOR.Queries.Models.FinalQueryObjects;
-using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.CurrentSession.GetAttachedObjectsAndList.Parameters;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo.SessionGetDatabasesContainingEndpointDataParameters;
-using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
-using RENDALOR.UI.WPF.Tools;
 using RENDALOR.UI.WPF.Tools.Decorators.Models;
 using RENDALOR.UI.WPF.Tools.Models;
-using RENDALOR.UoM.Interfaces;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Events;
 using Toolbox.Client.Declarations.Interfaces;
-using Toolbox.Client.Declarations.Interfaces.RUAG;
 using Toolbox.Client.Declarations.Remote;
 using Toolbox.General;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;
-using Toolbox.General.EndpointTree.TreeView;
 using Toolbox.General.Extensions;
 using Toolbox.General.Relevancy;
-using ToolboxConstants = Toolbox.Infrastructure.Declarations.ToolboxConstants;
+using ToolboxConstants = Toolbox.Infrastructure.ToolboxConstants;
 using Lang = Toolbox.Infrastructure.Properties.Lang;
 using Prism.Events;
 using Toolbox.Infrastructure.Declarations;
@@ -39,10 +29,6 @@ using Toolbox.Infrastructure.Events.EventArgs;
 using Toolbox.Infrastructure.Services;
 using Toolbox.Infrastructure.Views;
 using Toolbox.Infrastructure.Events;
-using RENDALOR.Flowchart.CS.Declarations;
-using RENDALOR.Flowchart.Declarations;
-using RENDALOR.WFEditor.DockLogic;
-using IResetable = RENDALOR.Flowchart.Declarations.IResetable;
 
 namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
 {
@@ -470,7 +456,7 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
 
                 DataMatrixCell cell = null;
 
-                Application.Current.Dispatcher.Invoke(() => cell = regionManager.SelectedCell);
+                Application.Current.Dispatcher.Invoke(() => cell = regionManager?.SelectedCell);
 
                 if (regionManager != null)
                     await ExtractRelevantSelectedEndpointDesignationsAndSources(cell);

@@ -1,0 +1,9 @@
+namespace RENDALOR.Chemistry.Metabolism.MapSimilarity
+{
+    /// <summary>
+    /// Options of the grouping of chemicals by the similarity of their metabolic maps.
+    /// </summary>
+    public class MapSimilarityOptions
+    {
+    }
+}

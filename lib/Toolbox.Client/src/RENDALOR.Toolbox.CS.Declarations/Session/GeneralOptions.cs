@@ -1,0 +1,9 @@
+namespace RENDALOR.Toolbox.CS.Declarations.Session
+{
+    /// <summary>
+    /// General options of the session.
+    /// </summary>
+    public class GeneralOptions
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.DataMatrix
+{
+    /// <summary>
+    /// Answer to <see cref="SessionUpdateTreeHierarchyParameters"/>.
+    /// </summary>
+    public class SessionUpdateTreeHierarchyResult : SessionBasicResult
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
+{
+    /// <summary>
+    /// Answer to <see cref="SessionGetDatabasesContainingEndpointDataParameters.SessionGetDatabasesContainingEndpointDataParameters"/>.
+    /// </summary>
+    public class SessionGetDatabasesContainingEndpointDataResult : SessionBasicResult
+    {
+        /// <summary>
+        /// Names of the databases with data for the endpoint.
+        /// </summary>
+        public List<string> Databases { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace RENDALOR.Toolbox.CS.Declarations.Substance
+{
+    /// <summary>
+    /// Reference to a chemical of a list.
+    /// </summary>
+    public class ChemicalRef
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace RENDALOR.Toolbox.CS.Declarations.Target
+{
+    /// <summary>
+    /// Identifies a chemical of a list.
+    /// </summary>
+    public interface IChemicalId
+    {
+    }
+}

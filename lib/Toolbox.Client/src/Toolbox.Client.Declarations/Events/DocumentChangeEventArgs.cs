@@ -1,0 +1,8 @@
+using System;
+
+namespace Toolbox.Client.Declarations.Events
+{
+    public class DocumentChangeEventArgs : EventArgs
+    {
+    }
+}

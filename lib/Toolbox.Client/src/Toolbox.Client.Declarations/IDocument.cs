@@ -1,0 +1,16 @@
+using Toolbox.General;
+
+namespace Toolbox.Client.Declarations
+{
+    /// <summary>
+    /// A document: the root list of a tree of chemical lists
+    /// </summary>
+    public interface IDocument : IChemicalList
+    {
+        IToolboxClient OwnerClient { get; }
+
+        StereoMode StereoMode { get; }
+
+        IChemicalList FindListById(int listId);
+    }
+}

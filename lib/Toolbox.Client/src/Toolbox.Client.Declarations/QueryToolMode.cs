@@ -1,0 +1,6 @@
+namespace Toolbox.Client.Declarations
+{
+    public enum QueryToolMode
+    {
+    }
+}

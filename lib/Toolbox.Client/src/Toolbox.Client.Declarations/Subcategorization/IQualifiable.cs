@@ -1,0 +1,9 @@
+namespace Toolbox.Client.Declarations.Subcategorization
+{
+    /// <summary>
+    /// An object that subcategorization qualifies (groups and sorts)
+    /// </summary>
+    public interface IQualifiable
+    {
+    }
+}

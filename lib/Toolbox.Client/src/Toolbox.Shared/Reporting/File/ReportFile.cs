@@ -1,0 +1,6 @@
+namespace Toolbox.Shared.Reporting.File
+{
+    public class ReportFile : IReportFile
+    {
+    }
+}
