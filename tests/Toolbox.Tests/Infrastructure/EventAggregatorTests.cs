@@ -1,0 +1,26 @@
+using Prism.Events;
+using Toolbox.Client.Declarations;
+using Toolbox.Infrastructure.Events;
+using Xunit;
+
+namespace Toolbox.Tests.Infrastructure
+{
+    /// <summary>
+    /// 005's events go from the publishing module to the subscribing ones through the event aggregator.
+    /// </summary>
+    public class EventAggregatorTests
+    {
+        [Fact]
+        public void SelectedChemicalListChanged_ReachesTheSubscriber()
+        {
+            IEventAggregator aggregator = new EventAggregator();
+            var list = Fake.Of<IChemicalList>();
+            IChemicalList received = null;
+            aggregator.GetEvent<DocumentTreeSelectedChemicalListChangedEvent>().Subscribe(l => received = l, ThreadOption.UIThread);
+
+            aggregator.GetEvent<DocumentTreeSelectedChemicalListChangedEvent>().Publish(list);
+
+            Assert.Same(list, received);
+        }
+    }
+}
