@@ -3,15 +3,25 @@ using System.Collections.Generic;
 using RENDALOR.Toolbox.CS.Declarations.Results;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
 using Toolbox.Client.Declarations.Events;
+using Toolbox.General.ChemicalList;
 
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
     /// A list of chemicals of a document
     /// </summary>
-    public interface IChemicalList : IEnumerable<ChemicalRef>
+    public interface IChemicalList : IReadOnlyCollection<ChemicalRef>
     {
         int Id { get; }
+
+        string Caption { get; }
+
+        ChemListType ListType { get; }
+
+        /// <summary>
+        /// The list this one is under: the document for a top list, null for a document or a list outside the document
+        /// </summary>
+        IChemicalList Parent { get; }
 
         IDocument Document { get; }
 

@@ -1,11 +1,16 @@
+using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Threading;
 using System.Threading.Tasks;
 using RENDALOR.Toolbox.CS.Declarations.Results;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using Toolbox.Client.Declarations.DataStructures.ResultProducers;
+using Toolbox.Client.Declarations.Events;
 using Toolbox.General;
 using Toolbox.General.ChemicalList;
+using Toolbox.General.Server;
 
 namespace Toolbox.Client.Declarations
 {
@@ -14,7 +19,24 @@ namespace Toolbox.Client.Declarations
     /// </summary>
     public interface IToolboxClient
     {
+        /// <summary>
+        /// A document was opened or closed
+        /// </summary>
+        event NotifyCollectionChangedEventHandler DocumentCollectionChanged;
+
+        /// <summary>
+        /// A list of a document was added, removed or changed
+        /// </summary>
+        event EventHandler<ListStateChangedEventArgs> ListStateChanged;
+
         bool IsBatchModeActive { get; }
+
+        IReadOnlyList<IDocument> Documents { get; }
+
+        /// <summary>
+        /// The endpoint tree: the rows of the data matrix
+        /// </summary>
+        ProducerTree StaticProducers { get; }
 
         IRelevancies Relevancies { get; }
 
@@ -31,6 +53,14 @@ namespace Toolbox.Client.Declarations
         IDocument FindDocument(int documentId);
 
         Task<IDocument> CreateNewDocumentAsync(string caption, StereoMode stereoMode);
+
+        Task CloseDocumentAsync(IDocument document);
+
+        Task<IChemicalList> SearchByCasAsync(IDocument document, long cas);
+
+        Task<IChemicalList> SearchByNameAsync(IDocument document, string name, SearchNameOptions options);
+
+        string GetSmiles(ChemicalRef chemical);
 
         Task<IChemicalList> CreateSubListAsync(string caption, ChemListType listType, string description,
             IChemicalList parent, IChemicalList source, IEnumerable<ChemicalRef> chemicals, ChemicalRef targetChemical = null);

@@ -7,6 +7,10 @@ namespace Toolbox.Client.Declarations.Events
     /// </summary>
     public enum ListOperation
     {
+        Add,
+        Remove,
+        Modified,
+        Update,
         TargetEndpointChanged
     }
 
@@ -17,6 +21,17 @@ namespace Toolbox.Client.Declarations.Events
             Operation = operation;
         }
 
+        public ListStateChangedEventArgs(IChemicalList chemicalList, ListOperation operation)
+            : this(operation)
+        {
+            ChemicalList = chemicalList;
+        }
+
         public ListOperation Operation { get; }
+
+        /// <summary>
+        /// The list that changed
+        /// </summary>
+        public IChemicalList ChemicalList { get; }
     }
 }

@@ -5,5 +5,11 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters
     /// </summary>
     public class SessionBasicResult
     {
+        /// <summary>
+        /// False when the server could not do the call; <see cref="ErrorMessage"/> says why.
+        /// </summary>
+        public bool Success { get; set; } = true;
+
+        public string ErrorMessage { get; set; }
     }
 }

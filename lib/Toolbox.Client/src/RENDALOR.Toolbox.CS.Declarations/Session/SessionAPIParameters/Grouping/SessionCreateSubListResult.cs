@@ -5,5 +5,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Grouping
     /// </summary>
     public class SessionCreateSubListResult : SessionBasicResult
     {
+        /// <summary>
+        /// Id of the new list.
+        /// </summary>
+        public int ResultListId { get; set; } = -1;
     }
 }

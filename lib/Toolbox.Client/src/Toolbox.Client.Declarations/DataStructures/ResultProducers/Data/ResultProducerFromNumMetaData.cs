@@ -1,3 +1,4 @@
+using Toolbox.Client.Declarations.Remote;
 using Toolbox.General.Metadata;
 
 namespace Toolbox.Client.Declarations.DataStructures.ResultProducers.Data
@@ -7,6 +8,11 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers.Data
     /// </summary>
     public class ResultProducerFromNumMetaData : ResultProducer
     {
+        public ResultProducerFromNumMetaData(ISessionApi sessionApi, int id, ResultProducer parent, string caption)
+            : base(sessionApi, id, parent, caption)
+        {
+        }
+
         public IDataMetaData NumMetaData { get; set; }
     }
 }

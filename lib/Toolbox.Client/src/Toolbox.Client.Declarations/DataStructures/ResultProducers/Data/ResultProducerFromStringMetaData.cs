@@ -1,3 +1,4 @@
+using Toolbox.Client.Declarations.Remote;
 using Toolbox.General.Metadata;
 
 namespace Toolbox.Client.Declarations.DataStructures.ResultProducers.Data
@@ -7,6 +8,11 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers.Data
     /// </summary>
     public class ResultProducerFromStringMetaData : ResultProducer
     {
+        public ResultProducerFromStringMetaData(ISessionApi sessionApi, int id, ResultProducer parent, string caption)
+            : base(sessionApi, id, parent, caption)
+        {
+        }
+
         public IStringMetaData StringMetaData { get; set; }
     }
 }

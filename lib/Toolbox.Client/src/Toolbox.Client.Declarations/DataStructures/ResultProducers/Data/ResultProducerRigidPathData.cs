@@ -1,3 +1,5 @@
+using Toolbox.Client.Declarations.Remote;
+
 namespace Toolbox.Client.Declarations.DataStructures.ResultProducers.Data
 {
     /// <summary>
@@ -5,5 +7,9 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers.Data
     /// </summary>
     public class ResultProducerRigidPathData : ResultProducer
     {
+        public ResultProducerRigidPathData(ISessionApi sessionApi, int id, ResultProducer parent, string caption)
+            : base(sessionApi, id, parent, caption)
+        {
+        }
     }
 }

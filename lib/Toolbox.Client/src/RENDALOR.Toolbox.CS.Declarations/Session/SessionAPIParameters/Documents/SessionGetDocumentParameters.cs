@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using RENDALOR.Toolbox.CS.Declarations.Substance;
+using Toolbox.General;
+using Toolbox.General.ChemicalList;
+
+namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Documents
+{
+    /// <summary>
+    /// Asks for the lists of a document as the session holds them now.
+    /// </summary>
+    public class SessionGetDocumentParameters : SessionListParameters
+    {
+        public SessionGetDocumentParameters(int documentId)
+            : base(documentId, -1)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Answer to <see cref="SessionGetDocumentParameters"/>: the document (its caption and chemicals) and its lists, parents before children.
+    /// </summary>
+    public class SessionGetDocumentResult : SessionBasicResult
+    {
+        public SessionListInfo Document { get; set; }
+
+        public StereoMode StereoMode { get; set; }
+
+        public IReadOnlyList<SessionListInfo> Lists { get; set; }
+    }
+
+    /// <summary>
+    /// A list of a session document.
+    /// </summary>
+    public class SessionListInfo
+    {
+        public int Id { get; set; }
+
+        /// <summary>
+        /// Id of the parent list, the document's id for a top list.
+        /// </summary>
+        public int ParentId { get; set; }
+
+        public string Caption { get; set; }
+
+        public ChemListType ListType { get; set; }
+
+        public IReadOnlyList<ChemicalRef> Chemicals { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+
+namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
+{
+    /// <summary>
+    /// Asks for the toolbox objects of the server: its profilers, metabolisms, databases and inventories.
+    /// </summary>
+    public class SessionGetToolboxObjectsParameters : SessionBasicParameters
+    {
+    }
+
+    /// <summary>
+    /// Answer to <see cref="SessionGetToolboxObjectsParameters"/>.
+    /// </summary>
+    public class SessionGetToolboxObjectsResult : SessionBasicResult
+    {
+        public IReadOnlyList<ProfilerToolboxObjectInfo> Profilers { get; set; }
+
+        public IReadOnlyList<MetabolismToolboxObjectInfo> Metabolisms { get; set; }
+
+        public IReadOnlyList<DatabaseToolboxObjectInfo> Databases { get; set; }
+
+        public IReadOnlyList<DatabaseToolboxObjectInfo> Inventories { get; set; }
+    }
+}

@@ -1,0 +1,100 @@
+// Stands in for the Toolbox server: the chemical store that the stand-in answers from,
+// loaded from Store.json (a dozen chemicals with their names, SMILES and measured data).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace ToolboxServer
+{
+    /// <summary>
+    /// A chemical of the store with its measured data (endpoint key -> values)
+    /// </summary>
+    public class StoreChemical
+    {
+        public Guid Id { get; set; }
+
+        public long Cas { get; set; }
+
+        public IReadOnlyList<string> Names { get; set; }
+
+        public string Smiles { get; set; }
+
+        public IReadOnlyDictionary<string, IReadOnlyList<JToken>> Data { get; set; }
+    }
+
+    /// <summary>
+    /// An endpoint of the store: its path in the endpoint tree and the unit of its values
+    /// </summary>
+    public class StoreEndpoint
+    {
+        public string Key { get; set; }
+
+        public IReadOnlyList<string> Path { get; set; }
+
+        public string Unit { get; set; }
+    }
+
+    /// <summary>
+    /// The chemicals, endpoints, sources and toolbox object names of the stand-in
+    /// </summary>
+    public class ChemicalStore
+    {
+        public ChemicalStore(JObject store)
+        {
+            Database = (string)store["database"];
+            Inventory = (string)store["inventory"];
+            Profilers = Names(store["profilers"]);
+            Metabolisms = Names(store["metabolisms"]);
+            Calculators = Names(store["calculators"]);
+            Qsars = Names(store["qsars"]);
+            Endpoints = ((JObject)store["endpoints"]).Properties()
+                .Select(p => new StoreEndpoint { Key = p.Name, Path = ((string)p.Value["path"]).Split('#'), Unit = (string)p.Value["unit"] })
+                .ToList();
+            Chemicals = store["chemicals"].Select((c, i) => new StoreChemical
+            {
+                Id = IdOf(i),
+                Cas = (long)c["cas"],
+                Names = Names(c["names"]),
+                Smiles = (string)c["smiles"],
+                Data = ((JObject)c["data"]).Properties().ToDictionary(p => p.Name, p => (IReadOnlyList<JToken>)p.Value.ToList())
+            }).ToList();
+        }
+
+        public string Database { get; }
+
+        public string Inventory { get; }
+
+        public IReadOnlyList<string> Profilers { get; }
+
+        public IReadOnlyList<string> Metabolisms { get; }
+
+        public IReadOnlyList<string> Calculators { get; }
+
+        public IReadOnlyList<string> Qsars { get; }
+
+        public IReadOnlyList<StoreEndpoint> Endpoints { get; }
+
+        public IReadOnlyList<StoreChemical> Chemicals { get; }
+
+        /// <summary>
+        /// The store shipped with the stand-in
+        /// </summary>
+        public static ChemicalStore Load()
+        {
+            using var stream = typeof(ChemicalStore).Assembly.GetManifestResourceStream("ToolboxServer.Store.json");
+            using var reader = new StreamReader(stream);
+            return new ChemicalStore(JObject.Parse(reader.ReadToEnd()));
+        }
+
+        public StoreChemical Find(Guid id) => Chemicals.FirstOrDefault(c => c.Id == id);
+
+        /// <summary>
+        /// The id of the store's chemical at <paramref name="index"/>: stable from one run to the next
+        /// </summary>
+        private static Guid IdOf(int index) => new Guid(index + 1, 0x7b0c, 0x5e55, new byte[8]);
+
+        private static IReadOnlyList<string> Names(JToken names) => names.Select(n => (string)n).ToList();
+    }
+}
