@@ -17,7 +17,7 @@ namespace Toolbox.Client.Declarations
     /// <summary>
     /// The client of a Toolbox server session: its documents, lists and toolbox objects
     /// </summary>
-    public interface IToolboxClient
+    public partial interface IToolboxClient
     {
         /// <summary>
         /// A document was opened or closed

@@ -29,7 +29,7 @@ namespace Toolbox.Client
     /// The program's client of a Toolbox server session: it holds the documents and their lists as the session
     /// has them, and runs the session calls through <see cref="ISessionApi"/> as tasks of a document or list.
     /// </summary>
-    public class ToolboxClient : IToolboxClient
+    public partial class ToolboxClient : IToolboxClient
     {
         private readonly ISessionApi _sessionApi;
         private readonly List<Document> _documents = new List<Document>();
