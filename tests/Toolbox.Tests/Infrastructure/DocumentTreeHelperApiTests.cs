@@ -41,7 +41,7 @@ namespace Toolbox.Tests.Infrastructure
         [InlineData(2, false)]
         public async Task AddListInNewDocument_CopiesTheChemicalsIntoANewDocument(int count, bool hasTarget)
         {
-            var chemicals = Enumerable.Range(0, count).Select(_ => new ChemicalRef()).ToList();
+            var chemicals = Enumerable.Range(0, count).Select(_ => new ChemicalRef(System.Guid.NewGuid())).ToList();
             var source = Fake.Of<IChemicalList>(("get_Id", 7), ("get_Document", Fake.Of<IDocument>(("get_StereoMode", StereoMode.IgnoreStereo))));
             var newDocument = Fake.Of<IDocument>(("get_Id", 12));
             var client = Fake.Of<IToolboxClient>(out var clientFake, ("CreateNewDocumentAsync", Task.FromResult(newDocument)));
