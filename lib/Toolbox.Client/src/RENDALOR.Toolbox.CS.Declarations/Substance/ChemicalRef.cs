@@ -1,4 +1,5 @@
 using System;
+using Toolbox.Client.Declarations;
 using Toolbox.General.Server;
 
 namespace RENDALOR.Toolbox.CS.Declarations.Substance
@@ -6,7 +7,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Substance
     /// <summary>
     /// Reference to a chemical of a list.
     /// </summary>
-    public class ChemicalRef : IChem
+    public class ChemicalRef : IChem, IChemical
     {
         public ChemicalRef(Guid id)
         {

@@ -61,8 +61,7 @@ namespace Toolbox.Client.Declarations.DataStructures
 
         public string GetTextResult(IResultProducer producer, IChemical chemical, bool aggregatedData, IResultFormatter formatter)
         {
-            var chemicalRef = chemical as ChemicalRef ?? new ChemicalRef(chemical.Id);
-            return formatter.Format(producer.GetResults(chemical, aggregatedData), Smiles(chemicalRef));
+            return formatter.Format(producer.GetResults(chemical, aggregatedData), Smiles(new ChemicalRef(chemical.Id)));
         }
 
         public IResultProducer FindResultProducer(IEnumerable<string> path) => Document.OwnerClient.StaticProducers.Find(path);
