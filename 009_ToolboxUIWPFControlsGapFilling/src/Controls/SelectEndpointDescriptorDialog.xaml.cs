@@ -1,10 +1,8 @@
-using RENDALOR.UI.WPF.Tools.Dialogs;
 using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Toolbox.Client.Declarations;
-using Toolbox.UI.WPF.Controls.DesignationTree;
 using Toolbox.Infrastructure.Services;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling

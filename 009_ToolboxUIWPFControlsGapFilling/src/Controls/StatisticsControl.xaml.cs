@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Toolbox.UI.WPF.Controls.GapFilling.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels;
-using Toolbox.UI.WPF.Controls.GapFilling.Models.StatisticsModels;
 using Toolbox.UI.WPF.Controls.GapFilling.ViewModels;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling

@@ -9,7 +9,6 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
     using Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels;
     using RENDALOR.Localization;
     using Toolbox.UI.WPF.Controls.GapFilling.Properties;
-    using RENDALOR.Controls.Depict;
 
 
     /// <summary>

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using CommonServiceLocator;
-using RENDALOR.UI.WPF.Tools.Behaviors.Net5;
 using RENDALOR.UoM.Interfaces;
 using Toolbox.UI.WPF.Controls.GapFilling.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.ViewModels;

@@ -13,19 +13,14 @@ using System.Windows.Input;
 
 using CommonServiceLocator;
 
-using RENDALOR.Controls.Wizard;
-using RENDALOR.Controls.Wizard.PageTemplate;
 using RENDALOR.Localization;
 using RENDALOR.StructureMap2;
-using RENDALOR.Toolbox.CS.Declarations.DataFilter;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.History;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using RENDALOR.UI.WPF.Tools.Commands;
-using RENDALOR.UI.WPF.Tools.Practices;
 using RENDALOR.UoM.Interfaces;
-using RENDALOR.UoM.Resources;
 
 using Microsoft.Extensions.DependencyInjection;
 
@@ -34,42 +29,22 @@ using Prism.Modularity;
 
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.GapFilling;
-using Toolbox.Client.Declarations.GapFilling.CategorizeChemicals;
-using Toolbox.Client.Declarations.GapFilling.CreateChemicalList;
-using Toolbox.Client.Declarations.GapFilling.DesignChemicalSelection;
 using Toolbox.Client.Declarations.Services;
-using Toolbox.Declarations.CategorizeChemicals;
-using Toolbox.Docking.Client.Events;
-using Toolbox.Docking.Client.Interfaces;
-using Toolbox.Docking.Client.Mvvm;
 using Toolbox.Docking.Client.Services;
 using Toolbox.General.Predictions;
-using Toolbox.Infrastructure.Converter;
 using Toolbox.Infrastructure.Events;
 using Toolbox.Infrastructure.Services;
-using Toolbox.Infrastructure.ViewModels;
-using Toolbox.Modules.DatapointExplainer;
-using Toolbox.Modules.DatapointExplainer.Helper;
 using Toolbox.UI.WP.GapFilling.Common;
 using Toolbox.UI.WPF.Controls.GapFilling.Charts;
 using Toolbox.UI.WPF.Controls.GapFilling.Custom_EventArgs;
-using Toolbox.UI.WPF.Controls.GapFilling.Extensions;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.CustomEventArgs;
-using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Extensions;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;
-using Toolbox.UI.WPF.Controls.GapFilling.Helper;
 using Toolbox.UI.WPF.Controls.GapFilling.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels;
 using Toolbox.UI.WPF.Controls.GapFilling.Properties;
-using Toolbox.UI.WPF.Controls.GapFilling.Spider.Models;
-using Toolbox.UI.WPF.Controls.GapFilling.Spider.ViewModels;
-using Toolbox.UI.WPF.Controls.GapFilling.Tools;
 using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options;
-using Toolbox.UI.WPF.Dialogs.GapFilling.MultiCategories;
-using Toolbox.UI.WPF.Dialogs.GapFilling.Options;
-using Toolbox.UI.WPF.Dialogs.GapFilling.ReasonHistory;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
 {

@@ -13,7 +13,6 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
 
     using RENDALOR.Localization;
 
-    using RENDALOR.Toolbox.CS.Declarations.Charts;
     using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 
     using Properties;
@@ -97,7 +96,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
                 columnsDict.Add(auxId, new EE_StackedColumn());
             }
 
-            var isStateScatterPlot = gfViewByPoints.XAxis.ValueType == DataValueType.DataValue;
+            var isStateScatterPlot = gfViewByPoints.XAxis.ValueType == DataValueType.BiunivocalSubSet;
             var chartCategories = isStateScatterPlot ? new List<string>() : gfViewByPoints.XAxis.ValueLines;
 
             if (isStateScatterPlot)

@@ -9,17 +9,12 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
 
     using Infrastructure.Services;
 
-    using RENDALOR.Toolbox.Charts.Helpers;
     using RENDALOR.Localization;
 
-    using Xceed.Wpf.Toolkit;
 
-    using RENDALOR.UI.WPF.Tools.Dialogs;
 
-    using RENDALOR.Toolbox.CS.Declarations.Charts;
 
     using OxyPlot;
-    using OxyPlot.Series;
     using OxyPlot.Wpf;
     using System.ComponentModel.Composition.Hosting;
 

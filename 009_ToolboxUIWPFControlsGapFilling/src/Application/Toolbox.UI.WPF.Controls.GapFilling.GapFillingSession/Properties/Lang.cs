@@ -1203,5 +1203,48 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Properties {
                 return ResourceManager.GetString("WarningMessage.Title", resourceCulture);
             }
         }
+    
+        
+        public static string DescriptorMessage_NotSelected {
+            get {
+                return ResourceManager.GetString("DescriptorMessage.NotSelected", resourceCulture);
+            }
+        }
+        
+        public static string GFToolMinimalTrainingCount {
+            get {
+                return ResourceManager.GetString("GFToolMinimalTrainingCount", resourceCulture);
+            }
+        }
+        
+        public static string GFToolTitleTrainingSelectionDialog {
+            get {
+                return ResourceManager.GetString("GFToolTitleTrainingSelectionDialog", resourceCulture);
+            }
+        }
+        
+        public static string GapFilling_Tip_DataSourceSelection {
+            get {
+                return ResourceManager.GetString("GapFilling.Tip.DataSourceSelection", resourceCulture);
+            }
+        }
+        
+        public static string PredictionApproui {
+            get {
+                return ResourceManager.GetString("PredictionApproui", resourceCulture);
+            }
+        }
+        
+        public static string QsarDomainNotSupported {
+            get {
+                return ResourceManager.GetString("QsarDomainNotSupported", resourceCulture);
+            }
+        }
+        
+        public static string SelectUnitForXTitle {
+            get {
+                return ResourceManager.GetString("SelectUnitForXTitle", resourceCulture);
+            }
+        }
     }
 }

@@ -10,7 +10,6 @@ using Toolbox.Client.Declarations.Results;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
-using RENDALOR.UI.WPF.Controls.UoM.SelectConvertUnit;
 using RENDALOR.UoM.Interfaces;
 using RENDALOR.UoM.Interfaces.SmoothConvert;
 using RENDALOR.Localization;

@@ -1,4 +1,3 @@
-using RENDALOR.Controls.Depict;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using RENDALOR.UoM.Interfaces;
 using System.Collections.Generic;

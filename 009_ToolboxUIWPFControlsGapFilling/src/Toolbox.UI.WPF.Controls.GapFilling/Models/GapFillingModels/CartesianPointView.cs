@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RENDALOR.Controls.Depict;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using RENDALOR.UoM.Interfaces;
 using OxyPlot;

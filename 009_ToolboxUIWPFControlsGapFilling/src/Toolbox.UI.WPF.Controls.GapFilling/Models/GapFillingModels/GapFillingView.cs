@@ -1,6 +1,5 @@
 using System.Linq;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
-using RENDALOR.UI.WPF.Tools.Practices;
 using Toolbox.General.Predictions;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;

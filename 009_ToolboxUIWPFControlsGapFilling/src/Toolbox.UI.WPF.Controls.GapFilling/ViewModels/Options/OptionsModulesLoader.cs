@@ -7,19 +7,14 @@ using RENDALOR.Localization;
 using RENDALOR.Toolbox.CS.Declarations;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
-using RENDALOR.UI.Localization;
 using RENDALOR.UI.WPF.Tools.Commands;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.GapFilling;
-using Toolbox.Client.Declarations.Helper;
-using Toolbox.Declarations.Common;
 using Toolbox.General.Data;
 using Toolbox.UI.WP.GapFilling.Common;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;
 using Toolbox.UI.WPF.Controls.GapFilling.Properties;
-using Toolbox.UI.WPF.Dialogs.Messages;
-using Toolbox.UI.WPF.Dialogs.Models;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 {

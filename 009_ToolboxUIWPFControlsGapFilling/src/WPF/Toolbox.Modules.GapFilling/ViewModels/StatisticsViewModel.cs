@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using RENDALOR.Localization;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;
-using Toolbox.UI.WPF.Controls.GapFilling.Models.StatisticsModels;
 using Toolbox.UI.WPF.Controls.GapFilling.Properties;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels;

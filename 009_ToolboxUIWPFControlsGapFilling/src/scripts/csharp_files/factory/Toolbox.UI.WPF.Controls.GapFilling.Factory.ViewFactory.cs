@@ -5,8 +5,6 @@ using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using OxyPlot;
-using OxyPlot.Axes;
-using OxyPlot.Series;
 using Toolbox.Client.Declarations;
 using Toolbox.Infrastructure;
 using Toolbox.UI.WP.GapFilling.Common;

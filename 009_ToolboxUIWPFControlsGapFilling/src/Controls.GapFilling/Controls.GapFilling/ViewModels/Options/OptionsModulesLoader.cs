@@ -1,21 +1,9 @@
-using RENDALOR.Controls.Core.Helper;
-using RENDALOR.Controls.Core.MVVM;
-using RENDALOR.Controls.Wizard.Events;
-using RENDALOR.DataQuery.Definition;
-using RENDALOR.QueryBuilder;
-using RENDALOR.Toolbox.CS.Declarations.DataFilter;
-using RENDALOR.Toolbox.CS.Declarations.GapFilling.General;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
 using RENDALOR.Toolbox.CS.Declarations.ListCreateOptions;
-using RENDALOR.Toolbox.CS.Declarations.ProductionRules;
-using RENDALOR.Toolbox.CS.Declarations.ProfilerProduction.Options;
 using RENDALOR.Toolbox.CS.Declarations.Results;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
-using RENDALOR.UI.Localization;
-using RENDALOR.UI.WPF.Tools.Dialogs;
 using RENDALOR.UoM.Interfaces;
 using OxyPlot;
-using OxyPlot.Axes;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -28,7 +16,6 @@ using Timer = System.Timers.Timer;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.GapFilling;
 using Toolbox.Docking.Client.Services;
-using Toolbox.Docking.Controls;
 using Toolbox.General;
 using Toolbox.General.Data;
 using Toolbox.General.EndpointTree.Endpoint;
@@ -37,17 +24,10 @@ using Toolbox.General.Helper;
 using Toolbox.General.Predictions;
 using Toolbox.Infrastructure;
 using Toolbox.UI.WP.GapFilling.Common;
-using Toolbox.UI.WPF.Controls.Chart;
-using Toolbox.UI.WPF.Controls.DesignationTree.DataContexts;
-using Toolbox.UI.WPF.Controls.DesignationTree.Factories;
-using Toolbox.UI.WPF.Controls.DesignationTree.Views;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.Properties;
-using Toolbox.UI.WPF.Controls.GapFilling.Tools;
-using Toolbox.UI.WPF.Controls.GapFilling.Views.Options.QueryBuilder;
-using Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Result;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 {

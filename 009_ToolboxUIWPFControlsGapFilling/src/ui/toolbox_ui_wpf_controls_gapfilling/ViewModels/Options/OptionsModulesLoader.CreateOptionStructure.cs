@@ -5,36 +5,20 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Xml.Linq;
-using RENDALOR.ComponentModel;
-using RENDALOR.Controls.UoM.Selection;
-using BelsaNia.Depict.Localization;
-using RENDALOR.Infrastructure.Attributes.Specialized;
-using RENDALOR.Infrastructure.Contracts.Interactive;
-using RENDALOR.Infrastructure.Contracts.Visualization;
 using Lamar;
 using RENDALOR.Localization;
-using RENDALOR.UI.Localization;
-using RENDALOR.UI.WPF.Controls.Configuration.DescriptorsEditor;
-using RENDALOR.UI.WPF.Controls.Selection;
-using RENDALOR.UI.WPF.Controls.SelectionBook;
-using RENDALOR.UI.WPF.Dialogs.Documents;
 using RENDALOR.UI.WPF.Tools;
 using RENDALOR.UI.WPF.Tools.Commands;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Win32;
-using BelsaNia.UoM.Model;
 using Prism.Ioc;
 using Toolbox.Client.Declarations;
 using Toolbox.Declarations;
-using Toolbox.GapFilling.Tools;
 using Toolbox.Shared;
-using Toolbox.Shared.Wizard;
 using Toolbox.UI.WP.GapFilling.Common;
-using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Extensions;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;
 using Toolbox.UI.WPF.Controls.GapFilling.Properties;
-using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options.SadlyStupid;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 {

@@ -6,32 +6,19 @@ using System.ComponentModel;
 using System.ComponentModel.Composition;
 using System.Linq;
 using Toolbox.Client.Declarations;
-using Toolbox.Client.Services;
-using Toolbox.ClientSharedWPF.GapfillingWizard;
-using Toolbox.Declarations.Wizard;
 using Toolbox.General.Data;
-using Toolbox.Infrastructure.Composition;
 
 using Toolbox.UI.WP.GapFilling.Common;
 
-using Toolbox.UI.WPF.Controls.GapFilling.Models.Options;
-using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Chart;
 using Prism.Events;
-using Toolbox.Modules.DatapointExplainer.Events;
 using Toolbox.UI.WPF.Controls.GapFilling.Properties;
 using RENDALOR.Localization;
-using Toolbox.Client.Declarations.Helpers;
 using System.Windows;
-using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Chart.LineChart;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;
 using RENDALOR.UI.WPF.Tools.Controls;
 using RENDALOR.UI.WPF.Tools.Commands;
-using RENDALOR.UI.WPF.Tools.Dialogs;
 using System.Windows.Controls;
 using RENDALOR.UoM.Interfaces;
-using Toolbox.Client.Declarations.Diagnostics;
-using Toolbox.Modules.DatapointExplainer.Requests;
-using Toolbox.GapFilling.Tools.Services;
 
 /// <summary>Class in which data for the options modules is bundled.</summary>
 [Export(typeof(OptionsModulesLoader)), PartCreationPolicy(CreationPolicy.NonShared)]

@@ -6,36 +6,20 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using RENDALOR.Localization;
-using RENDALOR.Toolbox.CS.Declarations.DataFilter;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using Toolbox.Docking.Client.Services;
 using Toolbox.Client.Declarations.GapFilling;
 using Toolbox.Declarations;
-using Toolbox.Declarations.Definitions.DataDescriptors;
-using Toolbox.Declarations.Definitions.ViewItems;
-using Toolbox.Extensions;
 using Toolbox.General;
 using Toolbox.General.Data;
 using Toolbox.General.Predictions;
-using Toolbox.Infrastructure.Localization;
-using Toolbox.Modules.CalculatorOptions;
-using Toolbox.Shared.Definitions.Options.DescriptorsTab;
-using Toolbox.UI.WPF.Controls.GapFilling.Consts;
-using Toolbox.UI.WPF.Controls.GapFilling.Interfaces;
 using Toolbox.UI.WPF.Controls.GapFilling.Models;
-using Toolbox.UI.WPF.Controls.GapFilling.Models.UiState;
 using Toolbox.UI.WPF.Controls.GapFilling.Properties;
-using Toolbox.UI.WPF.Controls.GapFilling.Tools;
-using Toolbox.UI.WPF.ViewModels;
-using Toolbox.UI.WPF.ViewModels.Options;
 using Toolbox.UI.WP.GapFilling.Common;
-using Toolbox.UI.WPF.Controls.GapFilling.Commands;
 using System;
-using Toolbox.UI.WPF.Controls.GapFilling.Enums;
 using Toolbox.UI.WP.GapFilling;
-using Toolbox.UI.WPF.Controls.GapFilling.Services;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 {

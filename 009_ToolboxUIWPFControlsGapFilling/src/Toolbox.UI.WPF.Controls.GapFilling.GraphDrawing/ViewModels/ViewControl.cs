@@ -1,0 +1,74 @@
+using System.Linq;
+using OxyPlot;
+using OxyPlot.Axes;
+using OxyPlot.Series;
+using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models;
+
+namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
+{
+    /// <summary>
+    /// A drawn view of a gap filling state: the plot model made from a <see cref="ViewState"/>.
+    /// </summary>
+    public abstract class ViewControl : StateControl
+    {
+        protected ViewControl()
+        {
+            PlotModel = new PlotModel();
+        }
+
+        public PlotModel PlotModel { get; }
+
+        public ViewAxis XViewAxis { get; private set; }
+
+        public ViewAxis YViewAxis { get; private set; }
+
+        public ViewState State { get; private set; }
+
+        /// <summary>
+        /// Draws the state: its axes, titles and curves (and, in derived views, its points)
+        /// </summary>
+        public virtual void LoadState(ViewState state)
+        {
+            State = state;
+            XViewAxis = state.XAxis;
+            YViewAxis = state.YAxis;
+            PlotModel.Series.Clear();
+            PlotModel.Axes.Clear();
+            PlotModel.Title = state.Title;
+            PlotModel.Subtitle = state.SubTitle;
+            PlotModel.Axes.Add(MakeAxis(AxisPosition.Bottom, state.XAxis, state.MinimumX, state.MaximumX));
+            PlotModel.Axes.Add(MakeAxis(AxisPosition.Left, state.YAxis, state.MinimumY, state.MaximumY));
+
+            foreach (var curve in state.Curves ?? Enumerable.Empty<ViewCurve>())
+            {
+                var line = new LineSeries { Color = curve.Options.Color, StrokeThickness = curve.Options.LineThickness, Tag = curve.CurveType };
+                line.Points.AddRange(curve.Points.Select(p => new DataPoint(p.X, p.Y)));
+                PlotModel.Series.Add(line);
+            }
+
+            DrawPoints();
+            PlotModel.InvalidatePlot(true);
+            OnPropertyChanged(nameof(PlotModel));
+        }
+
+        /// <summary>
+        /// Draws the points of the state (none in a view of curves only)
+        /// </summary>
+        protected virtual void DrawPoints()
+        {
+        }
+
+        private static LinearAxis MakeAxis(AxisPosition position, ViewAxis axis, double minimum, double maximum)
+        {
+            var title = axis == null ? null : axis.Units == null || string.IsNullOrEmpty(axis.Units.Unit) ? axis.Title : $"{axis.Title} [{axis.Units.Unit}]";
+            var result = new LinearAxis { Position = position, Title = title };
+            if (minimum < maximum)
+            {
+                result.Minimum = minimum;
+                result.Maximum = maximum;
+            }
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.History
+{
+    /// <summary>
+    /// Data marked or removed by hand.
+    /// </summary>
+    public class GFStateManualRemove : GFStateHistoryItem
+    {
+        public override string Reason => "Manually removed";
+    }
+}

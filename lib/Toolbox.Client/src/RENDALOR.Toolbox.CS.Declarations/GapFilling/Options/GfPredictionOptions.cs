@@ -1,0 +1,32 @@
+using Toolbox.General.Predictions;
+
+namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
+{
+    /// <summary>
+    /// How a gap filling state predicts: its approach, the approach's options, the confidence level and
+    /// whether the target's own data are used.
+    /// </summary>
+    public class GfPredictionOptions
+    {
+        public ToolboxPredictionApproach approach { get; set; }
+
+        /// <summary>
+        /// The options of the approach (<see cref="GFExternalQsarOptions"/> for an external QSAR)
+        /// </summary>
+        public object approachOptions { get; set; }
+
+        /// <summary>
+        /// The confidence level of the prediction's interval
+        /// </summary>
+        public double confidenceLevel { get; set; } = 0.95;
+
+        public bool useTargetData { get; set; }
+
+        /// <summary>
+        /// The number of nearest analogues a read-across takes
+        /// </summary>
+        public int neighbours { get; set; } = 5;
+
+        public GfPredictionOptions Clone() => (GfPredictionOptions)MemberwiseClone();
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+
+namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Views
+{
+    /// <summary>
+    /// A data point of a view: the value of a chemical, with the data it stands for.
+    /// </summary>
+    [Serializable]
+    public class GfStateViewDataPoint : GfStateViewPoint
+    {
+        public GfStateViewDataPoint()
+        {
+        }
+
+        /// <summary>
+        /// A data point at the place of <paramref name="point"/> (the prediction of the target)
+        /// </summary>
+        public GfStateViewDataPoint(GfStateViewPoint point)
+        {
+            X = point.X;
+            Y = point.Y;
+            IsPredictedTarget = true;
+        }
+
+        public Guid ChemId { get; set; }
+
+        /// <summary>
+        /// The id of the point (the entry of the calculation)
+        /// </summary>
+        public int CalcEntryId { get; set; }
+
+        /// <summary>
+        /// The ids of the data the point stands for
+        /// </summary>
+        public List<int> DataIds { get; set; } = new List<int>();
+
+        public bool IsPredictedTarget { get; set; }
+
+        public bool IsPredictedAnalogue { get; set; }
+
+        public List<EnGfStateViewSelectionNotation> SelectionAttributes { get; set; } = new List<EnGfStateViewSelectionNotation>();
+
+        public List<EnGfStateViewChemicalNotation> ChemicalAttributes { get; set; } = new List<EnGfStateViewChemicalNotation>();
+    }
+}

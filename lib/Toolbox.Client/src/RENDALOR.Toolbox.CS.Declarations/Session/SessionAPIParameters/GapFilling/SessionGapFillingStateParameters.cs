@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using Toolbox.General.Predictions;
+
+namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling
+{
+    /// <summary>
+    /// Makes the gap filling state of a list: the data of the list's chemicals on an endpoint against a
+    /// descriptor, and the prediction of the target's value by the approach.
+    /// </summary>
+    public class SessionGapFillingStateParameters : SessionListParameters
+    {
+        public SessionGapFillingStateParameters(int documentId, int listId)
+            : base(documentId, listId)
+        {
+        }
+
+        public Guid TargetId { get; set; }
+
+        /// <summary>
+        /// The endpoint whose data are predicted (its path in the endpoint tree)
+        /// </summary>
+        public List<string> EndpointPath { get; set; } = new List<string>();
+
+        /// <summary>
+        /// The descriptors (the first is drawn against the endpoint)
+        /// </summary>
+        public List<string> Descriptors { get; set; } = new List<string>();
+
+        public ToolboxPredictionApproach Approach { get; set; }
+
+        /// <summary>
+        /// The number of nearest analogues a read-across takes
+        /// </summary>
+        public int Neighbours { get; set; } = 5;
+
+        public double ConfidenceLevel { get; set; } = 0.95;
+
+        /// <summary>
+        /// Whether the target's own data take part in the prediction
+        /// </summary>
+        public bool UseTargetData { get; set; }
+
+        /// <summary>
+        /// The data removed from the state
+        /// </summary>
+        public List<int> RemovedDataIds { get; set; } = new List<int>();
+
+        /// <summary>
+        /// Whether the leave-one-out Q2 of the model is calculated
+        /// </summary>
+        public bool CalculateQ2 { get; set; }
+    }
+}

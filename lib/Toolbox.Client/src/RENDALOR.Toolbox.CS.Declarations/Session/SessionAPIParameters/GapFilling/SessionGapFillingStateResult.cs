@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
+
+namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling
+{
+    /// <summary>
+    /// A gap filling state: its data points, the prediction of the target and the statistics of the model.
+    /// </summary>
+    public class SessionGapFillingStateResult : SessionBasicResult
+    {
+        /// <summary>
+        /// The endpoint against the first descriptor, with the prediction
+        /// </summary>
+        public GfStateViewDataPoints View { get; set; }
+
+        public double? Prediction { get; set; }
+
+        /// <summary>
+        /// The names and values of the model's statistics, in the order shown
+        /// </summary>
+        public List<string> StatisticsNames { get; set; } = new List<string>();
+
+        public List<string> StatisticsValues { get; set; } = new List<string>();
+
+        /// <summary>
+        /// For each descriptor: the number of data points and their correlation with the endpoint
+        /// </summary>
+        public Dictionary<string, Tuple<int, double?>> XYCorrelation { get; set; } = new Dictionary<string, Tuple<int, double?>>();
+
+        /// <summary>
+        /// The ids of the data left in the state
+        /// </summary>
+        public List<int> RemainingDataIds { get; set; } = new List<int>();
+    }
+}

@@ -1,0 +1,18 @@
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions;
+
+namespace Toolbox.Client.Declarations.GapFilling
+{
+    /// <summary>
+    /// The outcome of making a gap filling state anew: the new state (list) and what it was made from.
+    /// </summary>
+    public class CreateStateResult
+    {
+        public bool Success { get; set; } = true;
+
+        public string ErrorMessage { get; set; }
+
+        public object NewState { get; set; }
+
+        public LoadStateOptions NewLoadOption { get; set; }
+    }
+}

@@ -1,0 +1,114 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
+using RENDALOR.Toolbox.CS.Declarations.Results;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
+using RENDALOR.Toolbox.CS.Declarations.Substance;
+using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.Events;
+using Toolbox.Client.Declarations.GapFilling;
+using Toolbox.General.ChemicalList;
+
+namespace Toolbox.Client
+{
+    /// <summary>
+    /// The gap filling list of a document: the document's list of the category's chemicals, with the state
+    /// that its session made last.
+    /// </summary>
+    public class GapFillingStateList : IGapFillingStateList
+    {
+        private readonly IChemicalList _list;
+        private IReadOnlyList<GfStateView> _gfView;
+        private string _runningTaskName;
+
+        public GapFillingStateList(IChemicalList list, GfTargetChemical target, GFStateEntryOptions entryOptions, IGapFillingSession session)
+        {
+            _list = list;
+            TargetChemical = target;
+            StateEntryOption = entryOptions;
+            ActiveGapFillingSession = session;
+            StateInformation = new GapFillingStateInformation { StateEntryOption = entryOptions };
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public event EventHandler<ListStateChangedEventArgs> StateChanged
+        {
+            add => _list.StateChanged += value;
+            remove => _list.StateChanged -= value;
+        }
+
+        public IGapFillingSession ActiveGapFillingSession { get; }
+
+        public GfTargetChemical TargetChemical { get; }
+
+        public GFStateEntryOptions StateEntryOption { get; }
+
+        public GapFillingStateInformation StateInformation { get; }
+
+        public IReadOnlyList<GfStateView> GfView
+        {
+            get => _gfView;
+            set { _gfView = value; OnPropertyChanged(nameof(GfView)); }
+        }
+
+        public string RunningTaskName
+        {
+            get => _runningTaskName;
+            internal set { _runningTaskName = value; OnPropertyChanged(nameof(RunningTaskName)); }
+        }
+
+        public int Id => _list.Id;
+
+        public string Caption => _list.Caption;
+
+        public ChemListType ListType => _list.ListType;
+
+        public IChemicalList Parent => _list.Parent;
+
+        public IDocument Document => _list.Document;
+
+        public IEnumerable<IChemicalList> ChildLists => _list.ChildLists;
+
+        public bool IsTaskRunning => _list.IsTaskRunning;
+
+        public ITargetEndpoint TargetEndpoint => _list.TargetEndpoint;
+
+        public int Count => _list.Count;
+
+        public string Smiles(ChemicalRef chemical) => _list.Smiles(chemical);
+
+        public string GetTextResult(IResultProducer producer, IChemical chemical, bool aggregatedData, IResultFormatter formatter) =>
+            _list.GetTextResult(producer, chemical, aggregatedData, formatter);
+
+        public IResultProducer FindResultProducer(IEnumerable<string> path) => _list.FindResultProducer(path);
+
+        public ChemicalRef GetChemicalById(Guid id) => _list.FirstOrDefault(c => c.Id == id);
+
+        public IEnumerator<ChemicalRef> GetEnumerator() => _list.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public override string ToString() => Caption;
+
+        /// <summary>
+        /// Takes the state the session made
+        /// </summary>
+        internal void Apply(SessionGapFillingStateResult state)
+        {
+            StateInformation.Prediction = state.Prediction;
+            StateInformation.RemainingDataIds = state.RemainingDataIds;
+            StateInformation.XYCorrelation = state.XYCorrelation;
+            StateInformation.StatisticsNames = state.StatisticsNames;
+            StateInformation.StatisticsValues = state.StatisticsValues;
+            GfView = new List<GfStateView> { state.View };
+        }
+
+        private void OnPropertyChanged(string propertyName) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+    }
+}

@@ -1,0 +1,228 @@
+// Stands in for the Toolbox server: the gap filling states. The points of a state are the list's chemicals'
+// descriptor values (the store's "descriptors") against their data on the endpoint; a read-across predicts the
+// target's value as the mean of the k points nearest to it by the descriptor, a trend analysis from the
+// least-squares line through the points.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using RENDALOR.Math.Regression.SimpleLinear;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
+using Toolbox.General.Predictions;
+
+namespace ToolboxServer
+{
+    public partial class ToolboxServer
+    {
+        private Dictionary<string, Dictionary<long, double>> _descriptors;
+
+        /// <summary>
+        /// The accepted predictions: (chemical, endpoint key) -> value
+        /// </summary>
+        private readonly Dictionary<(Guid, string), double> _acceptedPredictions = new Dictionary<(Guid, string), double>();
+
+        private SessionGapFillingStateResult Answer(SessionGapFillingStateParameters parameters)
+        {
+            if (!_documents.TryGetValue(parameters.DocumentId, out var document))
+                return Failed(new SessionGapFillingStateResult(), $"There is no document {parameters.DocumentId}.");
+            var list = document.Lists.FirstOrDefault(l => l.Id == parameters.ListId);
+            if (list == null)
+                return Failed(new SessionGapFillingStateResult(), $"The document has no list {parameters.ListId}.");
+            if (parameters.Descriptors.Count == 0)
+                return Failed(new SessionGapFillingStateResult(), "The gap filling has no descriptor.");
+            var missing = parameters.Descriptors.FirstOrDefault(d => !Descriptors.ContainsKey(d));
+            if (missing != null)
+                return Failed(new SessionGapFillingStateResult(), $"There is no descriptor {missing}.");
+
+            var chemicals = list.Chemicals.Select(c => Store.Find(c.Id)).Where(c => c != null).ToList();
+            var target = Store.Find(parameters.TargetId);
+            if (target == null)
+                return Failed(new SessionGapFillingStateResult(), "The target chemical is not known.");
+
+            // One descriptor against another (intercorrelation): no endpoint
+            if (parameters.EndpointPath.Count == 0)
+                return Intercorrelation(chemicals, target, parameters.Descriptors);
+
+            var endpoint = Store.Endpoints.FirstOrDefault(e => e.Path.SequenceEqual(parameters.EndpointPath));
+            if (endpoint == null)
+                return Failed(new SessionGapFillingStateResult(), $"There is no endpoint {string.Join("#", parameters.EndpointPath)}.");
+
+            var x = Descriptors[parameters.Descriptors[0]];
+            var points = new List<GfStateViewDataPoint>();
+            foreach (var chemical in chemicals.Where(c => parameters.UseTargetData || c.Id != target.Id))
+            {
+                if (!x.TryGetValue(chemical.Cas, out var xValue) || !chemical.Data.TryGetValue(endpoint.Key, out var values))
+                    continue;
+                for (var i = 0; i < values.Count; i++)
+                {
+                    var dataId = DataId(chemical, i);
+                    if (values[i].Type is not (JTokenType.Float or JTokenType.Integer) || parameters.RemovedDataIds.Contains(dataId))
+                        continue;
+                    points.Add(new GfStateViewDataPoint { X = xValue, Y = (double)values[i], ChemId = chemical.Id, CalcEntryId = dataId, DataIds = new List<int> { dataId } });
+                }
+            }
+
+            if (points.Count == 0)
+                return Failed(new SessionGapFillingStateResult(), "The chemicals of the list have no data on the endpoint.");
+            if (!x.TryGetValue(target.Cas, out var targetX))
+                return Failed(new SessionGapFillingStateResult(), $"The target has no value of {parameters.Descriptors[0]}.");
+
+            var result = new SessionGapFillingStateResult
+            {
+                RemainingDataIds = points.Select(p => p.CalcEntryId).ToList(),
+                XYCorrelation = parameters.Descriptors.ToDictionary(d => d, d => Correlation(points, Descriptors[d]))
+            };
+
+            if (parameters.Approach == ToolboxPredictionApproach.TrendAnalysis)
+                TrendAnalysis(points, targetX, parameters, result);
+            else
+                ReadAcross(points, targetX, parameters.Neighbours, result);
+
+            result.View = new GfStateViewDataPoints
+            {
+                ViewType = EnGfStateViewTypes.Prediction,
+                Approach = parameters.Approach,
+                XAxis = new GfStateViewAxis { Variable = parameters.Descriptors[0] },
+                YAxis = new GfStateViewAxis { Variable = endpoint.Path.Last(), ScaleOrUnit = endpoint.Unit },
+                XMin = points.Min(p => p.X) is var xMin && xMin < targetX ? xMin : targetX,
+                XMax = points.Max(p => p.X) is var xMax && xMax > targetX ? xMax : targetX,
+                YMin = points.Min(p => p.Y),
+                YMax = points.Max(p => p.Y),
+                DataSeries = { new GfStateViewDataPointsSerie { Caption = "Analogues", ChemListType = EnGfStateViewChemListType.CalcEntry, Points = points } },
+                Prediction = new GfStateViewPoint { X = targetX, Y = result.Prediction }
+            };
+            return result;
+        }
+
+        private SessionAcceptPredictionResult Answer(SessionAcceptPredictionParameters parameters)
+        {
+            var endpoint = Store.Endpoints.FirstOrDefault(e => e.Path.SequenceEqual(parameters.EndpointPath));
+            if (endpoint == null || Store.Find(parameters.TargetId) == null)
+                return Failed(new SessionAcceptPredictionResult(), "The target or the endpoint is not known.");
+            _acceptedPredictions[(parameters.TargetId, endpoint.Key)] = parameters.Value;
+            return new SessionAcceptPredictionResult();
+        }
+
+        /// <summary>
+        /// The accepted prediction of the chemical on the endpoint, or null
+        /// </summary>
+        public double? AcceptedPrediction(Guid chemicalId, string endpointKey) =>
+            _acceptedPredictions.TryGetValue((chemicalId, endpointKey), out var value) ? value : null;
+
+        /// <summary>
+        /// The mean of the endpoint values of the k points nearest to the target by the descriptor
+        /// </summary>
+        private static void ReadAcross(List<GfStateViewDataPoint> points, double targetX, int neighbours, SessionGapFillingStateResult result)
+        {
+            var nearest = points.OrderBy(p => Math.Abs(p.X.Value - targetX)).Take(Math.Max(1, neighbours)).ToList();
+            foreach (var point in nearest)
+                point.IsPredictedAnalogue = true;
+            result.Prediction = nearest.Average(p => p.Y.Value);
+            result.StatisticsNames = new List<string> { "Data points", "Analogues", "Minimum", "Maximum" };
+            result.StatisticsValues = new List<string> { Text(points.Count), Text(nearest.Count), Text(nearest.Min(p => p.Y.Value)), Text(nearest.Max(p => p.Y.Value)) };
+        }
+
+        /// <summary>
+        /// The value of the least-squares line at the target, with the line's statistics (and Q2 when asked)
+        /// </summary>
+        private static void TrendAnalysis(List<GfStateViewDataPoint> points, double targetX, SessionGapFillingStateParameters parameters, SessionGapFillingStateResult result)
+        {
+            if (points.Select(p => p.X).Distinct().Count() < 2)
+            {
+                Failed(result, "A trend needs data points at two descriptor values at least.");
+                return;
+            }
+
+            var (intercept, slope) = Fit(points);
+            var mean = points.Average(p => p.Y.Value);
+            var total = points.Sum(p => Math.Pow(p.Y.Value - mean, 2));
+            var residual = points.Sum(p => Math.Pow(p.Y.Value - (intercept + slope * p.X.Value), 2));
+            result.Prediction = intercept + slope * targetX;
+            result.StatisticsNames = new List<string> { "Data points", "Intercept", "Slope", "R2" };
+            result.StatisticsValues = new List<string> { Text(points.Count), Text(intercept), Text(slope), Text(total > 0 ? 1 - residual / total : 1) };
+
+            if (parameters.CalculateQ2 && points.Count > 2 && total > 0)
+            {
+                // leave-one-out: each point predicted by the line through the others
+                var press = points.Sum(p =>
+                {
+                    var (a, b) = Fit(points.Where(o => o != p).ToList());
+                    return Math.Pow(p.Y.Value - (a + b * p.X.Value), 2);
+                });
+                result.StatisticsNames.Add("Q2");
+                result.StatisticsValues.Add(Text(1 - press / total));
+            }
+        }
+
+        private static (double Intercept, double Slope) Fit(List<GfStateViewDataPoint> points)
+        {
+            var regression = new SimpleLinearRegression();
+            var x = new double[1, points.Count];
+            for (var i = 0; i < points.Count; i++)
+                x[0, i] = points[i].X.Value;
+            regression.Reset(points.Select(p => p.Y.Value).ToArray(), x);
+            return (regression.ModelInterceptValue(), regression.ModelParamValueForPredictor(0));
+        }
+
+        private SessionGapFillingStateResult Intercorrelation(List<StoreChemical> chemicals, StoreChemical target, List<string> descriptors)
+        {
+            if (descriptors.Count < 2)
+                return Failed(new SessionGapFillingStateResult(), "An intercorrelation needs two descriptors.");
+            var x = Descriptors[descriptors[0]];
+            var y = Descriptors[descriptors[1]];
+            var points = chemicals.Where(c => x.ContainsKey(c.Cas) && y.ContainsKey(c.Cas))
+                .Select(c => new GfStateViewDataPoint { X = x[c.Cas], Y = y[c.Cas], ChemId = c.Id, IsPredictedTarget = c.Id == target.Id })
+                .ToList();
+            return new SessionGapFillingStateResult
+            {
+                View = new GfStateViewDataPoints
+                {
+                    ViewType = EnGfStateViewTypes.Intercorrelation,
+                    XAxis = new GfStateViewAxis { Variable = descriptors[0] },
+                    YAxis = new GfStateViewAxis { Variable = descriptors[1] },
+                    DataSeries = { new GfStateViewDataPointsSerie { Caption = "Chemicals", ChemListType = EnGfStateViewChemListType.List, Points = points } }
+                }
+            };
+        }
+
+        /// <summary>
+        /// The number of points that have a value of the descriptor, and the Pearson correlation of those values with the endpoint's
+        /// </summary>
+        private Tuple<int, double?> Correlation(List<GfStateViewDataPoint> points, Dictionary<long, double> descriptor)
+        {
+            var pairs = points.Select(p => (Chemical: Store.Find(p.ChemId), p.Y.Value))
+                .Where(p => descriptor.ContainsKey(p.Chemical.Cas))
+                .Select(p => (X: descriptor[p.Chemical.Cas], Y: p.Value)).ToList();
+            if (pairs.Count < 2)
+                return Tuple.Create(pairs.Count, (double?)null);
+            double mx = pairs.Average(p => p.X), my = pairs.Average(p => p.Y);
+            var sxy = pairs.Sum(p => (p.X - mx) * (p.Y - my));
+            var sxx = pairs.Sum(p => (p.X - mx) * (p.X - mx));
+            var syy = pairs.Sum(p => (p.Y - my) * (p.Y - my));
+            return Tuple.Create(pairs.Count, sxx > 0 && syy > 0 ? sxy / Math.Sqrt(sxx * syy) : (double?)null);
+        }
+
+        /// <summary>
+        /// The id of a chemical's value on an endpoint: stable from one state to the next
+        /// </summary>
+        private int DataId(StoreChemical chemical, int valueIndex) => Store.Chemicals.ToList().IndexOf(chemical) * 1000 + valueIndex;
+
+        private static string Text(double value) => value.ToString("G6", System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// The descriptor values of the store: descriptor name -> (CAS -> value)
+        /// </summary>
+        private Dictionary<string, Dictionary<long, double>> Descriptors => _descriptors ??= LoadDescriptors();
+
+        private static Dictionary<string, Dictionary<long, double>> LoadDescriptors()
+        {
+            using var stream = typeof(ChemicalStore).Assembly.GetManifestResourceStream("ToolboxServer.Store.json");
+            using var reader = new StreamReader(stream);
+            var descriptors = (JObject)JObject.Parse(reader.ReadToEnd())["descriptors"];
+            return descriptors.Properties().ToDictionary(d => d.Name,
+                d => ((JObject)d.Value).Properties().ToDictionary(c => long.Parse(c.Name), c => (double)c.Value));
+        }
+    }
+}
