@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using OxyPlot;
 using OxyPlot.Axes;
@@ -14,6 +15,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         protected ViewControl()
         {
             PlotModel = new PlotModel();
+#pragma warning disable CS0618 // the plot model's mouse events are how the views take clicks
+            PlotModel.MouseDown += (sender, e) => HandlePlotMouseDown(sender, e);
+#pragma warning restore CS0618
         }
 
         public PlotModel PlotModel { get; }
@@ -39,16 +43,30 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
             PlotModel.Axes.Add(MakeAxis(AxisPosition.Bottom, state.XAxis, state.MinimumX, state.MaximumX));
             PlotModel.Axes.Add(MakeAxis(AxisPosition.Left, state.YAxis, state.MinimumY, state.MaximumY));
 
-            foreach (var curve in state.Curves ?? Enumerable.Empty<ViewCurve>())
+            LoadCurves(state.Curves ?? Enumerable.Empty<ViewCurve>());
+            DrawPoints();
+            PlotModel.InvalidatePlot(true);
+            OnPropertyChanged(nameof(PlotModel));
+        }
+
+        /// <summary>
+        /// Draws the curves of the state, each as a line
+        /// </summary>
+        protected virtual void LoadCurves(IEnumerable<ViewCurve> curves)
+        {
+            foreach (var curve in curves)
             {
                 var line = new LineSeries { Color = curve.Options.Color, StrokeThickness = curve.Options.LineThickness, Tag = curve.CurveType };
                 line.Points.AddRange(curve.Points.Select(p => new DataPoint(p.X, p.Y)));
                 PlotModel.Series.Add(line);
             }
+        }
 
-            DrawPoints();
-            PlotModel.InvalidatePlot(true);
-            OnPropertyChanged(nameof(PlotModel));
+        /// <summary>
+        /// A mouse button went down on the plot (nothing to do in a plain view)
+        /// </summary>
+        public virtual void HandlePlotMouseDown(object sender, OxyMouseDownEventArgs e)
+        {
         }
 
         /// <summary>

@@ -87,7 +87,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
             
             var dataMatrixMarkupArgs = new DataMatrixMarkupArgs
             {
-                Action = MarkupAction.ClearMarking,
+                Action = MarkupAction.ClearMarkups,
                 ChemicalListId = chartView.List.Id
             };
 

@@ -51,10 +51,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
 
         private void PlotViewOnMouseDown(object sender, OxyMouseDownEventArgs e)
         {
-            if(e.HitTestResults == null)
+            if(e.HitTestResult == null)
                 return;
 
-            var colResult = e.HitTestResults.FirstOrDefault(r => r.Item is ColumnContextItem);
+            var colResult = e.HitTestResult.FirstOrDefault(r => r.Item is ColumnContextItem);
             var colItem = colResult?.Item as ColumnContextItem;
 
             if (colItem != null && e.ChangedButton == OxyMouseButton.Right)

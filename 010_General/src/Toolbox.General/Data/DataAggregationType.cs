@@ -15,6 +15,11 @@ namespace Toolbox.General.Data
         HigherMedian,
         Mode,
         LowestMode,
-        HighestMode
+        HighestMode,
+
+        // names the gap filling controls use
+        Undefined = None,
+        All = None,
+        Mean = ArithmeticMean
     };
 }

@@ -82,7 +82,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels
             public EnGfStateViewTypes StateViews
             {
                 get { return this._stateViews; }
-                set { this._stateViews = value; OnPropertyChanged("GapFillingView"); }
+                set { this._stateViews = value; OnPropertyChanged("StateViews"); }
             }
 
         /// <summary>

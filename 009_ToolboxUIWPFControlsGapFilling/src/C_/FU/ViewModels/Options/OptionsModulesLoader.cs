@@ -525,7 +525,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
     /// <param name="parameter"></param>
     private void ExecuteCopyPictureExecute(object parameter)
     {
-        this.ViewModel.ExportRequested(this, new ExportTypeEventArgs(OxyPlot.OxyExportType.Bitmap));
+        this.ViewModel.ExportRequested(this, new ExportTypeEventArgs(OxyPlot.OxyExportType.PNG));
     }
 
     /// <summary>

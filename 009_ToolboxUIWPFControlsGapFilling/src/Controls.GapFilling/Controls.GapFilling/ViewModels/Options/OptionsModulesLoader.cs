@@ -193,9 +193,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             {
                 var d = new Dictionary<Descriptor, GfDataSourceOptions>();
 
-                foreach (var element in ViewModel.ActiveDescriptors.ToArray())
+                foreach (var element in ViewModel.ActiveDescriptors.Where(a => descriptors.All(n => n.Name != a.Name)).ToArray())
                 {
-                    d.Add(element, descriptors.First(n => n.Name == element.Name).Source);
+                    d.Add(element, null);
                 }
 
                 await ExecuteSwitchStateCommand(d);

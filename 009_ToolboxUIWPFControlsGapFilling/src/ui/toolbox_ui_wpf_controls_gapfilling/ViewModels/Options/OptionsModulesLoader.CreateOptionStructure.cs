@@ -63,7 +63,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                     if (childNode.Children.Any())
                         childNode.Children.Foreach(child => root.Children.Remove(childNode));
                     else
-                        childNode.Children.Remove(childNode);
+                        root.Children.Remove(childNode);
             });
             SelectFilterData.Children.AddRange(new[]
             {
@@ -108,7 +108,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                     if (childNode.Children.Any())
                         childNode.Children.Foreach(child => root.Children.Remove(childNode));
                     else
-                        childNode.Children.Remove(childNode);
+                        root.Children.Remove(childNode);
             });
             SelectFilterData.Children.AddRange(new[]
             {
@@ -170,7 +170,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                             childNode.Children.Foreach(child => root.Children.Remove(childNode));
                         }
                         else
-                            childNode.Children.Remove(childNode);
+                            root.Children.Remove(childNode);
                 });
             SelectFilterData.Children.AddRange(new[]
             {
@@ -210,6 +210,8 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                         {
                             childNode.Children.Foreach(child => root.Children.Remove(childNode));
                         }
+                        else
+                            root.Children.Remove(childNode);
                 });
             SelectFilterData.Children.AddRange(new[]
             {

@@ -196,7 +196,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         private async void LoadSavedModel()
         {
-            if (ClientService.Client.ServerMode == ServerMode.Multiuser)
+            if (ClientService.Client.ServerMode == ServerMode.MultiUser)
             {
                 DialogService.ShowMessage(Lang.ResourceManager.Translate("SaveModel.MultiUser.Warning"),
                     Lang.ResourceManager.Translate("WarningMessage.Title"), null, TextAlignment.Center);
@@ -227,7 +227,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         private async void SaveDomainAsCategory()
         {
-            if (ClientService.Client.ServerMode == ServerMode.Multiuser)
+            if (ClientService.Client.ServerMode == ServerMode.MultiUser)
             {
                 DialogService.ShowMessage(Lang.ResourceManager.Translate("SaveDomainAsCategory.MultiUser.Warning"),
                     Lang.ResourceManager.Translate("WarningMessage.Title"), null, TextAlignment.Center);

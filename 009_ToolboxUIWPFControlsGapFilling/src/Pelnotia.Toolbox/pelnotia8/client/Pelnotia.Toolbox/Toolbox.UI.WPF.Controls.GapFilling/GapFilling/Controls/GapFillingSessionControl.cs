@@ -245,7 +245,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling {
 				var workflowInfo = me.ClientService.Client.Workflows.FirstOrDefault(w => w.Caption == me.WorkflowService.CurrentWorkflowName);
 				if (workflowInfo != null) {
 					workflow = new ToolboxPredictionWorkflow(
-						workflowInfo.IsStandard ? PredictionWorkflowType.Standard : PredictionWorkflowType.Custom,
+						workflowInfo.IsStandard ? PredictionWorkflowType.Standard : PredictionWorkflowType.Automated,
 						workflowInfo.Caption, "");
 				}
 			}
