@@ -1,6 +1,5 @@
 using System.Linq;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
-using RENDALOR.UI.WPF.Tools.Practices;
 using Toolbox.General.Predictions;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;
@@ -83,7 +82,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels
             public EnGfStateViewTypes StateViews
             {
                 get { return this._stateViews; }
-                set { this._stateViews = value; OnPropertyChanged("GapFillingView"); }
+                set { this._stateViews = value; OnPropertyChanged("StateViews"); }
             }
 
         /// <summary>

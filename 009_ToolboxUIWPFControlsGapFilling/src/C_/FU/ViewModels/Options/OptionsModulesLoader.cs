@@ -4,52 +4,17 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using RENDALOR.Toolbox.CS.Declarations.Common.XmlDeclarations;
-using RENDALOR.Toolbox.CS.Declarations.DataFilter;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
-using RENDALOR.UI.Localization;
-using Toolbox.Client.CS.Drivers.GapFilling.Options;
-using Toolbox.Declarations.Apps.GapFilling;
 using Toolbox.General;
-using Toolbox.General.GapFilling;
 using Toolbox.General.Predictions;
-using Toolbox.General.Resources;
-using Toolbox.GlobalDatasets.Declarations;
 using Toolbox.Infrastructure;
 using Toolbox.UI.WP.GapFilling.Common;
-using Toolbox.UI.WP.GapFilling.Common.Models;
-using Toolbox.UI.WPF.Controls.GapFilling.DesignationControl.Models;
-using Toolbox.UI.WPF.Controls.GapFilling.Exchange;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.CustomEventArgs;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;
 using Toolbox.UI.WPF.Controls.GapFilling.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels;
 using Toolbox.UI.WPF.Controls.GapFilling.Properties;
-using Toolbox.UI.WPF.Controls.GapFilling.Publish;
-using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.PlotRangeStack;
-using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Results;
-using Toolbox.UI.WPF.Controls.GapFilling.Views;
-using Toolbox.UI.WPF.Dialogs.CalculationOptions;
-using Toolbox.UI.WPF.Dialogs.GapFilling.AddGraph.ViewModels;
-using Toolbox.UI.WPF.Dialogs.GapFilling.Bins;
-using Toolbox.UI.WPF.Dialogs.GapFilling.Bins.BinInspector;
-using Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Subcategorize.ViewModels;
-using Toolbox.UI.WPF.Dialogs.GapFilling.DescriptorDistributions.OrderSwap.ViewModels;
-using Toolbox.UI.WPF.Dialogs.GapFilling.DescriptorOptions.ResultAdjust;
-using Toolbox.UI.WPF.Dialogs.GapFilling.DiscreteModels.ViewModel;
-using Toolbox.UI.WPF.Dialogs.GapFilling.EquationOption.ViewModels;
-using Toolbox.UI.WPF.Dialogs.GapFilling.MarkOutliers.ViewModels;
-using Toolbox.UI.WPF.Dialogs.GapFilling.PredictMOA;
-using Toolbox.UI.WPF.Dialogs.GapFilling.ReadAcross;
-using Toolbox.UI.WPF.Dialogs.GapFilling.ReadAcross.TargetToDataOptions;
-using Toolbox.UI.WPF.Dialogs.GapFilling.SaveQSAR;
-using Toolbox.UI.WPF.Dialogs.GapFilling.SetUnits;
-using Toolbox.UI.WPF.Dialogs.GapFilling.TreeDisplay;
-using Toolbox.UI.WPF.Dialogs.Methods.Pkmax;
-using Toolbox.UI.WPF.Dialogs.ModelQSAR;
-using Toolbox.UI.WPF.Dialogs.RecalculateEquation;
-using Toolbox.UI.WPF.Dialogs.SetBioconcentrationConstraints;
 using Colors = System.Windows.Media.Colors;
 using MessageBox = System.Windows.MessageBox;
 
@@ -560,7 +525,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
     /// <param name="parameter"></param>
     private void ExecuteCopyPictureExecute(object parameter)
     {
-        this.ViewModel.ExportRequested(this, new ExportTypeEventArgs(OxyPlot.OxyExportType.Bitmap));
+        this.ViewModel.ExportRequested(this, new ExportTypeEventArgs(OxyPlot.OxyExportType.PNG));
     }
 
     /// <summary>

@@ -11,19 +11,14 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
-using RENDALOR.Controls.Core.Util;
 using RENDALOR.Localization;
-using RENDALOR.Toolbox.CS.Declarations.DataFilter;
-using RENDALOR.Toolbox.CS.Declarations.Endpoints;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.History;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
-using RENDALOR.UI.WPF.Tools.CommandManagement;
 using RENDALOR.UI.WPF.Tools.Commands;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.GapFilling;
 using Toolbox.Declarations;
-using Toolbox.Declarations.Assessment;
 using Toolbox.Docking.Client.Services;
 using Toolbox.General.Predictions;
 using Toolbox.Infrastructure;
@@ -250,7 +245,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling {
 				var workflowInfo = me.ClientService.Client.Workflows.FirstOrDefault(w => w.Caption == me.WorkflowService.CurrentWorkflowName);
 				if (workflowInfo != null) {
 					workflow = new ToolboxPredictionWorkflow(
-						workflowInfo.IsStandard ? PredictionWorkflowType.Standard : PredictionWorkflowType.Custom,
+						workflowInfo.IsStandard ? PredictionWorkflowType.Standard : PredictionWorkflowType.Automated,
 						workflowInfo.Caption, "");
 				}
 			}
