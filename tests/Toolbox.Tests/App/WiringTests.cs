@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using Xunit;
+
+namespace Toolbox.Tests.App
+{
+    /// <summary>
+    /// WPF does not run here, so the program's composition is read from its assemblies (against the WPF reference
+    /// assemblies): every [Import] that must be satisfied (not [ImportMany], not AllowDefault) finds exactly one export.
+    /// </summary>
+    public class WiringTests
+    {
+        /// <summary>
+        /// The assemblies of the program's MEF catalog; each module's issue adds its assembly here.
+        /// </summary>
+        private static readonly string[] ProgramAssemblies =
+        {
+            "Toolbox.App",
+            "Toolbox.Infrastructure",
+            "Toolbox.Client",
+        };
+
+        /// <summary>
+        /// Contracts the bootstrapper exports in code: the container exports itself.
+        /// </summary>
+        private static readonly string[] ExportedByTheBootstrapper = { "System.ComponentModel.Composition.Hosting.CompositionContainer" };
+
+        private const string Mef = "System.ComponentModel.Composition.";
+
+        [Fact]
+        public void EveryImport_HasExactlyOneExport()
+        {
+            using var context = new MetadataLoadContext(new PathAssemblyResolver(ResolvablePaths()));
+            var types = ProgramAssemblies
+                .SelectMany(name => context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name + ".dll")).GetTypes())
+                .ToList();
+            var exports = ExportedByTheBootstrapper.Concat(types.SelectMany(ExportsOf)).ToList();
+
+            var wrong = types.SelectMany(ImportsOf)
+                .Select(import => (import.Where, import.Contract, Count: exports.Count(e => e == import.Contract)))
+                .Where(import => import.Count != 1)
+                .Select(import => $"{import.Where} imports {import.Contract}, exported {import.Count} times")
+                .ToList();
+
+            Assert.True(wrong.Count == 0, string.Join(Environment.NewLine, wrong));
+        }
+
+        private static IEnumerable<string> ExportsOf(Type type)
+        {
+            if (type.IsClass && !type.IsAbstract)
+            {
+                foreach (var export in Attributes(type, "ExportAttribute"))
+                    yield return Contract(export, type);
+            }
+
+            var members = type.GetProperties(Declared).Select(p => (Member: (MemberInfo)p, Type: p.PropertyType))
+                .Concat(type.GetFields(Declared).Select(f => (Member: (MemberInfo)f, Type: f.FieldType)));
+            foreach (var (member, memberType) in members)
+            {
+                foreach (var export in Attributes(member, "ExportAttribute"))
+                    yield return Contract(export, memberType);
+            }
+        }
+
+        /// <summary>
+        /// The imports to be satisfied: the [Import] properties and fields, and the parameters of an [ImportingConstructor]
+        /// </summary>
+        private static IEnumerable<(string Where, string Contract)> ImportsOf(Type type)
+        {
+            var members = type.GetProperties(Declared).Select(p => (Member: (MemberInfo)p, Type: p.PropertyType))
+                .Concat(type.GetFields(Declared).Select(f => (Member: (MemberInfo)f, Type: f.FieldType)))
+                .Select(m => (Where: $"{type.FullName}.{m.Member.Name}", m.Type, Attributes: m.Member.GetCustomAttributesData(), Imported: false));
+            var parameters = type.GetConstructors(Declared)
+                .Where(c => Attributes(c, "ImportingConstructorAttribute").Any())
+                .SelectMany(c => c.GetParameters())
+                .Select(p => (Where: $"{type.FullName}({p.Name})", Type: p.ParameterType, Attributes: p.GetCustomAttributesData(), Imported: true));
+
+            foreach (var (where, importType, attributes, imported) in members.Concat(parameters))
+            {
+                var import = attributes.FirstOrDefault(a => a.AttributeType.FullName == Mef + "ImportAttribute");
+                bool optional = import != null && import.NamedArguments.Any(n => n.MemberName == "AllowDefault" && (bool)n.TypedValue.Value);
+                bool many = attributes.Any(a => a.AttributeType.FullName == Mef + "ImportManyAttribute");
+                if ((import != null || imported) && !optional && !many)
+                    yield return (where, import == null ? Name(Unwrapped(importType)) : Contract(import, Unwrapped(importType)));
+            }
+        }
+
+        /// <summary>
+        /// The contract of an [Export] or [Import]: its contract name and type, else those of the member
+        /// </summary>
+        private static string Contract(CustomAttributeData attribute, Type memberType)
+        {
+            var arguments = attribute.ConstructorArguments;
+            string name = arguments.Select(a => a.Value).OfType<string>().FirstOrDefault();
+            Type type = arguments.Select(a => a.Value).OfType<Type>().FirstOrDefault() ?? memberType;
+            return name == null ? Name(type) : $"{name} ({Name(type)})";
+        }
+
+        /// <summary>
+        /// The exported type of a Lazy or ExportFactory import
+        /// </summary>
+        private static Type Unwrapped(Type type)
+        {
+            string definition = type.IsGenericType ? type.GetGenericTypeDefinition().FullName : null;
+            return definition != null && (definition.StartsWith("System.Lazy`") || definition.StartsWith(Mef + "ExportFactory`"))
+                ? type.GetGenericArguments()[0]
+                : type;
+        }
+
+        private static string Name(Type type)
+        {
+            return type.IsGenericType
+                ? $"{type.GetGenericTypeDefinition().FullName.Split('`')[0]}({string.Join(",", type.GetGenericArguments().Select(Name))})"
+                : type.FullName;
+        }
+
+        /// <summary>
+        /// The [Export]s themselves; an attribute derived from it ([ModuleExport]) exports a module to the bootstrapper, which no import takes
+        /// </summary>
+        private static IEnumerable<CustomAttributeData> Attributes(MemberInfo member, string name)
+        {
+            return member.GetCustomAttributesData().Where(a => a.AttributeType.FullName == Mef + name);
+        }
+
+        private const BindingFlags Declared = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
+
+        /// <summary>
+        /// The program's assemblies and their dependencies (beside the tests), the WPF reference assemblies, and the runtime's others
+        /// </summary>
+        private static IEnumerable<string> ResolvablePaths()
+        {
+            var wpf = Directory.GetFiles(WpfReferenceDirectory(), "*.dll");
+            var program = Directory.GetFiles(AppContext.BaseDirectory, "*.dll");
+            var taken = new HashSet<string>(wpf.Concat(program).Select(Path.GetFileName), StringComparer.OrdinalIgnoreCase);
+            var runtime = Directory.GetFiles(RuntimeEnvironment.GetRuntimeDirectory(), "*.dll").Where(p => !taken.Contains(Path.GetFileName(p)));
+            return wpf.Concat(program).Concat(runtime);
+        }
+
+        /// <summary>
+        /// The WPF targeting pack of this .NET version: in the dotnet folder's packs, or (on Linux) in the NuGet package folder
+        /// </summary>
+        private static string WpfReferenceDirectory()
+        {
+            string dotnet = Path.GetFullPath(Path.Combine(RuntimeEnvironment.GetRuntimeDirectory(), "..", "..", ".."));
+            string nuget = Environment.GetEnvironmentVariable("NUGET_PACKAGES")
+                ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".nuget", "packages");
+            string framework = $"net{Environment.Version.Major}.0";
+
+            var directory = new[] { Path.Combine(dotnet, "packs", "Microsoft.WindowsDesktop.App.Ref"), Path.Combine(nuget, "microsoft.windowsdesktop.app.ref") }
+                .Where(Directory.Exists)
+                .SelectMany(Directory.GetDirectories)
+                .Select(version => Path.Combine(version, "ref", framework))
+                .Where(Directory.Exists)
+                .OrderByDescending(path => Version.TryParse(Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(path))).Split('-')[0], out var v) ? v : new Version())
+                .FirstOrDefault();
+            Assert.True(directory != null, "The WPF targeting pack (Microsoft.WindowsDesktop.App.Ref) was not found.");
+            return directory;
+        }
+    }
+}
