@@ -57,9 +57,7 @@ namespace Toolbox.Tests.App
                     yield return Contract(export, type);
             }
 
-            var members = type.GetProperties(Declared).Select(p => (Member: (MemberInfo)p, Type: p.PropertyType))
-                .Concat(type.GetFields(Declared).Select(f => (Member: (MemberInfo)f, Type: f.FieldType)));
-            foreach (var (member, memberType) in members)
+            foreach (var (member, memberType) in Members(type))
             {
                 foreach (var export in Attributes(member, "ExportAttribute"))
                     yield return Contract(export, memberType);
@@ -71,8 +69,7 @@ namespace Toolbox.Tests.App
         /// </summary>
         private static IEnumerable<(string Where, string Contract)> ImportsOf(Type type)
         {
-            var members = type.GetProperties(Declared).Select(p => (Member: (MemberInfo)p, Type: p.PropertyType))
-                .Concat(type.GetFields(Declared).Select(f => (Member: (MemberInfo)f, Type: f.FieldType)))
+            var members = Members(type)
                 .Select(m => (Where: $"{type.FullName}.{m.Member.Name}", m.Type, Attributes: m.Member.GetCustomAttributesData(), Imported: false));
             var parameters = type.GetConstructors(Declared)
                 .Where(c => Attributes(c, "ImportingConstructorAttribute").Any())
@@ -119,7 +116,8 @@ namespace Toolbox.Tests.App
         }
 
         /// <summary>
-        /// The [Export]s themselves; an attribute derived from it ([ModuleExport]) exports a module to the bootstrapper, which no import takes
+        /// The MEF attributes of that name on the member. Only [Export] itself counts as an export: an attribute derived
+        /// from it ([ModuleExport]) exports a module to the bootstrapper, which no import takes.
         /// </summary>
         private static IEnumerable<CustomAttributeData> Attributes(MemberInfo member, string name)
         {
@@ -127,6 +125,12 @@ namespace Toolbox.Tests.App
         }
 
         private const BindingFlags Declared = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
+
+        private static IEnumerable<(MemberInfo Member, Type Type)> Members(Type type)
+        {
+            return type.GetProperties(Declared).Select(p => ((MemberInfo)p, p.PropertyType))
+                .Concat(type.GetFields(Declared).Select(f => ((MemberInfo)f, f.FieldType)));
+        }
 
         /// <summary>
         /// The program's assemblies and their dependencies (beside the tests), the WPF reference assemblies, and the runtime's others
@@ -141,22 +145,21 @@ namespace Toolbox.Tests.App
         }
 
         /// <summary>
-        /// The WPF targeting pack of this .NET version: in the dotnet folder's packs, or (on Linux) in the NuGet package folder
+        /// The WPF targeting pack of this .NET version: in the dotnet folder's packs, or (on Linux) in the NuGet package
+        /// folder, which the build writes into the tests' runtime configuration
         /// </summary>
         private static string WpfReferenceDirectory()
         {
             string dotnet = Path.GetFullPath(Path.Combine(RuntimeEnvironment.GetRuntimeDirectory(), "..", "..", ".."));
-            string nuget = Environment.GetEnvironmentVariable("NUGET_PACKAGES")
-                ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".nuget", "packages");
+            string nuget = AppContext.GetData("NuGetPackageRoot") as string ?? string.Empty;
             string framework = $"net{Environment.Version.Major}.0";
 
-            var directory = new[] { Path.Combine(dotnet, "packs", "Microsoft.WindowsDesktop.App.Ref"), Path.Combine(nuget, "microsoft.windowsdesktop.app.ref") }
+            string directory = new[] { Path.Combine(dotnet, "packs", "Microsoft.WindowsDesktop.App.Ref"), Path.Combine(nuget, "microsoft.windowsdesktop.app.ref") }
                 .Where(Directory.Exists)
                 .SelectMany(Directory.GetDirectories)
+                .OrderByDescending(version => Version.TryParse(Path.GetFileName(version).Split('-')[0], out var v) ? v : new Version())
                 .Select(version => Path.Combine(version, "ref", framework))
-                .Where(Directory.Exists)
-                .OrderByDescending(path => Version.TryParse(Path.GetFileName(Path.GetDirectoryName(Path.GetDirectoryName(path))).Split('-')[0], out var v) ? v : new Version())
-                .FirstOrDefault();
+                .FirstOrDefault(Directory.Exists);
             Assert.True(directory != null, "The WPF targeting pack (Microsoft.WindowsDesktop.App.Ref) was not found.");
             return directory;
         }
