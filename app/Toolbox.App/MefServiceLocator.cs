@@ -18,13 +18,12 @@ namespace Toolbox.App
             this.container = container;
         }
 
+        /// <summary>
+        /// The one export of the contract (the base class reports none or several as an ActivationException)
+        /// </summary>
         protected override object DoGetInstance(Type serviceType, string key)
         {
-            var exports = this.container.GetExports(serviceType, null, key).ToList();
-            if (exports.Count == 0)
-                throw new ActivationException(FormatActivationExceptionMessage(new InvalidOperationException("No part exports it."), serviceType, key));
-
-            return exports.Single().Value;
+            return this.container.GetExports(serviceType, null, key).Single().Value;
         }
 
         protected override IEnumerable<object> DoGetAllInstances(Type serviceType)

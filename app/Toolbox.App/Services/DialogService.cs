@@ -32,7 +32,7 @@ namespace Toolbox.App.Services
                 var content = new StackPanel { Children = { Text(message, textAlignment) } };
                 foreach (var detail in details ?? Enumerable.Empty<KeyValuePair<string, string>>())
                     content.Children.Add(Text($"{detail.Key}: {detail.Value}", TextAlignment.Left));
-                return new DialogWindow(caption ?? DefaultCaption, content).Button("OK", true).Ask();
+                return new DialogWindow(caption ?? DefaultCaption, content).WithButton("OK", true).Ask();
             });
         }
 
@@ -52,9 +52,9 @@ namespace Toolbox.App.Services
             {
                 var window = new DialogWindow(title ?? DefaultCaption, Text(message, messageAlignment),
                     new DialogOptions { Width = width, Height = height, CanResize = false });
-                window.Button("Yes", true).Button("No", false);
+                window.WithButton("Yes", true).WithButton("No", false);
                 if (showCancel)
-                    window.Button("Cancel", null);
+                    window.WithButton("Cancel", null);
                 return window.Ask();
             });
             result = answer == true;
@@ -91,7 +91,7 @@ namespace Toolbox.App.Services
                 var input = new TextBox { Text = defaultValue?.ToString(), MinWidth = 250 };
                 var window = new DialogWindow(dialogTitle, new StackPanel { Children = { Text(requestText, TextAlignment.Left), input } });
                 window.Loaded += (sender, e) => input.Focus();
-                bool ok = window.Button("OK", true).Button("Cancel", null).Ask() == true;
+                bool ok = window.WithButton("OK", true).WithButton("Cancel", null).Ask() == true;
                 text = input.Text;
                 return ok;
             });
@@ -105,7 +105,7 @@ namespace Toolbox.App.Services
             bool accepted = OnUiThread(() =>
             {
                 var list = new ListBox { ItemsSource = items.ToList(), SelectedItem = selected, MaxHeight = 400 };
-                bool ok = new DialogWindow(dialogTitle, list, options).Button("OK", true).Button("Cancel", null).Ask() == true;
+                bool ok = new DialogWindow(dialogTitle, list, options).WithButton("OK", true).WithButton("Cancel", null).Ask() == true;
                 selected = list.SelectedItem;
                 return ok;
             });
@@ -128,7 +128,7 @@ namespace Toolbox.App.Services
                 foreach (var model in models)
                     list.Items.Add(new TextBlock { Text = model.Name, Tag = model, FontWeight = model.IsHighlighted ? FontWeights.Bold : FontWeights.Normal });
                 list.SelectedItem = list.Items.Cast<TextBlock>().FirstOrDefault(t => t.Tag == selected);
-                bool ok = new DialogWindow(dialogTitle, list, options).Button("OK", true).Button("Cancel", null).Ask() == true;
+                bool ok = new DialogWindow(dialogTitle, list, options).WithButton("OK", true).WithButton("Cancel", null).Ask() == true;
                 selected = ((list.SelectedItem as TextBlock)?.Tag as HighlightedItemModel)?.Obj;
                 return ok;
             });
@@ -144,7 +144,7 @@ namespace Toolbox.App.Services
             {
                 var list = new ListBox { ItemsSource = items.ToList(), SelectionMode = SelectionMode.Multiple, MaxHeight = 400 };
                 selected.ForEach(item => list.SelectedItems.Add(item));
-                bool ok = new DialogWindow(dialogTitle, list, options).Button("OK", true).Button("Cancel", null).Ask() == true;
+                bool ok = new DialogWindow(dialogTitle, list, options).WithButton("OK", true).WithButton("Cancel", null).Ask() == true;
                 selected = list.SelectedItems.Cast<object>().ToList();
                 return ok;
             });

@@ -44,7 +44,7 @@ namespace Toolbox.App.Services
         /// <summary>
         /// Adds a button; the first is the default one, the one answering null closes on Escape
         /// </summary>
-        public DialogWindow Button(string text, bool? answer)
+        public DialogWindow WithButton(string text, bool? answer)
         {
             var button = new Button
             {

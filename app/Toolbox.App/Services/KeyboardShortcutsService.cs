@@ -20,9 +20,10 @@ namespace Toolbox.App.Services
         private IRibbonTab selectedTab;
 
         [ImportingConstructor]
-        public KeyboardShortcutsService(IShell shell, IEventAggregator eventAggregator)
+        public KeyboardShortcutsService(IShell shell, IModuleIntegrationService moduleIntegrationService, IEventAggregator eventAggregator)
         {
             this.shell = shell;
+            this.selectedTab = moduleIntegrationService.Ribbon.SelectedTab;
             eventAggregator.GetEvent<RibbonSelectedTabChangedEvent>().Subscribe(OnSelectedTabChanged);
         }
 

@@ -45,7 +45,7 @@ namespace Toolbox.App.Services
             this.leftPanel.View.Children.Clear();
             items?.ForEach(i => content.Children.Add(i.View));
 
-            dialogResult = new DialogWindow(dialogTitle, content).Button("OK", true).Button("Cancel", null).Ask() == true;
+            dialogResult = new DialogWindow(dialogTitle, content).WithButton("OK", true).WithButton("Cancel", null).Ask() == true;
 
             content.Children.Clear();
             this.leftPanel.Refresh();
