@@ -21,6 +21,9 @@ namespace Toolbox.General
         /// <summary>Name of the metadata that holds the endpoint of a tree node.</summary>
         public const string TreeNodeCategoryEndpoint = "Endpoint";
 
+        /// <summary>Name of the string metadata that holds the test species of a tree node.</summary>
+        public const string SpeciesStringConstant = "Species";
+
         /// <summary>Taxonomy ranks, from the highest to the lowest.</summary>
         public static readonly IReadOnlyList<string> ToolboxTaxonomyRanks = new[]
         {

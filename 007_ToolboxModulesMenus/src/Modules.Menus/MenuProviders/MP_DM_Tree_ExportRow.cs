@@ -16,7 +16,6 @@ using RENDALOR.UI.WPF.MatrixExport;
 using Prism.Commands;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.DataStructures.ResultProducers.Profiling;
-using Toolbox.Docking.Client.Interfaces;
 using Toolbox.Docking.Client.Services;
 using Toolbox.General.ChemicalList;
 using Toolbox.General.Substance;
@@ -171,9 +170,9 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
             try
             {
                 List<int> highlighted = source.HighlightedChemIndices;
-                if (highlighted.Any() && (forceExportMarkedOnly || DialogService.Confirm(Lang.ResourceManager.Translate("ExportMarkedOnlyConfirm"), Lang.ResourceManager.Translate("Message.Toolbox"), TextAlignment: TextAlignment.Center)))
+                if (highlighted.Any() && (forceExportMarkedOnly || DialogService.Confirm(Lang.ResourceManager.Translate("ExportMarkedOnlyConfirm"), Lang.ResourceManager.Translate("Message.Toolbox"), textAlignment: TextAlignment.Center)))
                 {
-                    selectedList = await ClientService.Client.CreateSubListAsync("Orphan_Export_List", ChemListType.Orphan, null, selectedList, selectedList, highlighted);
+                    selectedList = await ClientService.Client.CreateSubListAsync("Orphan_Export_List", ChemListType.MakeOrphan, null, selectedList, selectedList, highlighted);
                 }
             }
             catch (Exception)
@@ -185,7 +184,7 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
             using (ProgressToken progress = ProgressPanel.BeginProgress(Lang.ResourceManager.Translate("ExportingMatrixProgress"), selectedList.Count))
             {
                 availableProducers = availableProducers
-                    .Select(x => selectedList.FindResultProducer(x.Path))
+                    .Select(x => selectedList.FindResultProducer(x.FullPath))
                     .Where(x => x != null).ToList();
                 vm.Build(availableProducers, selectedList.RootProducers, n =>
                 {

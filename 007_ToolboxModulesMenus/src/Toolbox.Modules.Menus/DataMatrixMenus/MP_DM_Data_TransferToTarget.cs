@@ -1,5 +1,4 @@
 using RENDALOR.Localization;
-using RENDALOR.Localization.Enhancements;
 using RENDALOR.Toolbox.CS.Declarations.DataFilter;
 using RENDALOR.Toolbox.CS.Declarations.Results;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.SimpleReadAcross;
@@ -11,7 +10,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Toolbox.Client.Declarations;
-using Toolbox.Docking.Client.Interfaces;
 using Toolbox.Docking.Client.Services;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;

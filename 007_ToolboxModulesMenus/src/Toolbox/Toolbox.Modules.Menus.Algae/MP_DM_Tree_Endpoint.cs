@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.DataStructures.ResultProducers.Data;
-using Toolbox.Client.Declarations.EndpointTree.Endpoint;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;
 using Toolbox.General.Helper;
@@ -19,7 +18,6 @@ using Toolbox.Infrastructure.Services;
 using Lamar;
 using RENDALOR.StructureMap2;
 using CommonServiceLocator;
-using Prism.Common;
 using RENDALOR.Localization;
 using Toolbox.Modules.Menus.Properties;
 
@@ -174,8 +172,8 @@ namespace Toolbox.Modules.DataMatrix.MenuItemProviders
         {
             try
             {
-                ResultProducerWithRelevantProducers resultProducerWithRelevantProducers = Context.List.TargetEndpoint;
-                string s = DesignationHelper.CreateREF21(resultProducerWithRelevantProducers.Producer, resultProducerWithRelevantProducers.RelevantProducers);
+                ITargetEndpoint resultProducerWithRelevantProducers = Context.List.TargetEndpoint;
+                string s = DesignationHelper.CreateREF21((ITreeNodeEndpoint)resultProducerWithRelevantProducers.Producer, resultProducerWithRelevantProducers.RelevantProducers);
                 Clipboard.SetDataObject(s);
             }
             catch (Exception)

@@ -5,8 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using Toolbox.Client.Declarations;
-using Toolbox.Client.Declarations.EndpointTree;
-using Toolbox.Client.Declarations.EndpointTree.Endpoint;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;
 using Toolbox.General.Helper;

@@ -1,12 +1,32 @@
 using System;
+using System.Collections.Generic;
+using RENDALOR.Toolbox.CS.Declarations.Substance;
+using RENDALOR.Tools.IDNumbers;
+using Toolbox.General.Substance;
 
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
     /// A chemical of a chemical list
     /// </summary>
-    public interface IChemical
+    public interface IChemical : ITypedChemical
     {
         Guid Id { get; }
+
+        /// <summary>
+        /// The reference of the chemical in the session
+        /// </summary>
+        ChemicalRef ChemRef { get; }
+
+        CasNumber Cas { get; }
+
+        IReadOnlyList<string> Names { get; }
+
+        IDocument Document { get; }
+
+        /// <summary>
+        /// The list the chemical was taken from
+        /// </summary>
+        IChemicalList List { get; }
     }
 }

@@ -25,7 +25,7 @@ namespace Toolbox.Client.Declarations
 
         IDocument Document { get; }
 
-        IEnumerable<IChemicalList> ChildLists { get; }
+        IReadOnlyList<IChemicalList> ChildLists { get; }
 
         bool IsTaskRunning { get; }
 
@@ -36,13 +36,63 @@ namespace Toolbox.Client.Declarations
         string Smiles(ChemicalRef chemical);
 
         /// <summary>
-        /// The text of the results of <paramref name="producer"/> for <paramref name="chemical"/>
+        /// The text of the results of <paramref name="producer"/> for <paramref name="chemical"/>; the client's formatter when <paramref name="formatter"/> is null
         /// </summary>
-        string GetTextResult(IResultProducer producer, IChemical chemical, bool aggregatedData, IResultFormatter formatter);
+        string GetTextResult(IResultProducer producer, IChemical chemical, bool aggregatedData = false, IResultFormatter formatter = null);
 
         /// <summary>
         /// The result producer (data matrix row) found at the given path, or null
         /// </summary>
         IResultProducer FindResultProducer(IEnumerable<string> path);
+
+        /// <summary>
+        /// The chemical at <paramref name="index"/>
+        /// </summary>
+        ChemicalRef this[int index] { get; }
+
+        /// <summary>
+        /// The chemical at <paramref name="index"/> with its identity
+        /// </summary>
+        IChemical Chemical(int index);
+
+        /// <summary>
+        /// The index of <paramref name="chemical"/> in the list, -1 when it is not there
+        /// </summary>
+        int IndexOfChem(ChemicalRef chemical);
+
+        /// <summary>
+        /// The chemical the list was made for (its target), or null
+        /// </summary>
+        IChemical TargetChemical { get; }
+
+        /// <summary>
+        /// A task runs on the list or on a list below it
+        /// </summary>
+        bool IsBusy { get; }
+
+        /// <summary>
+        /// The top rows of the data matrix of the list
+        /// </summary>
+        IReadOnlyList<IResultProducer> RootProducers { get; }
+
+        /// <summary>
+        /// The rows that the data matrix hides for this list
+        /// </summary>
+        ISet<IResultProducer> HiddenNodes { get; }
+
+        /// <summary>
+        /// Gives the CAS numbers of the list's chemicals
+        /// </summary>
+        ICasProducer CasProducer { get; }
+
+        /// <summary>
+        /// The counts of chemicals and data of the list
+        /// </summary>
+        ListStatistics Statistics { get; }
+
+        /// <summary>
+        /// The hints the list shows to the user, or null
+        /// </summary>
+        IReadOnlyCollection<string> HelpBits { get; }
     }
 }

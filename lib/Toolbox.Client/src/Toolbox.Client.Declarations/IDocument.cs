@@ -12,5 +12,10 @@ namespace Toolbox.Client.Declarations
         StereoMode StereoMode { get; }
 
         IChemicalList FindListById(int listId);
+
+        /// <summary>
+        /// The document itself and every list below it
+        /// </summary>
+        System.Collections.Generic.IEnumerable<IChemicalList> AllLists { get; }
     }
 }

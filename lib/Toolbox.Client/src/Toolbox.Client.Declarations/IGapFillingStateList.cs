@@ -1,3 +1,6 @@
+using RENDALOR.Toolbox.CS.Declarations.GapFilling;
+using Toolbox.Client.Declarations.GapFilling;
+
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
@@ -5,5 +8,8 @@ namespace Toolbox.Client.Declarations
     /// </summary>
     public interface IGapFillingStateList : IChemicalList
     {
+        GapFillingStateInformation StateInformation { get; }
+
+        IGapFillingSession ActiveGapFillingSession { get; }
     }
 }

@@ -138,7 +138,7 @@ namespace Toolbox.Client
         public async Task<IChemicalList> CreateSubListAsync(string caption, ChemListType listType, string description,
             IChemicalList parent, IChemicalList source, IEnumerable<ChemicalRef> chemicals, ChemicalRef targetChemical = null)
         {
-            var document = parent.Document;
+            var document = (parent ?? source).Document;
             var parameters = new SessionCreateSubListParameters(caption, description, listType, parent is IDocument ? -1 : parent.Id,
                 document.Id, source?.Id ?? -1, chemicals.ToList(), targetChemical, false);
             var result = await ExecuteSessionActionAsync<SessionCreateSubListParameters, SessionCreateSubListResult>(caption, document, source, parameters);
@@ -206,6 +206,7 @@ namespace Toolbox.Client
             {
                 var result = await _sessionApi.ExecuteSessionMethodAsync(parameters, new SessionApiCallBack<TParameters, TResult>(parameters, source.Token));
                 source.Token.ThrowIfCancellationRequested();
+                OnSessionActionDone(parameters, result);
 
                 var changedDocument = parameters is SessionListParameters listParameters ? FindDocument(listParameters.DocumentId) : null;
                 foreach (var changed in new[] { changedDocument, document }.OfType<Document>().Distinct())
@@ -250,7 +251,7 @@ namespace Toolbox.Client
                 if (known.TryGetValue(info.Id, out var list))
                 {
                     var operation = list.Caption != info.Caption ? ListOperation.Modified : ListOperation.Update;
-                    if (operation == ListOperation.Modified || !list.SequenceEqual(info.Chemicals))
+                    if (SynchronizeTargets(list, info) | operation == ListOperation.Modified || !list.SequenceEqual(info.Chemicals))
                     {
                         list.Caption = info.Caption;
                         list.SetChemicals(info.Chemicals);
@@ -262,6 +263,7 @@ namespace Toolbox.Client
                 var parent = known[info.ParentId];
                 list = new ChemicalList(document, parent, info.Id, info.Caption, info.ListType);
                 list.SetChemicals(info.Chemicals);
+                SynchronizeTargets(list, info);
                 parent.AddChild(list);
                 known.Add(list.Id, list);
                 RaiseListStateChanged(list, ListOperation.Add);

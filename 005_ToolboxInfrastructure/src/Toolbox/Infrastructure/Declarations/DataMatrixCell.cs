@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Interfaces;
 using Toolbox.General.EndpointTree;
@@ -46,6 +47,29 @@ namespace Toolbox.Infrastructure.Declarations
         {
             AggregatedData = other.AggregatedData;
             DataSource = other.DataSource;
+            SelectedProducers = other.SelectedProducers;
         }
+
+        /// <summary>
+        /// A cell of a row header (no chemical)
+        /// </summary>
+        public DataMatrixCell(bool aggregatedData, IDocument document, IChemicalList list, IResultProducer resultProducer,
+            IReadOnlyList<IResultProducer> selectedProducers)
+            : this(aggregatedData, document, list, resultProducer, null, selectedProducers)
+        {
+        }
+
+        public DataMatrixCell(bool aggregatedData, IDocument document, IChemicalList list, IResultProducer resultProducer,
+            IChemical chemical, IReadOnlyList<IResultProducer> selectedProducers)
+            : base(document, list, resultProducer, chemical)
+        {
+            AggregatedData = aggregatedData;
+            SelectedProducers = selectedProducers ?? new List<IResultProducer>();
+        }
+
+        /// <summary>
+        /// The rows selected in the data matrix with the cell's row
+        /// </summary>
+        public IReadOnlyList<IResultProducer> SelectedProducers { get; }
     }
 }

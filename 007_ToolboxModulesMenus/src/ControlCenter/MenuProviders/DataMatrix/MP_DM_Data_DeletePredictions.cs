@@ -18,9 +18,7 @@ using Toolbox.Infrastructure.Views;
 using Toolbox.Client.Declarations.Services;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Interfaces;
-using Toolbox.Client.Declarations.Helpers;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo;
-using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
 using System.Linq;
 
 namespace Toolbox.Modules.Menus.DataMatrixMenus
@@ -54,16 +52,16 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
                 menuItem.Command = new RENDALOR.UI.WPF.Tools.Commands.ActionCommand(
                     execute: async () =>
                                         {
-                                            var predictions = Context.GetPredictionsFromSelectedCell();
+                                            var predictions = DataMatrixTools.GetPredictionsFromSelectedCell(Context);
                                             var predictionTexts = (await GetPredictionTexts(predictions)).ToList();
 
                                             IEnumerable<object> outList = new List<object>();
 
                                             bool result = DialogService.SelectMany(
-                                                        message: Properties.Lang.ResourceManager.Translate("DeletePredictionsSelect"),
-                                                        viewId: "MultiSelection_Check",
-                                                        objects: predictionTexts,
-                                                        selection: ref outList,
+                                                        dialogTitle: Properties.Lang.ResourceManager.Translate("DeletePredictionsSelect"),
+                                                        selectorType: "MultiSelection_Check",
+                                                        items: predictionTexts,
+                                                        selectedItems: ref outList,
                                                         options: null);
 
                                             var predsToDelete = new List<ToolboxDataPointResult>();
@@ -81,7 +79,7 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
                                         },
                     canExecute: () =>
                                 {
-                                    return (Context.ResultProducer != null) && (Context.GetPredictionsFromSelectedCell().Count > 0);
+                                    return (Context.ResultProducer != null) && (DataMatrixTools.GetPredictionsFromSelectedCell(Context).Count > 0);
                                 }
                 );
                 menuItem.Icon = DataMatrix.MenuItemsIconProvider.GetMenuItemIcon("Delete prediction");
@@ -97,7 +95,7 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
             // The lists are not reloaded from the server. Simply clear the prediction status
             // and refresh the list appearance.
 
-            var glists = Context.Document.AllListInTree().Where(l => l is IGapFillingStateList).Cast<IGapFillingStateList>();
+            var glists = Context.Document.AllLists.Where(l => l is IGapFillingStateList).Cast<IGapFillingStateList>();
             foreach (var deletedPredId in deletedPreds)
             {
                 var correspondingGL = glists.FirstOrDefault(l => (l.StateInformation.PredictionId.Equals(deletedPredId)));

@@ -267,15 +267,15 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
                 var items = new List<object>();
                 if (CanSearchChemicalName(out var names))
                 {
-                    items.Add(MenuService.CreateSearchMenuItem(ResourceManagerExtensions.Translate(Properties.Lang.ResourceManager, "MenuItem.Search"), SearchEngineCapabilities.ByName, names));
+                    items.Add(MenuService.CreateSearchMenuItem(ResourceManagerExtensions.Translate(Properties.Lang.ResourceManager, "MenuItem.Search"), SearchEngineCapabilities.ChemicalName, names));
                 }
                 else if (CanSearchCas(out var cas))
                 {
-                    items.Add(MenuService.CreateSearchMenuItem(ResourceManagerExtensions.Translate(Properties.Lang.ResourceManager, "MenuItem.Search"), SearchEngineCapabilities.ByCAS, new[] { cas }));
+                    items.Add(MenuService.CreateSearchMenuItem(ResourceManagerExtensions.Translate(Properties.Lang.ResourceManager, "MenuItem.Search"), SearchEngineCapabilities.CAS, new[] { cas }));
                 }
                 else if (CanSearchSpecies(out var species))
                 {
-                    items.Add(MenuService.CreateSearchMenuItem(ResourceManagerExtensions.Translate(Properties.Lang.ResourceManager, "MenuItem.Search"), SearchEngineCapabilities.BySpecies, new[] { species }));
+                    items.Add(MenuService.CreateSearchMenuItem(ResourceManagerExtensions.Translate(Properties.Lang.ResourceManager, "MenuItem.Search"), SearchEngineCapabilities.Species, new[] { species }));
                 }
                 return items;
             }

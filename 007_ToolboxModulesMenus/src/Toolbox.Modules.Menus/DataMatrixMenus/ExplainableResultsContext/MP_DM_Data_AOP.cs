@@ -9,7 +9,6 @@ using RENDALOR.UI.WPF.Tools.Commands;
 using Toolbox.Modules.DataMatrix;
 using Toolbox.Modules.Menus.Properties;
 using RENDALOR.Toolbox.CS.Declarations.Results;
-using RENDALOR.Toolbox.CS.Declarations.Extensions;
 
 namespace Toolbox.Modules.Menus.DataMatrixMenus.ExplainableResultsContext;
 
@@ -43,7 +42,7 @@ public class MP_DM_Data_AOP : IMenuItemsProvider<DM_DataCellContext>
             Command = new ActionCommand(
                 () => 
                 {
-                    IEnumerable<ToolboxResult> results = Context.ResultProducer.GetResults(Context.Chemical, warnOnFail: true);
+                    IEnumerable<ToolboxResult> results = Context.ResultProducer.GetResults(Context.Chemical, aggregatedData: false);
 
                     if (results == null) 
                     {

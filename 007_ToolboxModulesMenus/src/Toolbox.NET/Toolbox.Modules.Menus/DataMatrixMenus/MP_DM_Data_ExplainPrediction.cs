@@ -147,13 +147,13 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
 
                 if (objInfo == null)
                 {
-                    DialogService.ShowMessage(Lang.ResourceManager.Translate("Message.ExplainPrediction"), Lang.ResourceManager.Translate("Message.NoAssociatedObject"));
+                    DialogService.ShowMessage(Lang.ResourceManager.Translate("Message.NoAssociatedObject"), Lang.ResourceManager.Translate("Message.ExplainPrediction"));
                     return;
                 }
 
                 if (string.IsNullOrWhiteSpace(objInfo.ResultsExplainer))
                 {
-                    DialogService.ShowMessage(Lang.ResourceManager.Translate("Message.ExplainPrediction"), objInfo.Caption + Lang.ResourceManager.Translate("ExplainObjectNoExplainer"));
+                    DialogService.ShowMessage(objInfo.Caption + Lang.ResourceManager.Translate("ExplainObjectNoExplainer"), Lang.ResourceManager.Translate("Message.ExplainPrediction"));
                     return;
                 }
 

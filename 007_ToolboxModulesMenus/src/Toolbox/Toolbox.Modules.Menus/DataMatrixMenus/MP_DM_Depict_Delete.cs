@@ -60,7 +60,7 @@ public class MP_DM_Depict_Delete : IMenuItemsProvider<DM_DepictionCellContext>
         }
 
         var correspondingTargetChemical = c.List?.TargetChemical?.ChemRef;
-        var deletedChemicalsListName = Lang.ResourceManager.Format("DeletedChemical", c.List!.ListCaption);
+        var deletedChemicalsListName = Lang.ResourceManager.Format("DeletedChemical", c.List!.Caption);
 
         var indices = BuildIndices(c.List!.Count, c.List.IndexOfChem(Context.Chemical!.ChemRef));
 

@@ -11,5 +11,15 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
         /// The data point.
         /// </summary>
         public IData Data { get; set; }
+
+        /// <summary>
+        /// The id of the data point in the session
+        /// </summary>
+        public int DataId { get; set; }
+
+        /// <summary>
+        /// True when the data point is a prediction
+        /// </summary>
+        public bool IsPrediction => Tools.ToolboxResultExtensions.IsPredictionResult(this);
     }
 }

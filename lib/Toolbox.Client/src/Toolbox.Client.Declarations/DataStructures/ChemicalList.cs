@@ -47,7 +47,7 @@ namespace Toolbox.Client.Declarations.DataStructures
 
         public IDocument Document { get; }
 
-        public IEnumerable<IChemicalList> ChildLists => _childLists;
+        public IReadOnlyList<IChemicalList> ChildLists => _childLists;
 
         public bool IsTaskRunning { get; internal set; }
 
@@ -59,13 +59,42 @@ namespace Toolbox.Client.Declarations.DataStructures
 
         public string Smiles(ChemicalRef chemical) => Document.OwnerClient.GetSmiles(chemical);
 
-        public string GetTextResult(IResultProducer producer, IChemical chemical, bool aggregatedData, IResultFormatter formatter)
+        public string GetTextResult(IResultProducer producer, IChemical chemical, bool aggregatedData = false, IResultFormatter formatter = null)
         {
+            formatter ??= Document.OwnerClient.GetResultFormatter();
             var chemicalRef = chemical as ChemicalRef ?? new ChemicalRef(chemical.Id);
             return formatter.Format(producer.GetResults(chemical, aggregatedData), Smiles(chemicalRef));
         }
 
         public IResultProducer FindResultProducer(IEnumerable<string> path) => Document.OwnerClient.StaticProducers.Find(path);
+
+        public ChemicalRef this[int index] => _chemicals[index];
+
+        public IChemical Chemical(int index) => new Chemical(this, _chemicals[index]);
+
+        public int IndexOfChem(ChemicalRef chemical) => _chemicals.IndexOf(chemical);
+
+        public IChemical TargetChemical { get; internal set; }
+
+        public bool IsBusy => IsTaskRunning || _childLists.Any(l => l.IsBusy);
+
+        public IReadOnlyList<IResultProducer> RootProducers => Document.OwnerClient.StaticProducers.RootProducers;
+
+        public ISet<IResultProducer> HiddenNodes { get; } = new HashSet<IResultProducer>();
+
+        public ICasProducer CasProducer => new IdentityCasProducer();
+
+        public ListStatistics Statistics => ListStatistics.Of(this);
+
+        /// <summary>
+        /// The session gives no hints for the lists
+        /// </summary>
+        public IReadOnlyCollection<string> HelpBits => null;
+
+        /// <summary>
+        /// The names of the comment rows that the user added to the list's data matrix
+        /// </summary>
+        public IReadOnlyList<string> CommentRows { get; internal set; } = new List<string>();
 
         public IEnumerator<ChemicalRef> GetEnumerator() => _chemicals.GetEnumerator();
 
@@ -78,6 +107,14 @@ namespace Toolbox.Client.Declarations.DataStructures
         internal void AddChild(IChemicalList list) => _childLists.Add(list);
 
         internal void RemoveChild(IChemicalList list) => _childLists.Remove(list);
+
+        /// <summary>
+        /// The CAS number of a chemical as the session identifies it
+        /// </summary>
+        private class IdentityCasProducer : ICasProducer
+        {
+            public RENDALOR.Tools.IDNumbers.CasNumber GatCasNumber(IChemical chemical) => chemical.Cas;
+        }
 
         internal void RaiseStateChanged(ListOperation operation) => StateChanged?.Invoke(this, new ListStateChangedEventArgs(this, operation));
     }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using Toolbox.General.Objects;
+
 namespace Toolbox.Client.Declarations.Interfaces
 {
     /// <summary>
@@ -5,5 +8,34 @@ namespace Toolbox.Client.Declarations.Interfaces
     /// </summary>
     public interface IExplainResult
     {
+        /// <summary>
+        /// The id of the explainer that shows the explanation
+        /// </summary>
+        string Explainer { get; }
+
+        /// <summary>
+        /// The toolbox object (profiler, QSAR, ...) that gave the result
+        /// </summary>
+        IToolboxObjectId ProducerObject { get; }
+
+        /// <summary>
+        /// The chemical the result is about, or null
+        /// </summary>
+        IChemical ExplainChemical { get; }
+
+        /// <summary>
+        /// The chemicals the result is about, or null
+        /// </summary>
+        IChemicalList ExplainList { get; }
+
+        /// <summary>
+        /// The SMILES of the chemical the result is about
+        /// </summary>
+        string Smiles { get; }
+
+        /// <summary>
+        /// The other results explained with this one
+        /// </summary>
+        IReadOnlyList<IExplainResult> AuxResults { get; set; }
     }
 }

@@ -49,7 +49,7 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
                 return;
             }
 
-            Tuple<IChemicalList, List<Int32>, Boolean> inputResults = await InputModuleController.GetListWithSearchBySmilesResults(dlg.SMILES);
+            Tuple<IChemicalList, List<Int32>, Boolean> inputResults = await InputModuleController.GetListWithSearchBySmilesResults(dlg.SMILES, true);
             if (inputResults == null || inputResults.Item2.Count == 0)
             {
                 return;
@@ -57,14 +57,14 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
 
             var newChem = inputResults.Item1[inputResults.Item2.First()];
 
-            string caption = Properties.Lang.ResourceManager.Format("ListCaption", Context.List.ListCaption);
+            string caption = Properties.Lang.ResourceManager.Format("ListCaption", Context.List.Caption);
 
-            await ClientService.Client.CreateSubListAsync(caption, ChemListType.TargetEntry, null, null, inputResults.Item1, inputResults.Item2, newChem);
+            await ClientService.Client.CreateSubListAsync(caption, ChemListType.WorkList, null, null, inputResults.Item1, inputResults.Item2, newChem);
         }
 
         private void SetAsNewTarget()
         {
-            string caption = Properties.Lang.ResourceManager.Format("NewListCaption", Context.List.ListCaption);
+            string caption = Properties.Lang.ResourceManager.Format("NewListCaption", Context.List.Caption);
 
             IChemicalList list = Context.List;
 
@@ -76,7 +76,7 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
                 }
             }
 
-            ClientService.Client.CreateSubListAsync(caption, ChemListType.TargetEntry, null, list, Context.List, new[] { Context.Chemical.ChemRef });
+            ClientService.Client.CreateSubListAsync(caption, ChemListType.WorkList, null, list, Context.List, new[] { Context.Chemical.ChemRef });
         }
 
         #endregion

@@ -39,9 +39,9 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
             {
                 var items = new List<object>();
 
-                string searchText = Context.EndpointTree?.Path?.LastOrDefault() ?? string.Empty;
+                string searchText = Context.ResultProducer?.PathCaptions?.LastOrDefault() ?? string.Empty;
 
-                items.Add(MenuService.CreateSearchMenuItem(Lang.ResourceManager.Translate("MenuItem.Search"), SearchEngineCapabilities.OnlineSearch | SearchEngineCapabilities.OnlineIdentifierSearch, new[] { searchText }, false));
+                items.Add(MenuService.CreateSearchMenuItem(Lang.ResourceManager.Translate("MenuItem.Search"), SearchEngineCapabilities.Text, new[] { searchText }, false));
 
                 return items;
             }

@@ -1,8 +1,7 @@
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Interfaces;
 using Toolbox.Client.Declarations.Results;
-using Toolbox.Declarations;
-using Toolbox.Docking.Client.Interfaces;
+using Toolbox.General.Objects;
 using RENDALOR.UI.WPF.Tools.Models;
 
 namespace Toolbox.Modules.Menus.UI.Explain.Models
@@ -22,7 +21,7 @@ namespace Toolbox.Modules.Menus.UI.Explain.Models
         }
 
         /// <inheritdoc />
-        public ITbObjectId ToolboxObjectId => ResultToExplain.ProducerObject;
+        public IToolboxObjectId ToolboxObjectId => ResultToExplain.ProducerObject;
 
         /// <inheritdoc />
         public IExplainResult ResultToExplain { get; private set; }

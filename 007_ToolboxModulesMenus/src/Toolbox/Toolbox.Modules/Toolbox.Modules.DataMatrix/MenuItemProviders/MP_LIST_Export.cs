@@ -1,7 +1,6 @@
 using Microsoft.Win32;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Services;
-using Toolbox.Docking.Client.Interfaces;
 using Toolbox.Docking.Client.Services;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Generic;
@@ -73,7 +72,7 @@ public class MP_LIST_Export : IMenuItemsProvider<IChemicalList>
             menus.Add(new ToolboxMenuItem
             {
                 Header = global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("MenuItem.State"),
-                Workspace = ToolboxWorkspace.Workspace,
+                Workspace = ToolboxWorkspace.Developer,
                 Command = new DelegateCommand(ShowState)
             });
             menus.Add(new ToolboxMenuItem
@@ -95,7 +94,7 @@ public class MP_LIST_Export : IMenuItemsProvider<IChemicalList>
                         Command = new DelegateCommand(CopyListStatistics, () => Context.ChildLists.Count > 0),
                     }
                 },
-                Workspace = ToolboxWorkspace.Chemicals
+                Workspace = ToolboxWorkspace.User
             });
             menus.Add(new ToolboxMenuItem
             {
@@ -131,7 +130,7 @@ public class MP_LIST_Export : IMenuItemsProvider<IChemicalList>
         Clipboard.SetText(sb.ToString());
         DialogService.ShowMessage(
             global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("ListStatisticCopied"),
-            global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Message.Toolbox"), alignment: TextAlignment.Center);
+            global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Message.Toolbox"), textAlignment: TextAlignment.Center);
     }
 
     private void PrintList()
@@ -166,7 +165,7 @@ public class MP_LIST_Export : IMenuItemsProvider<IChemicalList>
                         if (exportResult.Item1)
                         {
                             var text = RestrictonMessage(exportResult.Item3, Context.Count) + global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Format("ErrorsFinishedExport", exportResult.Item2.Count);
-                            DialogService.ShowMessage(text, global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Message.Success"), new List<KeyValuePair<string, string>>(exportResult.Item2), alignment: TextAlignment.Center);
+                            DialogService.ShowMessage(text, global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Message.Success"), new List<KeyValuePair<string, string>>(exportResult.Item2), textAlignment: TextAlignment.Center);
                         }
                     });
                 });
@@ -194,7 +193,7 @@ public class MP_LIST_Export : IMenuItemsProvider<IChemicalList>
                     if (result.Item1)
                     {
                         var text = RestrictonMessage(result.Item3, Context.Count) + global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Format("ErrorsFinishedExport", result.Item2.Count);
-                        DialogService.ShowMessage(text, global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Message.Success"), new List<KeyValuePair<string, string>>(result.Item2), alignment: TextAlignment.Center);
+                        DialogService.ShowMessage(text, global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Message.Success"), new List<KeyValuePair<string, string>>(result.Item2), textAlignment: TextAlignment.Center);
                     }
                 });
         }
@@ -211,7 +210,7 @@ public class MP_LIST_Export : IMenuItemsProvider<IChemicalList>
 
     internal static string GetListName(IChemicalList list)
     {
-        var caption = ((ITbChemList)list).ListCaption;
+        var caption = list.Caption;
         if (!caption.StartsWith("#"))
             return caption;
         caption = string.Join(" ", caption.Split(" ", StringSplitOptions.None).Skip(2));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RENDALOR.Toolbox.CS.Declarations.Declarations;
 using RENDALOR.Toolbox.CS.Declarations.Results;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Data;
 using Toolbox.Client.Declarations.Remote;
@@ -25,6 +26,7 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
             _sessionApi = sessionApi;
             Id = id;
             ParentId = parent?.Id ?? -1;
+            Parent = parent;
             Caption = caption;
             FullPath = (parent?.FullPath ?? Array.Empty<string>()).Append(caption).ToList();
             _designation = new Designation(FullPath, new Description());
@@ -34,6 +36,10 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
         public int Id { get; }
 
         public int ParentId { get; }
+
+        public IResultProducer Parent { get; }
+
+        public ResultFilterType ResultsFilter { get; internal set; }
 
         public string Caption { get; }
 
@@ -64,11 +70,16 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
         /// <summary>
         /// The data of <paramref name="chemical"/> at this row and below it; one value of them all when <paramref name="aggregatedData"/>
         /// </summary>
-        public IEnumerable<ToolboxResult> GetResults(IChemical chemical, bool aggregatedData)
+        public IEnumerable<ToolboxResult> GetResults(IChemical chemical, bool aggregatedData = false)
         {
             var result = _sessionApi.ExecuteSessionMethod<SessionGetChemicalDataParameters, SessionGetChemicalDataResult>(
                 new SessionGetChemicalDataParameters(chemical.Id, FullPath, aggregatedData));
-            return result.Success ? result.Results : Enumerable.Empty<ToolboxResult>();
+            return new ToolboxResultBucket(result.Success ? result.Results : Enumerable.Empty<ToolboxResult>());
+        }
+
+        public NodeStatistic GetNodeStatistic(IChemicalList list)
+        {
+            return new NodeStatistic(Enumerable.Range(0, list.Count).Count(i => GetResults(list.Chemical(i)).Any()));
         }
 
         public override string ToString() => Caption;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
 using Toolbox.General;
 using Toolbox.General.ChemicalList;
+using Toolbox.General.EndpointTree;
 
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Documents
 {
@@ -45,5 +46,20 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Document
         public ChemListType ListType { get; set; }
 
         public IReadOnlyList<ChemicalRef> Chemicals { get; set; }
+
+        /// <summary>
+        /// The chemical the list was made for, or null.
+        /// </summary>
+        public ChemicalRef TargetChemical { get; set; }
+
+        /// <summary>
+        /// The target endpoint of the list and the endpoints relevant to it, or null.
+        /// </summary>
+        public DesignationOrderedWithRelevant TargetEndpoint { get; set; }
+
+        /// <summary>
+        /// The names of the comment rows added to the list's data matrix.
+        /// </summary>
+        public IReadOnlyList<string> CommentRows { get; set; }
     }
 }

@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using Toolbox.Client.Declarations;
 using Toolbox.Infrastructure.Extensibility.MenuContexts;
 using Toolbox.Infrastructure.Declarations;
-using Toolbox.Infrastructure.Extensibility.Contributions;
 using Toolbox.Modules.ExtraActionsMenuProviders.MenuItemProviders;
 
 

@@ -5,7 +5,6 @@ using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Declarations;
 using System.Collections.Generic;
 using Toolbox.General.EndpointTree;
-using Toolbox.Infrastructure.Extensibility.Contributions;
 using Toolbox.Modules.ExtraActionsMenuProviders.MenuItemProviders;
 
 

@@ -1,0 +1,40 @@
+using Toolbox.General.Data;
+
+namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
+{
+    /// <summary>
+    /// Options of the approach of a gap filling prediction
+    /// </summary>
+    public abstract class GFApproachOptions
+    {
+    }
+
+    /// <summary>
+    /// Read-across: the prediction aggregates the values of the nearest neighbours
+    /// </summary>
+    public class GFReadAcrossOptions : GFApproachOptions
+    {
+        public GFReadAcrossOptions(DataAggregationType aggregationType, int nearestNeighbours)
+        {
+            AggregationType = aggregationType;
+            NearestNeighbours = nearestNeighbours;
+        }
+
+        public DataAggregationType AggregationType { get; }
+
+        public int NearestNeighbours { get; }
+
+        /// <summary>
+        /// The values of the chemicals chosen by the user are taken as they are, with no category around the target
+        /// </summary>
+        public bool IsSimpleReadAcross { get; set; }
+    }
+
+    /// <summary>
+    /// How a gap filling prediction is made
+    /// </summary>
+    public class GFPredictionOptions
+    {
+        public GFApproachOptions approachOptions;
+    }
+}

@@ -1,0 +1,12 @@
+using RENDALOR.Tools.IDNumbers;
+
+namespace Toolbox.Client.Declarations
+{
+    /// <summary>
+    /// Gives the CAS number of a chemical
+    /// </summary>
+    public interface ICasProducer
+    {
+        CasNumber GatCasNumber(IChemical chemical);
+    }
+}

@@ -1,0 +1,56 @@
+using System.Linq;
+using RENDALOR.Toolbox.CS.Declarations.Results;
+using RENDALOR.Toolbox.CS.Declarations.Tools;
+
+namespace Toolbox.Client.Declarations
+{
+    /// <summary>
+    /// The counts of chemicals and data of a list, read from the rows of its data matrix
+    /// </summary>
+    public class ListStatistics
+    {
+        public int ChemicalsCount { get; private set; }
+
+        /// <summary>
+        /// Chemicals with at least one data point in any row
+        /// </summary>
+        public int ChemicalsWithDataCount { get; private set; }
+
+        /// <summary>
+        /// Data points that are not predictions
+        /// </summary>
+        public int MeasuredDataCount { get; private set; }
+
+        public int ChemicalsWithDataForTargetEndpointCount { get; private set; }
+
+        public int MeasuredDataForTargetEndpointCount { get; private set; }
+
+        public int PredictionsCount { get; private set; }
+
+        /// <summary>
+        /// Counts the data points of every chemical of <paramref name="list"/> in its top rows and in its target endpoint's row
+        /// </summary>
+        public static ListStatistics Of(IChemicalList list)
+        {
+            var statistics = new ListStatistics { ChemicalsCount = list.Count };
+            var target = list.TargetEndpoint?.Producer;
+            for (var i = 0; i < list.Count; i++)
+            {
+                var chemical = list.Chemical(i);
+                var points = list.RootProducers.SelectMany(p => p.GetResults(chemical, false)).OfType<ToolboxDataPointResult>().ToList();
+                if (points.Count > 0)
+                    statistics.ChemicalsWithDataCount++;
+                statistics.PredictionsCount += points.Count(p => p.IsPredictionResult());
+                statistics.MeasuredDataCount += points.Count(p => !p.IsPredictionResult());
+
+                if (target == null)
+                    continue;
+                var targetPoints = target.GetResults(chemical, false).OfType<ToolboxDataPointResult>().ToList();
+                if (targetPoints.Count > 0)
+                    statistics.ChemicalsWithDataForTargetEndpointCount++;
+                statistics.MeasuredDataForTargetEndpointCount += targetPoints.Count(p => !p.IsPredictionResult());
+            }
+            return statistics;
+        }
+    }
+}

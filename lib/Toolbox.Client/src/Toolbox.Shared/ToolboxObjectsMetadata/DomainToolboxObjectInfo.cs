@@ -1,0 +1,11 @@
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+
+namespace Toolbox.Shared.ToolboxObjectsMetadata
+{
+    /// <summary>
+    /// The description of an applicability domain of a prediction model
+    /// </summary>
+    public class DomainToolboxObjectInfo : ToolboxObjectInfo
+    {
+    }
+}
