@@ -55,7 +55,8 @@ namespace ToolboxServer
                 }
                 results.AddRange(data.Select(d => new ToolboxDataPointResult { Data = d }));
             }
-            return new SessionGetChemicalDataResult { Results = results };
+            results.AddRange(PredictionsAt(chemical.Id, parameters.Path));
+            return new SessionGetChemicalDataResult { Results = Filtered(parameters.Path, results) };
         }
 
         private SessionGetToolboxObjectsResult Answer(SessionGetToolboxObjectsParameters parameters)
@@ -65,7 +66,8 @@ namespace ToolboxServer
                 Profilers = Store.Profilers.Select(ObjectInfo<ProfilerToolboxObjectInfo>).ToList(),
                 Metabolisms = Store.Metabolisms.Select(ObjectInfo<MetabolismToolboxObjectInfo>).ToList(),
                 Databases = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.Database) },
-                Inventories = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.Inventory) }
+                Inventories = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.Inventory) },
+                Qsars = Store.Qsars.Select(ObjectInfo<QsarToolboxObjectInfo>).ToList()
             };
         }
 

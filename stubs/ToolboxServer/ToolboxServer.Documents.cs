@@ -49,6 +49,7 @@ namespace ToolboxServer
                 return new SessionCreateSubListResult();
 
             var list = AddList(document, parentId, parameters.ListName, parameters.ListType, parameters.Chemicals);
+            list.TargetChemical = parameters.TargetChemical;
             return new SessionCreateSubListResult { ResultListId = list.Id };
         }
 
@@ -65,7 +66,10 @@ namespace ToolboxServer
             ParentId = list.ParentId,
             Caption = list.Caption,
             ListType = list.ListType,
-            Chemicals = list.Chemicals.ToList()
+            Chemicals = list.Chemicals.ToList(),
+            TargetChemical = list.TargetChemical,
+            TargetEndpoint = list.TargetEndpoint,
+            CommentRows = list.CommentRows?.ToList()
         };
     }
 }

@@ -122,8 +122,7 @@ public class MP_LIST_Export : IMenuItemsProvider<IChemicalList>
             var evalTask = lists.Pop();
             if (evalTask == Context)
                 sb.AppendLine($"{GetListName(evalTask)}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.Chemicals"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.ChemicalsWithData"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.MeasuredData"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.DataForTE"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.MeasuredTE"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.Predictions"))}");
-            else
-                sb.AppendLine($"{GetListName(evalTask)}\t{evalTask.Statistics.ChemicalsCount}\t{evalTask.Statistics.ChemicalsWithDataCount}\t{evalTask.Statistics.MeasuredDataCount}\t{evalTask.Statistics.ChemicalsWithDataForTargetEndpointCount}\t{evalTask.Statistics.MeasuredDataForTargetEndpointCount}\t{evalTask.Statistics.PredictionsCount}");
+            sb.AppendLine($"{GetListName(evalTask)}\t{evalTask.Statistics.ChemicalsCount}\t{evalTask.Statistics.ChemicalsWithDataCount}\t{evalTask.Statistics.MeasuredDataCount}\t{evalTask.Statistics.ChemicalsWithDataForTargetEndpointCount}\t{evalTask.Statistics.MeasuredDataForTargetEndpointCount}\t{evalTask.Statistics.PredictionsCount}");
             for (var i = evalTask.ChildLists.Count - 1; i >= 0; i--)
                 lists.Push(evalTask.ChildLists[i]);
         }
