@@ -91,7 +91,7 @@ namespace Toolbox.Client.Declarations
         ListStatistics Statistics { get; }
 
         /// <summary>
-        /// The hints the list shows to the user, or null
+        /// The hints the list shows to the user
         /// </summary>
         IReadOnlyCollection<string> HelpBits { get; }
     }

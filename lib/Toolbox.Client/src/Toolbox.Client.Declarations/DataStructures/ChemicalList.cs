@@ -89,7 +89,7 @@ namespace Toolbox.Client.Declarations.DataStructures
         /// <summary>
         /// The session gives no hints for the lists
         /// </summary>
-        public IReadOnlyCollection<string> HelpBits => null;
+        public IReadOnlyCollection<string> HelpBits { get; } = new List<string>();
 
         /// <summary>
         /// The names of the comment rows that the user added to the list's data matrix
