@@ -132,8 +132,8 @@ namespace Toolbox.Tests.Client
             var lc50 = ethanol.FindResultProducer(new[] { "Ecotoxicological Information", "Aquatic Toxicity", "LC50" });
             var formatter = _client.GetResultFormatter(new ToolboxFormatOptions(System.Globalization.CultureInfo.InvariantCulture));
 
-            Assert.Equal("1.42E+04 mg/L; 1.12E+04 mg/L", ethanol.GetTextResult(lc50, ethanol.Single(), false, formatter));
-            Assert.Equal("1.27E+04 mg/L", ethanol.GetTextResult(lc50, ethanol.Single(), true, formatter));
+            Assert.Equal("1.42E+04 mg/L; 1.12E+04 mg/L", ethanol.GetTextResult(lc50, ethanol.Chemical(0), false, formatter));
+            Assert.Equal("1.27E+04 mg/L", ethanol.GetTextResult(lc50, ethanol.Chemical(0), true, formatter));
         }
     }
 }

@@ -73,7 +73,7 @@ namespace Toolbox.Client
 
         public IDocument Document => _list.Document;
 
-        public IEnumerable<IChemicalList> ChildLists => _list.ChildLists;
+        public IReadOnlyList<IChemicalList> ChildLists => _list.ChildLists;
 
         public bool IsTaskRunning => _list.IsTaskRunning;
 
@@ -83,8 +83,28 @@ namespace Toolbox.Client
 
         public string Smiles(ChemicalRef chemical) => _list.Smiles(chemical);
 
-        public string GetTextResult(IResultProducer producer, IChemical chemical, bool aggregatedData, IResultFormatter formatter) =>
+        public string GetTextResult(IResultProducer producer, IChemical chemical, bool aggregatedData = false, IResultFormatter formatter = null) =>
             _list.GetTextResult(producer, chemical, aggregatedData, formatter);
+
+        public ChemicalRef this[int index] => _list[index];
+
+        public IChemical Chemical(int index) => _list.Chemical(index);
+
+        public int IndexOfChem(ChemicalRef chemical) => _list.IndexOfChem(chemical);
+
+        IChemical IChemicalList.TargetChemical => _list.TargetChemical;
+
+        public bool IsBusy => _list.IsBusy;
+
+        public IReadOnlyList<IResultProducer> RootProducers => _list.RootProducers;
+
+        public ISet<IResultProducer> HiddenNodes => _list.HiddenNodes;
+
+        public ICasProducer CasProducer => _list.CasProducer;
+
+        public ListStatistics Statistics => _list.Statistics;
+
+        public IReadOnlyCollection<string> HelpBits => _list.HelpBits;
 
         public IResultProducer FindResultProducer(IEnumerable<string> path) => _list.FindResultProducer(path);
 

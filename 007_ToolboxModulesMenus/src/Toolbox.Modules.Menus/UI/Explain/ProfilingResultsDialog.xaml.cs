@@ -4,7 +4,6 @@ using RENDALOR.UI.WPF.Tools;
 using RENDALOR.UI.WPF.Tools.Behaviors.Net5;
 using RENDALOR.UI.WPF.Tools.Commands;
 using RENDALOR.UI.WPF.Tools.Dialogs;
-using RENDALOR.UI.WPF.Tools.Extensions;
 using RENDALOR.UI.WPF.Tools.Models;
 using RENDALOR.UI.WPF.Tools.Practices;
 using System;
@@ -15,7 +14,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Toolbox.Client.Declarations.Interfaces;
 using Toolbox.Client.Declarations.Results;
-using Toolbox.Docking.Client.Interfaces;
 using Toolbox.Docking.Client.Services;
 using Toolbox.Infrastructure.Services;
 using Toolbox.Modules.Menus.Properties;
@@ -101,7 +99,7 @@ namespace Toolbox.Modules.Menus.UI.Explain
 
             // Show Command
             OnItemDoubleClickCommand = new ParameterCommand(ExplainMatchIfPossible,
-                                                            null);
+                                                            (Func<bool>)null);
         }
 
         /// <summary>

@@ -27,6 +27,11 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling
         public bool HasAcceptedPrediction { get; set; }
 
         /// <summary>
+        /// The data id of the prediction the gap filling made
+        /// </summary>
+        public int PredictionId { get; set; }
+
+        /// <summary>
         /// A warning shown before the prediction is accepted, or null
         /// </summary>
         public string AcceptWarningMessage { get; set; }

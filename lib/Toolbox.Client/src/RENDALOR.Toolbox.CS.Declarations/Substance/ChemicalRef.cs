@@ -1,5 +1,4 @@
 using System;
-using Toolbox.Client.Declarations;
 using Toolbox.General.Server;
 
 namespace RENDALOR.Toolbox.CS.Declarations.Substance
@@ -7,7 +6,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Substance
     /// <summary>
     /// Reference to a chemical of a list.
     /// </summary>
-    public class ChemicalRef : IChem, IChemical
+    public class ChemicalRef : IChem
     {
         public ChemicalRef(Guid id)
         {

@@ -4,7 +4,7 @@ using System.Windows.Input;
 namespace RENDALOR.UI.WPF.Tools.Commands
 {
     /// <summary>
-    /// A command that passes its parameter to the given delegate; it can run when the given check says so.
+    /// A command that passes its parameter to the given delegate; it can run when the given check says so, asked again whenever WPF requeries its commands.
     /// </summary>
     public class ParameterCommand : ICommand
     {
@@ -27,12 +27,14 @@ namespace RENDALOR.UI.WPF.Tools.Commands
             this.canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged
+        {
+            add => CommandManager.RequerySuggested += value;
+            remove => CommandManager.RequerySuggested -= value;
+        }
 
         public bool CanExecute(object parameter) => this.canExecute == null || this.canExecute(parameter);
 
         public void Execute(object parameter) => this.execute(parameter);
-
-        public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 }

@@ -1,9 +1,15 @@
+using Toolbox.General.Objects;
+
 namespace Toolbox.Client.Declarations.Services
 {
     /// <summary>
-    /// The options of the gap filling's descriptors as the client and the server know them.
+    /// Lets the user set the options of a toolbox object (profiler, calculator, QSAR, ...)
     /// </summary>
     public interface IExecuteOptionsService
     {
+        /// <summary>
+        /// Shows the options of <paramref name="toolboxObject"/> for the state of the user interface and keeps what the user sets
+        /// </summary>
+        void SetOptions(ToolboxUiState state, IToolboxObjectInfo toolboxObject);
     }
 }

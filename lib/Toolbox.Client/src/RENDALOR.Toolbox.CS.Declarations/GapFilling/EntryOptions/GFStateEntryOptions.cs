@@ -1,3 +1,6 @@
+using RENDALOR.Toolbox.CS.Declarations.DataFilter;
+using Toolbox.General.Predictions;
+
 namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions
 {
     /// <summary>
@@ -5,6 +8,21 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions
     /// </summary>
     public class GFStateEntryOptions : LoadStateOptions
     {
+        public GFStateEntryOptions()
+        {
+        }
+
+        public GFStateEntryOptions(ToolboxPredictionApproach approach, DataFilterOptions dataFilter)
+        {
+            PredictionOptions.approach = approach;
+            DataFilter = dataFilter;
+        }
+
+        /// <summary>
+        /// The data kept for the gap filling, or null for all
+        /// </summary>
+        public DataFilterOptions DataFilter { get; }
+
         /// <summary>
         /// The descriptor values are put into bins
         /// </summary>
