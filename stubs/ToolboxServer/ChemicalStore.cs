@@ -21,6 +21,11 @@ namespace ToolboxServer
 
         public string Smiles { get; set; }
 
+        /// <summary>
+        /// The EC number without its dashes (200-001-8 is 2000018), 0 for none
+        /// </summary>
+        public long Ec { get; set; }
+
         public IReadOnlyDictionary<string, IReadOnlyList<JToken>> Data { get; set; }
     }
 
@@ -34,6 +39,11 @@ namespace ToolboxServer
         public IReadOnlyList<string> Path { get; set; }
 
         public string Unit { get; set; }
+
+        /// <summary>
+        /// The metadata of the endpoint's values (label -> value)
+        /// </summary>
+        public IReadOnlyDictionary<string, string> Metadata { get; set; }
     }
 
     /// <summary>
@@ -49,8 +59,9 @@ namespace ToolboxServer
             Metabolisms = Names(store["metabolisms"]);
             Calculators = Names(store["calculators"]);
             Qsars = Names(store["qsars"]);
+            QsarEndpoints = Map(store["qsarEndpoints"]);
             Endpoints = ((JObject)store["endpoints"]).Properties()
-                .Select(p => new StoreEndpoint { Key = p.Name, Path = ((string)p.Value["path"]).Split('#'), Unit = (string)p.Value["unit"] })
+                .Select(p => new StoreEndpoint { Key = p.Name, Path = ((string)p.Value["path"]).Split('#'), Unit = (string)p.Value["unit"], Metadata = Map(store["metadata"]?[p.Name]) })
                 .ToList();
             Chemicals = store["chemicals"].Select((c, i) => new StoreChemical
             {
@@ -58,6 +69,7 @@ namespace ToolboxServer
                 Cas = (long)c["cas"],
                 Names = Names(c["names"]),
                 Smiles = (string)c["smiles"],
+                Ec = long.Parse(((string)store["ecNumbers"]?[c["cas"].ToString()] ?? "0").Replace("-", "")),
                 Data = ((JObject)c["data"]).Properties().ToDictionary(p => p.Name, p => (IReadOnlyList<JToken>)p.Value.ToList())
             }).ToList();
         }
@@ -73,6 +85,11 @@ namespace ToolboxServer
         public IReadOnlyList<string> Calculators { get; }
 
         public IReadOnlyList<string> Qsars { get; }
+
+        /// <summary>
+        /// The endpoint (key) each QSAR predicts
+        /// </summary>
+        public IReadOnlyDictionary<string, string> QsarEndpoints { get; }
 
         public IReadOnlyList<StoreEndpoint> Endpoints { get; }
 
@@ -96,5 +113,8 @@ namespace ToolboxServer
         private static Guid IdOf(int index) => new Guid(index + 1, 0x7b0c, 0x5e55, new byte[8]);
 
         private static IReadOnlyList<string> Names(JToken names) => names.Select(n => (string)n).ToList();
+
+        private static IReadOnlyDictionary<string, string> Map(JToken map) =>
+            ((JObject)map)?.Properties().ToDictionary(p => p.Name, p => (string)p.Value) ?? new Dictionary<string, string>();
     }
 }

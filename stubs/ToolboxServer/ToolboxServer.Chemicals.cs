@@ -13,6 +13,7 @@ using RENDALOR.UoM.Interfaces;
 using Toolbox.General;
 using Toolbox.General.Data;
 using Toolbox.General.Helper;
+using Toolbox.General.Substance.QA;
 
 namespace ToolboxServer
 {
@@ -20,7 +21,7 @@ namespace ToolboxServer
     {
         private GetSmilesAPIResult Answer(GetSmilesAPIParameters parameters)
         {
-            var chemical = Store.Find(parameters.Chemical.Id);
+            var chemical = FindChemical(parameters.Chemical.Id);
             if (chemical == null)
                 return Failed(new GetSmilesAPIResult(), $"There is no chemical {parameters.Chemical.Id}.");
             return new GetSmilesAPIResult { Smiles = chemical.Smiles };
@@ -62,10 +63,14 @@ namespace ToolboxServer
         {
             return new SessionGetToolboxObjectsResult
             {
-                Profilers = Store.Profilers.Select(ObjectInfo<ProfilerToolboxObjectInfo>).ToList(),
+                Profilers = Store.Profilers.Select(Profiler).ToList(),
                 Metabolisms = Store.Metabolisms.Select(ObjectInfo<MetabolismToolboxObjectInfo>).ToList(),
-                Databases = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.Database) },
-                Inventories = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.Inventory) }
+                Databases = new[] { Source(Store.Database, SubstanceSourceType.Database) },
+                Inventories = new[] { Source(Store.Inventory, SubstanceSourceType.Inventory) },
+                Calculators = Store.Calculators.Select(Calculator).ToList(),
+                Qsars = Store.Qsars.Select(Qsar).ToList(),
+                Domains = Store.Qsars.Select(q => ObjectInfo<DomainToolboxObjectInfo>(DomainOf(q))).ToList(),
+                Workflows = new List<WorkflowToolboxObjectInfo>()
             };
         }
 

@@ -32,7 +32,7 @@ namespace ClientServer.Server
             _user = user;
             _tbClient = tbClient;
             _tbServer = clientServer;
-            _stereoMode = (condition != null && condition.StereoMode == Toolbox.General.StereoMode.EnabledStereo);
+            _stereoMode = (condition != null && condition.StereoMode == Toolbox.General.StereoMode.AccountStereo);
             _cancellationToken = new ClientCancellationToken(token);
             _timeStamp = DateTime.Now;
             MaxProgress = maxProgress;

@@ -59,7 +59,6 @@ using Toolbox.Shared;
 using Toolbox.Shared.Session.SessionAPIParameters.ChemicalSearch;
 using Toolbox.Shared.Session.SessionAPIParameters.Domain;
 using Toolbox.Shared.Session.SessionAPIParameters.Reporting;
-using Toolbox.Shared.ToolboxObjectsMetadata;
 using Toolbox.UI.WPF.Dialogs.ChemicalListExplorer;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Profiling;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Export;
@@ -88,7 +87,7 @@ namespace ClientServer
 				{
 					System.Threading.Thread.Sleep(50);
 					i++;
-					if (i > 100) throw new TimeoutException("Initializatin not finished in 5 min!?");
+					if (i > 6000) throw new TimeoutException("Initializatin not finished in 5 min!?");
 				}
 				this._tbClient = StructureMapContainer.Container.GetInstance<IToolboxClient>();
 				return this._tbClient;
@@ -508,12 +507,12 @@ namespace ClientServer
 
 		public IEnumerable<IToolboxSourceObjectInfo> GetDatabases()
 		{
-			return this.TbClient.Databases.Where(d => d.SourceType == SubstanceSourceType.withInventory);
+			return this.TbClient.Databases.Where(d => d.SourceType == SubstanceSourceType.Database);
 		}
 
 		public IEnumerable<IToolboxSourceObjectInfo> GetInventories()
 		{
-			return this.TbClient.Databases.Where(d => d.SourceType == SubstanceSourceType.chemicalsOnly);
+			return this.TbClient.Inventories.Where(d => d.SourceType == SubstanceSourceType.Inventory);
 		}
 
 		public IEnumerable<IRigidPath> GetEndpointTree()
@@ -559,7 +558,7 @@ namespace ClientServer
 
         public IEnumerable<IDataPoint> GetAllData(IChem chemical, System.Threading.CancellationToken token, IToolboxUser user)
 		{
-			return GetData(chemical, null, token, user);
+			return GetData(chemical, new Designation(), token, user);
 		}
 
 		public IEnumerable<IPositionalData> GetDataByIds(IEnumerable<int> DataIds, CancellationToken token,
@@ -749,7 +748,7 @@ namespace ClientServer
 
 		public IEnumerable<IQsarToolboxObjectInfo> GetQsarsAtPosition(IRigidPath position, bool applyDefaultPolicy)
 		{
-			return GetQsars(applyDefaultPolicy).Where(q => EndpointMatchHelper.HardPathsMatch(position, q.Position.RigidPath) == EndpointPathMatchResult.MatchingPaths);
+			return GetQsars(applyDefaultPolicy).Where(q => EndpointMatchHelper.HardPathsMatch(position, q.Position.RigidPath) == EndpointPathMatchResult.SamePath);
 		}
 
 		public IPredictionDataPoint PredictByQsar(Guid qsarGuid, IChem chemical, System.Threading.CancellationToken token, IToolboxUser user)

@@ -5,5 +5,14 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session
     /// </summary>
     public class GeneralOptions
     {
+        /// <summary>
+        /// The server keeps the values it calculated and gives them again.
+        /// </summary>
+        public bool UseCalculatorCache { get; set; } = true;
+
+        /// <summary>
+        /// The server keeps the values of external calculators and gives them again.
+        /// </summary>
+        public bool UseExternalCalculatorCache { get; set; } = true;
     }
 }

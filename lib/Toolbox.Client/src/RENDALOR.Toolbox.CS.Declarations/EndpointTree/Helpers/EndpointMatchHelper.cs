@@ -54,6 +54,17 @@ namespace RENDALOR.Toolbox.CS.Declarations.EndpointTree.Helpers
         }
 
         /// <summary>
+        /// Matches two rigid paths of the endpoint tree, without metadata.
+        /// </summary>
+        public static EndpointPathMatchResult HardPathsMatch(IRigidPath path, IRigidPath other)
+        {
+            if (path == null || other == null || !path.Equals(other))
+                return EndpointPathMatchResult.NoMatch;
+
+            return EndpointPathMatchResult.SamePath;
+        }
+
+        /// <summary>
         /// The endpoint nodes that lead to the designation, the best first: exact matches, then nodes whose metadata
         /// are part of the designation's, then nodes whose metadata cover the designation's; the longer match first.
         /// </summary>

@@ -4,7 +4,8 @@ using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
 {
     /// <summary>
-    /// Asks for the toolbox objects of the server: its profilers, metabolisms, databases and inventories.
+    /// Asks for the toolbox objects of the server: its profilers, metabolisms, databases and inventories,
+    /// calculators, QSARs, domains and workflows.
     /// </summary>
     public class SessionGetToolboxObjectsParameters : SessionBasicParameters
     {
@@ -22,5 +23,13 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
         public IReadOnlyList<DatabaseToolboxObjectInfo> Databases { get; set; }
 
         public IReadOnlyList<DatabaseToolboxObjectInfo> Inventories { get; set; }
+
+        public IReadOnlyList<CalculatorToolboxObjectInfo> Calculators { get; set; }
+
+        public IReadOnlyList<QsarToolboxObjectInfo> Qsars { get; set; }
+
+        public IReadOnlyList<DomainToolboxObjectInfo> Domains { get; set; }
+
+        public IReadOnlyList<WorkflowToolboxObjectInfo> Workflows { get; set; }
     }
 }
