@@ -1,0 +1,191 @@
+using System.Linq;
+using System.Text;
+using ClientServer;
+using ClientServer.Server;
+using RENDALOR.SearchQuery.IUCLID;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using Toolbox.Docking.Api.Objects;
+using Toolbox.General;
+using Toolbox.General.Chemical;
+using Toolbox.General.EndpointTree;
+using Toolbox.General.IUCLID;
+using Toolbox.General.Metadata;
+using Toolbox.General.Server;
+using Toolbox.General.Substance.QA;
+using Toolbox.General.System;
+using Xunit;
+
+namespace Toolbox.Tests.ClientServer
+{
+    /// <summary>
+    /// Each group of members of the server API facade, through the client to the server stand-in and back.
+    /// </summary>
+    [Collection(ClientServerCollection.Name)]
+    public class ClientServerTests
+    {
+        private const string Fish = "Ecotoxicological Information#Aquatic Toxicity#LC50#Fish";
+        private readonly ClientServerFixture _f;
+        private readonly ToolboxClientServer _toolbox;
+
+        public ClientServerTests(ClientServerFixture fixture)
+        {
+            _f = fixture;
+            _toolbox = fixture.Toolbox;
+        }
+
+        private string Smiles(System.Collections.Generic.IEnumerable<IChem> chemicals) =>
+            string.Join(" ", chemicals.Select(_toolbox.GetSmiles).OrderBy(s => s));
+
+        [Fact]
+        public void Searches_FindTheStoresChemicalsByEachIdentifier()
+        {
+            Assert.Equal("C=O", Smiles(_toolbox.SearchByCas(_f.Condition, 50000, null)));
+            Assert.Equal("CCO", Smiles(_toolbox.SearchByEcNumber(_f.Condition, 2005786, null)));
+            Assert.Equal("CCO", Smiles(_toolbox.SearchByCasSmiles(_f.Condition, 64175, "OCC", null)));
+            Assert.Equal("CCCCCCO CCCCO CCCO CCO CO", Smiles(_toolbox.SearchByName(_f.Condition, "alcohol", null, SearchNameOptions.Contains)));
+
+            var bySmiles = _toolbox.SearchBySmiles(_f.Condition, "OCC", null);
+            Assert.True(bySmiles.Result);
+            Assert.Equal("CCO", Smiles(bySmiles));
+            var phenols = _toolbox.SearchBySmarts(_f.Condition, "Oc1ccccc1", null);
+            Assert.Equal("Cc1ccc(O)cc1 Oc1ccccc1", Smiles(phenols));
+            Assert.Equal("SMARTS Oc1ccccc1: 2 chemical(s) found.", phenols.Message);
+
+            var iuclid = new IUCLIDSearchParams();
+            Assert.Equal("c1ccccc1", Smiles(_toolbox.IUCLIDSearchCas(iuclid, 71432)));
+            Assert.Equal(13, _toolbox.IUCLIDSearchSubstanceType(iuclid, SearchSubstanceType.Mono).Count());
+            Assert.Equal(4, _toolbox.IUCLIDSearchSmiles(iuclid, "Cc1ccccc1", true).Count());
+        }
+
+        [Fact]
+        public void Sources_AreTheDatabaseAndTheInventoryWithTheirChemicals()
+        {
+            var sources = _toolbox.GetSources().ToList();
+            Assert.Equal(new[] { SubstanceSourceType.Database, SubstanceSourceType.Inventory }, sources.Select(s => s.SourceType));
+
+            Assert.Equal(13, _toolbox.GetSourceIds(_f.Condition, sources[1]).Count());
+            Assert.Equal(sources[0], _toolbox.GetRelevantDatabases(new RigidPath(Fish), null).Single());
+        }
+
+        [Fact]
+        public void Identity_OfAStoreChemicalAndOfOneMadeFromASmiles()
+        {
+            var ethanol = _toolbox.CreateChem("OCC", null, out string problem);
+            Assert.Null(problem);
+            Assert.Equal(_f.Chem(64175).Id, ethanol.Id);
+            Assert.Equal(64175, _toolbox.GetCas(_toolbox.GetChemicalById(ethanol.Id)));
+            Assert.Equal(new[] { "Ethanol", "Ethyl alcohol" }, _toolbox.GetNames(ethanol, null));
+            Assert.Equal(CasSmiRelation.High, _toolbox.GetCasSmiRelation(ethanol, null));
+
+            var salt = _toolbox.CreateChem("CC(=O)[O-].[Na+]", null, out problem);
+            Assert.Equal("CC(=O)[O-].[Na+]", _toolbox.GetSmiles(salt));
+            Assert.Equal(SubstanceType.MultiConstituent, _toolbox.GetSubstanceType(salt, null));
+            Assert.Equal(CasSmiRelation.None, _toolbox.GetCasSmiRelation(salt, null));
+            Assert.Empty(_toolbox.GetNames(salt, null));
+        }
+
+        [Fact]
+        public void UnitsAndMetadata_OfTheEndpointTree()
+        {
+            Assert.Contains(_toolbox.GetEndpointTree(), p => p.SequenceEqual(ClientServerFixture.Path(Fish)));
+            Assert.Equal(new[] { "Fish" }, _toolbox.GetEndpointsAtPosition(new RigidPath("Ecotoxicological Information")));
+            Assert.Equal(new[] { "Duration", "Test guideline" }, _toolbox.GetMetaDataLabels(new RigidPath(Fish), "Fish"));
+            Assert.Equal(new[] { "OECD 105", "OECD 203", "OECD 471" }, _toolbox.GetMetaDataValues(new RigidPath(""), null, "Test guideline"));
+            Assert.Same(_toolbox.GetUnitInfo("mg/L"), _toolbox.GetDataUnitsAtPosition(new RigidPath(Fish), null).Single());
+            Assert.Equal("Mass concentration", _toolbox.GetUnitFamily("Mass concentration").Name);
+        }
+
+        [Fact]
+        public void Data_OfAChemicalWithItsEndpointsAndMetadata()
+        {
+            var phenol = _f.Chem(108952);
+            var fish = _toolbox.GetData(phenol, new Designation(ClientServerFixture.Path(Fish), new Description()), _f.Token, null).Single();
+            Assert.Equal(8.9, fish.Data.Value);
+            Assert.Equal("mg/L", fish.Data.Unit.Unit);
+            var metadata = _toolbox.GetFormatedMetadata(fish.MetaData.Description, fish.Data);
+            Assert.Equal("96 h", metadata["Duration"]);
+        }
+
+        [Fact]
+        public void Calculators_WorkOnTheStructure()
+        {
+            var calculators = _toolbox.GetCalculators(false).ToList();
+            var weight = calculators.Single(c => ((ToolboxObjectInfo)c).Caption == "Molecular weight");
+            Assert.Same(weight, _toolbox.GetCalculator(weight.Guid));
+            var ethanol = _f.Chem(64175);
+
+            Assert.Equal(46.07, _toolbox.Calculate(weight, ethanol, _f.Token, null).Data.Value);
+            Assert.Equal(0.04607, _toolbox.CalcInUnit(weight, ethanol, _toolbox.GetUnitInfo("kg/mol"), _f.Token, null).Data.Value.Value, 6);
+            var logKow = calculators.Single(c => ((ToolboxObjectInfo)c).Caption == "log Kow");
+            Assert.Equal(2.54, _toolbox.Calculate(logKow, _f.Chem(108883), _f.Token, null).Data.Value);
+        }
+
+        [Fact]
+        public void ProfilingAndMetabolism_CategoriesMetabolitesAndGroups()
+        {
+            var groups = _toolbox.GetProfilers(false).Single(p => ((ToolboxObjectInfo)p).Caption == "Organic functional groups");
+            var liver = _toolbox.GetSimulators(false).Single(s => ((ToolboxObjectInfo)s).Caption.StartsWith("Rat liver"));
+            Assert.Same(liver, _toolbox.GetSimulator(liver.Guid));
+            var methanol = _f.Chem(67561);
+            Assert.Equal(new[] { "Phenol", "Aryl" }, _toolbox.GetCategoriesOf(_f.Chem(108952), groups, _f.Token, null));
+
+            var metabolites = _toolbox.GetMetabolitesOf(methanol, liver, _f.Token, null);
+            Assert.Equal(_f.Chem(50000).Id, metabolites.Products.Single().Key);
+            Assert.Equal("C=O", metabolites.Products.Single().Value);
+            var package = _toolbox.GetCategoriesOfPackage(methanol, liver, groups, _f.Token, null);
+            Assert.Equal(new[] { "Aldehyde" }, package[_f.Chem(50000).Id]);
+
+            var alcohols = _toolbox.Group(methanol, groups.Guid, new string[0], _f.Token, null);
+            Assert.Equal("CCCCCCO CCCCO CCCO CCO CO", Smiles(alcohols));
+        }
+
+        [Fact]
+        public void QsarsDomainsAndWorkflows_PredictAndCheckTheDomain()
+        {
+            var fish = _toolbox.GetQsarsAtPosition(new RigidPath(Fish), false).Single();
+            Assert.Equal(2, _toolbox.GetQsars(false).Count());
+            var prediction = _toolbox.PredictByQsar(fish.Guid, _f.Chem(71432), _f.Token, null);
+            Assert.Equal("mg/L", prediction.Data.Unit.Unit);
+            Assert.InRange(prediction.Data.Value.Value, 1, 100);
+            Assert.Equal(TbDomainStatus.InDomain, prediction.DomainStatus);
+
+            Assert.Equal(TbDomainStatus.OutOfDomain, _toolbox.CheckQsarDomain(fish.Guid, _f.Chem(108952), _f.Token, null));
+            Assert.Equal(prediction.DomainId.Guid, _toolbox.GetDomains(false).ElementAt(0).Guid);
+            Assert.Equal(TbDomainStatus.InDomain, _toolbox.CheckDomain(prediction.DomainId.Guid, _f.Chem(108883), _f.Token, null));
+            Assert.Empty(_toolbox.GetWorkflows());
+            Assert.Same(fish, _toolbox.GetObjectInfo(fish.Guid));
+            Assert.NotNull(_toolbox.GetObjectHash(fish.Guid));
+        }
+
+        [Fact]
+        public void Reporting_PredictionReportQmrfAndSmilesFile()
+        {
+            var ames = _toolbox.GetQsars(false).Single(q => ((ToolboxObjectInfo)q).Caption == "Ames mutagenicity");
+            var report = _toolbox.ReportQsarPrediction(_f.Chem(50000), ames.Guid, "checked", _f.Token, null, ClientSource.Other);
+            var text = Encoding.UTF8.GetString(report.Content.Default().MainContent.Content.ToArray());
+            Assert.Contains("Prediction: Positive", text);
+            Assert.Contains("Comment: checked", text);
+
+            Assert.Equal("There is no QMRF of Ames mutagenicity.", _toolbox.ReportQmrf(ames.Guid, _f.Token, null).NoQmrfMessage);
+            var file = _toolbox.ExportSmi(new[] { _f.Chem(50000), _f.Chem(64175) }, _f.Token, null, out int restricted);
+            Assert.Equal("C=O\t50-00-0\nCCO\t64-17-5\n", Encoding.UTF8.GetString(file));
+            Assert.Equal(0, restricted);
+        }
+
+        [Fact]
+        public void TasksAndOptions_TheTaskReadsTheOptionsThatTheCacheModeSets()
+        {
+            var task = _toolbox.GetTask("Import", new TaskCondition(StereoMode.AccountStereo), _f.Token, null, 10, true);
+            Assert.True(task.StereoMode);
+            var chemical = task.CreateChemical("OCC", out string problem);
+            Assert.Equal(_f.Chem(64175).Id, chemical.Id);
+
+            _toolbox.SetCacheMode(new CachingOptions { UseCalculatorCache = false });
+            Assert.False(task.UseCalculatorCache);
+            Assert.True(task.UseProfilingCache);
+            _toolbox.SetCacheMode(new CachingOptions());
+            Assert.True(task.UseCalculatorCache);
+            Assert.NotNull(_toolbox.FormatOptions);
+        }
+    }
+}
