@@ -18,9 +18,9 @@ namespace Toolbox.UI.WPF.Dialogs.ChemicalListExplorer
             OkCommand = new ActionCommand(() => DialogResult = true, () => ChemicalsList.SelectedItems.Count > 0);
             InitializeComponent();
             ChemicalsList.SelectionChanged += (s, e) => ((ActionCommand)OkCommand).CheckCanExecute();
+            DataContext = this;
             if (Chemicals.Count > 0)
                 ChemicalsList.SelectedIndex = 0;
-            DataContext = this;
         }
 
         public IReadOnlyList<string> Chemicals { get; }
