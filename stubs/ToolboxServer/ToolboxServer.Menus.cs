@@ -26,7 +26,6 @@ namespace ToolboxServer
     {
         private readonly List<SessionPrediction> _predictions = new List<SessionPrediction>();
         private readonly Dictionary<string, ResultFilterType> _resultFilters = new Dictionary<string, ResultFilterType>();
-        private int _nextPredictionId = 1;
 
         private GetChemicalIdentityAPIResult Answer(GetChemicalIdentityAPIParameters parameters)
         {

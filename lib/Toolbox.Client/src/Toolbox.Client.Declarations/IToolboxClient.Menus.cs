@@ -17,20 +17,6 @@ namespace Toolbox.Client.Declarations
     /// </summary>
     public partial interface IToolboxClient
     {
-        IEnumerable<QsarToolboxObjectInfo> Qsars { get; }
-
-        /// <summary>
-        /// The applicability domains of the prediction models
-        /// </summary>
-        IEnumerable<DomainToolboxObjectInfo> Domains { get; }
-
-        /// <summary>
-        /// Every toolbox object of the session: profilers, metabolisms, databases, inventories, QSARs and domains
-        /// </summary>
-        IEnumerable<ToolboxObjectInfo> ToolboxObjects { get; }
-
-        ClientOptions ClientOptions { get; }
-
         /// <summary>
         /// The CAS number and names of the chemical
         /// </summary>

@@ -25,15 +25,6 @@ namespace Toolbox.Client
     /// </summary>
     public partial class ToolboxClient
     {
-        public IEnumerable<QsarToolboxObjectInfo> Qsars => _toolboxObjects.Value.Qsars ?? Enumerable.Empty<QsarToolboxObjectInfo>();
-
-        public IEnumerable<DomainToolboxObjectInfo> Domains => _toolboxObjects.Value.Domains ?? Enumerable.Empty<DomainToolboxObjectInfo>();
-
-        public IEnumerable<ToolboxObjectInfo> ToolboxObjects => Profilers.Cast<ToolboxObjectInfo>().Concat(Metabolisms).Concat(Databases)
-            .Concat(Inventories).Concat(Qsars).Concat(Domains);
-
-        public ClientOptions ClientOptions { get; } = new ClientOptions();
-
         public GetChemicalIdentityAPIResult GetIdentity(ChemicalRef chemical)
         {
             var result = _sessionApi.ExecuteSessionMethod<GetChemicalIdentityAPIParameters, GetChemicalIdentityAPIResult>(new GetChemicalIdentityAPIParameters(chemical));

@@ -1,13 +1,20 @@
 using RENDALOR.UoM.Interfaces;
+using Toolbox.General;
 using Toolbox.General.Data;
 
 namespace RENDALOR.Toolbox.CS.Declarations.Session
 {
     /// <summary>
-    /// The options of the client
+    /// The options of the client: how values are written, the options the session is given, and those of the gap filling.
     /// </summary>
     public class ClientOptions
     {
+        public ToolboxFormatOptions FormatOptions { get; set; } = new ToolboxFormatOptions();
+
+        public GeneralOptions GeneralOptions { get; set; } = new GeneralOptions();
+
+        public ProfilingOptions ProfilingOptions { get; set; } = new ProfilingOptions();
+
         public GapFillingClientOptions GapFilling { get; } = new GapFillingClientOptions();
     }
 
