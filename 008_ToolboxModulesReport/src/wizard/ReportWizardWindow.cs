@@ -3,7 +3,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using RENDALOR.UI.WPF.Wizard.CustomEventArgs;
-using RENDALOR.UI.WPF.Wizard.Declarations.Enums;
 using RENDALOR.UI.WPF.Wizard.Interfaces;
 using Toolbox.Modules.Report.Wizard.Wizards.Interfaces;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Prediction;
 using Toolbox.General.Objects.Qsars;
-using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Builders.Extensions;
 using Toolbox.General.UserData;
 
 namespace Toolbox.Modules.Report.Wizard

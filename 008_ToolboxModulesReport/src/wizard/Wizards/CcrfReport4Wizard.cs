@@ -1,29 +1,18 @@
 #nullable disable
 using System.Windows;
 using RENDALOR.UI.WPF.Wizard.ListWizard;
+using ListWizard = RENDALOR.UI.WPF.Wizard.ListWizard;
 using RENDALOR.UI.WPF.Wizard.Interfaces;
 using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout;
 using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout;
 using Toolbox.Modules.Report.Wizard.Wizards.Abstraction;
 using Toolbox.Modules.Report.Wizard.Wizards.Interfaces;
 using Toolbox.UI.WPF.Controls.Wizard;
-using Toolbox.UI.WPF.Controls.Wizard.Converters;
-using Toolbox.UI.WPF.Controls.Wizard.CustomControls;
-using RENDALOR.ModularSystem.ModuleManagement.MefCatalogLoader;
-using RENDALOR.UI.WPF.Wizard.Behaviour;
-using RENDALOR.UI.WPF.Wizard.Form.Built;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using Toolbox.Modules.Report.Wizard.Registry;
 using Toolbox.Client.Declarations;
-using Toolbox.UI.WPF.Controls.Wizard.Operations;
-using Toolbox.Modules.Report.Wizard.Reports.Ccrf;
 using Toolbox.General.UserData;
-using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Attributes;
-using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.CcrfReport;
-using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Builders.Extensions;
-using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Builders.Factories;
-using ComponentsCatalog = Toolbox.Modules.Report.Wizard.Components.Catalog;
 
 namespace Toolbox.Modules.Report.Wizard.Wizards
 {
@@ -42,7 +31,7 @@ namespace Toolbox.Modules.Report.Wizard.Wizards
       IChemicalList chemList,
       CategoryUserDataTB4 userData,
       ClientWizardImports clientImports,
-      Wizard<SingleReportWizardResult>.OnWizardFinishAction onFinishAction
+      ListWizard.Wizard<SingleReportWizardResult>.OnWizardFinishAction onFinishAction
     )
     : base(ownerWindow, reportLayout, userData, clientImports, supportsBatchMode: true, onFinishAction: onFinishAction)
     {

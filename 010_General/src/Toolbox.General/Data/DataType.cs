@@ -24,6 +24,8 @@ namespace Toolbox.General.Data
         Calculated = 11,
         MetabolismParent = 12,
         MetabolismMetabolite = 13,
-        Summary = 14
+        Summary = 14,
+        PredictionIndex = 15, // an index computed from predictions
+        ReadAcrossGapFill = 16 // a read-across gap filled in a category
     }
 }

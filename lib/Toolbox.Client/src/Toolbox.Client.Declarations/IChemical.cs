@@ -8,5 +8,12 @@ namespace Toolbox.Client.Declarations
     public interface IChemical
     {
         Guid Id { get; }
+
+        /// <summary>
+        /// The list the chemical is shown in
+        /// </summary>
+        IChemicalList List { get; }
+
+        IDocument Document { get; }
     }
 }

@@ -5,5 +5,6 @@ namespace Toolbox.Client.Declarations
     /// </summary>
     public interface IGapFillingStateList : IChemicalList
     {
+        RENDALOR.Toolbox.CS.Declarations.GapFilling.GapFillingStateInformation StateInformation { get; }
     }
 }

@@ -15,6 +15,14 @@ namespace Toolbox.Client.Declarations
             Chemical = other.Chemical;
         }
 
+        public ToolboxUiState(IDocument document, IChemicalList list, IResultProducer resultProducer, IChemical chemical)
+        {
+            Document = document;
+            List = list;
+            ResultProducer = resultProducer;
+            Chemical = chemical;
+        }
+
         public IDocument Document { get; }
 
         public IChemicalList List { get; }

@@ -4,6 +4,7 @@ namespace Toolbox.Infrastructure
 	{
         Indeterminate,
 		Simplified,
-		Complicated
+		Complicated,
+		FreeDesktopWin
 	}
 }

@@ -4,6 +4,8 @@ namespace Toolbox.Infrastructure
 	{
 		Default,
 		KeepDocumentTreeVisible,
-		Simplified
+		Simplified,
+		Prediction,
+		TAssessment
 	}
 }

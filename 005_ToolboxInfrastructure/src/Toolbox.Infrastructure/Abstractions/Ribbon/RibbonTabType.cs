@@ -9,6 +9,10 @@ namespace Toolbox.Infrastructure.Ribbon
         GapFilling,
         Report,
         Developer,
-        None
+        None,
+        /// <summary>
+        /// The tab at the right end of the ribbon: the report tab.
+        /// </summary>
+        Right = Report
     }
 }

@@ -36,6 +36,16 @@ namespace Toolbox.Infrastructure
         /// <summary>
         /// Query tool
         /// </summary>
-        QueryToolApartment =6
+        QueryToolApartment =6,
+
+        /// <summary>
+        /// Commands that check the selection themselves (they run in the default apartment).
+        /// </summary>
+        PresentationIndependent = DefaultApartment,
+
+        /// <summary>
+        /// Commands that work on what the presentation shows, checking it themselves (they run in the default apartment).
+        /// </summary>
+        PresentationDependent = DefaultApartment
         }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Interfaces;
 using Toolbox.General.EndpointTree;
@@ -41,6 +43,22 @@ namespace Toolbox.Infrastructure.Declarations
         }
 
         public override bool ProducerAggregateData => AggregatedData;
+
+        /// <summary>
+        /// A cell of the data matrix: the list's row of the producer, for the chemical (none for a row or header cell)
+        /// </summary>
+        public DataMatrixCell(bool aggregatedData, IDocument document, IChemicalList list, IResultProducer resultProducer,
+            IEnumerable<IResultProducer> producers, IChemical chemical = null)
+            : base(document, list, resultProducer, chemical)
+        {
+            AggregatedData = aggregatedData;
+            Producers = producers?.ToList() ?? new List<IResultProducer>();
+        }
+
+        /// <summary>
+        /// The producers of the rows the cell stands for
+        /// </summary>
+        public IReadOnlyList<IResultProducer> Producers { get; } = new List<IResultProducer>();
 
         public DataMatrixCell(DataMatrixCell other) : base((IUiState)other)
         {

@@ -189,7 +189,7 @@ namespace Toolbox.Modules.Report
         /// Exports Data Matrix content into SMILES, SDF or CAS file.
         /// </summary>
         /// <param name="exportType">Type of the list (SDF, SMILES, CAS) to be exported.</param>
-        internal ICommand OnExportListClicked(ExportType exportType)
+        internal ICommand CreateExportCommand(ExportType exportType)
         {
             return new DelegateCommand(() => this.InvokeDataMatrixMenuAction(exportType));
         }
@@ -207,9 +207,9 @@ namespace Toolbox.Modules.Report
 
             switch (exportType)
             {
-                case ExportType.SMILES:
+                case ExportType.SMI:
                 case ExportType.SDF: 
-                    menuService.InvokeMenuAction<IChemicalList>(uiState.List, exportType == ExportType.SMILES ? "SMI" : "SDF");
+                    menuService.InvokeMenuAction<IChemicalList>(uiState.List, exportType == ExportType.SMI ? "SMI" : "SDF");
                     return;
                 case ExportType.CAS:
                 case ExportType.DataMatrix:

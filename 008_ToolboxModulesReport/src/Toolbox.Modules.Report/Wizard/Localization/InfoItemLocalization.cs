@@ -1,7 +1,6 @@
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.InfoItems;
 using RENDALOR.Localization;
 using System.Collections.Generic;
-using Toolbox.Client.Declarations.ExpData;
 using Toolbox.General.Reporting;
 using Toolbox.Infrastructure.TTSC;
 using Toolbox.Modules.Report.Properties;

@@ -3,7 +3,6 @@ using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems;
 using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.RAAF;
 using System.Collections.Generic;
 using System.Windows;
-using Toolbox.General.Objects.SimilarityOutput;
 using Toolbox.Modules.Report.Wizard.Controls;
 using Toolbox.Modules.Report.Wizard.ItemViews;
 

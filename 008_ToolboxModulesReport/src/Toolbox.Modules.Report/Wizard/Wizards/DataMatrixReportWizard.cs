@@ -1,19 +1,13 @@
 #nullable disable
 using System.Windows;
 using RENDALOR.UI.WPF.Wizard.ListWizard;
+using ListWizard = RENDALOR.UI.WPF.Wizard.ListWizard;
 using RENDALOR.UI.WPF.Wizard.Interfaces;
 using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.DataMatrix;
 using Toolbox.Modules.Report.Wizard.Wizards.Abstraction;
 using Toolbox.Modules.Report.Wizard.Wizards.Interfaces;
 using Toolbox.UI.WPF.Controls.Wizard;
-using Toolbox.UI.WPF.Controls.Wizard.Converters;
-using Toolbox.UI.WPF.Controls.Wizard.CustomControls;
-using RENDALOR.ModularSystem.ModuleManagement.MefCatalogLoader;
-using RENDALOR.UI.WPF.Wizard.Behaviour;
-using RENDALOR.UI.WPF.Wizard.Form.Built;
 using Toolbox.Modules.Report.Wizard.Registry;
-using Toolbox.UI.WPF.Controls.Wizard.Operations;
-using ComponentsCatalog = Toolbox.Modules.Report.Wizard.Components.Catalog;
 using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout;
 using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout;
 
@@ -31,7 +25,7 @@ namespace Toolbox.Modules.Report.Wizard.Wizards
       Window ownerWindow,
       DataMatrixReportLayout reportLayout,
       ClientWizardImports clientImports,
-      Wizard<SingleReportWizardResult>.OnWizardFinishAction onFinishAction
+      ListWizard.Wizard<SingleReportWizardResult>.OnWizardFinishAction onFinishAction
     )
     : base(ownerWindow, reportLayout, null, clientImports, supportsBatchMode: false, onFinishAction: onFinishAction)
     {

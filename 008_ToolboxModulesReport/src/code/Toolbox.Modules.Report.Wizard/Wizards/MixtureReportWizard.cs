@@ -2,9 +2,7 @@ using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Helpers;
 using Toolbox.Client.Declarations.Report;
 using Toolbox.General.Objects.Qsars;
-using Toolbox.General.Qsar.Helpers;
 using Toolbox.General.UserData;
-using Toolbox.Modules.Registry;
 using Toolbox.Modules.Report.Properties;
 using Toolbox.Modules.Report.Wizard.Items;
 using Toolbox.Modules.Report.Wizard.Registry;
@@ -25,7 +23,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Toolbox.Modules.Report.Wizard.Wizards.Abstraction;
-using Toolbox.Shared.Layout.Wizard;
 
 namespace Toolbox.Modules.Report.Wizard.Wizards;
 
@@ -44,6 +41,21 @@ public class MixtureReportWizard : ReportWizard<MixtureReportWizardResult>, ITwo
     private readonly IReadOnlyList<ReportLayoutPredictionID> _readOnlyPredictionIds;
 
     private readonly IReadOnlyDictionary<int, PredictionUserDataTB4> _predictionsUserData;
+
+    public MixtureReportWizard(Window ownerWindow, MixtureCompositePredictionReportLayoutTB4 reportLayout,
+        Dictionary<int, PredictionUserDataTB4> predictionsUserData, ClientWizardImports clientImports, IChemicalList chemicalList,
+        List<ReportLayoutPredictionID> predictionIds, OnWizardFinishAction onFinishAction)
+        : base(ownerWindow, onFinishAction, null)
+    {
+        _clientImports = clientImports;
+        _chemicalList1 = chemicalList;
+        _predictionIds = predictionIds;
+        _readOnlyPredictionIds = predictionIds.AsReadOnly();
+        _predictionsUserData = predictionsUserData;
+        _result = new MixtureReportWizardResult(reportLayout, predictionsUserData);
+        _topLevelItems = new List<IWizardItem>();
+        _predictionsWizardItems = new Dictionary<int, IEnumerable<IWizardItem>>();
+    }
 
     public ClientWizardImports ClientImports
     {
@@ -117,6 +129,7 @@ public class MixtureReportWizard : ReportWizard<MixtureReportWizardResult>, ITwo
             updatedUserData.ToDictionary(kvp => kvp.Key, kvp => kvp.Value as PredictionUserDataTB4));
 
         Items.Clear();
+        _topLevelItems.Clear();
         _predictionsWizardItems = new Dictionary<int, IEnumerable<IWizardItem>>();
 
         AddReportItems();

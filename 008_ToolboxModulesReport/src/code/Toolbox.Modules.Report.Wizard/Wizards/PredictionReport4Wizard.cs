@@ -4,7 +4,6 @@ using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Helpers;
 using Toolbox.Client.Declarations.Report;
 using Toolbox.General.Objects.Qsars;
-using Toolbox.General.Qsar.Helpers;
 using Toolbox.General.UserData;
 using Toolbox.Modules.Report.Wizard.Items;
 using Toolbox.Modules.Report.Wizard.Registry;
@@ -24,6 +23,17 @@ namespace Toolbox.Modules.Report.Wizard.Wizards;
 public class PredictionReport4Wizard : SingleDynamicLayoutReportWizard, IPredictionWizard
 {
     private readonly string _registryName;
+
+    public PredictionReport4Wizard(System.Windows.Window ownerWindow, PredictionReportLayoutTB4 reportLayout,
+        Dictionary<int, PredictionUserDataTB4> predictionsUserData, ClientWizardImports clientImports,
+        IEnumerable<ReportLayoutPredictionID> predictionIds, OnWizardFinishAction onFinishAction)
+        : base(ownerWindow, reportLayout, predictionIds.FirstOrDefault(p => p.PredictionId.Id == reportLayout.ObjectId),
+            predictionsUserData.GetValueOrDefault(reportLayout.ObjectId), clientImports, onFinishAction)
+    {
+        _registryName = Report4WizardRegistry.Report4PredictionName;
+        PredictionIds = predictionIds.ToList();
+        PredictionsUserData = predictionsUserData;
+    }
 
     /// <summary>
     /// Full List of ReportLayoutId the current wizard result is comprised of.

@@ -5,5 +5,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling
     /// </summary>
     public class GapFillingStateInformation
     {
+        /// <summary>
+        /// Id of the prediction (data point) the gap filling made, if any
+        /// </summary>
+        public int PredictionId { get; set; }
     }
 }

@@ -11,5 +11,15 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
         /// The data point.
         /// </summary>
         public IData Data { get; set; }
+
+        /// <summary>
+        /// Id of the data point in the session
+        /// </summary>
+        public int DataId { get; set; }
+
+        /// <summary>
+        /// Whether the value was measured, predicted (and how) or calculated
+        /// </summary>
+        public DataType DataType { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace RENDALOR.Toolbox.CS.Declarations.Target
 {
     /// <summary>
@@ -5,5 +7,6 @@ namespace RENDALOR.Toolbox.CS.Declarations.Target
     /// </summary>
     public interface IChemicalId
     {
+        Guid ChemId { get; }
     }
 }

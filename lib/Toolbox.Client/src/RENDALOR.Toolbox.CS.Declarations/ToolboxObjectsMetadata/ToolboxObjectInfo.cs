@@ -8,12 +8,8 @@ namespace RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata
     /// <summary>
     /// Description of a toolbox object (profiler, simulator, database, QSAR, ...) as the session reports it.
     /// </summary>
-    public class ToolboxObjectInfo : IToolboxObjectInfo
+    public class ToolboxObjectInfo : ToolboxObjectId, IToolboxObjectInfo
     {
-        public Guid Guid { get; set; }
-
-        public string Caption { get; set; }
-
         public bool HasOptions { get; set; }
 
         public bool HasDomain { get; set; }

@@ -1,12 +1,10 @@
 using System.Diagnostics;
 using System.Windows;
 using RENDALOR.Localization;
-using RENDALOR.TextTools;
 using Toolbox.Docking.Client.Services;
 using Toolbox.Infrastructure.Services;
 using Toolbox.Modules.Report.Properties;
 using Toolbox.Shared.Reporting.File;
-using Toolbox.Shared.Reporting.File.Components.Excel;
 
 namespace Toolbox.Modules.Report.Files
 {

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Collections.Generic;
 using CommonServiceLocator;
+using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Services;
 using Toolbox.Client.Declarations.Interfaces;
 using Toolbox.Client.Declarations.Helpers;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using RENDALOR.Localization;
-using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Components.Sections;
 using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Prediction;
 using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout;
 using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.Sections;

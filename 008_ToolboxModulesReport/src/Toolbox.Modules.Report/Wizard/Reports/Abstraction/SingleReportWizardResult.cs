@@ -1,7 +1,5 @@
 #nullable disable
 using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout;
-using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Attributes;
-using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Builders.Extensions;
 using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Prediction;
 using Toolbox.General.Objects.Qsars;
 

@@ -7,6 +7,20 @@ namespace Toolbox.Modules.Report.Wizard.Wizards.Abstraction
 {
     public abstract class SingleMefReportWizard : SingleReportWizard
     {
+        /// <summary>
+        /// A report wizard over the layout with the program's services; <paramref name="supportsBatchMode"/> wizards
+        /// start with the item that customizes the layout
+        /// </summary>
+        protected SingleMefReportWizard(Window ownerWindow,
+            RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.SingleReportLayout reportLayout,
+            Toolbox.General.Objects.Qsars.UserData userData,
+            UI.WPF.Controls.Wizard.ClientWizardImports clientImports,
+            bool supportsBatchMode,
+            OnWizardFinishAction onFinishAction)
+            : base(ownerWindow, reportLayout, userData, supportsBatchMode, onFinishAction, null)
+        {
+            ClientImports = clientImports;
+        }
 
         #region ClientReportWizard Interface implementation
 

@@ -1,4 +1,5 @@
 using RENDALOR.UI.WPF.Wizard.ListWizard;
+using ListWizard = RENDALOR.UI.WPF.Wizard.ListWizard;
 using System.Collections.Generic;
 using System.Windows;
 using Toolbox.General.Objects.Qsars;
@@ -18,8 +19,8 @@ namespace Toolbox.Modules.Report.Wizard.Wizards.Abstraction
             RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.SingleReportLayout reportLayout,
             UserData userData,
             bool hasLayoutItem,
-            Wizard<SingleReportWizardResult>.OnWizardFinishAction onFinishAction,
-            Wizard<SingleReportWizardResult>.CancelFinishAction cancelFinishActions) : 
+            ListWizard.Wizard<SingleReportWizardResult>.OnWizardFinishAction onFinishAction,
+            ListWizard.Wizard<SingleReportWizardResult>.CancelFinishAction cancelFinishActions) : 
             base(ownerWindow, onFinishAction, cancelFinishActions)
         {
             _hasLayoutItem = hasLayoutItem;

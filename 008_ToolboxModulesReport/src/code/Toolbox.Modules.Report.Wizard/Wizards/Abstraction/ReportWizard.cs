@@ -13,15 +13,14 @@ using RENDALOR.UI.WPF.Wizard;
 using RENDALOR.UI.WPF.Wizard.CustomEventArgs;
 using RENDALOR.UI.WPF.Wizard.Interfaces;
 using RENDALOR.UI.WPF.Wizard.ListWizard;
+using ListWizard = RENDALOR.UI.WPF.Wizard.ListWizard;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Report;
-using Toolbox.General.Qsar.Helpers;
-using Toolbox.Modules.Report.Helpers;
 using Toolbox.Modules.Report.Wizard.Items;
 
 namespace Toolbox.Modules.Report.Wizard.Wizards.Abstraction;
 
-public abstract class ReportWizard<TResult> : Wizard<TResult>, IReportWizard
+public abstract class ReportWizard<TResult> : ListWizard.Wizard<TResult>, IReportWizard
 {
     public override string FinishWizardButtonText
     {

@@ -21,6 +21,13 @@ namespace RENDALOR.Toolbox.CS.Declarations.EndpointTree.Helpers
         {
             matchLength = 0;
 
+            if (endpoint?.RigidPath != null && designation?.RigidPath != null && designation.RigidPath.Count > endpoint.RigidPath.Count
+                && designation.RigidPath.Contains(endpoint.RigidPath))
+            {
+                matchLength = designation.RigidPath.Count;
+                return EndpointPathMatchResult.RigidDescendant;
+            }
+
             if (endpoint?.RigidPath == null || designation?.RigidPath == null || !endpoint.RigidPath.Equals(designation.RigidPath))
                 return EndpointPathMatchResult.NoMatch;
 
@@ -51,6 +58,18 @@ namespace RENDALOR.Toolbox.CS.Declarations.EndpointTree.Helpers
             }
 
             return EndpointPathMatchResult.NoMatch;
+        }
+
+        /// <summary>
+        /// Matches two rigid paths: the same path, or <paramref name="position"/> below <paramref name="path"/>.
+        /// </summary>
+        public static EndpointPathMatchResult HardPathsMatch(IRigidPath path, IRigidPath position)
+        {
+            if (path == null || position == null)
+                return EndpointPathMatchResult.NoMatch;
+            if (path.Equals(position))
+                return EndpointPathMatchResult.SamePath;
+            return position.Count > path.Count && position.Contains(path) ? EndpointPathMatchResult.HardPathDescendant : EndpointPathMatchResult.NoMatch;
         }
 
         /// <summary>

@@ -28,6 +28,16 @@ namespace RENDALOR.Toolbox.CS.Declarations.EndpointTree.Helpers
         /// <summary>
         /// Same rigid path; each metadata of the node covers one of the designation's, without being equal.
         /// </summary>
-        ClosePathMatch
+        ClosePathMatch,
+
+        /// <summary>
+        /// The designation's rigid path lies below the node's.
+        /// </summary>
+        RigidDescendant,
+
+        /// <summary>
+        /// Of two rigid paths, the second lies below the first.
+        /// </summary>
+        HardPathDescendant
     }
 }

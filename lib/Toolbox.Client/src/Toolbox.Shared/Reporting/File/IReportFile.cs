@@ -1,3 +1,5 @@
+using System.IO;
+
 namespace Toolbox.Shared.Reporting.File
 {
     /// <summary>
@@ -5,5 +7,21 @@ namespace Toolbox.Shared.Reporting.File
     /// </summary>
     public interface IReportFile
     {
+        /// <summary>
+        /// Name of the file, without extension
+        /// </summary>
+        string Caption { get; }
+
+        /// <summary>
+        /// Extension of the file, without the dot
+        /// </summary>
+        string Extension { get; }
+
+        MemoryStream Content { get; }
+
+        /// <summary>
+        /// Where the file is saved to be opened
+        /// </summary>
+        string GetFilePath();
     }
 }

@@ -1,11 +1,7 @@
-using RENDALOR.Tools.Extensions;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Report;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.TTSC;
-using Toolbox.Modules.Report.Wizard.ViewModels.InformationItemSelection;
-using Toolbox.UI.WPF.Tools.Extensions;
-using Toolbox.UI.WPF.Tools.Images;
 using System;
 using Brushes = System.Windows.Media.Brushes;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using RENDALOR.Toolbox.CS.Declarations.Reporting.RAAF;
 using Toolbox.Client.Declarations.Report;
-using Toolbox.Client.Declarations.Report.Predictive;
 using Toolbox.Modules.Report.Wizard.Items;
 
 namespace Toolbox.Modules.Report.Wizard.ItemViewModels

@@ -8,7 +8,6 @@ using RENDALOR.Localization;
 using RENDALOR.UI.WPF.Tools.Commands;
 using RENDALOR.UI.WPF.Wizard;
 using RENDALOR.UI.WPF.Wizard.Interfaces;
-using RENDALOR.UI.WPF.Wizard.ViewModels;
 using Toolbox.Modules.Report.Properties;
 using Toolbox.Modules.Report.Wizard.Items;
 

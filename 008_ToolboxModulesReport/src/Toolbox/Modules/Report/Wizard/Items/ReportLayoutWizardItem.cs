@@ -11,6 +11,20 @@ namespace Toolbox.Modules.Report.Wizard.Items
 {
     public class ReportLayoutWizardItem : SectionWizardItem
     {
+        #region Constructors
+
+        /// <summary>
+        /// The item that customizes the report: which sections it shows and in which order, and the options of the layout
+        /// </summary>
+        public ReportLayoutWizardItem(SingleReportLayout reportLayout, IWizardServices services)
+            : base((WizardLayoutBaseSection)reportLayout.LayoutSection, services)
+        {
+            _reportLayout = reportLayout;
+            SetSectionsVisibilityDictionaryAndSectionOrder(reportLayout);
+        }
+
+        #endregion
+
         #region Read-Write Properties
 
         public bool StaticLayout

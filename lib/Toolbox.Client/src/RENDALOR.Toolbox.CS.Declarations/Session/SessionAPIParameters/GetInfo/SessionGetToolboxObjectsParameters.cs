@@ -22,5 +22,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
         public IReadOnlyList<DatabaseToolboxObjectInfo> Databases { get; set; }
 
         public IReadOnlyList<DatabaseToolboxObjectInfo> Inventories { get; set; }
+
+        public IReadOnlyList<QsarToolboxObjectInfo> Qsars { get; set; }
+
+        public IReadOnlyList<CalculatorToolboxObjectInfo> Calculators { get; set; }
     }
 }

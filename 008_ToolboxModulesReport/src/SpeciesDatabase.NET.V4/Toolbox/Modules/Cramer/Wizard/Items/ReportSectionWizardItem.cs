@@ -1,10 +1,8 @@
 using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components;
 using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.Sections;
-using RENDALOR.Toolbox.CS.Wizard.Layout.Components.Items;
 using System;
 using System.Windows.Controls;
 using Toolbox.Modules.Report.Wizard.Registry;
-using Toolbox.Shared.Infrastructure.Session.SessionAPIParameters.Report;
 using Toolbox.Shared.Wizard;
 using Toolbox.UI.WPF.Controls.Wizard.Wizards.Interfaces;
 

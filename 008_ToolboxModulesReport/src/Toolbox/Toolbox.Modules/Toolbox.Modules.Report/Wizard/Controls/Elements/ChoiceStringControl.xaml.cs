@@ -43,7 +43,7 @@ namespace Toolbox.Modules.Report.Wizard.Controls.Elements
             set 
             { 
                 this.firstChoiceChecked = value;
-                model.FirstChoicePicked = true;
+                if (value) model.FirstChoicePicked = true;
             }
         }
 
@@ -53,7 +53,7 @@ namespace Toolbox.Modules.Report.Wizard.Controls.Elements
             set 
             {
                 this.secondChoiceChecked = value;
-                model.FirstChoicePicked = false;
+                if (value) model.FirstChoicePicked = false;
             }
         }
 

@@ -103,7 +103,7 @@ namespace Toolbox.Modules.Report
         private async Task<ReportResults> ReportPredictionAsync(ToolboxResults.ToolboxDataPointResult prediction, IChemical chemical, IResultProducer resultProducer,
             Action<List<ReportFile>, Window> processReportedFiles, bool autoClose)
         {
-            if (prediction.DataType != DataType.MixturePredictions && IsBatchModePrediction(chemical.Document, prediction))
+            if (!prediction.DataType.IsMixturePrediction() && IsBatchModePrediction(chemical.Document, prediction))
             {
                 Application.Current.Dispatcher.Invoke(() => DialogService.ShowMessage(ResourceManagerExtensions.Translate(Lang.ResourceManager, "Message.BatchModePredictions"),
                     ResourceManagerExtensions.Translate(Lang.ResourceManager, "Message.Information")));
@@ -219,7 +219,7 @@ namespace Toolbox.Modules.Report
 
         public bool IsBatchModePrediction(IDocument document, ToolboxResults.ToolboxDataPointResult prediction)
         {
-            if (prediction.DataType == DataType.PredictionIndex || prediction.DataType == DataType.MixturePredictions
+            if (prediction.DataType == DataType.PredictionIndex || prediction.DataType.IsMixturePrediction()
                 || prediction.DataType == DataType.ReadAcrossGapFill) return false;
             var isBatchMode = ChemListHelper.AllListInTree(document, true).Where(l => l is IGapFillingStateList).Cast<IGapFillingStateList>()
                 .All(l => l.StateInformation.PredictionId != prediction.DataId);
@@ -231,7 +231,7 @@ namespace Toolbox.Modules.Report
             var shell = ServiceLocator.Current.GetInstance<IShell>();
             var shellMode = shell.CurrentUIMode;
             String filepath = "";
-            if (shellMode == ToolboxUIModes.FreeDesktopWin && !(DialogService.SaveFile("Data matrix", ".xlsx", ref filepath, "Excel files |*.xlsx", null)))
+            if (shellMode == ToolboxUIModes.FreeDesktopWin && !(DialogService.SaveFile("Data matrix", ".xlsx", out filepath, "Excel files |*.xlsx", null)))
             {
                 return;
             }

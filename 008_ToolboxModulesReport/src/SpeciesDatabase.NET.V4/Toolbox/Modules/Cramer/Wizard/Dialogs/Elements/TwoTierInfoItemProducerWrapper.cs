@@ -3,7 +3,6 @@ using Toolbox.Client.Declarations.Report;
 using Toolbox.Desktop.Client.Services;
 using Toolbox.Infrastructure.TTSC;
 using Toolbox.Modules.Report.Wizard.Localization;
-using Toolbox.Shared.Infrastructure.Report;
 
 namespace Toolbox.Modules.Report.Wizard.Dialogs.Elements
 {

@@ -1,4 +1,4 @@
-using RENDALOR.Toolbox.CS.Declarations.ClientAPIRequests.Authentication;
+using RENDALOR.Localization;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.InfoItems;
 using RENDALOR.UI.WPF.Tools.Commands;
@@ -16,7 +16,6 @@ using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Report;
 using Toolbox.Docking.Client.Services;
 using Toolbox.Infrastructure.TTSC;
-using Toolbox.Infrastructure.Wiz;
 using Toolbox.Modules.Report.Wizard.Controls.Elements;
 using Toolbox.Modules.Report.Wizard.Dialogs.Elements;
 using Toolbox.Modules.Report.Wizard.Localization;
@@ -142,7 +141,7 @@ namespace Toolbox.Modules.Report.Wizard.Dialogs.ViewModels
 
                 if (producedInfo is not null)
                 {
-                    var infoItemRef = new InfoItemRef(producedInfo, chemList.ListId);
+                    var infoItemRef = new InfoItemRef(producedInfo, chemList.Id);
                     var wrapper = new InformationItemWrapper(_layout, _sectionItem, infoItemRef, _imports, _predictionID, chemList);
 
                     // To TTSC

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Toolbox.Infrastructure.Wizard.Elements;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -108,8 +107,11 @@ namespace Toolbox.Modules.Report.Wizard.Controls
 						var defaultTextBox = new DefaultTextBoxControl()
 						{
 							DefaultText = textPair.FreeText.DefaultText,
-							ToolTip = textPair.FreeText.TooltipText
+							ToolTip = textPair.FreeText.TooltipText,
+							Text = textPair.FreeText.FreeText ?? ""
 						};
+						var freeText = textPair.FreeText;
+						defaultTextBox.TextChanged += (s, e) => freeText.FreeText = defaultTextBox.Text;
 
 						wrapPanel.Children.Add(defaultTextBox);
 					}

@@ -1,0 +1,10 @@
+namespace RENDALOR.Toolbox.CS.Declarations.Results
+{
+    /// <summary>
+    /// A data point predicted by a QSAR, with the error of the QSAR when it could not predict
+    /// </summary>
+    public class QsarDataPointResult : ToolboxDataPointResult
+    {
+        public string ErrorMessage { get; set; }
+    }
+}
