@@ -49,6 +49,8 @@ namespace ToolboxServer
             Metabolisms = Names(store["metabolisms"]);
             Calculators = Names(store["calculators"]);
             Qsars = Names(store["qsars"]);
+            QsarEndpoints = ((JObject)store["qsarEndpoints"])?.Properties().ToDictionary(p => p.Name, p => (string)p.Value)
+                ?? new Dictionary<string, string>();
             Endpoints = ((JObject)store["endpoints"]).Properties()
                 .Select(p => new StoreEndpoint { Key = p.Name, Path = ((string)p.Value["path"]).Split('#'), Unit = (string)p.Value["unit"] })
                 .ToList();
@@ -73,6 +75,11 @@ namespace ToolboxServer
         public IReadOnlyList<string> Calculators { get; }
 
         public IReadOnlyList<string> Qsars { get; }
+
+        /// <summary>
+        /// The endpoint (key) each QSAR predicts
+        /// </summary>
+        public IReadOnlyDictionary<string, string> QsarEndpoints { get; }
 
         public IReadOnlyList<StoreEndpoint> Endpoints { get; }
 

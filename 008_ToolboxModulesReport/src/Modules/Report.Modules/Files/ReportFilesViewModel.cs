@@ -78,7 +78,7 @@ namespace Toolbox.Modules.Report.Files
         {
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             string extension = this.SelectedFile.Extension;
-            string str = string.Concat(this.SelectedFile.Type, "s |*", extension);
+            string str = string.Concat(this.SelectedFile.Type, "s |*.", extension);
             saveFileDialog.DefaultExt = extension;
             saveFileDialog.Filter = str;
             saveFileDialog.FileName = this.SelectedFile.Caption;
@@ -86,6 +86,7 @@ namespace Toolbox.Modules.Report.Files
             {
                 using (FileStream fileStream = new FileStream(saveFileDialog.FileName, FileMode.Create, FileAccess.Write))
                 {
+                    this.SelectedFile.Content.Position = 0;
                     this.SelectedFile.Content.CopyTo(fileStream);
                 }
             }

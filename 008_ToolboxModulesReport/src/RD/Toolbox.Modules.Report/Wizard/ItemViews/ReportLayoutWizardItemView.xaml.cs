@@ -167,7 +167,7 @@ public partial class ReportLayoutWizardItemView : UserControl, IWizardStateContr
                 {
                     Margin = new(10, 2, 2, 2),
                     Uid = wizardItemView.Index.ToString(),
-                    IsChecked = wizardItemView.State == WizardItemState.Undefined
+                    IsChecked = wizardItemView.State != WizardItemState.Ignored
                 };
                 checkBox.Checked += OnCheckBoxChecked;
                 checkBox.Unchecked += OnCheckBoxUnchecked;

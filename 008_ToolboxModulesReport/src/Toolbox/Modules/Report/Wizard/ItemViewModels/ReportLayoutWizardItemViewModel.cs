@@ -94,7 +94,7 @@ namespace Toolbox.Modules.Report.Wizard.ItemViewModels
                 var isVisible = WizardItem.SectionsVisibility[sectionWizardItem.Section];
                 wizardItemView.State = (isVisible
                         ? WizardItemState.CompletedAndIsCurrentlyVisited
-                        : WizardItemState.CompletedButIsCurrentlyNotVisited);
+                        : WizardItemState.Ignored);
             }
         }
         public ICommand MoveItemUpCommand => moveItemUpCommand;

@@ -350,7 +350,8 @@ namespace Toolbox.Modules.Report
 
         public void ReportCcrf(IChemicalList chemList, IDocument document)
         {
-            ClientService.Client.GetDefaultCcrfReportLayout(document.Id, chemList.Id, out var layout, out var userData);
+            if (!m_Cache.GetCcrfReportLayout(document.Id, chemList.Id, out var layout, out var userData))
+                ClientService.Client.GetDefaultCcrfReportLayout(document.Id, chemList.Id, out layout, out userData);
             ExtReportCcrf(chemList, document, layout, userData, false);
         }
 
