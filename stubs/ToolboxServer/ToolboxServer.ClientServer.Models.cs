@@ -88,6 +88,7 @@ namespace ToolboxServer
         private QsarToolboxObjectInfo Qsar(string caption)
         {
             var qsar = ObjectInfo<QsarToolboxObjectInfo>(caption);
+            qsar.Version = new Version(1, 0);
             var endpoint = QsarEndpoint(caption);
             qsar.Position = endpoint == null ? new Designation() : new Designation(endpoint.Path, new Description());
             qsar.HasDomain = true;
@@ -394,24 +395,12 @@ namespace ToolboxServer
             return new CreatePredictionAndReportAPIResult { ReportResult = report };
         }
 
-        /// <summary>
-        /// The store's QSARs come without a QMRF
-        /// </summary>
         private GetDefaultQmrfReportLayoutAPIResult Answer(GetDefaultQmrfReportLayoutAPIParameters parameters)
-        {
-            if (Find(Store.Qsars, parameters.QsarGuid) == null)
-                return Failed(new GetDefaultQmrfReportLayoutAPIResult(), $"There is no QSAR {parameters.QsarGuid}.");
-            return new GetDefaultQmrfReportLayoutAPIResult { ReportLayout = new QmrfReportLayout() };
-        }
-
-        private CreateQmrfReportAPIResult Answer(CreateQmrfReportAPIParameters parameters)
         {
             var qsar = Find(Store.Qsars, parameters.QsarGuid);
             if (qsar == null)
-                return Failed(new CreateQmrfReportAPIResult(), $"There is no QSAR {parameters.QsarGuid}.");
-            if (parameters.QmrfData != null)
-                return Failed(new CreateQmrfReportAPIResult(), "The Toolbox server stand-in does not write QMRF reports.");
-            return new CreateQmrfReportAPIResult { FullContent = new ReportContent(), NoQmrfMsg = $"There is no QMRF of {qsar}." };
+                return Failed(new GetDefaultQmrfReportLayoutAPIResult(), $"There is no QSAR {parameters.QsarGuid}.");
+            return new GetDefaultQmrfReportLayoutAPIResult { ReportLayout = QmrfLayout(Qsar(qsar)), QmrfData = QmrfData(Qsar(qsar)) };
         }
 
         /// <summary>

@@ -166,7 +166,8 @@ namespace Toolbox.Tests.ClientServer
             Assert.Contains("Prediction: Positive", text);
             Assert.Contains("Comment: checked", text);
 
-            Assert.Equal("There is no QMRF of Ames mutagenicity.", _toolbox.ReportQmrf(ames.Guid, _f.Token, null).NoQmrfMessage);
+            var qmrf = _toolbox.ReportQmrf(ames.Guid, _f.Token, null);
+            Assert.Contains("Ames mutagenicity", Encoding.UTF8.GetString(qmrf.Content.Default().MainContent.Content.ToArray()));
             var file = _toolbox.ExportSmi(new[] { _f.Chem(50000), _f.Chem(64175) }, _f.Token, null, out int restricted);
             Assert.Equal("C=O\t50-00-0\nCCO\t64-17-5\n", Encoding.UTF8.GetString(file));
             Assert.Equal(0, restricted);

@@ -13,7 +13,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
         public IData Data { get; set; }
 
         /// <summary>
-        /// The id of the data point in the session
+        /// Id of the data point in the session
         /// </summary>
         public int DataId { get; set; }
 
@@ -21,5 +21,10 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
         /// True when the data point is a prediction
         /// </summary>
         public bool IsPrediction => Tools.ToolboxResultExtensions.IsPredictionResult(this);
+
+        /// <summary>
+        /// Whether the value was measured, predicted (and how) or calculated
+        /// </summary>
+        public DataType DataType { get; set; }
     }
 }

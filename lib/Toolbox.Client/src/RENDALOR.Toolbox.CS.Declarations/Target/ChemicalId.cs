@@ -3,10 +3,10 @@ using System;
 namespace RENDALOR.Toolbox.CS.Declarations.Target
 {
     /// <summary>
-    /// A chemical of a list of a document; -1 for the document and list of a chemical that is in none.
+    /// A chemical of a list of a document of the session (-1 for no document or list)
     /// </summary>
     [Serializable]
-    public class ChemicalId : IChemicalId
+    public class ChemicalId : IChemicalId, IListId
     {
         public ChemicalId(int documentId, int listId, Guid chemId)
         {

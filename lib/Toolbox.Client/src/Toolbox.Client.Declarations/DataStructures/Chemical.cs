@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
+using RENDALOR.Toolbox.CS.Declarations.Target;
 using RENDALOR.Tools.IDNumbers;
 using Toolbox.General.Substance;
 
@@ -9,7 +10,7 @@ namespace Toolbox.Client.Declarations.DataStructures
     /// <summary>
     /// A chemical of a list: its identity (CAS number, names, SMILES) is asked of the session when read
     /// </summary>
-    public class Chemical : IChemical
+    public class Chemical : IChemical, IListId, IChemicalId
     {
         public Chemical(IChemicalList list, ChemicalRef chemRef)
         {
@@ -24,6 +25,12 @@ namespace Toolbox.Client.Declarations.DataStructures
         public IChemicalList List { get; }
 
         public IDocument Document => List.Document;
+
+        int IListId.DocumentId => Document.Id;
+
+        int IListId.ListId => List.Id;
+
+        Guid IChemicalId.ChemId => Id;
 
         public CasNumber Cas => (CasNumber)Document.OwnerClient.GetIdentity(ChemRef).Cas;
 

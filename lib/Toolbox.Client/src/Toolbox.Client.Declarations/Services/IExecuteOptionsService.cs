@@ -1,9 +1,10 @@
+using System.Threading.Tasks;
 using Toolbox.General.Objects;
 
 namespace Toolbox.Client.Declarations.Services
 {
     /// <summary>
-    /// Lets the user set the options of a toolbox object (profiler, calculator, QSAR, ...)
+    /// The options a toolbox object (profiler, calculator, QSAR, ...) runs with in a state of the user interface; the shell provides it
     /// </summary>
     public interface IExecuteOptionsService
     {
@@ -11,5 +12,7 @@ namespace Toolbox.Client.Declarations.Services
         /// Shows the options of <paramref name="toolboxObject"/> for the state of the user interface and keeps what the user sets
         /// </summary>
         void SetOptions(ToolboxUiState state, IToolboxObjectInfo toolboxObject);
+
+        Task<object> GetOptions(ToolboxUiState uiState, IToolboxObjectInfo toolboxObject);
     }
 }

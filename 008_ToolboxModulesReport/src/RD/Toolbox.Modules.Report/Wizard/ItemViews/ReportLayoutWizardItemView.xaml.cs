@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using RENDALOR.Localization;
-using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Components.Sections;
 using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Prediction;
 using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout;
 using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.Sections;
@@ -168,7 +167,7 @@ public partial class ReportLayoutWizardItemView : UserControl, IWizardStateContr
                 {
                     Margin = new(10, 2, 2, 2),
                     Uid = wizardItemView.Index.ToString(),
-                    IsChecked = wizardItemView.State == WizardItemState.Undefined
+                    IsChecked = wizardItemView.State != WizardItemState.Ignored
                 };
                 checkBox.Checked += OnCheckBoxChecked;
                 checkBox.Unchecked += OnCheckBoxUnchecked;

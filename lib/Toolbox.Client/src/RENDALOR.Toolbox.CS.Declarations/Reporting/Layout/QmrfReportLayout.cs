@@ -1,9 +1,9 @@
 namespace RENDALOR.Toolbox.CS.Declarations.Reporting.Layout
 {
     /// <summary>
-    /// Layout of the QMRF report of a QSAR.
+    /// Layout of the QSAR model reporting format (QMRF) report of a QSAR
     /// </summary>
-    public class QmrfReportLayout
+    public class QmrfReportLayout : SingleReportLayout
     {
     }
 }
