@@ -32,6 +32,7 @@ namespace Toolbox.App
         /// </summary>
         private static readonly Assembly[] ModuleAssemblies =
         {
+            typeof(Toolbox.Modules.Menus.ExtraActionDecorators.MP_EAD_ShowMetabolicMap).Assembly,
         };
 
         private readonly Application application;

@@ -1,0 +1,246 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Toolbox.Client.Declarations;
+using Toolbox.Infrastructure;
+using Toolbox.Infrastructure.Declarations;
+using Toolbox.Modules.DataMatrix;
+
+namespace Toolbox.App.DataMatrix
+{
+    /// <summary>
+    /// A row of the data matrix: a node of the endpoint tree, at its depth in the tree
+    /// </summary>
+    public class DataMatrixRow
+    {
+        public DataMatrixRow(IResultProducer producer, int depth, bool isCollapsed)
+        {
+            Producer = producer;
+            Depth = depth;
+            IsCollapsed = isCollapsed;
+        }
+
+        public IResultProducer Producer { get; }
+
+        public int Depth { get; }
+
+        public bool IsCollapsed { get; }
+    }
+
+    /// <summary>
+    /// What the data matrix shows of a list: its chemicals as columns (those locked at the beginning first) and the rows
+    /// of the endpoint tree that are neither hidden nor under a collapsed row, each cell's text read through the client.
+    /// </summary>
+    public class DataMatrixModel : DataMatrixSource, IDataMatrixSource
+    {
+        private readonly HashSet<IResultProducer> collapsed = new HashSet<IResultProducer>();
+        private readonly List<IChemical> locked = new List<IChemical>();
+
+        public DataMatrixModel(IChemicalList list)
+        {
+            List = list;
+        }
+
+        public IChemicalList List { get; }
+
+        /// <summary>
+        /// The cell selected in the view
+        /// </summary>
+        public DataMatrixCell SelectedCell { get; set; }
+
+        public bool HasBeenFilteredBySUI { get; set; }
+
+        /// <summary>
+        /// The rows, the columns or the selection changed: the view shows the matrix anew
+        /// </summary>
+        public event EventHandler Changed;
+
+        public IReadOnlyList<IChemical> Chemicals
+        {
+            get
+            {
+                var chemicals = Enumerable.Range(0, List.Count).Select(List.Chemical).ToList();
+                return this.locked.Where(chemicals.Contains).Concat(chemicals.Where(c => !this.locked.Contains(c))).ToList();
+            }
+        }
+
+        public IReadOnlyList<DataMatrixRow> Rows
+        {
+            get
+            {
+                var rows = new List<DataMatrixRow>();
+                AddRows(List.RootProducers, 0, rows);
+                return rows;
+            }
+        }
+
+        private void AddRows(IEnumerable<IResultProducer> producers, int depth, List<DataMatrixRow> rows)
+        {
+            foreach (var producer in producers.Where(p => !List.HiddenNodes.Contains(p)))
+            {
+                bool isCollapsed = this.collapsed.Contains(producer);
+                rows.Add(new DataMatrixRow(producer, depth, isCollapsed));
+                if (!isCollapsed)
+                    AddRows(producer.ChildNodes, depth + 1, rows);
+            }
+        }
+
+        /// <summary>
+        /// The text of the chemical's data in the row
+        /// </summary>
+        public string Text(IResultProducer producer, IChemical chemical) => List.GetTextResult(producer, chemical);
+
+        /// <summary>
+        /// The cell of the row (null for the depiction row) and the chemical (null for the row's header)
+        /// </summary>
+        public DataMatrixCell Cell(IResultProducer producer, IChemical chemical, IReadOnlyList<IResultProducer> selectedProducers)
+        {
+            return new DataMatrixCell(false, List.Document, List, producer, chemical, selectedProducers);
+        }
+
+        public void ToggleCollapsed(IResultProducer producer)
+        {
+            if (!this.collapsed.Remove(producer))
+                this.collapsed.Add(producer);
+            Invalidate();
+        }
+
+        #region IDataMatrixSource
+
+        public DataMatrixCell GetSelectedCell() => SelectedCell;
+
+        public void CollapseAll(HashSet<IResultProducer> except = null)
+        {
+            this.collapsed.UnionWith(Descendants(List.RootProducers).Where(p => p.ChildNodes.Count > 0 && except?.Contains(p) != true));
+            Invalidate();
+        }
+
+        public void ExpandAll(HashSet<IResultProducer> except = null)
+        {
+            this.collapsed.RemoveWhere(p => except?.Contains(p) != true);
+            Invalidate();
+        }
+
+        public void ExpandAllDescendants(int producerId)
+        {
+            this.collapsed.ExceptWith(Descendants(new[] { Find(producerId) }.Where(p => p != null)));
+            Invalidate();
+        }
+
+        public void CollapseAllDescendants(int producerId)
+        {
+            this.collapsed.UnionWith(Descendants(new[] { Find(producerId) }.Where(p => p != null)).Where(p => p.ChildNodes.Count > 0));
+            Invalidate();
+        }
+
+        public void HideProducer(int producerId)
+        {
+            var producer = Find(producerId);
+            if (producer != null)
+                List.HiddenNodes.Add(producer);
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Hides the rows where no chemical of the list has data; true when it hid one
+        /// </summary>
+        public bool FilterEmptyRows()
+        {
+            var empty = Rows.Select(r => r.Producer).Where(p => p.GetNodeStatistic(List).ChemicalsWithValue == 0).ToList();
+            List.HiddenNodes.UnionWith(empty);
+            Invalidate();
+            return empty.Count > 0;
+        }
+
+        public void ShowAllRows()
+        {
+            List.HiddenNodes.Clear();
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Shows the row of the path (its captions joined by '#') and selects it; false when the tree has no such row
+        /// </summary>
+        public bool OpenPath(string path)
+        {
+            var producer = List.FindResultProducer(path.Split('#'));
+            if (producer == null)
+                return false;
+
+            Reveal(producer);
+            SelectedCell = Cell(producer, null, new[] { producer });
+            Invalidate();
+            return true;
+        }
+
+        /// <summary>
+        /// Shows and selects the chemical's cell in the row
+        /// </summary>
+        public void Follow(int producerId, Guid chemId)
+        {
+            var producer = Find(producerId);
+            var chemical = Chemicals.FirstOrDefault(c => c.Id == chemId);
+            if (producer == null || chemical == null)
+                return;
+
+            Reveal(producer);
+            SelectedCell = Cell(producer, chemical, new[] { producer });
+            Invalidate();
+        }
+
+        public void Invalidate() => Changed?.Invoke(this, EventArgs.Empty);
+
+        /// <summary>
+        /// The rows shown
+        /// </summary>
+        public ICollection<IResultProducer> GetFilteredProducers() => Rows.Select(r => r.Producer).ToList();
+
+        public Task LockChemicalAsync(IChemical chem)
+        {
+            LockFromBeginning(chem);
+            return Task.CompletedTask;
+        }
+
+        public void LockFromBeginning(IChemical chem)
+        {
+            if (!this.locked.Contains(chem))
+                this.locked.Add(chem);
+            Invalidate();
+        }
+
+        public void UnlockChemical(IChemical chem)
+        {
+            this.locked.Remove(chem);
+            Invalidate();
+        }
+
+        public void UnlockChemicals()
+        {
+            this.locked.Clear();
+            Invalidate();
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Unhides the row and expands the rows above it
+        /// </summary>
+        private void Reveal(IResultProducer producer)
+        {
+            for (var node = producer; node != null; node = node.Parent)
+            {
+                List.HiddenNodes.Remove(node);
+                if (node != producer)
+                    this.collapsed.Remove(node);
+            }
+        }
+
+        private IResultProducer Find(int producerId) => Descendants(List.RootProducers).FirstOrDefault(p => p.Id == producerId);
+
+        private static IEnumerable<IResultProducer> Descendants(IEnumerable<IResultProducer> producers)
+        {
+            return producers.SelectMany(p => new[] { p }.Concat(Descendants(p.ChildNodes)));
+        }
+    }
+}
