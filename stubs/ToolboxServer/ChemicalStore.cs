@@ -60,6 +60,7 @@ namespace ToolboxServer
                 Smiles = (string)c["smiles"],
                 Data = ((JObject)c["data"]).Properties().ToDictionary(p => p.Name, p => (IReadOnlyList<JToken>)p.Value.ToList())
             }).ToList();
+            Source = store;
         }
 
         public string Database { get; }
@@ -77,6 +78,11 @@ namespace ToolboxServer
         public IReadOnlyList<StoreEndpoint> Endpoints { get; }
 
         public IReadOnlyList<StoreChemical> Chemicals { get; }
+
+        /// <summary>
+        /// The store as read, for the sections that only one group of calls reads (about, options, aops)
+        /// </summary>
+        public JObject Source { get; }
 
         /// <summary>
         /// The store shipped with the stand-in

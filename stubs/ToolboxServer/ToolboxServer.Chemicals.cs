@@ -85,9 +85,9 @@ namespace ToolboxServer
         /// <summary>
         /// The description of a toolbox object of the store, its guid made from its name
         /// </summary>
-        private static T ObjectInfo<T>(string caption) where T : ToolboxObjectInfo, new()
+        private T ObjectInfo<T>(string caption) where T : ToolboxObjectInfo, new()
         {
-            return new T { Guid = new Guid(MD5.HashData(Encoding.UTF8.GetBytes(caption))), Caption = caption };
+            return Described(new T { Guid = new Guid(MD5.HashData(Encoding.UTF8.GetBytes(caption))), Caption = caption });
         }
     }
 }

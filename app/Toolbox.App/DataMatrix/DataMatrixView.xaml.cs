@@ -8,6 +8,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using Prism.Events;
+using Toolbox.Client;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Events;
 using Toolbox.Infrastructure;
@@ -55,10 +56,17 @@ namespace Toolbox.App.DataMatrix
         }
 
         /// <summary>
-        /// Follows the list selected in the document tree and the client's changes of the lists and documents
+        /// Follows the list selected in the document tree, the client's changes of the lists and documents, and the data
+        /// that a session task has changed (shown anew when the task ends)
         /// </summary>
         public void OnImportsSatisfied()
         {
+            var client = (ToolboxClient)ClientService.Client;
+            client.CurrentTaskChanged += (sender, e) =>
+            {
+                if (client.CurrentTask == null)
+                    Dispatcher.InvokeAsync(Build);
+            };
             EventAggregator.GetEvent<DocumentTreeSelectedChemicalListChangedEvent>()
                 .Subscribe(list => Show(list == null ? null : new DataMatrixModel(list)), ThreadOption.UIThread);
             EventAggregator.GetEvent<ToolboxClientListChangedEvent>().Subscribe(OnListChanged, ThreadOption.UIThread);
@@ -98,6 +106,7 @@ namespace Toolbox.App.DataMatrix
         /// </summary>
         private void Build()
         {
+            var selected = this.model?.SelectedCell;
             Grid.Columns.Clear();
             Grid.ItemsSource = null;
             ListCaption.Text = this.model?.List.Caption;
@@ -115,7 +124,6 @@ namespace Toolbox.App.DataMatrix
                 chemicals.Select(c => this.model.Text(r.Producer, c)).ToArray()))).ToList();
             Grid.ItemsSource = rows;
 
-            var selected = this.model.SelectedCell;
             var row = rows.FirstOrDefault(r => selected != null && r.Producer == selected.ResultProducer);
             if (row != null)
             {
@@ -132,10 +140,10 @@ namespace Toolbox.App.DataMatrix
         private void OnSelectedCellsChanged(object sender, SelectedCellsChangedEventArgs e)
         {
             var current = Grid.CurrentCell;
-            if (this.model == null || current.Item is not MatrixRow row || current.Column == null)
+            int index = Grid.Columns.IndexOf(current.Column);
+            if (this.model == null || current.Item is not MatrixRow row || index < 0)
                 return;
 
-            int index = current.Column.DisplayIndex;
             var chemical = index == 0 ? null : this.model.Chemicals[index - 1];
             var selectedRows = Grid.SelectedCells.Select(c => (c.Item as MatrixRow)?.Producer).Where(p => p != null).Distinct().ToList();
             this.model.SelectedCell = this.model.Cell(row.Producer, chemical, selectedRows);
@@ -182,7 +190,7 @@ namespace Toolbox.App.DataMatrix
         private void OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             var cell = CellAt(e.OriginalSource as DependencyObject);
-            if (cell?.DataContext is MatrixRow { Producer: not null } row && cell.Column.DisplayIndex == 0 && row.Producer.ChildNodes.Count > 0)
+            if (cell?.DataContext is MatrixRow { Producer: not null } row && Grid.Columns.IndexOf(cell.Column) == 0 && row.Producer.ChildNodes.Count > 0)
                 this.model.ToggleCollapsed(row.Producer);
         }
 
