@@ -72,6 +72,7 @@ namespace ToolboxServer
                 Ec = long.Parse(((string)store["ecNumbers"]?[c["cas"].ToString()] ?? "0").Replace("-", "")),
                 Data = ((JObject)c["data"]).Properties().ToDictionary(p => p.Name, p => (IReadOnlyList<JToken>)p.Value.ToList())
             }).ToList();
+            Source = store;
         }
 
         public string Database { get; }
@@ -94,6 +95,11 @@ namespace ToolboxServer
         public IReadOnlyList<StoreEndpoint> Endpoints { get; }
 
         public IReadOnlyList<StoreChemical> Chemicals { get; }
+
+        /// <summary>
+        /// The store as read, for the sections that only one group of calls reads (about, options, aops)
+        /// </summary>
+        public JObject Source { get; }
 
         /// <summary>
         /// The store shipped with the stand-in

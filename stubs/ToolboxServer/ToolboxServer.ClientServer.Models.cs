@@ -64,21 +64,21 @@ namespace ToolboxServer
 
         #region Toolbox objects of the store
 
-        private static ProfilerToolboxObjectInfo Profiler(string caption)
+        private ProfilerToolboxObjectInfo Profiler(string caption)
         {
             var profiler = ObjectInfo<ProfilerToolboxObjectInfo>(caption);
             profiler.AllCategories = Profiles.TryGetValue(caption, out var profile) ? profile.All : null;
             return profiler;
         }
 
-        private static DatabaseToolboxObjectInfo Source(string caption, SubstanceSourceType type)
+        private DatabaseToolboxObjectInfo Source(string caption, SubstanceSourceType type)
         {
             var source = ObjectInfo<DatabaseToolboxObjectInfo>(caption);
             source.SourceType = type;
             return source;
         }
 
-        private static CalculatorToolboxObjectInfo Calculator(string caption)
+        private CalculatorToolboxObjectInfo Calculator(string caption)
         {
             var calculator = ObjectInfo<CalculatorToolboxObjectInfo>(caption);
             calculator.Unit = CalculatorUnit(caption);

@@ -57,6 +57,13 @@ namespace ToolboxServer
             return Failed(new InfoItemResult(), $"The list {parameters.ListId} has no information item {parameters.InfoItem.Id}.");
         }
 
+        private InfoItemResult Answer(RemoveInfoItemParameters parameters)
+        {
+            if (ListInfoItems(parameters.DocumentId, parameters.ListId).RemoveAll(i => i.Id == parameters.InfoItem.Id) == 0)
+                return Failed(new InfoItemResult(), $"The list {parameters.ListId} has no information item {parameters.InfoItem.Id}.");
+            return new InfoItemResult();
+        }
+
         private List<IInformationItem> ListInfoItems(int documentId, int listId)
         {
             if (!_listInfoItems.TryGetValue((documentId, listId), out var items))

@@ -46,5 +46,7 @@ namespace Toolbox.Client.Declarations
         /// Replaces the list's information item that has the same id
         /// </summary>
         Task UpdateInfoItemAsync(IChemicalList chemList, IInformationItem infoItem);
+
+        Task RemoveInfoItemAsync(IChemicalList chemList, IInformationItem infoItem);
     }
 }

@@ -70,6 +70,12 @@ namespace Toolbox.Client
                 new UpdateInfoItemParameters(chemList.Document.Id, chemList.Id, infoItem)));
         }
 
+        public async Task RemoveInfoItemAsync(IChemicalList chemList, IInformationItem infoItem)
+        {
+            Checked(await _sessionApi.ExecuteSessionMethodAsync<RemoveInfoItemParameters, InfoItemResult>(
+                new RemoveInfoItemParameters(chemList.Document.Id, chemList.Id, infoItem)));
+        }
+
         private static T Checked<T>(T result) where T : SessionBasicResult
         {
             if (!result.Success)

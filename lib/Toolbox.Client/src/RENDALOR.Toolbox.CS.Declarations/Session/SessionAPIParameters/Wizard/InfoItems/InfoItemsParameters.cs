@@ -62,6 +62,20 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.I
         public IInformationItem InfoItem { get; }
     }
 
+    /// <summary>
+    /// Removes an information item from a list
+    /// </summary>
+    public class RemoveInfoItemParameters : SessionListParameters
+    {
+        public RemoveInfoItemParameters(int documentId, int listId, IInformationItem infoItem)
+            : base(documentId, listId)
+        {
+            InfoItem = infoItem;
+        }
+
+        public IInformationItem InfoItem { get; }
+    }
+
     public class InfoItemResult : SessionBasicResult
     {
     }
