@@ -45,6 +45,11 @@ namespace ToolboxServer
         {
             Database = (string)store["database"];
             Inventory = (string)store["inventory"];
+            MetaboliteDatabase = (string)store["metaboliteDatabase"];
+            InventoryCas = store["inventoryChemicals"]?.Select(c => (long)c).ToList() ?? new List<long>();
+            MetaboliteDatabaseCas = store["metaboliteDatabaseChemicals"]?.Select(c => (long)c).ToList() ?? new List<long>();
+            Identifiers = IdTable(store["identifiers"]);
+            IuclidIds = IdTable(store["iuclidIds"]);
             Profilers = Names(store["profilers"]);
             Metabolisms = Names(store["metabolisms"]);
             Calculators = Names(store["calculators"]);
@@ -65,6 +70,20 @@ namespace ToolboxServer
         public string Database { get; }
 
         public string Inventory { get; }
+
+        public string MetaboliteDatabase { get; }
+
+        /// <summary>CAS numbers of the chemicals of the inventory (the database holds all chemicals)</summary>
+        public IReadOnlyList<long> InventoryCas { get; }
+
+        /// <summary>CAS numbers of the chemicals of the metabolite database</summary>
+        public IReadOnlyList<long> MetaboliteDatabaseCas { get; }
+
+        /// <summary>Further identifiers of the chemicals: identifier name -> CAS number -> value</summary>
+        public IReadOnlyDictionary<string, IReadOnlyDictionary<long, string>> Identifiers { get; }
+
+        /// <summary>IUCLID ids of the chemicals: IUCLID entity type -> CAS number -> id</summary>
+        public IReadOnlyDictionary<string, IReadOnlyDictionary<long, string>> IuclidIds { get; }
 
         public IReadOnlyList<string> Profilers { get; }
 
@@ -94,6 +113,12 @@ namespace ToolboxServer
         /// The id of the store's chemical at <paramref name="index"/>: stable from one run to the next
         /// </summary>
         private static Guid IdOf(int index) => new Guid(index + 1, 0x7b0c, 0x5e55, new byte[8]);
+
+        private static IReadOnlyDictionary<string, IReadOnlyDictionary<long, string>> IdTable(JToken table) =>
+            table == null
+                ? new Dictionary<string, IReadOnlyDictionary<long, string>>()
+                : ((JObject)table).Properties().ToDictionary(p => p.Name,
+                    p => (IReadOnlyDictionary<long, string>)((JObject)p.Value).Properties().ToDictionary(c => long.Parse(c.Name), c => (string)c.Value));
 
         private static IReadOnlyList<string> Names(JToken names) => names.Select(n => (string)n).ToList();
     }

@@ -65,7 +65,8 @@ namespace ToolboxServer
                 Profilers = Store.Profilers.Select(ObjectInfo<ProfilerToolboxObjectInfo>).ToList(),
                 Metabolisms = Store.Metabolisms.Select(ObjectInfo<MetabolismToolboxObjectInfo>).ToList(),
                 Databases = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.Database) },
-                Inventories = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.Inventory) }
+                Inventories = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.Inventory) },
+                MetaboliteDatabases = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.MetaboliteDatabase) }
             };
         }
 

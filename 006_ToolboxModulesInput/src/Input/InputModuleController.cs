@@ -1,4 +1,3 @@
-using Reusable;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,14 +17,11 @@ using Toolbox.Infrastructure.MenuContexts;
 using Toolbox.Infrastructure.Ribbon;
 using Toolbox.Infrastructure.Services;
 using Toolbox.Infrastructure.Views;
-using Toolbox.Modules.DataMatrix;
 using Toolbox.Modules.Input.Dialogs.ColorLeged;
 using Toolbox.Modules.Input.Helpers;
 using Toolbox.Shared;
 using RENDALOR.Controls;
 using RENDALOR.Localization;
-using RENDALOR.Tools.Commands;
-using RENDALOR.TransversalDataTypes;
 using RENDALOR.UI.WPF;
 using RENDALOR.UI.WPF.Tools.Commands;
 

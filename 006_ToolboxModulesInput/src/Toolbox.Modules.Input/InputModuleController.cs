@@ -8,14 +8,7 @@ using System.Windows.Threading;
 using RENDALOR.Controls;
 using RENDALOR.Localization;
 using RENDALOR.StructureMap2;
-using RENDALOR.UI.WPF.Controls.ChemicalListView;
-using RENDALOR.UI.WPF.Controls.ColorLegend;
-using RENDALOR.UI.WPF.Controls.ColorLegend.Models;
-using RENDALOR.UI.WPF.Controls.MixtureEditor;
-using RENDALOR.UI.WPF.Controls.MixtureEditor.Models;
 using RENDALOR.UI.WPF.Tools.Commands;
-using RENDALOR.UI.WPF.Tools.Dialogs;
-using RENDALOR.WinForms.Annotation.Controls;
 using Microsoft.Win32;
 using Prism.Commands;
 using Prism.Events;
@@ -23,44 +16,19 @@ using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.DataStructures;
 using Toolbox.Client.Declarations.Remote;
 using Toolbox.Client.Declarations.Services;
-using Toolbox.Controls.Notification;
-using Toolbox.Declarations.Elements.Visualize.Enumerations;
 using Toolbox.Docking.Client.Services;
-using Toolbox.Docking.Client.Views;
 using Toolbox.General;
-using Toolbox.General.Identification.InputInterpretation;
-using Toolbox.General.QA;
 using Toolbox.General.Substance;
 using Toolbox.General.Substance.QA;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Declarations;
 using Toolbox.Infrastructure.Events;
-using Toolbox.Infrastructure.Exceptions;
 using Toolbox.Infrastructure.MenuContexts;
-using Toolbox.Infrastructure.Notifications.Progress;
 using Toolbox.Infrastructure.Services;
-using Toolbox.Infrastructure.Tasks;
 using Toolbox.Infrastructure.Views;
-using Toolbox.Main.JaggedArray.ChemicalListExtension;
-using Toolbox.Modules.DataMatrix;
 using Toolbox.Modules.Input.Declarations;
 using Toolbox.Modules.Input.Dialogs.Document;
-using Toolbox.Modules.Input.Events;
 using Toolbox.Modules.Input.Properties;
-using Toolbox.Modules.Input.SugarTdsInput;
-using Toolbox.Modules.Input.SugarTdsInput.Dto;
-using Toolbox.Modules.Input.SugarTdsInput.Inventory;
-using Toolbox.Modules.Input.SugarTdsInput.Substances;
-using Toolbox.Modules.SubstanceInfo;
-using Toolbox.Modules.SubstanceInfoHelp;
-using Toolbox.Parser.ChemListParser;
-using Toolbox.Parser.IdentifierScanner;
-using Toolbox.Parser.SmilesDm;
-using Toolbox.SugarReader;
-using Toolbox.UI.WPF.Controls.ChemicalListView;
-using Toolbox.UI.WPF.Dialogs.ChemicalListExplorer;
-using Toolbox.UI.WPF.Dialogs.QueryTool;
-using Toolbox.UI.WPF.Dialogs.SelectDataSource;
 
 namespace Toolbox.Modules.Input
 {
@@ -262,7 +230,7 @@ namespace Toolbox.Modules.Input
         private bool UIDocumentNameDefine(out string name,out StereoMode mode)
         {
             name = null;
-            mode = StereoMode.Release;
+            mode = StereoMode.IgnoreStereo;
 
             int newNameCounter = this.CreateNewSuggestedDocumentName();
             var dialog = new DefineNewDocumentDialog(SuggestedDocumentNameFormat.SafeFormat(newNameCounter));
@@ -442,71 +410,6 @@ namespace Toolbox.Modules.Input
             return new UISearchResult(res, dialog.Results?.Select(r => r.ToUiSearchResultItem()));
         }
 
-        /// <summary>
-        /// Selects the list from data source asynchronous.
-        /// </summary>
-        /// <param name="document">The document.</param>
-        /// <param name="dialogService">The dialog service.</param>
-        /// <param name="clientService">The client service.</param>
-        /// <returns></returns>
-        public static async Task<Tuple<IChemicalList, string>> SelectListFromDataSourceAsync
-        (IDocument document, SubstanceSourceType sourceType, IDialogService dialogService,
-            IToolboxClientService clientService)
-        {
-            var service = new SubstanceServiceClient(clientService);
-            IBaseResult result = default;
-
-            switch (sourceType)
-            {
-                case SubstanceSourceType.InternalDataSource:
-                    result = await service.GetListFromDataSourceAsync(document.TargetEndpoint.IId);
-                    break;
-
-                case SubstanceSourceType.InventoryDataSource:
-                    result = await service.GetListFromInventory();
-                    break;
-                case SubstanceSourceType.InternalDataSourceMetaboliteList:
-                    result = await service.GetListFromMetaboliteListDataSourceAsync(document.TargetEndpoint.IId);
-                    break;
-            }
-
-            if (result != null)
-            {
-
-                switch (result)
-                {
-                    case ListBaseResult   _ :
-                    {
-                        break;
-                    }
-                    case ListLastUsedBaseResult lastUsed:
-                    {
-                        dialogService.ShowDialog(
-                            new ChemicalListInLastUsedFileDialog(
-                                lastUsed.LastUsed,
-                                clientService.General.FileSystem.FileBrowser.FileExits),
-                            WindowStartupLocation.CenterOwner);
-
-                        break;
-                    }
-                    case ListErrorBaseResult error:
-                    {
-                        dialogService.ShowDialog(
-                            new ChemicalListSourceErrorDialog(
-                                LoadFromSourceError.DataSourceNotAvailable),
-                            WindowStartupLocation.CenterOwner);
-
-                        break;
-                    }
-                }
-
-                return new Tuple<IChemicalList, string>(result.List, result.ListName);
-            }
-            else
-            {
-                return new Tuple<IChemicalList, string>(null, null);
-            }
-        }
 
         private async Task<UISearchResult> UiSelectFromDataSource(IDocument document, SubstanceSourceType sourceType)
         {
@@ -542,58 +445,6 @@ namespace Toolbox.Modules.Input
             return result;
         }
 
-        /// <summary>
-        /// Execute OpenFileAsync
-        /// </summary>
-        /// <param name="opt">OpenFileParams definition</param>
-        /// <returns>Task of UiSearchResult</returns>
-        private async Task<UISearchResult> OpenFileAsync(OpenFileParams opt)
-        {
-            if (System.IO.File.Exists(opt.Source))
-            {
-                try
-                {
-                    var chkList = await mSClient.ChemicalList.LoadFromFileAsync(opt.Source, opt.FileType);
-
-                    bool mustSelect = !chkList.HasFullDefinedChemical;
-
-
-                    var result = new UISearchResult(chkList, mustSelect);
-                    result.LoadedDataSourceName = opt.LoadedDataSourceName;
-
-                    result.Filename = System.IO.Path.GetFileName(opt.Source);
-
-                    return result;
-                }
-                catch (FileParserException ex)
-                {
-                    if (!ex.ShowFurtherErrors)
-                    {
-                        DialogService.ShowMessageDialog(Properties.Resources.ERR_LDF, ex.FileName, ex.Line, ex.Column, ex.GetLocalizedReason());
-                    }
-                    else
-                    {
-                        DialogService.ShowWarning(ex.GetLocalizedReason(), "File load error");
-                    }
-                    return new UISearchResult(false);
-                }
-                catch (Exception ex)
-                {
-                    DialogService.ShowWarning(ex.GetLocalizedReason(), "File load error");
-                    return new UISearchResult(false);
-                }
-            }
-            else
-            {
-                DialogService.ShowMessageDialog(
-                    Lang.Dlg_DftDlg_Title_Exception,
-                    Lang.Dlg_FileNotFound_Text
-                        .SafeFormat(System.IO.Path.GetFileName(opt.Source)),
-                    opt.Source, 0, 0, Lang.Dlg_FileNotFound_Details.SafeFormat(opt.Source));
-
-                return new UISearchResult(false);
-            }
-        }
 
 
         /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 
-using RENDALOR.UI.WPF.Controls.MixtureEditor;
-using RENDALOR.UI.WPF.Controls.MixtureEditor.Models;
 
 using Toolbox.General.Data;
 using Toolbox.General.Substance;

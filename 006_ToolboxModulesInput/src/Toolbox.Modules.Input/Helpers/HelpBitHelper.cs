@@ -5,7 +5,6 @@ using RENDALOR.UI.WPF.Controls;
 using RENDALOR.UI.WPF.Tools.Models;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.DataStructures;
-using Toolbox.Client.Declarations.ExtraActions;
 using Toolbox.Client.Declarations.Interfaces;
 using Toolbox.Client.Declarations.Services;
 using Toolbox.Declarations;
@@ -21,10 +20,10 @@ namespace Toolbox.Modules.Input.Helpers
         {
             switch (type)
             {
-                case HelpBitType.Kill:
+                case HelpBitType.Warning:
                     return NotificationType.Kill;
 
-                case HelpBitType.Start:
+                case HelpBitType.Information:
                     return NotificationType.Start;
 
                 default:

@@ -1,7 +1,5 @@
 using RENDALOR.Localization;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch;
-using RENDALOR.UI.WPF.Controls.Dialogs.StructureInput;
-using RENDALOR.UI.WPF.Tools.Dialogs;
 using System;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
@@ -14,15 +12,9 @@ using Toolbox.Infrastructure.MenuContexts;
 using Toolbox.Infrastructure.Views;
 using Toolbox.Modules.Input.Dialogs.SearchDialogs;
 using Toolbox.Modules.Input.Properties;
-using Toolbox.UI.WPF.Controls.ChemicalListView;
 
 namespace Toolbox.Modules.Input
 {
-    [Export(typeof(IInputModuleController))]
-    [Export(typeof(ICurrentUIStateService))]
-    [Export(typeof(InputModuleController))]
-    [Export(typeof(IMenuItemsProvider<DM_DepictionCellContext>))]
-
     public partial class InputModuleController : ICurrentUIStateService, IInputModuleController, IMenuItemsProvider<DM_DepictionCellContext>
     {
         #region Other Methods
@@ -115,7 +107,7 @@ namespace Toolbox.Modules.Input
                         case SearchNameOptions.Contains:
                             name = Lang.ResourceManager.Format("SearchDialog.Format.ListName.ByName.Contains", (object)dialogResult.SearchedName);
                             break;
-                        case SearchNameOptions.StartsWith:
+                        case SearchNameOptions.StartWith:
                             name = Lang.ResourceManager.Format("SearchDialog.Format.ListName.ByName.StartsWith", (object)dialogResult.SearchedName);
                             break;
                         case SearchNameOptions.ExactMatch:

@@ -1,5 +1,3 @@
-using RENDALOR.IO.Parser;
-using RENDALOR.IO.Writer.SDF;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
 using Toolbox.Client.Declarations;
 using Toolbox.General.ChemicalList;

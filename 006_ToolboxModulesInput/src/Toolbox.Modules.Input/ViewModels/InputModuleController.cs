@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using RENDALOR.UI.WPF.Tools.Dialogs;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.DataStructures;
 using Toolbox.General.Substance.QA;
@@ -43,13 +42,13 @@ namespace Toolbox.Modules.Input
                     searchResult = await AddOrExtendBySubstance(doc, DefineSubstanceMode.Extend);
                     break;
                 case InputMethod.Database:
-                    searchResult = await ShowDataSource_Select(doc, SubstanceSourceType.FastExternalDatabase);
+                    searchResult = await ShowDataSource_Select(doc, SubstanceSourceType.Database);
                     break;
                 case InputMethod.Inventory:
                     searchResult = await ShowDataSource_Select(doc, SubstanceSourceType.Inventory);
                     break;
                 case InputMethod.MetaboliteDatabase:
-                    searchResult = await ShowDataSource_Select(doc, SubstanceSourceType.ExternalToolboxMetabolizer);
+                    searchResult = await ShowDataSource_Select(doc, SubstanceSourceType.MetaboliteDatabase);
                     break;
                 case InputMethod.File:
                     searchResult = await AddOrExtendByFile(new OpenFileParams()

@@ -1,6 +1,5 @@
 using RENDALOR.UI.WPF.Tools.Controls;
 using Toolbox.Modules.Input.Dialogs.SearchDialogs;
-using Toolbox.Modules.Input.SearchByFunctionality.SearchByNameCas;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

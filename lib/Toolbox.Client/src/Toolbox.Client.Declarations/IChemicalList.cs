@@ -10,7 +10,7 @@ namespace Toolbox.Client.Declarations
     /// <summary>
     /// A list of chemicals of a document
     /// </summary>
-    public interface IChemicalList : IReadOnlyCollection<ChemicalRef>
+    public partial interface IChemicalList : IReadOnlyCollection<ChemicalRef>
     {
         int Id { get; }
 

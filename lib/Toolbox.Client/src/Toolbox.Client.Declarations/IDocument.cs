@@ -5,7 +5,7 @@ namespace Toolbox.Client.Declarations
     /// <summary>
     /// A document: the root list of a tree of chemical lists
     /// </summary>
-    public interface IDocument : IChemicalList
+    public partial interface IDocument : IChemicalList
     {
         IToolboxClient OwnerClient { get; }
 

@@ -7,7 +7,7 @@ using Toolbox.General.Data;
 namespace Toolbox.Client
 {
     /// <summary>
-    /// Writes the data points of a data matrix cell as text, in the format options' culture and units
+    /// Writes the data points (and identity texts) of a data matrix cell as text, in the format options' culture and units
     /// </summary>
     public class ResultFormatter : IResultFormatter
     {
@@ -29,7 +29,8 @@ namespace Toolbox.Client
         public string Format(IEnumerable<ToolboxResult> results, string smiles)
         {
             var texts = results.OfType<ToolboxDataPointResult>().Take(_maxValues)
-                .Select(r => r.Data.DataPointText(_formatOptions, smiles, out _, _convert2Preferred, _addFamilyName, _writeUnit));
+                .Select(r => r.Data.DataPointText(_formatOptions, smiles, out _, _convert2Preferred, _addFamilyName, _writeUnit))
+                .Concat(results.OfType<ToolboxTextResult>().Select(r => r.Text));
             return string.Join(_formatOptions.ListSeparator + " ", texts);
         }
     }

@@ -235,6 +235,7 @@ namespace Toolbox.Client
             if (!state.Success)
                 return;
 
+            RecordState(document, state);
             document.SetChemicals(state.Document.Chemicals);
             var known = document.AllLists.OfType<ChemicalList>().ToDictionary(l => l.Id);
             var current = new HashSet<int>(state.Lists.Select(l => l.Id)) { document.Id };

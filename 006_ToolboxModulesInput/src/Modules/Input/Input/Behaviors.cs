@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Microsoft.Xaml.Behaviors;
 using RENDALOR.Tools;
-using RENDALOR.UI.WPF.Tools.Behaviors.Net5;
 
 namespace Toolbox.Modules.Input
 {

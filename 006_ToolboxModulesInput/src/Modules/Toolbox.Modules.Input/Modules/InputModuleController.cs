@@ -2,7 +2,6 @@ using RENDALOR.Localization;
 using RENDALOR.StructureMap2;
 using RENDALOR.Tools.Utilities;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch;
-using RENDALOR.UI.WPF.Tools.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,7 +11,6 @@ using System.Windows;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.DataStructures;
 using Toolbox.Client.Declarations.Remote;
-using Toolbox.Docking.Client.Interfaces;
 using Toolbox.Docking.Client.Services;
 using Toolbox.General;
 using Toolbox.General.System;
@@ -126,10 +124,6 @@ namespace Toolbox.Modules.Input
             );
         }
 
-        private async void CreateNewDocument()
-        {
-            var document = await clientHost.Client.CreateNewDocumentAsync("", StereoMode.PreserveMdl);
-        }
 
         private async void OpenDocument()
         {

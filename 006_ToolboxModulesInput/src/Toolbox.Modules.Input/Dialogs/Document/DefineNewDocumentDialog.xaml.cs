@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using Toolbox.General;
-using RENDALOR.UI.WPF.Tools.Dialogs;
 
 namespace Toolbox.Modules.Input.Dialogs.Document
 {
@@ -28,9 +27,9 @@ namespace Toolbox.Modules.Input.Dialogs.Document
 
         private StereoMode GetStereoMode()
         {
-            if (AccountStereoButton.IsChecked.Value) { return StereoMode.RECOGNIZE_AND_RECORD_STEREOISOMERS; }
-            if (AccountTautomerismButton.IsChecked.Value) { return StereoMode.ACCOUNT_FOR_TAUTOMERISM; }
-            return StereoMode.IGNORE_STEREOISOMERS;
+            if (AccountStereoButton.IsChecked.Value) { return StereoMode.AccountStereo; }
+            if (AccountTautomerismButton.IsChecked.Value) { return StereoMode.TautomericSet; }
+            return StereoMode.IgnoreStereo;
         }
 
         public DefineNewDocumentDialog(string suggestedName = "")

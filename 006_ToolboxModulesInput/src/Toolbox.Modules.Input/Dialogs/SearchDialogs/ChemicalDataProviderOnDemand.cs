@@ -1,7 +1,6 @@
 using System;
 using Environment = System.Environment;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo;
-using RENDALOR.UI.WPF.Controls.Common;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Services;
 using Toolbox.Infrastructure;

@@ -2,19 +2,14 @@ using System;
 using System.Collections.Generic;
 using RENDALOR.Localization;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch;
-using RENDALOR.UI.WPF.Controls.Common.Decorators.Helpers;
-using Microsoft.Xaml.Behaviors.Core;
-using RENDALOR.Toolbox.CS.Declarations.Session.Data.Type;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Services;
-using Toolbox.Infrastructure.Views.Interfaces;
 using Toolbox.Modules.Input.Helpers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Toolbox.Infrastructure;
 using Toolbox.Modules.Input.Properties;
-using Toolbox.Modules.Input.ViewModels;
 
 namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
 {

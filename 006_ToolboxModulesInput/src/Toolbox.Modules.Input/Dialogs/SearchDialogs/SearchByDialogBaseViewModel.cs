@@ -16,7 +16,6 @@ using System.Windows.Media;
 using Prism.Commands;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Services;
-using Toolbox.Docking.Client.Interfaces;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Services;
 using Toolbox.Infrastructure.Views;
@@ -24,17 +23,10 @@ using Toolbox.General.IUCLID;
 using Toolbox.General.Server;
 using Toolbox.General.Substance.Id;
 using Toolbox.Modules.Input.Properties;
-using Toolbox.UI.WPF.Controls.ChemicalListView;
-using Toolbox.UI.WPF.Controls.ChemicalListView.Models;
 using RENDALOR.Localization;
-using RENDALOR.UI.WPF.Controls.Common;
-using RENDALOR.UI.WPF.Controls.Common.CustomEventArgs;
-using RENDALOR.UI.WPF.Controls.Common.Models;
 using RENDALOR.Tools.IDNumbers;
-using RENDALOR.Toolbox.CS.Declarations.QA;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
-using RENDALOR.Toolbox.CS.Declarations.Types;
 
 namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
 {
@@ -370,10 +362,10 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
                 var adlIds = new List<IdRecord>()
                 {
                     new AdditionalUCLIDId("Any", ""),
-                    new AdditionalUCLIDId(IUCLIDIdType.EC, ""),
-                    new AdditionalUCLIDId(IUCLIDIdType.CAS, ""),
-                    new AdditionalUCLIDId(IUCLIDIdType.Name, ""),
-                    new AdditionalUCLIDId(IUCLIDIdType.Formula, ""),
+                    new AdditionalUCLIDId(IUCLIDIdType.Substance, ""),
+                    new AdditionalUCLIDId(IUCLIDIdType.Mixture, ""),
+                    new AdditionalUCLIDId(IUCLIDIdType.ReferenceSubstance, ""),
+                    new AdditionalUCLIDId(IUCLIDIdType.Dossier, ""),
                 };
                 AdditionalIds = adlIds;
                 SelectedAdditionalId = adlIds.First();
@@ -1261,10 +1253,10 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
         /// <returns>SearchNameOptions</returns>
         public SearchNameOptions SearchOptions()
         {
-            var opt = SearchNameOptions.ContainingString;
+            var opt = SearchNameOptions.Contains;
             if (_dialog.CheckboxStartingWith.IsChecked.GetValueOrDefault())
             {
-                opt = SearchNameOptions.StartingWithString;
+                opt = SearchNameOptions.StartWith;
             }
             else if (_dialog.CheckboxExactMatch.IsChecked.GetValueOrDefault())
             {

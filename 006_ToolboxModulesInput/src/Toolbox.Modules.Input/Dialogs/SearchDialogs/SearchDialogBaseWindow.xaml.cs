@@ -8,7 +8,6 @@ using Toolbox.Modules.Input.Properties;
 using Toolbox.UI.WPF;
 using Toolbox.UI.WPF.Controls;
 using RENDALOR.Localization;
-using RENDALOR.UI.WPF.Tools.Dialogs;
 
 namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
 {
@@ -101,9 +100,9 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
             }
             switch (_searchDialogModel.SearchOptions())
             {
-                case SearchNameOptions.Containing:
+                case SearchNameOptions.Contains:
                     return Lang.ResourceManager.Translate("ChemicalName") + Lang.ResourceManager.Translate("SearchDialog.RadioButton.Containing") + " " + _searchDialogModel.EnteredName;
-                case SearchNameOptions.StartingWith:
+                case SearchNameOptions.StartWith:
                     return Lang.ResourceManager.Translate("ChemicalName") + Lang.ResourceManager.Translate("SearchDialog.RadioButton.StartingWith") + " " + _searchDialogModel.EnteredName;
                 case SearchNameOptions.ExactMatch:
                     return Lang.ResourceManager.Translate("ChemicalName") + Lang.ResourceManager.Translate("SearchDialog.RadioButton.ExactMatch") + " " + _searchDialogModel.EnteredName;

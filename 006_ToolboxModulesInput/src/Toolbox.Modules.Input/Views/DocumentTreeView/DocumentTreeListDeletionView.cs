@@ -4,13 +4,9 @@ using System.Windows.Controls;
 using Toolbox.Client.Declarations;
 using RENDALOR.UI.WPF.Tools.Commands;
 using Toolbox.Infrastructure;
-using Toolbox.Parser.HarmonizedTemplates;
-using Toolbox.Parser.HarmonizedTemplates.Types;
 using System.Collections.Generic;
-using Toolbox.Client.Declarations.Helpers;
 using Toolbox.Infrastructure.Services;
 using RENDALOR.Localization;
-using Toolbox.Client.Declarations.ChemList;
 
 namespace Toolbox.Modules.Input.Views.DocumentTreeView
 {

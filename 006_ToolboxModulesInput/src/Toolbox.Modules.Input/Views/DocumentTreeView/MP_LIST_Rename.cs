@@ -1,8 +1,6 @@
 using RENDALOR.Localization;
-using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList;
 using RENDALOR.UI.WPF.Tools.Commands;
 using Toolbox.Client.Declarations;
-using Toolbox.Docking.Client.Interfaces;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Services;
 using System;

@@ -6,47 +6,18 @@ using System.Linq;
 using System.Windows;
 using System.Threading.Tasks;
 using RENDALOR.Localization;
-using RENDALOR.SearchTree;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using RENDALOR.UI.WPF.Tools.Commands;
 using Toolbox.Client.Declarations;
-using Toolbox.Client.Declarations.Helpers;
-using Toolbox.Client.Declarations.ReactionInformation.Constants;
 using Toolbox.Client.Declarations.Services;
 using Toolbox.General.Substance.QA;
-using Toolbox.General.Substance.SubstanceXml;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Declarations;
 using Toolbox.Infrastructure.MenuContexts;
 using Toolbox.Infrastructure.Services;
 using Toolbox.Infrastructure.Views;
 using Toolbox.Modules.Input.Properties;
-using RENDALOR.IO.Parser.CS;
-using Toolbox.Infrastructure.Extensions;
-using Toolbox.Infrastructure.DialoggifiedModules;
 using Prism.Commands;
-using Toolbox.ChemicalStructures;
-using Toolbox.Toolbox.ChemicalStructures;
-using Toolbox.Infrastructure.StatusBar;
-using Toolbox.Toolbox.Infrastructure.Services;
-using Toolbox.Infrastructure.Views.IMF;
-using Toolbox.Infrastructure.Views.MF;
-using Toolbox.Infrastructure.Services.DataQuery;
-using RENDALOR.Terminology.Declarations;
-using Toolbox.Toolbox.Infrastructure.Commands;
-using Toolbox.Infrastructure.Views.Filters;
-using Toolbox.Infrastructure.Views.Home;
-using Toolbox.Modules.Input.DataQuery;
-using Toolbox.Infrastructure.Views.DataBlocks.Query;
-using RENDALOR.SearchQueries.DataQuery;
-using Toolbox.Modules.Input.Commands;
-using Toolbox.Modules.Input.ViewModels;
-using Toolbox.Toolbox.Infrastructure.Search;
-using RENDALOR.SearchQueries.IUCLIDEndpoint;
-using Toolbox.Toolbox.General.Substance;
-using Toolbox.Toolbox.General.Substance.QA;
-using Toolbox.Infrastructure.Views.Help;
-using RENDALOR.UI.WPF.Tools.Mvvm;
 using RENDALOR.SearchQuery;
 
 namespace Toolbox.Modules.Input
@@ -181,16 +152,6 @@ namespace Toolbox.Modules.Input
 
         #region Open Document
 
-        private async void OpenDocument()
-        {
-            var selectedFile = await DialogService.ShowOpenFileDialogAsync(ApplicationArguments.DOCUMENT_FILE_EXTENSION_FILTER);
-            if (selectedFile == null)
-            {
-                return;
-            }
-            await OpenDocumentAsync(selectedFile);
-            
-        }
 
         #endregion Open Document
 
@@ -238,26 +199,6 @@ namespace Toolbox.Modules.Input
         #endregion
 
         #region Close Document
-        public async Task CloseDocumentAsync(IDocument document)
-        {
-            await UMyGSVV2tb4.Client.IsTheOnlyChemlistAsync(document).ContinueWith(
-                                                        async task =>
-                                                        {
-                                                            if (task.Exception != null)
-                                                            {
-                                                                NotificationService.Notification(_ => _.Notification_UnexpectedExceptionOccured);
-                                                                return;
-                                                            }
-
-                                                            if (task.Result &&
-                                                                await AskAndSaveDocumentAsync(document) is null)
-                                                            {
-                                                                return;
-                                                            }
-                                                            UMyGSVV2tb4.Client.CloseDocumentAsync(document);
-                                                        }
-                                                        ).Unwrap();
-        }
 
         public async Task CloseAllDocumentsAsync(IDocument exceptThis = null)
         {
@@ -387,12 +328,12 @@ namespace Toolbox.Modules.Input
             {
                 var selectedDocument = DocumentTree.SelectedDocument;
                 // no path, so dialog is asking for a database
-                if (!GetSelectedSource(out var abstractPath, out var remoteAddr, SubstanceSourceType.IUCLIDDocument))
+                if (!GetSelectedSource(out var abstractPath, out var remoteAddr, SubstanceSourceType.Database))
                 {
                     return;
                 }
 
-                await UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.IUCLIDDocument, abstractPath, remoteAddr);
+                await UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Database, abstractPath, remoteAddr);
                 DialogService.RefreshAll();
             }
             catch (Exception ex)
@@ -423,12 +364,12 @@ namespace Toolbox.Modules.Input
             {
                 var selectedDocument = DocumentTree.SelectedDocument;
                 // no path, so dialog is asking for a database
-                if (!GetSelectedSource(out var abstractPath, out var remoteAddr, SubstanceSourceType.IUCLIDMetaboliteDocument))
+                if (!GetSelectedSource(out var abstractPath, out var remoteAddr, SubstanceSourceType.MetaboliteDatabase))
                 {
                     return;
                 }
 
-                await UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.IUCLIDMetaboliteDocument, abstractPath, remoteAddr);
+                await UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.MetaboliteDatabase, abstractPath, remoteAddr);
 
                 DialogService.RefreshAll();
             }
@@ -474,11 +415,11 @@ namespace Toolbox.Modules.Input
                     title = Lang.ResourceManager.Translate("OpenInventoryDialog.Title");
                     infos = UMyGSVV2tb4.Client.Inventories;
                     break;
-                case SubstanceSourceType.Toolbox:
+                case SubstanceSourceType.Database:
                     title = Lang.ResourceManager.Translate("OpenDatabaseDialog.Title");
                     infos = UMyGSVV2tb4.Client.Databases;
                     break;
-                case SubstanceSourceType.MTabolites:
+                case SubstanceSourceType.MetaboliteDatabase:
                     title = Lang.ResourceManager.Translate("OpenMetaboliteDatabaseDialog.Title");
                     infos = UMyGSVV2tb4.Client.MetaboliteDatabases;
                     break;
@@ -508,7 +449,7 @@ namespace Toolbox.Modules.Input
         private void OpenSourceFromList()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Toolbox, null, null);
+            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Database, null, null);
         }
 
 
@@ -520,19 +461,19 @@ namespace Toolbox.Modules.Input
         private void OpenMetaboliteDatabase()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.MTabolites, null, null);
+            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.MetaboliteDatabase, null, null);
         }
 
         private void SelectFromSourceFromList()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.Toolbox);
+            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.Database);
         }
 
         private void SelectFromMetaboliteList()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.MTabolites);
+            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.MetaboliteDatabase);
         }
 
         #endregion

@@ -95,7 +95,7 @@ namespace Toolbox.Modules.Input
 
             switch (sourceType)
             {
-                case SubstanceSourceType.ChemicalFile:
+                case SubstanceSourceType.Inventory:
                     {
                         openService = clientService.Client.Inventories;
                         name = Toolbox.Modules.Input.Properties.Lang.Ribbon_Tab_Input_Group_SingleChemical_Button_Select_FromInventory;
@@ -107,7 +107,7 @@ namespace Toolbox.Modules.Input
                         name = Toolbox.Modules.Input.Properties.Lang.Ribbon_Tab_Input_Group_SingleChemical_Button_Select_FromDatabase;
                         break;
                     }
-                case SubstanceSourceType.MetabolitePredictionData:
+                case SubstanceSourceType.MetaboliteDatabase:
                     {
                         openService = clientService.Client.MetaboliteDatabases;
                         name = Toolbox.Modules.Input.Properties.Lang.Ribbon_Tab_Input_Group_SingleChemical_Button_Select_FromMetaboliteDatabase;

@@ -5,5 +5,6 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session
     /// </summary>
     public class GeneralOptions
     {
+        public ListFormattingOptions ListFormattingOptions { get; set; } = new ListFormattingOptions();
     }
 }

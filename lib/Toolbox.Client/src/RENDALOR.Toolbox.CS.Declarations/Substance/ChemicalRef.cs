@@ -6,7 +6,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Substance
     /// <summary>
     /// Reference to a chemical of a list.
     /// </summary>
-    public class ChemicalRef : IChem
+    public class ChemicalRef : IChem, global::Toolbox.Client.Declarations.IChemical
     {
         public ChemicalRef(Guid id)
         {

@@ -13,9 +13,10 @@ namespace Toolbox.Client.Declarations.DataStructures
     /// A list of chemicals of a document, as the client holds it: its chemicals and child lists.
     /// A list made outside the document (a search result to choose from) has no id and no parent.
     /// </summary>
-    public class ChemicalList : IChemicalList
+    public partial class ChemicalList : IChemicalList
     {
         private List<ChemicalRef> _chemicals;
+        private string _caption;
         private readonly List<IChemicalList> _childLists = new List<IChemicalList>();
 
         public ChemicalList(IDocument document, IChemicalList parent, bool inDocument, IEnumerable<ChemicalRef> chemicals)
@@ -39,7 +40,15 @@ namespace Toolbox.Client.Declarations.DataStructures
 
         public int Id { get; }
 
-        public string Caption { get; internal set; }
+        public string Caption
+        {
+            get => _caption;
+            internal set
+            {
+                _caption = value;
+                OnPropertyChanged();
+            }
+        }
 
         public ChemListType ListType { get; }
 

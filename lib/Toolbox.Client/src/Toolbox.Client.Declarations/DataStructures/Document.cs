@@ -8,7 +8,7 @@ namespace Toolbox.Client.Declarations.DataStructures
     /// <summary>
     /// A document of the client: the root list of a tree of chemical lists
     /// </summary>
-    public class Document : ChemicalList, IDocument
+    public partial class Document : ChemicalList, IDocument
     {
         internal Document(IToolboxClient ownerClient, int id, string caption, StereoMode stereoMode)
             : base(null, null, id, caption, StereoModeListType(stereoMode))

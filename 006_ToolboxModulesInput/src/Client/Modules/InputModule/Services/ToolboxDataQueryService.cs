@@ -1,8 +1,5 @@
 using RENDALOR.Queries.Definitions.DataQuery;
-using RENDALOR.Queries.Definitions.DataQuery.Services;
 using RENDALOR.StructureMap2;
-using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.DatabaseReliability;
-using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.DataQuery;
 using RENDALOR.UoM.Interfaces;
 using System;
 using System.Collections.Generic;

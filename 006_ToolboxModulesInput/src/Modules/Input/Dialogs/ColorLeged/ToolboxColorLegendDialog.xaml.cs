@@ -1,6 +1,5 @@
 #pragma warning disable CA2001, CS0618, CA1416
 using RENDALOR.Localization;
-using RENDALOR.UI.WPF.Tools.Dialogs;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

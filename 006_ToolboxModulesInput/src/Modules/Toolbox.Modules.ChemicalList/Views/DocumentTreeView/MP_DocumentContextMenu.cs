@@ -1,6 +1,5 @@
 using RENDALOR.Controls;
 using Toolbox.Client.Declarations;
-using Toolbox.Docking.Client.Interfaces;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Services;
 using Toolbox.Modules.Input.Properties;

@@ -1,4 +1,3 @@
-using Toolbox.Desktop.Client.Services;
 using Toolbox.General.ChemicalList;
 using CommonServiceLocator;
 using System;

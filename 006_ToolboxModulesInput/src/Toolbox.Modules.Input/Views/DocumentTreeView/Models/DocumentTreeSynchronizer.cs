@@ -1,7 +1,6 @@
 using RENDALOR.Localization;
 using RENDALOR.Toolbox.CS.Declarations.Session;
 using Prism.Events;
-using Systematic.Toolbox.Shared;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.DataStructures;
 using Toolbox.Client.Declarations.Events;

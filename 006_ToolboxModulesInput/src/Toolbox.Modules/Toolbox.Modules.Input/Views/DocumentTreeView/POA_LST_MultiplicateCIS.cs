@@ -13,17 +13,13 @@ using Toolbox.Infrastructure.Views;
 using Toolbox.Modules.Input.Properties;
 using System.Windows.Controls;
 using Toolbox.Infrastructure.Helpers;
-using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList;
 using Toolbox.Docking.Client.Services;
 using Toolbox.Client.Declarations.Remote;
 using System.Threading.Tasks;
 using System.Linq;
 using System.Windows;
 using Toolbox.General;
-using Toolbox.Client.Declarations.Services.Policies;
 using RENDALOR.Localization;
-using Globals = RENDALOR.Localization.Globals;
-using ResourceManager = Toolbox.Client.Declarations.Services.ResourceManager;
 
 namespace Toolbox.Modules.Input.Views.DocumentTreeView
 {

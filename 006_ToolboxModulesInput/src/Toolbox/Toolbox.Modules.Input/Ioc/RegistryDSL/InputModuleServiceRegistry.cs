@@ -1,4 +1,3 @@
-using RENDALOR.Queries.Definitions.DataQuery.Services;
 using Toolbox.Client.Declarations;
 using Toolbox.Infrastructure.EndpointSelection;
 using Toolbox.Modules.Input.Services;

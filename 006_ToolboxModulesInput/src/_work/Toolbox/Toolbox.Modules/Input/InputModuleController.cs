@@ -8,27 +8,18 @@ using System.Windows.Controls;
 
 using RENDALOR.Controls;
 using RENDALOR.Localization;
-using RENDALOR.SearchTree;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
-using Microsoft.Xaml.Behaviors;
-using Toolbox.Declarations.Modules;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.MenuContexts;
 using Toolbox.Infrastructure.Views;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.DataStructures;
-using Toolbox.Client.Declarations.DataStructures.Settings;
 using Toolbox.Client.Declarations.Results;
-using Toolbox.Docking.Client.Interfaces;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.Substance;
-using Toolbox.Infrastructure.Contexts;
 using Toolbox.Infrastructure.Declarations;
 using Toolbox.Infrastructure.TTSC;
-using Toolbox.Infrastructure.Wizard;
 using Toolbox.Modules.Input.Dialogs.SearchDialogs;
-using Toolbox.UI.WPF.Dialogs.QueryTool;
-using Toolbox.UI.WPF.Dialogs.ChemicalListExplorer;
 
 namespace Toolbox.Modules.Input
 {

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using System.Linq;
 
-using Microsoft.Xaml.Behaviors.Input;
 using Prism.Events;
 using Prism.Mvvm;
 using System.Windows;

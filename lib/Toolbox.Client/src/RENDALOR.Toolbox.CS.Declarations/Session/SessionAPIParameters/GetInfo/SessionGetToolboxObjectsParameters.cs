@@ -4,7 +4,7 @@ using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
 {
     /// <summary>
-    /// Asks for the toolbox objects of the server: its profilers, metabolisms, databases and inventories.
+    /// Asks for the toolbox objects of the server: its profilers, metabolisms, databases, inventories and metabolite databases.
     /// </summary>
     public class SessionGetToolboxObjectsParameters : SessionBasicParameters
     {
@@ -22,5 +22,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
         public IReadOnlyList<DatabaseToolboxObjectInfo> Databases { get; set; }
 
         public IReadOnlyList<DatabaseToolboxObjectInfo> Inventories { get; set; }
+
+        public IReadOnlyList<DatabaseToolboxObjectInfo> MetaboliteDatabases { get; set; }
     }
 }

@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+using RENDALOR.Toolbox.CS.Declarations.Substance;
+using Toolbox.General.EndpointTree;
+
+namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Documents
+{
+    /// <summary>
+    /// Removes a list, with the lists below it, from the document.
+    /// </summary>
+    public class SessionDeleteListParameters : SessionListParameters
+    {
+        public SessionDeleteListParameters(int documentId, int listId)
+            : base(documentId, listId)
+        {
+        }
+    }
+
+    public class SessionDeleteListResult : SessionBasicResult
+    {
+    }
+
+    /// <summary>
+    /// Gives a list (or the document) another caption.
+    /// </summary>
+    public class SessionRenameListParameters : SessionListParameters
+    {
+        public SessionRenameListParameters(int documentId, int listId, string caption)
+            : base(documentId, listId)
+        {
+            Caption = caption;
+        }
+
+        public string Caption { get; }
+    }
+
+    public class SessionRenameListResult : SessionBasicResult
+    {
+    }
+
+    /// <summary>
+    /// Adds chemicals to a list of the document.
+    /// </summary>
+    public class SessionAddToListParameters : SessionListParameters
+    {
+        public SessionAddToListParameters(int documentId, int listId, IReadOnlyList<ChemicalRef> chemicals)
+            : base(documentId, listId)
+        {
+            Chemicals = chemicals;
+        }
+
+        public IReadOnlyList<ChemicalRef> Chemicals { get; }
+    }
+
+    public class SessionAddToListResult : SessionBasicResult
+    {
+    }
+
+    /// <summary>
+    /// Sets the lists of a document to a state it had (undo, redo) or that was saved (open):
+    /// the lists are made anew, each under the list it had as parent.
+    /// </summary>
+    public class SessionRestoreDocumentParameters : SessionListParameters
+    {
+        public SessionRestoreDocumentParameters(int documentId, SessionListInfo document, IReadOnlyList<SessionListInfo> lists)
+            : base(documentId, -1)
+        {
+            Document = document;
+            Lists = lists;
+        }
+
+        /// <summary>The document's own record (caption and chemicals); its id is that of the state restored</summary>
+        public SessionListInfo Document { get; }
+
+        /// <summary>The lists, parents before children, with the ids of the state restored</summary>
+        public IReadOnlyList<SessionListInfo> Lists { get; }
+
+        /// <summary>True to keep the ids of the lists (undo, redo); false to give them new ones (a document opened from a file)</summary>
+        public bool KeepIds { get; init; } = true;
+    }
+
+    /// <summary>
+    /// Answer to <see cref="SessionRestoreDocumentParameters"/>: what could not be restored.
+    /// </summary>
+    public class SessionRestoreDocumentResult : SessionBasicResult
+    {
+        public IReadOnlyList<string> Messages { get; set; } = new List<string>();
+    }
+
+    /// <summary>
+    /// Sets the target endpoint of a list (and of the lists below it).
+    /// </summary>
+    public class SessionSetTargetEndpointParameters : SessionListParameters
+    {
+        public SessionSetTargetEndpointParameters(int documentId, int listId, DesignationOrderedWithRelevant endpoint, bool applyToChildren)
+            : base(documentId, listId)
+        {
+            Endpoint = endpoint;
+            ApplyToChildren = applyToChildren;
+        }
+
+        public DesignationOrderedWithRelevant Endpoint { get; }
+
+        public bool ApplyToChildren { get; }
+    }
+
+    /// <summary>
+    /// Answer to <see cref="SessionSetTargetEndpointParameters"/>: the path of the endpoint in the endpoint tree, and of the relevant ones.
+    /// </summary>
+    public class SessionSetTargetEndpointResult : SessionBasicResult
+    {
+        public IReadOnlyList<string> TargetPath { get; set; }
+
+        public IReadOnlyList<IReadOnlyList<string>> RelevantPaths { get; set; }
+    }
+}

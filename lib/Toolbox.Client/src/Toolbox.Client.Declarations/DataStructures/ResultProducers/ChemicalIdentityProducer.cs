@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using RENDALOR.Toolbox.CS.Declarations.Results;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo.Chemical;
+using Toolbox.Client.Declarations.Remote;
+
+namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
+{
+    /// <summary>
+    /// What a <see cref="ChemicalIdentityProducer"/> gives of a chemical
+    /// </summary>
+    public enum ChemicalIdentityKind
+    {
+        Cas,
+        Name,
+        Smiles,
+        CasSmilesRelation,
+        Sources
+    }
+
+    /// <summary>
+    /// Gives the producers of the chemicals' identity
+    /// </summary>
+    public interface IChemicalIdentitySource
+    {
+        IResultProducer IdentityProducer(ChemicalIdentityKind kind);
+    }
+
+    /// <summary>
+    /// A row giving the identity of the chemicals (CAS number, names, SMILES, ...) as text, from the session
+    /// </summary>
+    public class ChemicalIdentityProducer : IResultProducer
+    {
+        private readonly ISessionApi _sessionApi;
+        private readonly ChemicalIdentityKind _kind;
+
+        public ChemicalIdentityProducer(ISessionApi sessionApi, ChemicalIdentityKind kind)
+        {
+            _sessionApi = sessionApi;
+            _kind = kind;
+            FullPath = new[] { "Structure info", kind.ToString() };
+        }
+
+        public int Id => -1 - (int)_kind;
+
+        public string Caption => _kind.ToString();
+
+        public IReadOnlyList<string> FullPath { get; }
+
+        public IReadOnlyList<IResultProducer> ChildNodes => Array.Empty<IResultProducer>();
+
+        public List<string> RelevantDataSources { get; set; }
+
+        public IEnumerable<ToolboxResult> GetResults(IChemical chemical, bool aggregatedData)
+        {
+            var result = _sessionApi.ExecuteSessionMethod<GetChemicalIdentityParameters, GetChemicalIdentityResult>(
+                new GetChemicalIdentityParameters(chemical.Id, _kind.ToString()));
+            if (!result.Success)
+                yield break;
+            foreach (var text in result.Values)
+                yield return new ToolboxTextResult { Text = text };
+        }
+    }
+}
