@@ -46,6 +46,7 @@ namespace ToolboxServer
             Database = (string)store["database"];
             Inventory = (string)store["inventory"];
             MetaboliteDatabase = (string)store["metaboliteDatabase"];
+            IuclidServer = (string)store["iuclidServer"];
             InventoryCas = store["inventoryChemicals"]?.Select(c => (long)c).ToList() ?? new List<long>();
             MetaboliteDatabaseCas = store["metaboliteDatabaseChemicals"]?.Select(c => (long)c).ToList() ?? new List<long>();
             Identifiers = IdTable(store["identifiers"]);
@@ -72,6 +73,9 @@ namespace ToolboxServer
         public string Inventory { get; }
 
         public string MetaboliteDatabase { get; }
+
+        /// <summary>The IUCLID server the database was imported from</summary>
+        public string IuclidServer { get; }
 
         /// <summary>CAS numbers of the chemicals of the inventory (the database holds all chemicals)</summary>
         public IReadOnlyList<long> InventoryCas { get; }

@@ -64,9 +64,9 @@ namespace ToolboxServer
             {
                 Profilers = Store.Profilers.Select(ObjectInfo<ProfilerToolboxObjectInfo>).ToList(),
                 Metabolisms = Store.Metabolisms.Select(ObjectInfo<MetabolismToolboxObjectInfo>).ToList(),
-                Databases = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.Database) },
-                Inventories = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.Inventory) },
-                MetaboliteDatabases = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.MetaboliteDatabase) }
+                Databases = new[] { Source(Store.Database, Store.IuclidServer) },
+                Inventories = new[] { Source(Store.Inventory, null) },
+                MetaboliteDatabases = new[] { Source(Store.MetaboliteDatabase, null) }
             };
         }
 

@@ -10,11 +10,14 @@ using RENDALOR.Queries.Definitions.DataQuery;
 using RENDALOR.SearchQuery.IUCLID;
 using RENDALOR.SearchQuery.IUCLID.Identifiers;
 using RENDALOR.SearchTree;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Documents;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo.Chemical;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using Toolbox.General.Objects;
 using RENDALOR.Tools.IDNumbers;
 using Toolbox.General.ChemicalList;
 using Toolbox.General.Substance;
@@ -152,7 +155,8 @@ namespace ToolboxServer
 
         /// <summary>
         /// Runs the query graph over the store's chemicals (or over the chemicals of a list): a substance query matches its
-        /// identifiers, a data query the chemicals having data at its endpoint paths, an "and" node what all its parents found
+        /// identifiers, a data query the chemicals having data at its endpoint paths, an "and" node what all its parents found;
+        /// a query of IUCLID endpoint study records matches none (the store holds no study records), an empty query all
         /// </summary>
         private SessionQuerySearchResult Answer(SessionQuerySearchParameters parameters)
         {
@@ -183,7 +187,9 @@ namespace ToolboxServer
 
         private bool Matches(SearchNode node, StoreChemical chemical) => node switch
         {
+            null or QueryNode { Query: null } => true,
             AndNode and => and.Parents.All(p => Matches(p, chemical)),
+            QueryNode { Query: RENDALOR.SearchQueries.IUCLIDEndpoint.SearchQueryIUCLIDEndpoint } => false,
             QueryNode { Query: SearchQueryIUCLID query } => MatchesSubstance(query.Substance, chemical),
             QueryNode { Query: DataPointQuery query } => Paths(query.DataPath, new List<string>()).Any(p => HasData(chemical, p)),
             _ => throw new NotSupportedException($"The search node {node?.GetType().Name} is not handled.")
@@ -200,6 +206,7 @@ namespace ToolboxServer
 
         private IEnumerable<IReadOnlyList<string>> DataPaths(SearchNode node) => node switch
         {
+            null => Enumerable.Empty<IReadOnlyList<string>>(),
             QueryNode { Query: DataPointQuery query } => Paths(query.DataPath, new List<string>()),
             _ => node.Parents.SelectMany(DataPaths)
         };
@@ -311,7 +318,7 @@ namespace ToolboxServer
         {
             if (!_documents.TryGetValue(parameters.DocumentId, out var document))
                 return Failed(new SessionRenameListResult(), $"There is no document {parameters.DocumentId}.");
-            var list = parameters.ListId == document.Root.Id ? document.Root : document.Lists.FirstOrDefault(l => l.Id == parameters.ListId);
+            var list = parameters.ListId < 0 || parameters.ListId == document.Root.Id ? document.Root : document.Lists.FirstOrDefault(l => l.Id == parameters.ListId);
             if (list == null)
                 return Failed(new SessionRenameListResult(), $"The document has no list {parameters.ListId}.");
             list.Caption = parameters.Caption;
@@ -392,6 +399,17 @@ namespace ToolboxServer
         }
 
         #endregion
+
+        /// <summary>
+        /// A data source of the store; one imported from an IUCLID server says so in its about information
+        /// </summary>
+        private static DatabaseToolboxObjectInfo Source(string caption, string iuclidServer)
+        {
+            var source = ObjectInfo<DatabaseToolboxObjectInfo>(caption);
+            var about = iuclidServer == null ? Array.Empty<AboutTextPair>() : new[] { new AboutTextPair("Source IUCLID Server", iuclidServer) };
+            source.ObjectAbout = new ToolboxObjectAbout(caption, "", "", "", "", caption, "", about);
+            return source;
+        }
 
         private static List<ChemicalRef> Refs(IEnumerable<StoreChemical> chemicals) => chemicals.Select(c => new ChemicalRef(c.Id)).ToList();
     }

@@ -13,6 +13,7 @@ using Toolbox.Client.Declarations.Events;
 using Toolbox.Docking.Client.Services;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Declarations;
+using Toolbox.Infrastructure.Events;
 using Toolbox.Infrastructure.MenuContexts;
 using Toolbox.Infrastructure.Ribbon;
 using Toolbox.Infrastructure.Services;
@@ -34,7 +35,7 @@ namespace Toolbox.Modules.Input
 	{
 		static InputModuleController()
 		{
-			manGSWbfclu = "General_Recent_UsedFiles";
+			sManualServiceUrlsKey = "General_Recent_UsedFiles";
 		}
 
 		#region Ribbon Commands
@@ -395,11 +396,9 @@ namespace Toolbox.Modules.Input
 
         public async Task<Tuple<IChemicalList, List<int>, bool>> GetListWithSearchBySmilesResults(string smiles, bool displaySelectionDialog, bool calledFromSui = false)
         {
-            BaseStructure structureRep = null;
-
             try
             {
-                structureRep = new BaseStructure(smiles, SMILES.Unspecific) { Modified = BaseStructureStates.OriginalInput, Index = 1 };
+                new RENDALOR.MolGraph.SMILES.SmilesParser().Parse(smiles);
             }
             catch (Exception ex)
             {
@@ -407,7 +406,7 @@ namespace Toolbox.Modules.Input
 
                 return null;
             }
-            return await GetListWithSearchBySmilesResults(new List<BaseStructure> { structureRep }, displaySelectionDialog, calledFromSui);
+            return await SearchBySmilesAsync(smiles, displaySelectionDialog, calledFromSui);
         }
         #endregion
 
@@ -420,7 +419,7 @@ namespace Toolbox.Modules.Input
 
 		private async void SaveDocument(object x)
 		{
-			await SaveDocumentAsync(x as IDocument);
+			await SaveDocumentIfChangedAsync(x as IDocument);
 		}
 
 		#endregion
@@ -430,7 +429,7 @@ namespace Toolbox.Modules.Input
 		/// </summary>
 		private void QuerySearch()
 		{
-			InputQueryToolCommandHelper(new InvokeQueryToolArgs());
+			HandleQueryToolImpl(new InvokeQueryToolArgs());
 		}
 
 		/// <summary>
@@ -447,6 +446,22 @@ namespace Toolbox.Modules.Input
 		private void IUCLIDAdvancedSearch()
 		{
 			IUCLIDSearchDialogInputHelper(new InvokeQueryToolArgs(), IUCLIDSearchMode.Advanced);
+		}
+
+		/// <summary>
+		/// Lets the user define an IUCLID search and runs it as a query tool search into the selected document.
+		/// </summary>
+		private async void IUCLIDSearchDialogInputHelper(InvokeQueryToolArgs args, IUCLIDSearchMode mode)
+		{
+			if (!IUCLIDSearchInit.GetIUCLIDSearch(DialogService, mode, out var search, out _, out _))
+				return;
+
+			m_InvokeQueryToolArgs = args;
+			InitialChemicalList = args.List;
+			SelectedDocument = DocumentTree.SelectedDocument;
+			m_SearchGraph = search;
+			m_SuggestedListName = Properties.Lang.ResourceManager.Translate("IUCLIDSearch");
+			await RunQueryToolTask();
 		}
 
 		#endregion

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
@@ -8,7 +9,10 @@ using System.Windows.Threading;
 using RENDALOR.Controls;
 using RENDALOR.Localization;
 using RENDALOR.StructureMap2;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch;
+using RENDALOR.UI.WPF.Controls.MixtureEditor.Models;
 using RENDALOR.UI.WPF.Tools.Commands;
+using RENDALOR.UI.WPF.Tools.Dialogs;
 using Microsoft.Win32;
 using Prism.Commands;
 using Prism.Events;
@@ -22,6 +26,7 @@ using Toolbox.General.Substance;
 using Toolbox.General.Substance.QA;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Declarations;
+using Toolbox.Infrastructure.DialoggifiedModules;
 using Toolbox.Infrastructure.Events;
 using Toolbox.Infrastructure.MenuContexts;
 using Toolbox.Infrastructure.Services;
@@ -29,6 +34,8 @@ using Toolbox.Infrastructure.Views;
 using Toolbox.Modules.Input.Declarations;
 using Toolbox.Modules.Input.Dialogs.Document;
 using Toolbox.Modules.Input.Properties;
+using Toolbox.UI.WPF.Dialogs.ChemicalListExplorer;
+using Toolbox.UI.WPF.Dialogs.SelectDataSource;
 
 namespace Toolbox.Modules.Input
 {
@@ -61,6 +68,65 @@ namespace Toolbox.Modules.Input
         readonly List<string> mSEditedFileNames = new List<string>();
         EventHandler<UIWorkflowTypeChangedEventArgs> mSWorkflowTypeChanged;
 
+        // The one client (IToolboxClientService.Client) under the names the pieces reach it by
+        IToolboxClientService UMyGSVV2tb4 => mSClient;
+        IToolboxClientService clientHost => mSClient;
+        IToolboxClientService RemoteSessionsClientFactory => mSClient;
+        IToolboxClientService ModuleContext => mSClient;
+        IToolboxClientService Session => mSClient;
+        IToolboxClientService ClientService => mSClient;
+        IToolboxClientService ClientProvider => mSClient;
+
+        // The fields above under the names other pieces use
+        UIWorkflowType KUVGS6JMttX { get => mSCurrentWorkflowMode; set => mSCurrentWorkflowMode = value; }
+        EventHandler<UIWorkflowTypeChangedEventArgs> amxGS9cIhXv { get => mSWorkflowTypeChanged; set => mSWorkflowTypeChanged = value; }
+        IToolboxSettingsService qyiGSdmfLo4 { get => mSSettingsService; set => mSSettingsService = value; }
+        List<string> HjVGSb476ZJ { set { mSEditedFileNames.Clear(); mSEditedFileNames.AddRange(value); } }
+        List<string> HistoryDocumentsService => mSEditedFileNames;
+        IChemicalList n4OGSwWkiIG { get => _selectedDocumentList; set => _selectedDocumentList = value; }
+        string documentFileFilter => mSdFileFilter;
+        // the file the file dialog takes without asking, and the directory it starts in
+        string DocumentFileName { get => mSManualServiceBaseUrl; set => mSManualServiceBaseUrl = value; }
+        string ChemicalListFileName { get => mSManualServiceTransferUrl; set => mSManualServiceTransferUrl = value; }
+
+        // Backing fields of the imports and commands
+        IDocumentTree IhdGSzGyW01;
+        IDialogService TUrGJoYl21s;
+        CompositionContainer d9uGJm67O3P;
+        IProgressPanel MP8GJaLn6kp;
+        IToolboxNotificationService Jb6GJFr7biv;
+        IKeyboardShortcutsService cKdGJ8bMuu0;
+        Lazy<IWorkflowService> P66GJ0AYW75;
+        IEventAggregator smFGJUtQXqG;
+        IToolboxCommandInvokeService pMgGJBDv8oT;
+        DM_DepictionCellContext uUrGJHCPdyX;
+        DelegateCommand P87GJCrxutc, IDpGJXMBODg, X10GJpLXoNn, RcxGJvAZKMT, OMBGJf4wWcj, LXKGJRV53VF, ujoGJIpfN7t, VUtGJ54iL2u, OiIGJyR0uIH,
+            Da2GJA2RhMm, Sa1GJ3sHxNj, d7KGJhxStfH, jaJGJckbe0G, EfyGJnXiEh5, cYHGJKCgCLs, zyJGJDqkH4E, dueGJsMUXea, AJ1GJSKSnOD, lBaGJJwFj1c,
+            pYVGJj88FMO, vFvGJ7Zo18W, jZdGJttJ2ad, U2SGJ4YDUcj, KyeGJYfd3NX, a5bGJPxPlad, HOFGJuu1vh3, MymGJxP8kSy, sEbGJ2AKPrZ;
+        ParameterCommand KsnGJLhwueE, uL3GJOcnbYS, ufBGJruG1m7;
+
+        // State of the jobs
+        bool AhvGJ1YLdig;   // the simple colour legend is not shown again
+        [Import]
+        DialogWorkshop _dialogWorkshop;
+        DocumentSaveService _documentSaveService => new DocumentSaveService(mSClient, DialogService);
+        bool isOpeningDocument, isClosingDocument, isClosingAllDocuments, isConstructListNewBusy, TaskbarToplevelProgress;
+        DialogButtons saveAllDecision, closeAllDialogButtons, DialogButton;
+        bool IsMainWindowEnabled { get => Application.Current.MainWindow.IsEnabled; set => Application.Current.MainWindow.IsEnabled = value; }
+        const string ResolveEndpointLabelForSubstance_Section = "Target endpoint";
+        const string ResolveEndpointLabelForSubstance_Title = "Define the target endpoint of the list?";
+
+        // The query tool run (P7)
+        QueryToolMode m_QueryToolMode;
+        object m_CurrentQueryScheme;
+        bool m_IsQueryToolDialogOk;
+        RENDALOR.SearchTree.SearchGraph m_SearchGraph;
+        IChemicalList InitialChemicalList;
+        IDocument SelectedDocument;
+        string m_SuggestedListName;
+        IEnumerable<int> m_SelectedQueryChemIds;
+        InvokeQueryToolArgs m_InvokeQueryToolArgs;
+
         /// <summary>
         /// Initializes a new instance of the <see cref="InputModuleController"/> class.
         /// </summary>
@@ -76,17 +142,25 @@ namespace Toolbox.Modules.Input
             InitializeCommandInvokeService(invokeCommandService);
         }
 
+        /// <summary>
+        /// The query tool starts as a search of chemicals (not a gathering of data).
+        /// </summary>
+        private void DefineSourceType()
+        {
+            m_QueryToolMode = QueryToolMode.SEARCH;
+        }
+
         private void InitializeCommandInvokeService(IToolboxCommandInvokeService service)
         {
             CommandInvokeService = service;
 
             service.Register(
                 ToolboxConstants.IC_ShowSimpleColorLegend,
-                new ParameterCommand(ShowSimpleGradientMapLegend));
+                new ParameterCommand(InputChemical));
 
             service.Register(
                 ToolboxConstants.IC_ShowFullColorLegend,
-                new ParameterCommand(ShowFullGradientMapLegend));
+                new ParameterCommand(InputMixture));
 
             service.Register(
                 ToolboxConstants.IC_QueryToolEx,
@@ -94,11 +168,11 @@ namespace Toolbox.Modules.Input
 
             service.Register(
                 ToolboxConstants.IC_SaveWork,
-                new ParameterCommand(OnSaveWork));
+                new ParameterCommand(postAction => _ = AddFromClipboard(postAction as Action)));
 
             service.Register(
                 ToolboxConstants.IC_EditComposition,
-                new ParameterCommand(OnEditComposition));
+                new ParameterCommand(_ => mSClient.Client.UISubstanceSearchAsync(DocumentTree.SelectedDocument, DefineSubstanceMode.Edit)));
         }
 
         private void ShowQueryToolEx(object obj)
@@ -136,58 +210,58 @@ namespace Toolbox.Modules.Input
             mSClient.Client.UISMILESSearchDialog = UiSmilesSearchDialog;
             mSClient.Client.UISelectChemicals = UiSelectChemicals;
             mSClient.Client.UiShowFileOpenDialog = UiShowFileOpenDialog;
-            mSClient.Client.UiSelectDataSource = UiSelectDataSource;
+            mSClient.Client.UiSelectDataSource = SelectSourceFromList;
             mSClient.Client.UiSelectFromDataSource = UiSelectFromDataSource;
             mSClient.Client.UiSetLoadingTaskIndeterminate = UiSetLoadingTaskIndeterminate;
             mSClient.Client.UiSetLoadingTaskTerminated = UiSetLoadingTaskTerminated;
-            mSClient.Client.UiSelectSubstances = UiSelectSubstances;
-            mSClient.Client.UiSelectFromList = UiSelectFromList;
-            mSClient.Client.UiGetQueryToolSearchGraph = UiGetQueryToolSearchGraph;
+            mSClient.Client.UiSelectSubstances = UISearchSubstanceAsync;
+            mSClient.Client.UiSelectFromList = SelectChemicalListAsync;
+            mSClient.Client.UiGetQueryToolSearchGraph = title => { SelectQueryByQueryDialog(title); return m_IsQueryToolDialogOk ? m_SearchGraph : null; };
 
-            NewDocumentCommand = new DelegateCommand(NewDocument);
-            CloseDocumentCommand = new ParameterCommand(DocumentTree_OnCloseDocument);
-            SaveDocumentCommand = new ParameterCommand(DocumentTree_OnSaveDocument);
+            NewDocumentCommand = new DelegateCommand(CreateNewDocument);
+            CloseDocumentCommand = new ParameterCommand(CloseDocument);
+            SaveDocumentCommand = new ParameterCommand(SaveDocument);
             OpenDocumentCommand = new DelegateCommand(OpenDocument);
             SearchByCASCommand = new DelegateCommand(SearchByCAS);
             SearchByCustomIdCommand = new DelegateCommand(SearchByCustomIdAsync);
             SearchByIUCLIDIdCommand = new DelegateCommand(SearchByIUCLIDIdAsync);
-            SearchByNameCommand = new DelegateCommand(SearchByName);
-            SearchByStructureCommand = new DelegateCommand(SearchByStructure);
-            SearchBySubstructureCommand = new DelegateCommand(SearchBySubstructure);
+            SearchByNameCommand = new DelegateCommand(ExecuteNameSearch);
+            SearchByStructureCommand = new DelegateCommand(SearchPropertyByStructureCDKAsync);
+            SearchBySubstructureCommand = new DelegateCommand(SmartSearch);
             OpenFileCommand = new DelegateCommand(OpenFile);
-            OpenDataBaseCommand = new DelegateCommand(OpenDataBase);
+            OpenDataBaseCommand = new DelegateCommand(OpenSourceFromList);
             OpenInventoryCommand = new DelegateCommand(OpenInventory);
-            OpenMetaboliteDatabaseCommand = new DelegateCommand(OpenMetaboliteList);
+            OpenMetaboliteDatabaseCommand = new DelegateCommand(OpenMetaboliteDatabase);
             SelectFromDatabaseCommand = new DelegateCommand(SelectFromDatabase);
             SelectFromMetaboliteDatabaseCommand = new DelegateCommand(SelectFromMetaboliteList);
             SelectFromInventoryCommand = new DelegateCommand(SelectFromInventory);
             InterruptCurrentTaskCommand = new DelegateCommand(InterruptCurrentTask);
-            InputMixtureCommand = new DelegateCommand(InputMixture);
+            InputMixtureCommand = new DelegateCommand(DefineSubstance);
             SelectTargetEndpointCommand = new ParameterCommand(SelectTargetEndpoint);
             QuerySearchCommand = new DelegateCommand(QuerySearch);
-            IUCLIDSimpleSearchCommand = new DelegateCommand(IucLidSimpleSearch);
-            IUCLIDAdvancedSearchCommand = new DelegateCommand(IucLidAdvancedSearch);
-            SelectFromFileCommand = new DelegateCommand(SelectFromFile);
-            SelectFromLastUsedFilesCommand = new DelegateCommand(SelectFromLastUsedFiles);
-            SelectFromLastUsedChemicalsCommand = new DelegateCommand(SelectFromLastUsedChemicals);
-            SelectFromExampleFolderCommand = new DelegateCommand(SelectFromExampleFolder);
+            IUCLIDSimpleSearchCommand = new DelegateCommand(IUCLIDSimpleSearch);
+            IUCLIDAdvancedSearchCommand = new DelegateCommand(IUCLIDAdvancedSearch);
+            SelectFromFileCommand = new DelegateCommand(() => EditLastChemical(null));
+            SelectFromLastUsedFilesCommand = new DelegateCommand(() => LoadLastUsedDocument(null));
+            SelectFromLastUsedChemicalsCommand = new DelegateCommand(() => ConstructListNew(null));
+            SelectFromExampleFolderCommand = new DelegateCommand(() => LoadExampleEndpointStudies(null));
             UndoCommand = new DelegateCommand(Undo);
             RedoCommand = new DelegateCommand(Redo);
             AboutCommand = new DelegateCommand(About);
 
             integrationSvr.Ribbon.ExtraPanels.AddActionButton(InterruptCurrentTaskCommand, "Interrupt", "Stop", new DynamicString("ActionButton.Stop", Lang.ResourceManager), new DynamicString("ActionButton.Stop.Tooltip", Lang.ResourceManager));
 
-            EventAggregator.GetEvent<DocumentTreeSelectedChemicalListChangedEvent>().Subscribe(DocumentTree_OnSelectedDocumentChanged);
+            EventAggregator.GetEvent<DocumentTreeSelectedChemicalListChangedEvent>().Subscribe(InputModuleController_ActiveChemicalListChanged);
         }
 
         private void UiSetLoadingTaskTerminated(string message)
         {
-            ProgressPanel.SetIndeterminate(message, false, onlyTaskOfClickedDocument: false);
+            ProgressPanel.SetIndeterminate(message, false, false);
         }
 
         private void UiSetLoadingTaskIndeterminate(string message)
         {
-            ProgressPanel.SetIndeterminate(message, true, onlyTaskOfClickedDocument: false);
+            ProgressPanel.SetIndeterminate(message, true, false);
         }
 
         string SuggestedDocumentNameFormat
@@ -210,7 +284,7 @@ namespace Toolbox.Modules.Input
         /// <returns>Counter that gives a new (unknown) document name</returns>
         private int CreateNewSuggestedDocumentName()
         {
-            var documentNames = mSClient.Client.Documents.Select(d => d.Name).ToList();
+            var documentNames = mSClient.Client.Documents.Select(d => d.Caption).ToList();
 
             var newNameCounter = 1;
             while (documentNames.Any((n) => n == SuggestedDocumentNameFormat.SafeFormat(newNameCounter)))
@@ -238,6 +312,7 @@ namespace Toolbox.Modules.Input
             if (DialogService.ShowDialog(dialog, WindowStartupLocation.CenterOwner))
             {
                 name = dialog.DesiredName;
+                mode = dialog.Mode;
                 return true;
             }
             else
@@ -254,26 +329,17 @@ namespace Toolbox.Modules.Input
         /// <returns></returns>
         private async Task<UISearchResult> UiCasSearchDialog(IDocument document)
         {
-            var dialog = new SearchByCasDialog(document);
-            var res = DialogService.ShowDialog(dialog);
-
-            return new UISearchResult(res, dialog.Results?.Select(r => r.Substance));
+            return await ExecuteCasSearchAsync();
         }
 
         private async Task<UISearchResult> UiCustomIdSearchDialog(IDocument document)
         {
-            var dialog = new SearchByCustomIdentifier(document);
-            var res = DialogService.ShowDialog(dialog);
-
-            return new UISearchResult(res, dialog.Results?.Select(r => r.Substance));
+            return await ExecuteCustomIdAsync();
         }
 
         private async Task<UISearchResult> UiIucLidSearchDialog(IDocument document)
         {
-            var dialog = new SearchByIUCLIDIdentifier(document);
-            var res = DialogService.ShowDialog(dialog);
-
-            return new UISearchResult(res, dialog.Results?.Select(r => r.Substance));
+            return await ExecuteIUCLIDIdAsync();
         }
 
 
@@ -284,10 +350,7 @@ namespace Toolbox.Modules.Input
         /// <returns></returns>
         private async Task<UISearchResult> UiSmilesSearchDialog(IDocument document)
         {
-            var dialog = new SearchByStructureDialogNew(document);
-            var res = DialogService.ShowDialog(dialog);
-
-            return new UISearchResult(res, dialog.SelectedSubstances);
+            return await SearchBySmilesAsync(document);
         }
 
         /// <summary>
@@ -297,10 +360,7 @@ namespace Toolbox.Modules.Input
         /// <returns></returns>
         private async Task<UISearchResult> UiSmartsSearchDialog(IDocument document)
         {
-            var dialog = new SearchBySubstructureDialog(document);
-            var res = DialogService.ShowDialog(dialog);
-
-            return new UISearchResult(res, dialog.SelectedSubstances);
+            return await SearchBySmartsAsync(document);
         }
 
         /// <summary>
@@ -327,7 +387,7 @@ namespace Toolbox.Modules.Input
 
             var res = DialogService.ShowDialog(mdv);
 
-            return new UISearchResult(res);
+            return res ? new UISearchResult(dialogCaption, list, mvm.SelectedIndexes) : new UISearchResult(false);
         }
 
         /// <summary>
@@ -337,40 +397,7 @@ namespace Toolbox.Modules.Input
         /// <param name="mode"></param>
         private async Task<UISearchResult> UiSubstanceSearchDialog(IDocument document, DefineSubstanceMode mode = DefineSubstanceMode.Default)
         {
-            var dialog = new Dialogs.Substance.SearchAndDefineDialog(document);
-
-            dialog.Mixture = EnableMixtures
-                ? this.GetMixtureFromChemical(document.SelectedChemical)
-                : new Mixture();
-
-
-            switch (mode)
-            {
-                case DefineSubstanceMode.Default 
-                    when document.SelectedChemicalList?.SelectedChemicalIndex == -1 
-                            || document.SelectedChemicalList?.Count == 0 :
-                {
-                        dialog.SearchMode = Dialogs.Substance.SubstanceSearchMode.Search;
-                        break;
-                }
-                default:
-                {
-                        dialog.SearchMode = Dialogs.Substance.SubstanceSearchMode.Define;
-                        dialog.EnableEditSearchId = true;
-                        break;
-                    }
-            }
-
-            List<UiSearchResultItem> results = null;
-
-            if (DialogService.ShowDialog(dialog))
-            {
-                results = dialog.Results?.Select(r => r.ToUiSearchResultItem()).ToList();
-            }
-
-            var list = new UISearchResult(dialog.Result, results);
-
-            return list;
+            return await DefineSubstanceAsync(mode, document);
         }
 
         private Mixture GetMixtureFromChemical(IChemical result)
@@ -379,7 +406,7 @@ namespace Toolbox.Modules.Input
             {
                 var sessionApi = StructureMapContainer.Container.GetInstance<ISessionApi>();
                 var request = new RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo.GetSubstanceInfoParameters(result,
-                    new RENDALOR.Toolbox.CS.Declarations.Session.TaskCondition(result.Document.StereoMode));
+                    new RENDALOR.Toolbox.CS.Declarations.Session.TaskCondition(DocumentTree.SelectedDocument.StereoMode));
 
                 var sessionResult = sessionApi.ExecuteSessionMethod<RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo.GetSubstanceInfoParameters, RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo.GetSubstanceInfoResult>(request);
 
@@ -399,15 +426,7 @@ namespace Toolbox.Modules.Input
         /// <returns></returns>
         private async Task<UISearchResult> UiNameSearchDialog(IDocument document)
         {
-            var dialog = new Dialogs.Name.SearchAndDefineDialog(document);
-
-            dialog.Mixture = EnableMixtures 
-                ? GetMixtureFromChemical(document.SelectedChemical)
-                : new Mixture();
-
-            var res = DialogService.ShowDialog(dialog);
-
-            return new UISearchResult(res, dialog.Results?.Select(r => r.ToUiSearchResultItem()));
+            return await ExecuteNameSearchAsync();
         }
 
 
@@ -430,7 +449,7 @@ namespace Toolbox.Modules.Input
                 }))
                 {
                     case true:
-                        return await this.SelectListFromDataSourceInternalAsync(document, sourceType, DialogService, mSClient);
+                        return await this.UiSelectFromDataSource(document, sourceType);
 
                     default:
                         return new UISearchResult(false);
@@ -514,13 +533,13 @@ namespace Toolbox.Modules.Input
             System.Windows.Application.Current.Dispatcher.Invoke(() =>
             {
 
-                var aDoc = mSClient.Client.Documents.IndexOf(System.Windows.Application.Current.Dispatcher.Invoke(
-                    DocumentTree_GetMostCurrentChemicalListDocument));
+                var aDoc = mSClient.Client.Documents.ToList().IndexOf(System.Windows.Application.Current.Dispatcher.Invoke(
+                    () => DocumentTree.SelectedDocument));
 
                 Dictionary<object, object> data = new Dictionary<object, object>()
                 {
                     {SerializedToolboxUIStateV1.PropName_ActiveDocIndex, aDoc},
-                    {SerializedToolboxUIStateV1.PropName_UIWorkflowMode, (this as IInputModuleController).ClientWorkflowMode}
+                    {SerializedToolboxUIStateV1.PropName_UIWorkflowMode, UiWorkflowType}
                 };
 
                 ret = new ToolboxUiState(1, data)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using RENDALOR.UI.WPF.Controls.MixtureEditor.Models;
 
 
 using Toolbox.General.Data;
@@ -21,28 +22,28 @@ namespace Toolbox.Modules.Input
             => a switch
             {
                 ValueQualifier.Unknown
-                    => DataQualifier.Unknown,
+                    => DataQualifier.None,
 
                 ValueQualifier.Equal
-                    => DataQualifier.Exact,
+                    => DataQualifier.Equal,
 
                 ValueQualifier.LessThan
-                    => DataQualifier.LessThen,
+                    => DataQualifier.Lower,
 
                 ValueQualifier.GreaterThan
-                    => DataQualifier.GreaterThen,
+                    => DataQualifier.Greater,
 
                 ValueQualifier.Between
-                    => DataQualifier.Between,
+                    => DataQualifier.ClosedRange,
 
                 ValueQualifier.GreaterEqualLess
-                    => DataQualifier.GreaterEquLess,
+                    => DataQualifier.GreaterOrEqual,
 
                 ValueQualifier.LessGreaterEqual
-                    => DataQualifier.LessGreaterEqu,
+                    => DataQualifier.LessOrEqual,
 
                 ValueQualifier.GreaterEqualLessEqual
-                    => DataQualifier.GreaterEquLessEqu,
+                    => DataQualifier.ClosedRange,
 
                 _ => throw new NotSupportedException()
             };
@@ -78,18 +79,18 @@ namespace Toolbox.Modules.Input
                 (float?)max,
                 ToDataQualifier(component.TypicalValueQualifier),
                 (float?)component.TypicalValue,
-                EmptyIfNull(component.TypicalUnit), EmptyIfNull(component.TypicalUnit));
+                EmptyIfNull(component.TypicalUnit), EmptyIfNull(component.Unit));
         }
 
         public static InputSubstanceType ToSubstanceType(DefineSubstanceType type)
         {
             return type switch
             {
-                DefineSubstanceType.MonoConstituentSubstance => InputSubstanceType.MonoConstituentSubstance,
-                DefineSubstanceType.MultiConstituentSubstance => InputSubstanceType.MultiConstituentSubstance,
-                DefineSubstanceType.Articles => InputSubstanceType.Articles,
-                DefineSubstanceType.NaturalSubstanceComplexes => InputSubstanceType.NaturalSubstanceComplexes,
-                DefineSubstanceType.Whole => InputSubstanceType.Whole,
+                DefineSubstanceType.MonoConstituentSubstance => InputSubstanceType.MonoConstituent,
+                DefineSubstanceType.MultiConstituentSubstance => InputSubstanceType.MultiConstituent,
+                DefineSubstanceType.Articles => InputSubstanceType.Other,
+                DefineSubstanceType.NaturalSubstanceComplexes => InputSubstanceType.Uvcb,
+                DefineSubstanceType.Whole => InputSubstanceType.Other,
                 _ => throw new System.NotImplementedException()
             };
         }

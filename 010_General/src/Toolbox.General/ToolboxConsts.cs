@@ -14,6 +14,15 @@ namespace Toolbox.General
         /// <summary>Name of the integer id that holds the EC number.</summary>
         public const string ChemIdEc = "EC";
 
+        /// <summary>The simulator that multiplies a chemical into its tautomers</summary>
+        public static readonly Guid TautoMetaboGuid = new Guid("5a1e7c2b-3f4d-4e8a-9b6c-0d2f1e3a4b5c");
+
+        // Text metadata keys of the IUCLID endpoint study records
+        public const string SourceHarmonizedTemplate = "Source harmonized template";
+        public const string TypeOfInformationKey = "Type of information";
+        public const string AdequacyOfStudyKey = "Adequacy of study";
+        public const string ReliabilityKey = "Reliability";
+
         #endregion
 
         #region Metadata

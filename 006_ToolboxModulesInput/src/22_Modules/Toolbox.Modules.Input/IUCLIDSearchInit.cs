@@ -17,6 +17,12 @@ using Toolbox.General;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Services;
 using Toolbox.Modules.Input.Properties;
+using Toolbox.Controls.IUCLID.Search.Simple;
+using Toolbox.Controls.IUCLID.Search.Declarations.ToQuery;
+using Toolbox.Controls.IUCLID.Search.Declarations;
+using Toolbox.Controls.IUCLID.Search.Advanced;
+using RENDALOR.MolGraph.SMILES;
+using RENDALOR.MolGraph.Smart;
 
 namespace Toolbox.Modules.Input
 {
@@ -41,7 +47,7 @@ namespace Toolbox.Modules.Input
         {
             IToolboxClient client = ServiceLocator.Current.GetInstance<IToolboxClientService>().Client;
             List<DatabaseChoice> allChoices = client.Databases.Union(client.Inventories)
-                .Where(source => !string.IsNullOrEmpty(source.AboutInfo.AdditionalInfo.FirstOrDefault(x => x.Label == "Source IUCLID Server")?.Value))
+                .Where(source => !string.IsNullOrEmpty(source.ObjectAbout.AdditionalInfo.FirstOrDefault(x => x.Label == "Source IUCLID Server")?.Value))
                 .Select(db => new DatabaseChoice(db)).ToList();
             allChoices.Sort((a, b) => a.ToString().CompareTo(b.ToString()));
 
@@ -52,7 +58,7 @@ namespace Toolbox.Modules.Input
         {
             IToolboxClient client = ServiceLocator.Current.GetInstance<IToolboxClientService>().Client;
             List<DatabaseChoice> allChoices = client.Databases.Union(client.Inventories)
-                .Where(source => !string.IsNullOrEmpty(source.AboutInfo.AdditionalInfo.FirstOrDefault(x => x.Label == "Source IUCLID Server")?.Value))
+                .Where(source => !string.IsNullOrEmpty(source.ObjectAbout.AdditionalInfo.FirstOrDefault(x => x.Label == "Source IUCLID Server")?.Value))
                 .Select(db => new DatabaseChoice(db)).ToList();
             allChoices.Sort((a, b) => a.ToString().CompareTo(b.ToString()));
 
@@ -73,7 +79,7 @@ namespace Toolbox.Modules.Input
 
             IToolboxClient client = ServiceLocator.Current.GetInstance<IToolboxClientService>().Client;
             List<DatabaseChoice> allChoices = client.Databases.Union(client.Inventories)
-                .Where(source => !string.IsNullOrEmpty(source.AboutInfo.AdditionalInfo.FirstOrDefault(x => x.Label == "Source IUCLID Server")?.Value))
+                .Where(source => !string.IsNullOrEmpty(source.ObjectAbout.AdditionalInfo.FirstOrDefault(x => x.Label == "Source IUCLID Server")?.Value))
                 .Select(db => new DatabaseChoice(db)).ToList();
             allChoices.Sort((a, b) => a.ToString().CompareTo(b.ToString()));
 
@@ -199,7 +205,7 @@ namespace Toolbox.Modules.Input
             if (searchGraph.Scheme is RENDALOR.SearchTree.AndNode andNode)
             {
                 srcSub = (andNode.Parents.Cast<RENDALOR.SearchTree.QueryNode>().First(x => x.Query is RENDALOR.SearchQuery.IUCLID.SearchQueryIUCLID).Query as RENDALOR.SearchQuery.IUCLID.SearchQueryIUCLID).Substance;
-                RENDALOR.SearchQueries.DataQuery.DataQuery dataQuery = andNode.Parents.Cast<RENDALOR.SearchTree.QueryNode>().First(x => x.Query is RENDALOR.SearchQueries.DataQuery.DataQuery).Query as RENDALOR.SearchQueries.DataQuery.DataQuery;
+                RENDALOR.Queries.Definitions.DataQuery.DataQuery dataQuery = andNode.Parents.Cast<RENDALOR.SearchTree.QueryNode>().First(x => x.Query is RENDALOR.Queries.Definitions.DataQuery.DataQuery).Query as RENDALOR.Queries.Definitions.DataQuery.DataQuery;
                 loadQuery.DataSearch = dataQuery;
             }
             else

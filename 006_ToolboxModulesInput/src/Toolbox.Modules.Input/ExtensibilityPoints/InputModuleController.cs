@@ -15,7 +15,7 @@ namespace Toolbox.Modules.Input
         {
             if (await SelectTargetEndpointAsync(arg, CompositionContainer))
             {
-                OnTargetEndpointSelected(null);
+                SetColorModeForActiveList();
             }
         }
 

@@ -11,6 +11,7 @@ using Toolbox.Declarations;
 using Toolbox.General.Helper;
 using Toolbox.Modules.Input.Properties;
 using CommonServiceLocator;
+using Toolbox.Client.Declarations.ExtraActions;
 
 namespace Toolbox.Modules.Input.Helpers
 {

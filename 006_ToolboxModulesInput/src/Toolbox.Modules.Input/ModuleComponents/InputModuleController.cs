@@ -6,6 +6,8 @@ using System.ComponentModel.Composition.Hosting;
 using System.Threading.Tasks;
 using System.Windows;
 using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.DataStructures;
+using RENDALOR.UI.WPF.Tools.Dialogs;
 using Toolbox.General.Server;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.MenuContexts;
@@ -21,20 +23,20 @@ namespace Toolbox.Modules.Input
 
         async Task AddFromClipboard(Action postAction = null)
         {
-            IsMainWindowEnabled = true;
+            IsMainWindowEnabled = false;
 
             try
             {
                 foreach (var doc in this.ModuleContext.Client.Documents)
                 {
-                    bool? mouStatus = await MouHandler(doc);
+                    bool? mouStatus = await SaveDocumentIfChangedAsync(doc);
                     if (mouStatus == null)
                         return;
                 }
             }
             finally
             {
-                IsMainWindowEnabled = false;
+                IsMainWindowEnabled = true;
                 DialogButton = DialogButtons.OkCancel;
             }
 

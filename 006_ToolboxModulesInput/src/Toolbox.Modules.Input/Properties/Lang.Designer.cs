@@ -2365,5 +2365,33 @@ namespace Toolbox.Modules.Input.Properties {
                 return ResourceManager.GetString("VO_TargetEndpoint", resourceCulture);
             }
         }
+    
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The document was changed. Save it first?.
+        /// </summary>
+        public static string Client_AskSaveDocumentBeforeOpening {
+            get {
+                return ResourceManager.GetString("Client.AskSaveDocumentBeforeOpening", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save.
+        /// </summary>
+        public static string Common_Save {
+            get {
+                return ResourceManager.GetString("Common.Save", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Substances.
+        /// </summary>
+        public static string CommonSubstancesList {
+            get {
+                return ResourceManager.GetString("CommonSubstancesList", resourceCulture);
+            }
+        }
     }
 }

@@ -15,6 +15,7 @@ using System.Windows;
 using Toolbox.Modules.Input.Properties;
 using Toolbox.General;
 using RENDALOR.Localization;
+using RENDALOR.IO.Writer.SDF;
 
 namespace Toolbox.Modules.Input;
 
@@ -87,7 +88,7 @@ public class ToolboxFileExportService : IToolboxFileExportService
             {
                 //Find all chemicals which are not yet parsed
                 missingRefs = from c in list
-                              where c.Structure == null
+                              where string.IsNullOrEmpty(list.Smiles(c))
                               select c;
             }
             else
@@ -124,7 +125,7 @@ public class ToolboxFileExportService : IToolboxFileExportService
             }
 			progressToken.CancellationToken.ThrowIfCancellationRequested();
 
-			progressToken.CurrentTask = Lang.ResourceManager.Translate("TaskNameExportingFile");
+			progressToken.TaskName = Lang.ResourceManager.Translate("TaskNameExportingFile");
 
             var sdfWriter = new SdfWriter();
 
@@ -139,8 +140,8 @@ public class ToolboxFileExportService : IToolboxFileExportService
             if (missingCount > 0)
             {
                 _DialogService.ShowMessageBox(
-                    Lang.ResourceManager.Translate("CannotParseStructures"),
                     string.Format(Lang.ResourceManager.Translate("MessageFailedParseRecords2"), missingCount),
+                    Lang.ResourceManager.Translate("CannotParseStructures"),
                     MessageBoxButton.OK);
             }
 

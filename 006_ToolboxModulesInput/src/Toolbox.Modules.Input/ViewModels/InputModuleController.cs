@@ -8,6 +8,7 @@ using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.MenuContexts;
 using Toolbox.Infrastructure.Views;
 using Toolbox.Modules.Input.Declarations;
+using RENDALOR.UI.WPF.Tools.Dialogs;
 
 namespace Toolbox.Modules.Input
 {
@@ -30,33 +31,33 @@ namespace Toolbox.Modules.Input
             switch (method)
             {
                 case InputMethod.Name:
-                    searchResult = await EditByCAS_SimpleForm_QuickAdd(doc);
+                    searchResult = await ExecuteNameSearchAsync();
                     break;
                 case InputMethod.SMILES:
-                    searchResult = await EditByQuerySimpleForm(doc);
+                    searchResult = await SearchBySmilesAsync(doc);
                     break;
                 case InputMethod.SMARTS:
-                    searchResult = await EditByAdvancedSearch(doc);
+                    searchResult = await SearchBySmartsAsync(doc);
                     break;
                 case InputMethod.Substance:
-                    searchResult = await AddOrExtendBySubstance(doc, DefineSubstanceMode.Extend);
+                    searchResult = await DefineSubstanceAsync(DefineSubstanceMode.Extend, doc);
                     break;
                 case InputMethod.Database:
-                    searchResult = await ShowDataSource_Select(doc, SubstanceSourceType.Database);
+                    searchResult = await UISearchSubstanceAsync(doc, SubstanceSourceType.Database);
                     break;
                 case InputMethod.Inventory:
-                    searchResult = await ShowDataSource_Select(doc, SubstanceSourceType.Inventory);
+                    searchResult = await UISearchSubstanceAsync(doc, SubstanceSourceType.Inventory);
                     break;
                 case InputMethod.MetaboliteDatabase:
-                    searchResult = await ShowDataSource_Select(doc, SubstanceSourceType.MetaboliteDatabase);
+                    searchResult = await UISearchSubstanceAsync(doc, SubstanceSourceType.MetaboliteDatabase);
                     break;
                 case InputMethod.File:
-                    searchResult = await AddOrExtendByFile(new OpenFileParams()
+                    searchResult = await OpenFileAsync(new OpenFileParams()
                                         {LoadOnlySelectedChems = true, NotifyOnSuccess = false});
                     isTempList = true;
                     break;
                 case InputMethod.CAS:
-                   searchResult = await EditByTextInput(doc);
+                   searchResult = await ExecuteCasSearchAsync();
                    break;
             }
 
@@ -99,13 +100,13 @@ namespace Toolbox.Modules.Input
         public async Task CloseDocumentAsync(IDocument document = null)
         {
             document = document ?? DocumentTree.SelectedDocument;
-            if (document == null || document.IsBusy)
+            if (document == null || document.IsTaskRunning)
                 return;
             bool? accept;
             try
             {
                 isClosingDocument = true;
-                accept = await SaveDocumentOnCloseAsync(document);
+                accept = await SaveDocumentIfChangedAsync(document);
                 if (accept == null)
                     return;
             }

@@ -17,7 +17,7 @@ namespace Toolbox.Modules.Input.Styles
 
             var dlgVM = textBox.DataContext as SearchByDialogBaseViewModel;
 
-            if (dlgVM.DialogType == DialogType.ByCas)
+            if (dlgVM.DialogType == SearchByDialogType.SearchByCAS)
             {                
                 dlgVM.EnteredCas = textBox.IntegerValue;
                 string inputText = textBox.Text;

@@ -8,6 +8,23 @@ namespace RENDALOR.SearchTree
     public class SearchGraph
     {
         public SearchNode Scheme { get; set; }
+
+        /// <summary>
+        /// Makes the search the chemicals found by both queries; by the one alone whose query the other lacks
+        /// </summary>
+        public void ConstructScheme(QueryNode left, QueryNode right)
+        {
+            if (right?.Query == null || left?.Query == null)
+            {
+                Scheme = right?.Query == null ? left : right;
+                return;
+            }
+
+            var and = new AndNode();
+            left.AddChildren(and);
+            right.AddChildren(and);
+            Scheme = and;
+        }
     }
 
     /// <summary>

@@ -57,8 +57,13 @@ namespace Toolbox.Client.Declarations
         bool UISelectChemicals(out IReadOnlyList<ChemicalRef> chemicals);
 
         /// <summary>
-        /// The lists of the document that are neither this list, above it nor below it
+        /// The chemical the list is about (its first chemical), null for an empty list
         /// </summary>
-        List<IChemicalList> AllListsNotInMyPath();
+        IChemical TargetChemical { get; }
+
+        /// <summary>
+        /// The number of chemicals of the list without a structure
+        /// </summary>
+        uint GetMissingStructureCount();
     }
 }

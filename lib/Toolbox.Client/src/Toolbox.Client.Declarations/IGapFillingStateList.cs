@@ -1,3 +1,6 @@
+using RENDALOR.Toolbox.CS.Declarations.GapFilling;
+using Toolbox.Client.Declarations.GapFilling;
+
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
@@ -5,5 +8,16 @@ namespace Toolbox.Client.Declarations
     /// </summary>
     public interface IGapFillingStateList : IChemicalList
     {
+        GapFillingStateInformation StateInformation { get; }
+
+        /// <summary>
+        /// The caption of the list with its gap filling state
+        /// </summary>
+        string GapStateCaption { get; }
+
+        /// <summary>
+        /// The gap filling session shown for the list, null when none
+        /// </summary>
+        IGapFillingSession ActiveGapFillingSession { get; }
     }
 }

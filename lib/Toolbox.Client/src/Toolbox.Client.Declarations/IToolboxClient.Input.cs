@@ -9,6 +9,7 @@ using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using Toolbox.Client.Declarations.DataStructures;
 using Toolbox.General;
 using Toolbox.General.EndpointTree;
+using Toolbox.General.Substance;
 using Toolbox.General.Substance.Id;
 using Toolbox.General.Substance.QA;
 
@@ -33,7 +34,7 @@ namespace Toolbox.Client.Declarations
     /// The input jobs: documents, searches and selections of chemicals, target endpoint, undo and redo.
     /// The <c>UI*</c> callbacks are set by the input module: the client calls them to ask the user.
     /// </summary>
-    public partial interface IToolboxClient
+    public partial interface IToolboxClient : RemoteClients.IExecuteSessionAction
     {
         #region Callbacks to the user interface
 
@@ -208,6 +209,18 @@ namespace Toolbox.Client.Declarations
         Task<IReadOnlyList<IdentifierProperty>> GetAddIdentifierGroupPropertiesAsync();
 
         #endregion
+
+        ClientOptions ClientOptions { get; }
+
+        /// <summary>
+        /// The ids of the chemicals of the list that may be exported
+        /// </summary>
+        Task<IReadOnlyList<Guid>> GetNonRestrictedChemicalsAsync(IDocument document, IChemicalList list);
+
+        /// <summary>
+        /// The identity of each chemical of the list, in its order
+        /// </summary>
+        Task<IReadOnlyList<SubstanceInfo>> GetSubstanceInfoAsync(IChemicalList list);
 
         /// <summary>
         /// Calls the session method and waits for its answer

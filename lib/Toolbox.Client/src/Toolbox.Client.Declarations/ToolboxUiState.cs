@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Toolbox.Client.Declarations.Interfaces;
 
 namespace Toolbox.Client.Declarations
@@ -14,6 +15,47 @@ namespace Toolbox.Client.Declarations
             ResultProducer = other.ResultProducer;
             Chemical = other.Chemical;
         }
+
+        /// <summary>
+        /// The state of a list: its document, the row and the chemical selected
+        /// </summary>
+        public ToolboxUiState(IChemicalList list, IResultProducer resultProducer, IReadOnlyList<IResultProducer> relevantProducers, IChemical chemical)
+        {
+            Document = list?.Document;
+            List = list;
+            ResultProducer = resultProducer;
+            RelevantProducers = relevantProducers ?? new List<IResultProducer>();
+            Chemical = chemical;
+        }
+
+        /// <summary>
+        /// A state written for saving: its format version and its values by name (see <see cref="SerializedToolboxUIStateV1"/>)
+        /// </summary>
+        public ToolboxUiState(int version, Dictionary<object, object> data)
+        {
+            Version = version;
+            Data = data;
+        }
+
+        /// <summary>
+        /// How a saved state is written
+        /// </summary>
+        public enum SerializationFormat
+        {
+            Xml,
+            Json
+        }
+
+        public int Version { get; }
+
+        public Dictionary<object, object> Data { get; }
+
+        public SerializationFormat Format { get; set; }
+
+        /// <summary>
+        /// The rows relevant to <see cref="ResultProducer"/>
+        /// </summary>
+        public IReadOnlyList<IResultProducer> RelevantProducers { get; } = new List<IResultProducer>();
 
         public IDocument Document { get; }
 

@@ -6,7 +6,9 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using RENDALOR.SearchTree;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Documents;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Grouping;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
@@ -20,6 +22,7 @@ using Toolbox.General.ChemicalList;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;
 using Toolbox.General.IUCLID.Id;
+using Toolbox.General.Substance;
 using Toolbox.General.Substance.Id;
 using Toolbox.General.Substance.QA;
 
@@ -139,7 +142,7 @@ namespace Toolbox.Client
         public async Task RenameChemicalListAsync(IChemicalList list, string caption)
         {
             await ExecuteSessionActionAsync<SessionRenameListParameters, SessionRenameListResult>(
-                "Rename list", list.Document, null, new SessionRenameListParameters(list.Document.Id, list.Id, caption));
+                "Rename list", list.Document, null, new SessionRenameListParameters(list is IDocument ? -1 : list.Id, list.Document.Id, caption));
         }
 
         public bool CanUnDo(IDocument document) => History(document).Index > 0;
@@ -418,6 +421,26 @@ namespace Toolbox.Client
         #endregion
 
         #region Chemicals
+
+        public ClientOptions ClientOptions { get; } = new ClientOptions();
+
+        public async Task<IReadOnlyList<Guid>> GetNonRestrictedChemicalsAsync(IDocument document, IChemicalList list)
+        {
+            var result = await _sessionApi.ExecuteSessionMethodAsync<GetNonRestrictedChemicalsParameters, GetNonRestrictedChemicalsResult>(
+                new GetNonRestrictedChemicalsParameters(document.Id, list.Id));
+            if (!result.Success)
+                throw new InvalidOperationException(result.ErrorMessage);
+            return result.Chemicals;
+        }
+
+        public async Task<IReadOnlyList<SubstanceInfo>> GetSubstanceInfoAsync(IChemicalList list)
+        {
+            var result = await _sessionApi.ExecuteSessionMethodAsync<GetSubstanceInfosParameters, GetSubstanceInfosResult>(
+                new GetSubstanceInfosParameters(list.Document.Id, list.Id));
+            if (!result.Success)
+                throw new InvalidOperationException(result.ErrorMessage);
+            return result.Substances;
+        }
 
         public IResultProducer IdentityProducer(ChemicalIdentityKind kind) => new ChemicalIdentityProducer(_sessionApi, kind);
 

@@ -2,6 +2,9 @@ namespace Toolbox.Infrastructure
 {
     public enum ToolboxControlFlow
     {
-        Default, Scripting
+        Default, Scripting,
+
+        // the name the modules use for Default
+        None = Default
     }
 }

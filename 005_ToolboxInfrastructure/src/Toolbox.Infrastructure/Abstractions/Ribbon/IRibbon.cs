@@ -13,7 +13,7 @@ namespace Toolbox.Infrastructure.Ribbon
         [Obsolete]
         IRibbonTab AddTab(string caption, RibbonTabType type, string artworkKey = "", int priority = int.MaxValue);
 
-        IRibbonTab AddTab(DynamicString caption, RibbonTabType type, string artworkKey = "", int priority = int.MaxValue);
+        IRibbonTab AddTab(DynamicString caption, RibbonTabType type, string ArtworkId = "", int Position = int.MaxValue);
 
         IRibbonTab SelectedTab { get; }
 

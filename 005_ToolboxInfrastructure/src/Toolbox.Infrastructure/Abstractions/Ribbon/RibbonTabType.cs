@@ -9,6 +9,10 @@ namespace Toolbox.Infrastructure.Ribbon
         GapFilling,
         Report,
         Developer,
-        None
+        None,
+
+        // The names the modules use for the tab types above
+        DocumentDomain = Input,
+        Right = Report
     }
 }

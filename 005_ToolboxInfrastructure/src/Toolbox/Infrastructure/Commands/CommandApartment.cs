@@ -36,6 +36,15 @@ namespace Toolbox.Infrastructure
         /// <summary>
         /// Query tool
         /// </summary>
-        QueryToolApartment =6
+        QueryToolApartment =6,
+
+        // The names the modules' ribbons use for the apartments above
+        None = DefaultApartment,
+        Any = DefaultApartment,
+        Exclusive = DocumentSingleAccessApartment,
+        SerialExclusiveGet = DocumentSingleAccessApartment,
+        ExclusiveConfirmed = ListSingleAccessApartment,
+        PresentationIndependent = ListMultiAccessApartment,
+        PresentationDependent = ListSingleAccessApartment
         }
 }

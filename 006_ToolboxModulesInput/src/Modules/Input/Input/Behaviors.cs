@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using RENDALOR.Tools;
+using RENDALOR.UI.WPF.Tools.Behaviors.Net5;
+using Microsoft.Xaml.Behaviors;
 
 namespace Toolbox.Modules.Input
 {

@@ -19,6 +19,7 @@ using Toolbox.Infrastructure.MenuContexts;
 using Toolbox.Infrastructure.Views;
 using Toolbox.Modules.Input.Declarations;
 using Toolbox.Modules.Input.Dialogs.SearchDialogs;
+using RENDALOR.UI.WPF.Tools.Dialogs;
 using ChemicalList = Toolbox.Client.Declarations.DataStructures.ChemicalList;
 
 namespace Toolbox.Modules.Input
@@ -65,7 +66,7 @@ namespace Toolbox.Modules.Input
         {
             var sessionClient = StructureMapContainer.Container.GetInstance<ISessionApi>();
             string title = string.Format("SMILES: {0}", smiles);
-            bool addToDoc = true;
+            bool ignoreStereo = true;
 
             if (StructureMapContainer.Container.GetInstance<IToolboxSmilesIntepreter>().IsStereoSmiles(smiles))
             {
@@ -77,7 +78,7 @@ namespace Toolbox.Modules.Input
                 };
                 if (DialogService.SelectOne(Properties.Lang.ResourceManager.Translate("SearchModeSelect"), "SingleSelection_Radio", choices, ref selectedOption))
                 {
-                    addToDoc = choices.IndexOf((string)selectedOption) == 0;
+                    ignoreStereo = choices.IndexOf((string)selectedOption) == 0;
                 }
                 else
                 {
@@ -86,7 +87,7 @@ namespace Toolbox.Modules.Input
             }
 
             bool calledFromSuiCopy = !calledFromSui;
-            var smilesParams = new SessionSmilesSearchParameters(smiles, addToDoc,
+            var smilesParams = new SessionSmilesSearchParameters(smiles, ignoreStereo,
                 DocumentTree.SelectedDocument.Id, title,
                 calledFromSuiCopy);
             var response = await sessionClient.ExecuteSessionMethodAsync<SessionSmilesSearchParameters, SessionSmilesSearchResult>(smilesParams);
@@ -113,7 +114,7 @@ namespace Toolbox.Modules.Input
                 dialogQuery = null;
             }
 
-            return new Tuple<IChemicalList, List<int>, bool>(chemicalList, selectedIndexes, addToDoc);
+            return new Tuple<IChemicalList, List<int>, bool>(chemicalList, selectedIndexes, ignoreStereo);
         }
 
         private async void DefineSubstance()
@@ -134,7 +135,7 @@ namespace Toolbox.Modules.Input
                 isOpeningDocument = true;
 
                 string fileName = null;
-                if (!DialogService.OpenFile(string.Empty, ".tb4", ref fileName, documentFileFilter, null))
+                if (!DialogService.OpenFile(string.Empty, ".tb4", out fileName, documentFileFilter, null))
                     return;
 
                 if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
@@ -167,7 +168,7 @@ namespace Toolbox.Modules.Input
             if (document == null || document.AppliedActions == DocumentAppliedActions.None)
                 return true;
 
-            string title = ((ITbDocument)document).Caption;
+            string title = document.Caption;
             if (title.Length > 17)
                 title = title.Substring(0, 17) + "...";
 
@@ -199,7 +200,7 @@ namespace Toolbox.Modules.Input
                     string saveFile = Properties.Lang.ResourceManager.Format("SaveDocument", title);
                     string filePath = null;
 
-                    if (!DialogService.SaveFile(string.Empty, ".tb4", ref filePath, documentFileFilter, saveFile))
+                    if (!DialogService.SaveFile(string.Empty, ".tb4", out filePath, documentFileFilter, saveFile))
                         return null;
 
                     var stream = await clientHost.Client.SaveDocumentAsync(document);

@@ -1,5 +1,6 @@
 using System.Windows.Controls;
 using Toolbox.General;
+using RENDALOR.UI.WPF.Tools.Dialogs;
 
 namespace Toolbox.Modules.Input.Dialogs.Document
 {

@@ -4,6 +4,7 @@ using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Services;
 using Toolbox.Infrastructure;
+using RENDALOR.UI.WPF.Controls.Common;
 
 namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
 {

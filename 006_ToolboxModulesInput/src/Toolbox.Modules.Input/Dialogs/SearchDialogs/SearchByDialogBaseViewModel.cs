@@ -27,6 +27,8 @@ using RENDALOR.Localization;
 using RENDALOR.Tools.IDNumbers;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
+using RENDALOR.UI.WPF.Controls.Common;
+using Toolbox.UI.WPF.Controls.ChemicalListView;
 
 namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
 {
@@ -610,8 +612,6 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
                 return;
             }
 
-            cancellationTokenSource = new CancellationTokenSource();
-
             BeginQuery(chemListView, searchButton, searchingSplashScreen, setIdle);
 
             try
@@ -725,7 +725,7 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
         /// </summary>
         public static void RememberRecentNameSearch(string enteredName, ObservableCollection<EditableString> suggestedSearchValues, IToolboxSettingsService settingsService)
         {
-            int limit = settingsService.GetValue<int>("General_Limits_Recent_CASNumbers_MaxCount");
+            int limit = settingsService.GetValue<int>("General_Limits_Recent_SearchedChemicalNames_MaxCount");
             RememberRecentSearch(enteredName, suggestedSearchValues, settingsService, limit, "General_Recent_SearchedChemicalNames");
         }
         #endregion Search
@@ -916,10 +916,10 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
             var newCh = new List<CheckableListViewItem>();
             foreach (var chemItem in firstList)
             {
-                if (!addedUniqueIds.Contains(((ITbChemical)chemItem.Chemical).Id))
+                if (!addedUniqueIds.Contains(((IChemical)chemItem.Chemical).Id))
                 {
                     newCh.Add(chemItem);
-                    addedUniqueIds.Add(((ITbChemical)chemItem.Chemical).Id);
+                    addedUniqueIds.Add(((IChemical)chemItem.Chemical).Id);
                 }
             }
 
@@ -1242,6 +1242,7 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
                     SearchDialogResult.SearchByNameOption = SearchOptions();
                     break;
                 case SearchByDialogType.SearchByCustomId:
+                case SearchByDialogType.SearchByIUCLIDId:
                     var idRecord = SelectedAdditionalId;
                     SearchDialogResult.SearchedName = idRecord != null ? $"{idRecord.Name}:{_enteredName}" : "";
                     break;

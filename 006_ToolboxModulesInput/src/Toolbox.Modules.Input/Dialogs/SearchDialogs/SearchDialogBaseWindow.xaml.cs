@@ -94,7 +94,7 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
 
         public string SearchCaption()
         {
-            if (_searchDialogModel.DialogType == SearchByDialogType.SearchByCas)
+            if (_searchDialogModel.DialogType == SearchByDialogType.SearchByCAS)
             {
                 return "CAS: " + _searchDialogModel.EnteredCas.ToString();
             }

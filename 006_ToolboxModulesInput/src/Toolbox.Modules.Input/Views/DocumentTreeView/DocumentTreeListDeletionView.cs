@@ -7,6 +7,7 @@ using Toolbox.Infrastructure;
 using System.Collections.Generic;
 using Toolbox.Infrastructure.Services;
 using RENDALOR.Localization;
+using Toolbox.Client.Declarations.Helpers;
 
 namespace Toolbox.Modules.Input.Views.DocumentTreeView
 {
@@ -61,7 +62,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
 
                             var list = Context.Document.ChildLists;
 
-                            return list.Count > 1 && !list.Any(HasRunningTask) && list.All(DeletableList);
+                            return list.Count() > 1 && !list.Any(HasRunningTask) && list.All(DeletableList);
                         })
                 });
 

@@ -4,6 +4,7 @@ using Toolbox.Client.Declarations;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Services;
 using System;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList;
 
 namespace Toolbox.Modules.Input.Views.DocumentTreeView
 {
@@ -53,8 +54,8 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
         /// </summary>
         private void OnCommandExecute()
         {
-            string renameTo = this.Context.ListCaption;
-            if (!this.DialogService.RequestInput(Properties.Lang.ResourceManager.Translate("Dialog.RenameDocument"), Properties.Lang.ResourceManager.Translate("Name"), renameTo, out renameTo))
+            string renameTo = this.Context.Caption;
+            if (!this.DialogService.RequestInput(Properties.Lang.ResourceManager.Translate("Dialog.RenameList"), Properties.Lang.ResourceManager.Translate("Name"), renameTo, out renameTo))
                 return;
 
             var parameters = new SessionRenameListParameters(
@@ -70,7 +71,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
         /// </summary>
         private bool CanCommandExecute()
         {
-            return !this.Context.IsBusy;
+            return !this.Context.IsTaskRunning;
         }
         #endregion // Overridden properties and methods
 

@@ -12,6 +12,8 @@ using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;
 using Toolbox.General.EndpointTree.Statistic;
 using Toolbox.Infrastructure.EndpointSelection;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.TargetEndpointDefinitions;
+using RENDALOR.Queries.Definitions.DataQuery.Services;
 
 namespace Toolbox.Modules.Input.Services
 {

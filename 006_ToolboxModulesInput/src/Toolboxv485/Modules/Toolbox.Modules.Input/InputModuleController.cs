@@ -9,6 +9,7 @@ using RENDALOR.Localization;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using RENDALOR.UI.WPF.Tools.Commands;
 using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.Helpers;
 using Toolbox.Client.Declarations.Services;
 using Toolbox.General.Substance.QA;
 using Toolbox.Infrastructure;
@@ -18,6 +19,9 @@ using Toolbox.Infrastructure.Services;
 using Toolbox.Infrastructure.Views;
 using Toolbox.Modules.Input.Properties;
 using Prism.Commands;
+using Toolbox.Infrastructure.DialoggifiedModules;
+using Toolbox.Infrastructure.Views.MF;
+using RENDALOR.SearchQueries.IUCLIDEndpoint;
 using RENDALOR.SearchQuery;
 
 namespace Toolbox.Modules.Input
@@ -92,7 +96,7 @@ namespace Toolbox.Modules.Input
                 qyiGSdmfLo4 = value;
                 if (qyiGSdmfLo4 != null)
                 {
-                    HjVGSb476ZJ = qyiGSdmfLo4.GetValue<List<string>>(manGSWbfclu) ?? new List<string>();
+                    HjVGSb476ZJ = qyiGSdmfLo4.GetValue<List<string>>(sManualServiceUrlsKey) ?? new List<string>();
                 }
             }
         }
@@ -118,7 +122,7 @@ namespace Toolbox.Modules.Input
         private void Undo()
         {
             var document = DocumentTree.SelectedDocument;
-            if (document is not null && !document.IsBusy && !WorkflowService.Value.IsWorkflowRunning)
+            if (document is not null && !document.IsTaskRunning && !WorkflowService.Value.IsWorkflowRunning)
             {
                 UMyGSVV2tb4.Client.UnDoAsync(document);
             }
@@ -127,7 +131,7 @@ namespace Toolbox.Modules.Input
         private void Redo()
         {
             var document = DocumentTree.SelectedDocument;
-            if (document is not null && !document.IsBusy && !WorkflowService.Value.IsWorkflowRunning)
+            if (document is not null && !document.IsTaskRunning && !WorkflowService.Value.IsWorkflowRunning)
             {
                 UMyGSVV2tb4.Client.ReDoAsync(document);
             }
@@ -176,10 +180,7 @@ namespace Toolbox.Modules.Input
                 return true;
             }
 
-            await Task.Run(() =>
-            {
-                _documentSaveService.SaveDocumentAsync(document, false);
-            });
+            await _documentSaveService.SaveDocumentAsync(document, false);
             return true;
         }
         private async Task SaveNewDocument(Action postAction = null)
@@ -192,7 +193,7 @@ namespace Toolbox.Modules.Input
                 return;
             }
 
-            await _documentSaveService.SaveDocumentOverNewFileAsync(DocumentTree.SelectedDocument.DocumentId, selectedFile, true, true, true, postAction);
+            await _documentSaveService.SaveDocumentOverNewFileAsync(DocumentTree.SelectedDocument.Id, selectedFile, true, true, true, postAction);
             return;
         }
 
@@ -328,7 +329,7 @@ namespace Toolbox.Modules.Input
             {
                 var selectedDocument = DocumentTree.SelectedDocument;
                 // no path, so dialog is asking for a database
-                if (!GetSelectedSource(out var abstractPath, out var remoteAddr, SubstanceSourceType.Database))
+                if (!SelectSourceFromList(out var abstractPath, out var remoteAddr, SubstanceSourceType.Database))
                 {
                     return;
                 }
@@ -364,7 +365,7 @@ namespace Toolbox.Modules.Input
             {
                 var selectedDocument = DocumentTree.SelectedDocument;
                 // no path, so dialog is asking for a database
-                if (!GetSelectedSource(out var abstractPath, out var remoteAddr, SubstanceSourceType.MetaboliteDatabase))
+                if (!SelectSourceFromList(out var abstractPath, out var remoteAddr, SubstanceSourceType.MetaboliteDatabase))
                 {
                     return;
                 }
@@ -413,15 +414,15 @@ namespace Toolbox.Modules.Input
             {
                 case SubstanceSourceType.Inventory:
                     title = Lang.ResourceManager.Translate("OpenInventoryDialog.Title");
-                    infos = UMyGSVV2tb4.Client.Inventories;
+                    infos = UMyGSVV2tb4.Client.Inventories.ToList();
                     break;
                 case SubstanceSourceType.Database:
                     title = Lang.ResourceManager.Translate("OpenDatabaseDialog.Title");
-                    infos = UMyGSVV2tb4.Client.Databases;
+                    infos = UMyGSVV2tb4.Client.Databases.ToList();
                     break;
                 case SubstanceSourceType.MetaboliteDatabase:
                     title = Lang.ResourceManager.Translate("OpenMetaboliteDatabaseDialog.Title");
-                    infos = UMyGSVV2tb4.Client.MetaboliteDatabases;
+                    infos = UMyGSVV2tb4.Client.MetaboliteDatabases.ToList();
                     break;
                 default:
                     throw new NotImplementedException();
@@ -476,6 +477,12 @@ namespace Toolbox.Modules.Input
             UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.MetaboliteDatabase);
         }
 
+        private void SelectFromInventory()
+        {
+            var selectedDocument = DocumentTree.SelectedDocument;
+            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.Inventory);
+        }
+
         #endregion
 
         private void InterruptCurrentTask()
@@ -518,7 +525,7 @@ namespace Toolbox.Modules.Input
         {
             if (arg is not SelectTargetEndpointArgs paramms)
             {
-                System.Diagnostics.Trace.Fail(@"Expect I get SelectTargetEndpointArgs.");
+                await ConfigureChemicalList(CompositionContainer, arg);
                 return;
             }
             _dialogWorkshop.SelectTargetEndpointWindowAndContinue(
@@ -536,8 +543,7 @@ namespace Toolbox.Modules.Input
         {
             if (arg is not SelectTargetEndpointArgs paramms)
             {
-                System.Diagnostics.Trace.Fail(@"Expect I get SelectTargetEndpointArgs.");
-                return false;
+                return await ConfigureChemicalList(compositionContainer, arg);
             }
                 var  dialogWorkshop = DialogWorkshop.Instance;
                 _ = compositionContainer.SatisfyImportsOnce(dialogWorkshop);
@@ -547,7 +553,7 @@ namespace Toolbox.Modules.Input
                                                                         paramms.ResolveEndpointLabelForSubstanceList,
                                                                                         ResolveEndpointLabelForSubstance_Section,
                                                                                         ResolveEndpointLabelForSubstance_Title,
-                                                                        paramms.SubSelectionColumUserCreated, true, paramms.Status, true, predicate: list => paramms.Status.isSuccess = false );
+                                                                        paramms.SubSelectionColumUserCreated, true, paramms.Status, true, predicate: list => paramms.Status.isSuccess == false );
            
         }
 

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.DataStructures;
 using Toolbox.Docking.Client.Services;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;
@@ -27,7 +28,7 @@ namespace Toolbox.Modules.Input
     {
         private async void EditLastChemical(object arg)
         {
-            await Open(new OpenFileParams() { LoadOnlySelectedChems = true }).ConfigureAwait(true);
+            await OpenFileAsync(new OpenFileParams() { LoadOnlySelectedChems = true }).ConfigureAwait(true);
         }
 
         /// <summary>
@@ -47,7 +48,7 @@ namespace Toolbox.Modules.Input
             try
             {
                 ChemicalListFileName = examples;
-                await this.Open(new OpenFileParams()).ConfigureAwait(true);
+                await this.OpenFileAsync(new OpenFileParams()).ConfigureAwait(true);
             }
             finally
             {
@@ -74,7 +75,7 @@ namespace Toolbox.Modules.Input
                 return null;
             }
 
-            var realIdentifiers = chemicals.Select(chemicalRef => chemicalRef.Position).ToList();
+            var realIdentifiers = chemicals.Select(chemicalRef => selectedChemicalList.ToList().IndexOf(chemicalRef)).ToList();
 
             return new UISearchResult(name, selectedChemicalList, realIdentifiers);
 
@@ -91,7 +92,7 @@ namespace Toolbox.Modules.Input
 
             string name = "";
 
-            IToolboxService openService = null;
+            IEnumerable<DatabaseToolboxObjectInfo> openService = null;
 
             switch (sourceType)
             {
@@ -161,7 +162,7 @@ namespace Toolbox.Modules.Input
                             {
                                 DocumentFileName = path;
 
-                                await this.Open(new OpenFileParams()).ConfigureAwait(true);
+                                await this.OpenFileAsync(new OpenFileParams()).ConfigureAwait(true);
 
                             }
                             finally
@@ -219,12 +220,12 @@ namespace Toolbox.Modules.Input
 
             IChemicalList selectedList = ct.SelectedChemicalList;
 
-            if (selectedList == null || selectedList.IsBusy) return false;
+            if (selectedList == null || selectedList.IsTaskRunning) return false;
 
             ITreeNodeEndpoint producerEndpoint = arg as ITreeNodeEndpoint;
             if (producerEndpoint == null)
             {
-                producerEndpoint = selectedList.TargetEndpoint.Producer;
+                producerEndpoint = selectedList.TargetEndpoint.Producer as ITreeNodeEndpoint;
             }
 
             var window = compositionContainer.GetExportedValue<IFactoryEndpointSelection>().CreateLatest();
@@ -246,7 +247,7 @@ namespace Toolbox.Modules.Input
 
             if ((window as IEndpointSelectionDialogWithSupportingEndpoint) != null)
             {
-                (window as IEndpointSelectionDialogWithSupportingEndpoint).SupportingEndpoints = selectedList.TargetEndpoint.RelevantProducers.Select(producer => new DesignationOrdered(producer)).ToList();
+                (window as IEndpointSelectionDialogWithSupportingEndpoint).SupportingEndpoints = selectedList.TargetEndpoint.RelevantProducers.Select(producer => new DesignationOrdered(producer.RigidPath, producer.Description, producer.FlexPathNames)).ToList();
             }
 
             bool res = dialogService.ShowDialog(window as Window);

@@ -5,5 +5,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling
     /// </summary>
     public class GapFillingStateInformation
     {
+        /// <summary>
+        /// True when a prediction of the gap filling was accepted
+        /// </summary>
+        public bool HasAcceptedPrediction { get; set; }
     }
 }

@@ -69,11 +69,9 @@ namespace Toolbox.Client.Declarations.DataStructures
             return true;
         }
 
-        public List<IChemicalList> AllListsNotInMyPath()
-        {
-            var all = Document is Document document ? document.AllLists : Enumerable.Empty<IChemicalList>();
-            return all.Where(l => l != this && !(l is IDocument) && !IsChildOf(l) && !l.IsChildOf(this)).ToList();
-        }
+        public IChemical TargetChemical => _chemicals.FirstOrDefault();
+
+        public uint GetMissingStructureCount() => (uint)_chemicals.Count(c => string.IsNullOrEmpty(Smiles(c)));
 
         private IResultProducer IdentityProducer(ChemicalIdentityKind kind) =>
             Document?.OwnerClient is IChemicalIdentitySource source ? source.IdentityProducer(kind) : null;

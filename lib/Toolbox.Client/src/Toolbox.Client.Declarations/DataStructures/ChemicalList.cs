@@ -60,7 +60,7 @@ namespace Toolbox.Client.Declarations.DataStructures
 
         public bool IsTaskRunning { get; internal set; }
 
-        public ITargetEndpoint TargetEndpoint { get; internal set; }
+        public ITargetEndpoint TargetEndpoint { get; internal set; } = new Client.TargetEndpoint(null, new List<Toolbox.General.EndpointTree.Endpoint.ITreeNodeEndpoint>());
 
         public int Count => _chemicals.Count;
 

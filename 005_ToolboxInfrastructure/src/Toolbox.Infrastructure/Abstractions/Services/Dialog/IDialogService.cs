@@ -1,6 +1,8 @@
 using Toolbox.Infrastructure.Generic;
 using Toolbox.Docking.Client.Services;
+using System;
 using System.Collections.Generic;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using System.Threading.Tasks;
 using System.Windows;
 
@@ -31,5 +33,32 @@ namespace Toolbox.Infrastructure.Services
         bool OpenFile(string defaultFileName, string defaultExtension, out string fileName, string filters=null, string dialogTitle = null);
 
         string LastOpenFileDir { get; set; }
+
+        MessageBoxResult ShowMessageBox(string message, string caption, MessageBoxButton buttons, MessageBoxImage image = MessageBoxImage.None);
+
+        /// <summary>
+        /// Runs <paramref name="function"/> on the main (user interface) thread
+        /// </summary>
+        Task<T> ShowInMainThreadAsync<T>(Func<T> function);
+
+        /// <summary>
+        /// Asks for a file to save to; null when cancelled
+        /// </summary>
+        string ShowSaveFileDialog(string filter, string initialDirectory);
+
+        /// <summary>
+        /// Asks for a directory; null when cancelled
+        /// </summary>
+        string ShowFolderBrowserDialog();
+
+        /// <summary>
+        /// Redraws the views of the main window
+        /// </summary>
+        void RefreshAll();
+
+        /// <summary>
+        /// Lets the user choose a toolbox object (a database, an inventory, ...) of <paramref name="objects"/>, and its options; false when cancelled
+        /// </summary>
+        bool SelectToolboxObject(IEnumerable<ToolboxObjectInfo> objects, bool multiSelection, out ToolboxObjectId selected, out object selectionOptions);
     }
 }

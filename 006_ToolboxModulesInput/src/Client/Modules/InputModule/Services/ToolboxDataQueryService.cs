@@ -8,6 +8,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using Toolbox.Client.Declarations.Remote;
 using Toolbox.Infrastructure.Services;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.DataQuery;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.DatabaseReliability;
+using RENDALOR.Queries.Definitions.DataQuery.Services;
 
 namespace Toolbox.Modules.Input
 {

@@ -10,6 +10,7 @@ using _prop = Toolbox.Modules.Input.Properties;
 
 using c = System.Windows.Media.Color;
 using m = System.Windows.Media.Colors;
+using RENDALOR.UI.WPF.Tools.Dialogs;
 
 namespace Toolbox.Modules.Input.Dialogs.ColorLeged
 {

@@ -83,7 +83,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
             if (ControlFlowService.CurrentControlFlow != ToolboxControlFlow.None) return false;
 
             //if, the analyzed list is busy, disable close function
-            return (!Context.IsBusy);
+            return (!Context.IsTaskRunning);
         }
 
         private async Task CloseItem()
@@ -103,7 +103,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
             var _oc = ClientService.Client.Documents;
             if(_oc.Count > 1)
             {
-                return (!_oc.Any(x=>x.IsBusy));
+                return (!_oc.Any(x=>x.IsTaskRunning));
             }
             return false;
         }
@@ -126,7 +126,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
             var _oc = ClientService.Client.Documents;
             if (_oc.Count > 1)
             {
-                return (!_oc.Any(x => ((x != Context) && x.IsBusy)));
+                return (!_oc.Any(x => ((x != Context) && x.IsTaskRunning)));
             }
             return false;
         }
@@ -197,7 +197,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
         {
             if (ControlFlowService.CurrentControlFlow != ToolboxControlFlow.None) return false;
 
-            return !Context.IsBusy;
+            return !Context.IsTaskRunning;
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView.Models
             if (!string.IsNullOrEmpty(e.PropertyName))
             {
                 // Make sure that the view updates the caption when it should
-                if (e.PropertyName.Equals(nameof(Caption)) || e.PropertyName.Equals(nameof(GapFillingStateList.GapStateCaption)))
+                if (e.PropertyName.Equals(nameof(Caption)) || e.PropertyName.Equals(nameof(IGapFillingStateList.GapStateCaption)))
                 {
                     UpdateCaption();
                 }
@@ -59,10 +59,10 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView.Models
         private void UpdateCaption()
         {
             // in case we are losing the gap state, the caption changes
-            if (this.List is GapFillingStateList gapList)
+            if (this.List is IGapFillingStateList gapList)
                 this.Caption = gapList.GapStateCaption;
             else
-                this.Caption = this.List.ListCaption;
+                this.Caption = this.List.Caption;
         }
 
         /// <summary>
@@ -195,7 +195,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView.Models
                 map(model);
             }
 
-            this.Caption = list.ListCaption;
+            this.Caption = list.Caption;
 
             list.PropertyChanged += this.ListPropertyChangedHandler;
         }

@@ -103,7 +103,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView.Models
         private void UpdateListModel(ChemicalListModel listModel, bool isGapFillingStateAccepted)
         {
             List<string> nodeInfo = new List<string>();
-            string caption = listModel.List.ListCaption;
+            string caption = listModel.List.Caption;
 
             if (listModel.List.Statistics != null)
             {
@@ -300,7 +300,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView.Models
             this.OnListInformationChanged(stateInfo);
         }
 
-        private bool IsDocument(IChemicalListBase chemicalList)
+        private bool IsDocument(IChemicalList chemicalList)
         {
             return chemicalList is IDocument;
         }

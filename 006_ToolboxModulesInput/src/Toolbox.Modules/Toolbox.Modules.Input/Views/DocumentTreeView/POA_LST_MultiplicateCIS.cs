@@ -20,6 +20,8 @@ using System.Linq;
 using System.Windows;
 using Toolbox.General;
 using RENDALOR.Localization;
+using Toolbox.Client.Declarations.Services.Policies;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList;
 
 namespace Toolbox.Modules.Input.Views.DocumentTreeView
 {
@@ -71,7 +73,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
                         ItemsSource = PolicyService.ApplyObjectScopePolicies(
                                 ClientService.Client.Metabolisms.
                                     Where(m => m.Caption != Lang.ResourceManager.Translate("DoNotAccountMetabolism")),
-                                ToolboxObjectScope.Metabolism).
+                                ToolboxObjectScope.Simulator).
                             Where(m => !m.Caption.Equals("Tautomerism", StringComparison.InvariantCultureIgnoreCase)).
                             OrderBy(m => m.Caption).
                             Select(CreateMetabolismMenuItem).

@@ -4,6 +4,7 @@ using Toolbox.Client.Declarations.Remote;
 using Toolbox.Modules.Input.Properties;
 using System.Collections.Generic;
 using Toolbox.Infrastructure;
+using Toolbox.Infrastructure.Declarations;
 using Toolbox.Infrastructure.Views;
 using System;
 using System.Windows;
@@ -13,6 +14,11 @@ using System.Windows.Threading;
 using Toolbox.Docking.Client.Services;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.DataStructures;
+using Toolbox.Client.Declarations.RemoteClients;
+using static Toolbox.Client.Declarations.DataStructures.DefineSubstanceMode;
+using RENDALOR.UI.WPF.Controls.Dialogs.StructureInput;
+using RENDALOR.UI.WPF.Controls.MixtureEditor;
+using RENDALOR.UI.WPF.Controls.MixtureEditor.Models;
 using Toolbox.General.Substance.QA;
 using System.IO;
 using System.Drawing;
@@ -88,10 +94,9 @@ namespace Toolbox.Modules.Input
             }
             else
             {
-                Application.Current.Dispatcher.Invoke(() =>
-                {
-                    this.SelectChemicalList(resultChemicalList, from t in result.ChemicalStatuses select t, true, out selectedIndexes, out dialogOpened, "Search by SMARTs");
-                });
+                var selection = await SelectChemicalListAsync(resultChemicalList, result.ChemicalStatuses, true, "Search by SMARTs");
+                dialogOpened = selection != null;
+                selectedIndexes = selection?.SelectedIndexes;
                 if (!dialogOpened)
                 {
                     return null;
@@ -140,7 +145,7 @@ namespace Toolbox.Modules.Input
             }
             if (mode == Edit_In_Place)
             {
-                await Task.Run(() => ReverseGenerator.GetMixtureFromSubstance(currentSubstance));
+                mixture = await Task.Run(() => GetMixtureFromChemical(currentSubstance));
             }
 
             InputSubstance inputSubs;
@@ -188,16 +193,9 @@ namespace Toolbox.Modules.Input
             }
             else
             {
-                bool selected = false;
-                SelectChemTaskResult selectResult = null;
-                Application.Current.Dispatcher.Invoke(() =>
-                {
-                    selected = SelectChemicals(DefineSubstanceChemListActivity, list, 
-                        out selectResult, "", null,
-                        false, null, false);
-                });
+                var selectResult = await SelectChemicalListAsync(list, null, false, "");
 
-                if (!selected || selectResult == null)
+                if (selectResult == null)
                 {
                     return null;
                 }

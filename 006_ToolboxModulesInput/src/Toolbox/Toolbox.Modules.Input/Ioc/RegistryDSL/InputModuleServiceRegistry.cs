@@ -1,6 +1,7 @@
 using Toolbox.Client.Declarations;
 using Toolbox.Infrastructure.EndpointSelection;
 using Toolbox.Modules.Input.Services;
+using RENDALOR.Queries.Definitions.DataQuery.Services;
 
 namespace Toolbox.Modules.Input.RegistryDSL
 {

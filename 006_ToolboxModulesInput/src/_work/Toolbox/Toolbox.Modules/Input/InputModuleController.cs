@@ -20,6 +20,8 @@ using Toolbox.General.Substance;
 using Toolbox.Infrastructure.Declarations;
 using Toolbox.Infrastructure.TTSC;
 using Toolbox.Modules.Input.Dialogs.SearchDialogs;
+using Toolbox.UI.WPF.Dialogs.QueryTool;
+using Toolbox.Infrastructure.Services;
 
 namespace Toolbox.Modules.Input
 {
@@ -30,6 +32,26 @@ namespace Toolbox.Modules.Input
 	public partial class InputModuleController: ICurrentUIStateService, IInputModuleController, IMenuItemsProvider<DM_DepictionCellContext>
 	{
 		#region Public Commands
+
+		/// <summary>
+		/// Opens the query tool for the list of the arguments (the selected document when none) and runs the search defined.
+		/// </summary>
+		private async Task HandleQueryToolImpl(InvokeQueryToolArgs arg)
+		{
+			m_InvokeQueryToolArgs = arg;
+			m_QueryToolMode = arg.Mode;
+			InitialChemicalList = arg.List;
+			SelectedDocument = arg.List?.Document ?? DocumentTree.SelectedDocument;
+			m_SuggestedListName = Properties.Lang.ResourceManager.Translate("QueryTool");
+			SelectQueryByQueryDialog(m_SuggestedListName);
+			if (m_IsQueryToolDialogOk)
+				await RunQueryToolTask();
+		}
+
+		/// <summary>
+		/// Runs the action away from the user interface thread.
+		/// </summary>
+		private Task RunActionAsync(Action action) => action == null ? Task.CompletedTask : Task.Run(action);
 
 		/// <summary>
 		/// Selects the target endpoint for the given argument.
@@ -68,7 +90,7 @@ namespace Toolbox.Modules.Input
 			bool l_selected = false;
 
 			Toolbox.Modules.Input.Dialogs.SearchDialogs.SelectChemicalsDialog selectChemcialsDialog = new Dialogs.SearchDialogs.SelectChemicalsDialog(this.Session, this.DocumentTree, this.SettingsService) { Title = title };
-			selectChemcialsDialog.SearchDialogControl.LoadChemicalList(l_filterCopy);
+			selectChemcialsDialog.SearchDialogControl.LoadChemicalList(l_filterCopy, null, false);
 			if(this.DialogService.ShowDialog(selectChemcialsDialog, WindowStartupLocation.CenterOwner) == true)
 			{
 				SearchResult l_searchResult = selectChemcialsDialog.SearchResult;

@@ -49,7 +49,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
             // sometimes argument is of IChemicalList derivative but not the current view's tree's item model;
             // i.e. asru IUCLID search where tree item is customized with addition information 
             // the following line resolves this issue.
-            if (obj is IChemicalListBase list)
+            if (obj is IChemicalList list)
                 obj = this.documentSynchronizer.GetListModelFromId(list.Id);
 
             Application.Current.Dispatcher.Invoke(() =>
@@ -178,7 +178,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
         #region Methods
 
         /// <inheritdoc cref="DocumentTreeSynchronizer.SynchronizeListAppearance(IChemicalList)"/>
-        internal void SynchronizeListAppearance(IChemicalList list) => this.documentSynchronizer.SynchronizeListAppearance(list);
+        internal void SynchronizeListAppearance(IChemicalList list) => this.documentSynchronizer.UpdateListState(list);
 
         #endregion
 

@@ -20,24 +20,6 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Document
     }
 
     /// <summary>
-    /// Gives a list (or the document) another caption.
-    /// </summary>
-    public class SessionRenameListParameters : SessionListParameters
-    {
-        public SessionRenameListParameters(int documentId, int listId, string caption)
-            : base(documentId, listId)
-        {
-            Caption = caption;
-        }
-
-        public string Caption { get; }
-    }
-
-    public class SessionRenameListResult : SessionBasicResult
-    {
-    }
-
-    /// <summary>
     /// Adds chemicals to a list of the document.
     /// </summary>
     public class SessionAddToListParameters : SessionListParameters

@@ -1,0 +1,28 @@
+using Toolbox.General.ExtraAction;
+
+namespace Toolbox.Client.Declarations.ExtraActions
+{
+    /// <summary>
+    /// Runs the extra actions that toolbox objects offer
+    /// </summary>
+    public interface IExtraActionsService
+    {
+        void ExecuteExtraAction(ExtraActionInfo action, ExtraActionsClientArgs args);
+    }
+
+    /// <summary>
+    /// What an extra action is run on: the state of the user interface and the row
+    /// </summary>
+    public class ExtraActionsClientArgs
+    {
+        public ExtraActionsClientArgs(ToolboxUiState state, IResultProducer producer)
+        {
+            State = state;
+            Producer = producer;
+        }
+
+        public ToolboxUiState State { get; }
+
+        public IResultProducer Producer { get; }
+    }
+}
