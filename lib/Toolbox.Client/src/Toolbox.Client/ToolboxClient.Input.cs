@@ -97,6 +97,7 @@ namespace Toolbox.Client
             var state = await GetStateAsync(document);
             var file = new DocumentFile
             {
+                Id = document.Id,
                 Caption = document.Caption,
                 StereoMode = document.StereoMode,
                 Chemicals = state.Document.Chemicals.Select(c => c.Id).ToList(),
@@ -120,7 +121,7 @@ namespace Toolbox.Client
                 throw new InvalidDataException($"{name} is not a Toolbox document.");
 
             var document = await CreateNewDocumentAsync(file.Caption ?? name, file.StereoMode);
-            var root = new SessionListInfo { Id = -1, ParentId = -1, Caption = document.Caption, ListType = document.ListType, Chemicals = Refs(file.Chemicals) };
+            var root = new SessionListInfo { Id = file.Id, ParentId = -1, Caption = document.Caption, ListType = document.ListType, Chemicals = Refs(file.Chemicals) };
             var lists = file.Lists.Select(l => new SessionListInfo { Id = l.Id, ParentId = l.ParentId, Caption = l.Caption, ListType = l.ListType, Chemicals = Refs(l.Chemicals) }).ToList();
             var result = await _sessionApi.ExecuteSessionMethodAsync<SessionRestoreDocumentParameters, SessionRestoreDocumentResult>(
                 new SessionRestoreDocumentParameters(document.Id, root, lists) { KeepIds = false });
@@ -246,8 +247,9 @@ namespace Toolbox.Client
         public async Task<IChemicalList> SearchByCustomIdAsync(IDocument document, IdRecord id)
         {
             var any = id is AdditionalUCLIDId iuclidId && iuclidId.Any;
+            var value = id switch { StringId text => text.Value, IntegerId number => number.Value.ToString(), _ => id.ToString() };
             var result = await ExecuteSessionActionAsync<SessionCustomIdSearchParameters, SessionSearchResult>(
-                "Search by identifier", document, null, new SessionCustomIdSearchParameters(document.Id, id.Name, id.ToString(), any), true);
+                "Search by identifier", document, null, new SessionCustomIdSearchParameters(document.Id, id.Name, value, any), true);
             return SearchResultList(document, result);
         }
 
@@ -502,6 +504,9 @@ namespace Toolbox.Client
         private class DocumentFile
         {
             public int Version { get; set; } = 1;
+
+            /// <summary>The id the document had, the parent id of its top lists</summary>
+            public int Id { get; set; }
 
             public string Caption { get; set; }
 
