@@ -63,6 +63,7 @@ namespace Toolbox.Modules.Input
         public override void InitializeOverride()
         {
             this.ToolboxSplashScreenService.Notify(Lang.ResourceManager.Translate("Message.InputModule"));
+            RENDALOR.StructureMap2.StructureMapContainer.Container.Configure(new RegistryDSL.InputModuleServiceRegistry());
 
             // --- Register shortcuts ---
                         this.KeyboardShortcutsService.RegisterShortcut(this.Controller.QuerySearchCommand, Key.F3, ModifierKeys.Control);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows.Controls;
+using RENDALOR.StructureMap2;
 using RENDALOR.UI.WPF.Tools.Dialogs;
 using RENDALOR.UoM.Interfaces;
 using Toolbox.General.EndpointTree;
@@ -17,12 +18,13 @@ namespace Toolbox.Modules.Input.EndpointSelection
     [Export(typeof(IFactoryEndpointSelection))]
     public class EndpointSelectionFactory : IFactoryEndpointSelection
     {
-        [Import]
-        public ISelectEndpointDataProvider DataProvider { get; set; }
-
         public IEndpointSelectionDialog Create(Version version) => CreateLatest();
 
-        public IEndpointSelectionDialog CreateLatest() => new EndpointSelectionDialog(DataProvider);
+        /// <summary>
+        /// A dialog fed by the data provider the input module registers (InputModuleServiceRegistry)
+        /// </summary>
+        public IEndpointSelectionDialog CreateLatest() =>
+            new EndpointSelectionDialog(StructureMapContainer.Container.GetInstance<ISelectEndpointDataProvider>());
     }
 
     /// <summary>
