@@ -6,7 +6,8 @@ namespace Toolbox.Infrastructure.Services
     public interface IToolboxSettingsService
     {
         /// <summary>
-        /// The value kept under <paramref name="key"/>; the default of <typeparamref name="T"/> when none is kept
+        /// The value kept under <paramref name="key"/>; when none is kept, a new <typeparamref name="T"/> for a type with a
+        /// parameterless constructor (an empty list of recent searches), else the default of <typeparamref name="T"/>
         /// </summary>
         T GetValue<T>(string key);
 

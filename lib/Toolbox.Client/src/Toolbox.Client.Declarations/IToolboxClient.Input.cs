@@ -223,6 +223,11 @@ namespace Toolbox.Client.Declarations
         Task<IReadOnlyList<SubstanceInfo>> GetSubstanceInfoAsync(IChemicalList list);
 
         /// <summary>
+        /// Cancels the task running now, if it may be cancelled (the Stop button)
+        /// </summary>
+        void InterruptCurrentTask();
+
+        /// <summary>
         /// Calls the session method and waits for its answer
         /// </summary>
         TResult ExecuteSessionAction<TParameters, TResult>(TParameters parameters);
