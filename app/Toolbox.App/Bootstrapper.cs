@@ -32,7 +32,9 @@ namespace Toolbox.App
         /// </summary>
         private static readonly Assembly[] ModuleAssemblies =
         {
+            typeof(Toolbox.Modules.Input.InputModule).Assembly,
             typeof(Toolbox.Modules.Menus.ExtraActionDecorators.MP_EAD_ShowMetabolicMap).Assembly,
+            typeof(Toolbox.Modules.Report.ReportModule).Assembly,
         };
 
         private readonly Application application;

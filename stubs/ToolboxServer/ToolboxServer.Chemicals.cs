@@ -66,8 +66,9 @@ namespace ToolboxServer
             {
                 Profilers = Store.Profilers.Select(Profiler).ToList(),
                 Metabolisms = Store.Metabolisms.Select(ObjectInfo<MetabolismToolboxObjectInfo>).ToList(),
-                Databases = new[] { Source(Store.Database, SubstanceSourceType.Database) },
+                Databases = new[] { Source(Store.Database, SubstanceSourceType.Database, Store.IuclidServer) },
                 Inventories = new[] { Source(Store.Inventory, SubstanceSourceType.Inventory) },
+                MetaboliteDatabases = new[] { Source(Store.MetaboliteDatabase, SubstanceSourceType.MetaboliteDatabase) },
                 Calculators = Store.Calculators.Select(Calculator).ToList(),
                 Qsars = Store.Qsars.Select(Qsar).ToList(),
                 Domains = Store.Qsars.Select(q => ObjectInfo<global::Toolbox.Shared.ToolboxObjectsMetadata.DomainToolboxObjectInfo>(DomainOf(q))).ToList(),

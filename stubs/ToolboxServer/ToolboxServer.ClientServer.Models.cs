@@ -27,6 +27,7 @@ using Toolbox.General.EndpointTree;
 using Toolbox.General.Helper;
 using Toolbox.General.Metabolism;
 using Toolbox.General.Metadata;
+using Toolbox.General.Objects;
 using Toolbox.General.Reporting.Content;
 using Toolbox.General.Substance.QA;
 using Toolbox.Shared.Session.SessionAPIParameters.Domain;
@@ -71,10 +72,15 @@ namespace ToolboxServer
             return profiler;
         }
 
-        private DatabaseToolboxObjectInfo Source(string caption, SubstanceSourceType type)
+        /// <summary>
+        /// A source of chemicals; a database read from an IUCLID server names it in its about text
+        /// </summary>
+        private DatabaseToolboxObjectInfo Source(string caption, SubstanceSourceType type, string iuclidServer = null)
         {
             var source = ObjectInfo<DatabaseToolboxObjectInfo>(caption);
             source.SourceType = type;
+            if (iuclidServer != null)
+                source.ObjectAbout = new ToolboxObjectAbout(caption, "", "", "", "", caption, "", new[] { new AboutTextPair("Source IUCLID Server", iuclidServer) });
             return source;
         }
 

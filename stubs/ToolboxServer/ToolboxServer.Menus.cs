@@ -101,6 +101,11 @@ namespace ToolboxServer
                 return Failed(new SessionSetTargetEndpointResult(), $"The endpoint tree has no row {string.Join("#", parameters.Endpoint.TargetEndpoint.RigidPath)}.");
 
             list.TargetEndpoint = parameters.Endpoint;
+            if (parameters.ApplyToChildren)
+            {
+                foreach (var child in _documents[parameters.DocumentId].Lists.Where(l => IsBelow(l, list.Id, parameters.DocumentId)))
+                    child.TargetEndpoint = parameters.Endpoint;
+            }
             return new SessionSetTargetEndpointResult();
         }
 
@@ -227,6 +232,19 @@ namespace ToolboxServer
             if (values[0].Value.Type == Newtonsoft.Json.Linq.JTokenType.String)
                 return (string)values[0].Value;
             return values.Average(v => (double)v.Value);
+        }
+
+        /// <summary>
+        /// True when <paramref name="list"/> stands below the list <paramref name="ancestorId"/> of the document
+        /// </summary>
+        private bool IsBelow(SessionListInfo list, int ancestorId, int documentId)
+        {
+            for (var parent = list.ParentId; parent >= 0; parent = FindList(documentId, parent)?.ParentId ?? -1)
+            {
+                if (parent == ancestorId)
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using Toolbox.Infrastructure.Generic;
 using Toolbox.Infrastructure.Services;
 
@@ -185,6 +186,47 @@ namespace Toolbox.App.Services
         private static TextBlock Text(string text, TextAlignment alignment)
         {
             return new TextBlock { Text = text, TextAlignment = alignment, TextWrapping = TextWrapping.Wrap, MaxWidth = 600, Margin = new Thickness(0, 0, 0, 6) };
+        }
+
+        public MessageBoxResult ShowMessageBox(string message, string caption, MessageBoxButton buttons, MessageBoxImage image = MessageBoxImage.None)
+        {
+            return OnUiThread(() => MessageBox.Show(Application.Current.MainWindow, message, caption ?? DefaultCaption, buttons, image));
+        }
+
+        public Task<T> ShowInMainThreadAsync<T>(Func<T> function) => Application.Current.Dispatcher.InvokeAsync(function).Task;
+
+        public string ShowSaveFileDialog(string filter, string initialDirectory)
+        {
+            var dialog = new SaveFileDialog { Filter = filter ?? string.Empty, InitialDirectory = initialDirectory ?? string.Empty };
+            return OnUiThread(() => dialog.ShowDialog(Application.Current.MainWindow) == true) ? dialog.FileName : null;
+        }
+
+        public string ShowFolderBrowserDialog()
+        {
+            var dialog = new OpenFolderDialog();
+            return OnUiThread(() => dialog.ShowDialog(Application.Current.MainWindow) == true) ? dialog.FolderName : null;
+        }
+
+        public void RefreshAll()
+        {
+            OnUiThread(() =>
+            {
+                foreach (Window window in Application.Current.Windows)
+                    window.InvalidateVisual();
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// Lets the user choose one of the toolbox objects; the objects come with no options to choose
+        /// </summary>
+        public bool SelectToolboxObject(IEnumerable<ToolboxObjectInfo> objects, bool multiSelection, out ToolboxObjectId selected, out object selectionOptions)
+        {
+            object choice = null;
+            selectionOptions = null;
+            bool accepted = SelectOne(DefaultCaption, "SingleSelection", objects, ref choice) && choice != null;
+            selected = accepted ? (ToolboxObjectId)choice : null;
+            return accepted;
         }
 
         private static T OnUiThread<T>(Func<T> show) => Application.Current.Dispatcher.Invoke(show);

@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel.Composition;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using RENDALOR.UI.WPF.Controls;
@@ -12,6 +14,8 @@ namespace Toolbox.App.Services
     [Export(typeof(IToolboxNotificationService))]
     public class NotificationService : IToolboxNotificationService
     {
+        private static readonly NotificationTexts Texts = new NotificationTexts();
+
         internal StackPanel View { get; } = new StackPanel();
 
         public void Notify(Notification notification)
@@ -33,6 +37,29 @@ namespace Toolbox.App.Services
                 row.Children.Add(new TextBlock { Text = notification.Message, TextWrapping = TextWrapping.Wrap, VerticalAlignment = VerticalAlignment.Center });
                 View.Children.Add(row);
             });
+        }
+
+        /// <summary>
+        /// Shows the text that <paramref name="text"/> picks of the notification texts
+        /// </summary>
+        public Task Notification(Func<NotificationTexts, string> text)
+        {
+            Notify(new Notification(text(Texts), NotificationType.Info));
+            return Task.CompletedTask;
+        }
+
+        public Task Notification(Func<NotificationTexts, string> caption, Func<NotificationTexts, string> text)
+        {
+            Notify(new Notification($"{caption(Texts)}: {text(Texts)}", NotificationType.Info));
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Shows the notifications, or hides them
+        /// </summary>
+        public void ChangeVisibility()
+        {
+            View.Dispatcher.Invoke(() => View.Visibility = View.Visibility == Visibility.Visible ? Visibility.Collapsed : Visibility.Visible);
         }
 
         public void ClearAll()

@@ -6,33 +6,23 @@ using System.Windows;
 using CommonServiceLocator;
 using RENDALOR.Controls;
 using RENDALOR.Localization;
-using RENDALOR.MolGraph;
-using RENDALOR.MolGraph.Declarations.Derived;
-using RENDALOR.MolGraph.Declarations.Parsable.ParseLibrary;
-using RENDALOR.MolGraph.SDF;
-using RENDALOR.MolGraph.Smart;
-using RENDALOR.MolGraph.SMILES;
-using RENDALOR.MolGraph.SMILES.Extensions;
 using RENDALOR.StructureMap2;
 using RENDALOR.Tools.IDNumbers;
 using Lamar;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Toolbox.Client.Declarations;
-using Toolbox.Client.Declarations.Interfaces.Searching;
-using Toolbox.Common.Models.SearchQueries.IUCLID.Query;
-using Toolbox.Common.Models.SearchQueries.IUCLID.Query.SIEF;
-using Toolbox.Common.Types.Search;
-using Toolbox.Controls.IUCLID.Search;
-using Toolbox.Controls.IUCLID.Search.Advanced;
-using Toolbox.Controls.IUCLID.Search.Declarations;
-using Toolbox.Controls.IUCLID.Search.Declarations.ToQuery;
-using Toolbox.Controls.IUCLID.Search.Simple;
 using Toolbox.Docking.Client.Services;
 using Toolbox.General;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Services;
 using Toolbox.Modules.Input.Properties;
+using Toolbox.Controls.IUCLID.Search.Simple;
+using Toolbox.Controls.IUCLID.Search.Declarations.ToQuery;
+using Toolbox.Controls.IUCLID.Search.Declarations;
+using Toolbox.Controls.IUCLID.Search.Advanced;
+using RENDALOR.MolGraph.SMILES;
+using RENDALOR.MolGraph.Smart;
 
 namespace Toolbox.Modules.Input
 {
@@ -57,7 +47,7 @@ namespace Toolbox.Modules.Input
         {
             IToolboxClient client = ServiceLocator.Current.GetInstance<IToolboxClientService>().Client;
             List<DatabaseChoice> allChoices = client.Databases.Union(client.Inventories)
-                .Where(source => !string.IsNullOrEmpty(source.AboutInfo.AdditionalInfo.FirstOrDefault(x => x.Label == "Source IUCLID Server")?.Value))
+                .Where(source => !string.IsNullOrEmpty(source.ObjectAbout.AdditionalInfo.FirstOrDefault(x => x.Label == "Source IUCLID Server")?.Value))
                 .Select(db => new DatabaseChoice(db)).ToList();
             allChoices.Sort((a, b) => a.ToString().CompareTo(b.ToString()));
 
@@ -68,7 +58,7 @@ namespace Toolbox.Modules.Input
         {
             IToolboxClient client = ServiceLocator.Current.GetInstance<IToolboxClientService>().Client;
             List<DatabaseChoice> allChoices = client.Databases.Union(client.Inventories)
-                .Where(source => !string.IsNullOrEmpty(source.AboutInfo.AdditionalInfo.FirstOrDefault(x => x.Label == "Source IUCLID Server")?.Value))
+                .Where(source => !string.IsNullOrEmpty(source.ObjectAbout.AdditionalInfo.FirstOrDefault(x => x.Label == "Source IUCLID Server")?.Value))
                 .Select(db => new DatabaseChoice(db)).ToList();
             allChoices.Sort((a, b) => a.ToString().CompareTo(b.ToString()));
 
@@ -89,7 +79,7 @@ namespace Toolbox.Modules.Input
 
             IToolboxClient client = ServiceLocator.Current.GetInstance<IToolboxClientService>().Client;
             List<DatabaseChoice> allChoices = client.Databases.Union(client.Inventories)
-                .Where(source => !string.IsNullOrEmpty(source.AboutInfo.AdditionalInfo.FirstOrDefault(x => x.Label == "Source IUCLID Server")?.Value))
+                .Where(source => !string.IsNullOrEmpty(source.ObjectAbout.AdditionalInfo.FirstOrDefault(x => x.Label == "Source IUCLID Server")?.Value))
                 .Select(db => new DatabaseChoice(db)).ToList();
             allChoices.Sort((a, b) => a.ToString().CompareTo(b.ToString()));
 
@@ -215,7 +205,7 @@ namespace Toolbox.Modules.Input
             if (searchGraph.Scheme is RENDALOR.SearchTree.AndNode andNode)
             {
                 srcSub = (andNode.Parents.Cast<RENDALOR.SearchTree.QueryNode>().First(x => x.Query is RENDALOR.SearchQuery.IUCLID.SearchQueryIUCLID).Query as RENDALOR.SearchQuery.IUCLID.SearchQueryIUCLID).Substance;
-                RENDALOR.SearchQueries.DataQuery.DataQuery dataQuery = andNode.Parents.Cast<RENDALOR.SearchTree.QueryNode>().First(x => x.Query is RENDALOR.SearchQueries.DataQuery.DataQuery).Query as RENDALOR.SearchQueries.DataQuery.DataQuery;
+                RENDALOR.Queries.Definitions.DataQuery.DataQuery dataQuery = andNode.Parents.Cast<RENDALOR.SearchTree.QueryNode>().First(x => x.Query is RENDALOR.Queries.Definitions.DataQuery.DataQuery).Query as RENDALOR.Queries.Definitions.DataQuery.DataQuery;
                 loadQuery.DataSearch = dataQuery;
             }
             else

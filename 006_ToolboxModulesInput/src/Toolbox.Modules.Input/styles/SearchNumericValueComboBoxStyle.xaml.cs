@@ -1,6 +1,5 @@
 using RENDALOR.UI.WPF.Tools.Controls;
 using Toolbox.Modules.Input.Dialogs.SearchDialogs;
-using Toolbox.Modules.Input.SearchByFunctionality.SearchByNameCas;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -18,7 +17,7 @@ namespace Toolbox.Modules.Input.Styles
 
             var dlgVM = textBox.DataContext as SearchByDialogBaseViewModel;
 
-            if (dlgVM.DialogType == DialogType.ByCas)
+            if (dlgVM.DialogType == SearchByDialogType.SearchByCAS)
             {                
                 dlgVM.EnteredCas = textBox.IntegerValue;
                 string inputText = textBox.Text;

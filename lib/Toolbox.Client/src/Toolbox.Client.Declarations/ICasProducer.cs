@@ -5,7 +5,7 @@ namespace Toolbox.Client.Declarations
     /// <summary>
     /// Gives the CAS number of a chemical
     /// </summary>
-    public interface ICasProducer
+    public interface ICasProducer : IResultProducer
     {
         CasNumber GatCasNumber(IChemical chemical);
     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using RENDALOR.Toolbox.CS.Declarations.Results;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
+using Toolbox.Client.Declarations.DataStructures;
 using Toolbox.Client.Declarations.Events;
 using Toolbox.General.ChemicalList;
 
@@ -10,7 +11,7 @@ namespace Toolbox.Client.Declarations
     /// <summary>
     /// A list of chemicals of a document
     /// </summary>
-    public interface IChemicalList : IReadOnlyCollection<ChemicalRef>
+    public partial interface IChemicalList : IReadOnlyCollection<ChemicalRef>
     {
         int Id { get; }
 
@@ -93,6 +94,6 @@ namespace Toolbox.Client.Declarations
         /// <summary>
         /// The hints the list shows to the user
         /// </summary>
-        IReadOnlyCollection<string> HelpBits { get; }
+        IReadOnlyCollection<ClientHelpBit> HelpBits { get; }
     }
 }

@@ -45,5 +45,10 @@ namespace Toolbox.Client.Declarations
         string RunningTaskName { get; }
 
         ChemicalRef GetChemicalById(Guid id);
+
+        /// <summary>
+        /// The caption of the list with its gap filling state
+        /// </summary>
+        string GapStateCaption { get; }
     }
 }

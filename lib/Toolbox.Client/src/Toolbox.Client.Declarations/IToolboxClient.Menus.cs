@@ -31,7 +31,7 @@ namespace Toolbox.Client.Declarations
         /// <summary>
         /// Sets the target endpoint of the list (and the endpoints relevant to it); a null target endpoint clears it
         /// </summary>
-        Task SetTargetEndpointAsync(IChemicalList list, DesignationOrderedWithRelevant endpoint, bool silent);
+        Task SetTargetEndpointAsync(IChemicalList list, DesignationOrderedWithRelevant endpoint, bool applyToChildren);
 
         /// <summary>
         /// Deletes predictions of the chemical

@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using RENDALOR.Toolbox.CS.Declarations.Results;
+using RENDALOR.Toolbox.CS.Declarations.Session;
 using RENDALOR.Toolbox.CS.Declarations.Tools;
 
 namespace Toolbox.Client.Declarations
@@ -10,6 +13,8 @@ namespace Toolbox.Client.Declarations
     public class ListStatistics
     {
         public int ChemicalsCount { get; private set; }
+
+        public int SubListsCount { get; private set; }
 
         /// <summary>
         /// Chemicals with at least one data point in any row
@@ -32,7 +37,7 @@ namespace Toolbox.Client.Declarations
         /// </summary>
         public static ListStatistics Of(IChemicalList list)
         {
-            var statistics = new ListStatistics { ChemicalsCount = list.Count };
+            var statistics = new ListStatistics { ChemicalsCount = list.Count, SubListsCount = list.ChildLists.Count };
             var target = list.TargetEndpoint?.Producer;
             for (var i = 0; i < list.Count; i++)
             {
@@ -51,6 +56,19 @@ namespace Toolbox.Client.Declarations
                 statistics.MeasuredDataForTargetEndpointCount += targetPoints.Count(p => !p.IsPredictionResult());
             }
             return statistics;
+        }
+
+        /// <summary>
+        /// The lines of the list's tooltip in the document tree
+        /// </summary>
+        public IEnumerable<string> GetFullStatisticInfo(ListFormattingOptions options, CultureInfo culture)
+        {
+            yield return string.Format(culture, "Chemicals: {0}", ChemicalsCount);
+            if (SubListsCount > 0)
+                yield return string.Format(culture, "Lists: {0}", SubListsCount);
+            yield return string.Format(culture, "Chemicals with data: {0}", ChemicalsWithDataCount);
+            yield return string.Format(culture, "Measured data: {0}", MeasuredDataCount);
+            yield return string.Format(culture, "Predictions: {0}", PredictionsCount);
         }
     }
 }

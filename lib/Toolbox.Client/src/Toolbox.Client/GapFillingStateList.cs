@@ -10,6 +10,7 @@ using RENDALOR.Toolbox.CS.Declarations.Results;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
 using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.DataStructures;
 using Toolbox.Client.Declarations.Events;
 using Toolbox.Client.Declarations.GapFilling;
 using Toolbox.General.ChemicalList;
@@ -104,9 +105,44 @@ namespace Toolbox.Client
 
         public ListStatistics Statistics => _list.Statistics;
 
-        public IReadOnlyCollection<string> HelpBits => _list.HelpBits;
+        public IReadOnlyCollection<ClientHelpBit> HelpBits => _list.HelpBits;
 
         public IResultProducer FindResultProducer(IEnumerable<string> path) => _list.FindResultProducer(path);
+
+        public bool IsSelected
+        {
+            get => _list.IsSelected;
+            set => _list.IsSelected = value;
+        }
+
+        public bool IsExpanded
+        {
+            get => _list.IsExpanded;
+            set => _list.IsExpanded = value;
+        }
+
+        public bool IsOrphan => _list.IsOrphan;
+
+        public IResultProducer ChemicalNameProducer => _list.ChemicalNameProducer;
+
+        public IResultProducer SmilesProducer => _list.SmilesProducer;
+
+        public IResultProducer QaCasSmilesRelationProducer => _list.QaCasSmilesRelationProducer;
+
+        /// <summary>
+        /// The list's caption with the state's prediction, once there is one
+        /// </summary>
+        public string GapStateCaption => StateInformation.HasPrediction ? $"{Caption} ({StateInformation.Prediction})" : Caption;
+
+        public bool IsChildOf(IChemicalList list) => _list.IsChildOf(list);
+
+        public int GetLeafChemicalsCount() => _list.GetLeafChemicalsCount();
+
+        public IChemicalList Copy() => _list.Copy();
+
+        public bool UISelectChemicals(out IReadOnlyList<ChemicalRef> chemicals) => _list.UISelectChemicals(out chemicals);
+
+        public uint GetMissingStructureCount() => _list.GetMissingStructureCount();
 
         public ChemicalRef GetChemicalById(Guid id) => _list.FirstOrDefault(c => c.Id == id);
 

@@ -37,10 +37,12 @@ namespace Toolbox.Client
             return CreateSubListAsync(caption, listType, description, parent, source, indices.Select(i => source[i]).ToList(), targetChemical);
         }
 
-        public async Task SetTargetEndpointAsync(IChemicalList list, DesignationOrderedWithRelevant endpoint, bool silent)
+        public async Task SetTargetEndpointAsync(IChemicalList list, DesignationOrderedWithRelevant endpoint, bool applyToChildren)
         {
-            await ExecuteSessionActionAsync<SessionSetTargetEndpointParameters, SessionSetTargetEndpointResult>(
-                "Setting target endpoint", list.Document, list, new SessionSetTargetEndpointParameters(list.Document.Id, list.Id, endpoint?.TargetEndpoint == null ? null : endpoint));
+            var result = await ExecuteSessionActionAsync<SessionSetTargetEndpointParameters, SessionSetTargetEndpointResult>(
+                "Setting target endpoint", list.Document, list, new SessionSetTargetEndpointParameters(list.Document.Id, list.Id, endpoint?.TargetEndpoint == null ? null : endpoint, applyToChildren));
+            if (!result.Success)
+                throw new System.InvalidOperationException(result.ErrorMessage);
         }
 
         public Task<DeletePredictionsAPIResult> DeletePredictionAsync(IChemical chemical, IResultProducer producer, IEnumerable<ToolboxDataPointResult> predictions)

@@ -10,9 +10,9 @@ namespace Toolbox.Infrastructure.Ribbon
         Report,
         Developer,
         None,
-        /// <summary>
-        /// The tab at the right end of the ribbon: the report tab.
-        /// </summary>
+
+        // The names the modules use for the tab types above
+        DocumentDomain = Input,
         Right = Report
     }
 }

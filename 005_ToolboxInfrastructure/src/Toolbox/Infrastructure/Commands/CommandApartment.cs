@@ -38,14 +38,13 @@ namespace Toolbox.Infrastructure
         /// </summary>
         QueryToolApartment =6,
 
-        /// <summary>
-        /// Commands that check the selection themselves (they run in the default apartment).
-        /// </summary>
-        PresentationIndependent = DefaultApartment,
-
-        /// <summary>
-        /// Commands that work on what the presentation shows, checking it themselves (they run in the default apartment).
-        /// </summary>
-        PresentationDependent = DefaultApartment
+        // The names the modules' ribbons use for the apartments above
+        None = DefaultApartment,
+        Any = DefaultApartment,
+        Exclusive = DocumentSingleAccessApartment,
+        SerialExclusiveGet = DocumentSingleAccessApartment,
+        ExclusiveConfirmed = ListSingleAccessApartment,
+        PresentationIndependent = ListMultiAccessApartment,
+        PresentationDependent = ListSingleAccessApartment
         }
 }

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Microsoft.Xaml.Behaviors;
 using RENDALOR.Tools;
 using RENDALOR.UI.WPF.Tools.Behaviors.Net5;
+using Microsoft.Xaml.Behaviors;
 
 namespace Toolbox.Modules.Input
 {

@@ -1,10 +1,10 @@
 using System;
 using Environment = System.Environment;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo;
-using RENDALOR.UI.WPF.Controls.Common;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Services;
 using Toolbox.Infrastructure;
+using RENDALOR.UI.WPF.Controls.Common;
 
 namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
 {

@@ -16,7 +16,6 @@ using System.Windows.Media;
 using Prism.Commands;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Services;
-using Toolbox.Docking.Client.Interfaces;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Services;
 using Toolbox.Infrastructure.Views;
@@ -24,17 +23,12 @@ using Toolbox.General.IUCLID;
 using Toolbox.General.Server;
 using Toolbox.General.Substance.Id;
 using Toolbox.Modules.Input.Properties;
-using Toolbox.UI.WPF.Controls.ChemicalListView;
-using Toolbox.UI.WPF.Controls.ChemicalListView.Models;
 using RENDALOR.Localization;
-using RENDALOR.UI.WPF.Controls.Common;
-using RENDALOR.UI.WPF.Controls.Common.CustomEventArgs;
-using RENDALOR.UI.WPF.Controls.Common.Models;
 using RENDALOR.Tools.IDNumbers;
-using RENDALOR.Toolbox.CS.Declarations.QA;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
-using RENDALOR.Toolbox.CS.Declarations.Types;
+using RENDALOR.UI.WPF.Controls.Common;
+using Toolbox.UI.WPF.Controls.ChemicalListView;
 
 namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
 {
@@ -370,10 +364,10 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
                 var adlIds = new List<IdRecord>()
                 {
                     new AdditionalUCLIDId("Any", ""),
-                    new AdditionalUCLIDId(IUCLIDIdType.EC, ""),
-                    new AdditionalUCLIDId(IUCLIDIdType.CAS, ""),
-                    new AdditionalUCLIDId(IUCLIDIdType.Name, ""),
-                    new AdditionalUCLIDId(IUCLIDIdType.Formula, ""),
+                    new AdditionalUCLIDId(IUCLIDIdType.Substance, ""),
+                    new AdditionalUCLIDId(IUCLIDIdType.Mixture, ""),
+                    new AdditionalUCLIDId(IUCLIDIdType.ReferenceSubstance, ""),
+                    new AdditionalUCLIDId(IUCLIDIdType.Dossier, ""),
                 };
                 AdditionalIds = adlIds;
                 SelectedAdditionalId = adlIds.First();
@@ -618,8 +612,6 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
                 return;
             }
 
-            cancellationTokenSource = new CancellationTokenSource();
-
             BeginQuery(chemListView, searchButton, searchingSplashScreen, setIdle);
 
             try
@@ -733,7 +725,7 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
         /// </summary>
         public static void RememberRecentNameSearch(string enteredName, ObservableCollection<EditableString> suggestedSearchValues, IToolboxSettingsService settingsService)
         {
-            int limit = settingsService.GetValue<int>("General_Limits_Recent_CASNumbers_MaxCount");
+            int limit = settingsService.GetValue<int>("General_Limits_Recent_SearchedChemicalNames_MaxCount");
             RememberRecentSearch(enteredName, suggestedSearchValues, settingsService, limit, "General_Recent_SearchedChemicalNames");
         }
         #endregion Search
@@ -924,10 +916,10 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
             var newCh = new List<CheckableListViewItem>();
             foreach (var chemItem in firstList)
             {
-                if (!addedUniqueIds.Contains(((ITbChemical)chemItem.Chemical).Id))
+                if (!addedUniqueIds.Contains(((IChemical)chemItem.Chemical).Id))
                 {
                     newCh.Add(chemItem);
-                    addedUniqueIds.Add(((ITbChemical)chemItem.Chemical).Id);
+                    addedUniqueIds.Add(((IChemical)chemItem.Chemical).Id);
                 }
             }
 
@@ -1250,6 +1242,7 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
                     SearchDialogResult.SearchByNameOption = SearchOptions();
                     break;
                 case SearchByDialogType.SearchByCustomId:
+                case SearchByDialogType.SearchByIUCLIDId:
                     var idRecord = SelectedAdditionalId;
                     SearchDialogResult.SearchedName = idRecord != null ? $"{idRecord.Name}:{_enteredName}" : "";
                     break;
@@ -1261,10 +1254,10 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
         /// <returns>SearchNameOptions</returns>
         public SearchNameOptions SearchOptions()
         {
-            var opt = SearchNameOptions.ContainingString;
+            var opt = SearchNameOptions.Contains;
             if (_dialog.CheckboxStartingWith.IsChecked.GetValueOrDefault())
             {
-                opt = SearchNameOptions.StartingWithString;
+                opt = SearchNameOptions.StartWith;
             }
             else if (_dialog.CheckboxExactMatch.IsChecked.GetValueOrDefault())
             {

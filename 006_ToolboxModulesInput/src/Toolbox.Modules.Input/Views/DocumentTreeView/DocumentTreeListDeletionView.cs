@@ -4,13 +4,10 @@ using System.Windows.Controls;
 using Toolbox.Client.Declarations;
 using RENDALOR.UI.WPF.Tools.Commands;
 using Toolbox.Infrastructure;
-using Toolbox.Parser.HarmonizedTemplates;
-using Toolbox.Parser.HarmonizedTemplates.Types;
 using System.Collections.Generic;
-using Toolbox.Client.Declarations.Helpers;
 using Toolbox.Infrastructure.Services;
 using RENDALOR.Localization;
-using Toolbox.Client.Declarations.ChemList;
+using Toolbox.Client.Declarations.Helpers;
 
 namespace Toolbox.Modules.Input.Views.DocumentTreeView
 {
@@ -65,7 +62,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
 
                             var list = Context.Document.ChildLists;
 
-                            return list.Count > 1 && !list.Any(HasRunningTask) && list.All(DeletableList);
+                            return list.Count() > 1 && !list.Any(HasRunningTask) && list.All(DeletableList);
                         })
                 });
 

@@ -4,16 +4,16 @@ using System.Linq;
 using System.Threading.Tasks;
 using Lamar;
 using RENDALOR.Queries.Definitions.DataQuery;
-using RENDALOR.Queries.Definitions.DataQuery.Services;
 using RENDALOR.StructureMap2;
 using RENDALOR.Toolbox.CS.Declarations.Session;
-using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.TargetEndpointDefinitions;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Remote;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;
 using Toolbox.General.EndpointTree.Statistic;
 using Toolbox.Infrastructure.EndpointSelection;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.TargetEndpointDefinitions;
+using RENDALOR.Queries.Definitions.DataQuery.Services;
 
 namespace Toolbox.Modules.Input.Services
 {

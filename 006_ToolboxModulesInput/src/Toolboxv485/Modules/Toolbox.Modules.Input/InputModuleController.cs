@@ -6,47 +6,22 @@ using System.Linq;
 using System.Windows;
 using System.Threading.Tasks;
 using RENDALOR.Localization;
-using RENDALOR.SearchTree;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using RENDALOR.UI.WPF.Tools.Commands;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Helpers;
-using Toolbox.Client.Declarations.ReactionInformation.Constants;
 using Toolbox.Client.Declarations.Services;
 using Toolbox.General.Substance.QA;
-using Toolbox.General.Substance.SubstanceXml;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Declarations;
 using Toolbox.Infrastructure.MenuContexts;
 using Toolbox.Infrastructure.Services;
 using Toolbox.Infrastructure.Views;
 using Toolbox.Modules.Input.Properties;
-using RENDALOR.IO.Parser.CS;
-using Toolbox.Infrastructure.Extensions;
-using Toolbox.Infrastructure.DialoggifiedModules;
 using Prism.Commands;
-using Toolbox.ChemicalStructures;
-using Toolbox.Toolbox.ChemicalStructures;
-using Toolbox.Infrastructure.StatusBar;
-using Toolbox.Toolbox.Infrastructure.Services;
-using Toolbox.Infrastructure.Views.IMF;
+using Toolbox.Infrastructure.DialoggifiedModules;
 using Toolbox.Infrastructure.Views.MF;
-using Toolbox.Infrastructure.Services.DataQuery;
-using RENDALOR.Terminology.Declarations;
-using Toolbox.Toolbox.Infrastructure.Commands;
-using Toolbox.Infrastructure.Views.Filters;
-using Toolbox.Infrastructure.Views.Home;
-using Toolbox.Modules.Input.DataQuery;
-using Toolbox.Infrastructure.Views.DataBlocks.Query;
-using RENDALOR.SearchQueries.DataQuery;
-using Toolbox.Modules.Input.Commands;
-using Toolbox.Modules.Input.ViewModels;
-using Toolbox.Toolbox.Infrastructure.Search;
 using RENDALOR.SearchQueries.IUCLIDEndpoint;
-using Toolbox.Toolbox.General.Substance;
-using Toolbox.Toolbox.General.Substance.QA;
-using Toolbox.Infrastructure.Views.Help;
-using RENDALOR.UI.WPF.Tools.Mvvm;
 using RENDALOR.SearchQuery;
 
 namespace Toolbox.Modules.Input
@@ -121,7 +96,7 @@ namespace Toolbox.Modules.Input
                 qyiGSdmfLo4 = value;
                 if (qyiGSdmfLo4 != null)
                 {
-                    HjVGSb476ZJ = qyiGSdmfLo4.GetValue<List<string>>(manGSWbfclu) ?? new List<string>();
+                    HjVGSb476ZJ = qyiGSdmfLo4.GetValue<List<string>>(sManualServiceUrlsKey) ?? new List<string>();
                 }
             }
         }
@@ -147,7 +122,7 @@ namespace Toolbox.Modules.Input
         private void Undo()
         {
             var document = DocumentTree.SelectedDocument;
-            if (document is not null && !document.IsBusy && !WorkflowService.Value.IsWorkflowRunning)
+            if (document is not null && !document.IsTaskRunning && !WorkflowService.Value.IsWorkflowRunning)
             {
                 UMyGSVV2tb4.Client.UnDoAsync(document);
             }
@@ -156,7 +131,7 @@ namespace Toolbox.Modules.Input
         private void Redo()
         {
             var document = DocumentTree.SelectedDocument;
-            if (document is not null && !document.IsBusy && !WorkflowService.Value.IsWorkflowRunning)
+            if (document is not null && !document.IsTaskRunning && !WorkflowService.Value.IsWorkflowRunning)
             {
                 UMyGSVV2tb4.Client.ReDoAsync(document);
             }
@@ -181,16 +156,6 @@ namespace Toolbox.Modules.Input
 
         #region Open Document
 
-        private async void OpenDocument()
-        {
-            var selectedFile = await DialogService.ShowOpenFileDialogAsync(ApplicationArguments.DOCUMENT_FILE_EXTENSION_FILTER);
-            if (selectedFile == null)
-            {
-                return;
-            }
-            await OpenDocumentAsync(selectedFile);
-            
-        }
 
         #endregion Open Document
 
@@ -215,10 +180,7 @@ namespace Toolbox.Modules.Input
                 return true;
             }
 
-            await Task.Run(() =>
-            {
-                _documentSaveService.SaveDocumentAsync(document, false);
-            });
+            await _documentSaveService.SaveDocumentAsync(document, false);
             return true;
         }
         private async Task SaveNewDocument(Action postAction = null)
@@ -231,33 +193,13 @@ namespace Toolbox.Modules.Input
                 return;
             }
 
-            await _documentSaveService.SaveDocumentOverNewFileAsync(DocumentTree.SelectedDocument.DocumentId, selectedFile, true, true, true, postAction);
+            await _documentSaveService.SaveDocumentOverNewFileAsync(DocumentTree.SelectedDocument.Id, selectedFile, true, true, true, postAction);
             return;
         }
 
         #endregion
 
         #region Close Document
-        public async Task CloseDocumentAsync(IDocument document)
-        {
-            await UMyGSVV2tb4.Client.IsTheOnlyChemlistAsync(document).ContinueWith(
-                                                        async task =>
-                                                        {
-                                                            if (task.Exception != null)
-                                                            {
-                                                                NotificationService.Notification(_ => _.Notification_UnexpectedExceptionOccured);
-                                                                return;
-                                                            }
-
-                                                            if (task.Result &&
-                                                                await AskAndSaveDocumentAsync(document) is null)
-                                                            {
-                                                                return;
-                                                            }
-                                                            UMyGSVV2tb4.Client.CloseDocumentAsync(document);
-                                                        }
-                                                        ).Unwrap();
-        }
 
         public async Task CloseAllDocumentsAsync(IDocument exceptThis = null)
         {
@@ -387,12 +329,12 @@ namespace Toolbox.Modules.Input
             {
                 var selectedDocument = DocumentTree.SelectedDocument;
                 // no path, so dialog is asking for a database
-                if (!GetSelectedSource(out var abstractPath, out var remoteAddr, SubstanceSourceType.IUCLIDDocument))
+                if (!SelectSourceFromList(out var abstractPath, out var remoteAddr, SubstanceSourceType.Database))
                 {
                     return;
                 }
 
-                await UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.IUCLIDDocument, abstractPath, remoteAddr);
+                await UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Database, abstractPath, remoteAddr);
                 DialogService.RefreshAll();
             }
             catch (Exception ex)
@@ -423,12 +365,12 @@ namespace Toolbox.Modules.Input
             {
                 var selectedDocument = DocumentTree.SelectedDocument;
                 // no path, so dialog is asking for a database
-                if (!GetSelectedSource(out var abstractPath, out var remoteAddr, SubstanceSourceType.IUCLIDMetaboliteDocument))
+                if (!SelectSourceFromList(out var abstractPath, out var remoteAddr, SubstanceSourceType.MetaboliteDatabase))
                 {
                     return;
                 }
 
-                await UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.IUCLIDMetaboliteDocument, abstractPath, remoteAddr);
+                await UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.MetaboliteDatabase, abstractPath, remoteAddr);
 
                 DialogService.RefreshAll();
             }
@@ -472,15 +414,15 @@ namespace Toolbox.Modules.Input
             {
                 case SubstanceSourceType.Inventory:
                     title = Lang.ResourceManager.Translate("OpenInventoryDialog.Title");
-                    infos = UMyGSVV2tb4.Client.Inventories;
+                    infos = UMyGSVV2tb4.Client.Inventories.ToList();
                     break;
-                case SubstanceSourceType.Toolbox:
+                case SubstanceSourceType.Database:
                     title = Lang.ResourceManager.Translate("OpenDatabaseDialog.Title");
-                    infos = UMyGSVV2tb4.Client.Databases;
+                    infos = UMyGSVV2tb4.Client.Databases.ToList();
                     break;
-                case SubstanceSourceType.MTabolites:
+                case SubstanceSourceType.MetaboliteDatabase:
                     title = Lang.ResourceManager.Translate("OpenMetaboliteDatabaseDialog.Title");
-                    infos = UMyGSVV2tb4.Client.MetaboliteDatabases;
+                    infos = UMyGSVV2tb4.Client.MetaboliteDatabases.ToList();
                     break;
                 default:
                     throw new NotImplementedException();
@@ -508,7 +450,7 @@ namespace Toolbox.Modules.Input
         private void OpenSourceFromList()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Toolbox, null, null);
+            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Database, null, null);
         }
 
 
@@ -520,19 +462,25 @@ namespace Toolbox.Modules.Input
         private void OpenMetaboliteDatabase()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.MTabolites, null, null);
+            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.MetaboliteDatabase, null, null);
         }
 
         private void SelectFromSourceFromList()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.Toolbox);
+            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.Database);
         }
 
         private void SelectFromMetaboliteList()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.MTabolites);
+            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.MetaboliteDatabase);
+        }
+
+        private void SelectFromInventory()
+        {
+            var selectedDocument = DocumentTree.SelectedDocument;
+            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.Inventory);
         }
 
         #endregion
@@ -577,7 +525,7 @@ namespace Toolbox.Modules.Input
         {
             if (arg is not SelectTargetEndpointArgs paramms)
             {
-                System.Diagnostics.Trace.Fail(@"Expect I get SelectTargetEndpointArgs.");
+                await ConfigureChemicalList(CompositionContainer, arg);
                 return;
             }
             _dialogWorkshop.SelectTargetEndpointWindowAndContinue(
@@ -595,8 +543,7 @@ namespace Toolbox.Modules.Input
         {
             if (arg is not SelectTargetEndpointArgs paramms)
             {
-                System.Diagnostics.Trace.Fail(@"Expect I get SelectTargetEndpointArgs.");
-                return false;
+                return await ConfigureChemicalList(compositionContainer, arg);
             }
                 var  dialogWorkshop = DialogWorkshop.Instance;
                 _ = compositionContainer.SatisfyImportsOnce(dialogWorkshop);
@@ -606,7 +553,7 @@ namespace Toolbox.Modules.Input
                                                                         paramms.ResolveEndpointLabelForSubstanceList,
                                                                                         ResolveEndpointLabelForSubstance_Section,
                                                                                         ResolveEndpointLabelForSubstance_Title,
-                                                                        paramms.SubSelectionColumUserCreated, true, paramms.Status, true, predicate: list => paramms.Status.isSuccess = false );
+                                                                        paramms.SubSelectionColumUserCreated, true, paramms.Status, true, predicate: list => paramms.Status.isSuccess == false );
            
         }
 

@@ -14,5 +14,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session
         /// The server keeps the values of external calculators and gives them again.
         /// </summary>
         public bool UseExternalCalculatorCache { get; set; } = true;
+
+        public ListFormattingOptions ListFormattingOptions { get; set; } = new ListFormattingOptions();
     }
 }

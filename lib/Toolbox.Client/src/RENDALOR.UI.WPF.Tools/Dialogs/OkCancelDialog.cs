@@ -13,14 +13,15 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
     {
         private readonly DockPanel _root;
         private readonly ContentControl _body = new ContentControl();
+        private readonly Button _cancel;
         private bool _accepted;
 
         public OkCancelDialog()
         {
             var ok = new Button { Content = "OK", IsDefault = true, MinWidth = 75, Margin = new Thickness(0, 0, 5, 0) };
             ok.Click += (s, e) => Accept();
-            var cancel = new Button { Content = "Cancel", IsCancel = true, MinWidth = 75 };
-            Buttons = new ObservableCollection<Button> { ok, cancel };
+            _cancel = new Button { Content = "Cancel", IsCancel = true, MinWidth = 75 };
+            Buttons = new ObservableCollection<Button> { ok, _cancel };
 
             var row = new FrameworkElementFactory(typeof(StackPanel));
             row.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal);
@@ -52,6 +53,12 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
         /// Whether closing the dialog without OK asks the user to confirm
         /// </summary>
         public bool RequestConfirmOnExit { get; set; } = true;
+
+        public bool ShowCancelButton
+        {
+            get => _cancel.Visibility == Visibility.Visible;
+            set => _cancel.Visibility = value ? Visibility.Visible : Visibility.Collapsed;
+        }
 
         /// <summary>
         /// Closes the dialog as accepted

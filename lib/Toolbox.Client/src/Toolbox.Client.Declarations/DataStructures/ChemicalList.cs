@@ -13,9 +13,10 @@ namespace Toolbox.Client.Declarations.DataStructures
     /// A list of chemicals of a document, as the client holds it: its chemicals and child lists.
     /// A list made outside the document (a search result to choose from) has no id and no parent.
     /// </summary>
-    public class ChemicalList : IChemicalList
+    public partial class ChemicalList : IChemicalList
     {
         private List<ChemicalRef> _chemicals;
+        private string _caption;
         private readonly List<IChemicalList> _childLists = new List<IChemicalList>();
 
         public ChemicalList(IDocument document, IChemicalList parent, bool inDocument, IEnumerable<ChemicalRef> chemicals)
@@ -39,7 +40,15 @@ namespace Toolbox.Client.Declarations.DataStructures
 
         public int Id { get; }
 
-        public string Caption { get; internal set; }
+        public string Caption
+        {
+            get => _caption;
+            internal set
+            {
+                _caption = value;
+                OnPropertyChanged();
+            }
+        }
 
         public ChemListType ListType { get; }
 
@@ -51,7 +60,7 @@ namespace Toolbox.Client.Declarations.DataStructures
 
         public bool IsTaskRunning { get; internal set; }
 
-        public ITargetEndpoint TargetEndpoint { get; internal set; }
+        public ITargetEndpoint TargetEndpoint { get; internal set; } = new Client.TargetEndpoint(null, new List<Toolbox.General.EndpointTree.Endpoint.ITreeNodeEndpoint>());
 
         public int Count => _chemicals.Count;
 
@@ -81,14 +90,14 @@ namespace Toolbox.Client.Declarations.DataStructures
 
         public ISet<IResultProducer> HiddenNodes { get; } = new HashSet<IResultProducer>();
 
-        public ICasProducer CasProducer => new IdentityCasProducer();
+        public ICasProducer CasProducer => (ICasProducer)IdentityProducer(ResultProducers.ChemicalIdentityKind.Cas);
 
         public ListStatistics Statistics => ListStatistics.Of(this);
 
         /// <summary>
-        /// The session gives no hints for the lists
+        /// The hints of the session for the list
         /// </summary>
-        public IReadOnlyCollection<string> HelpBits { get; } = new List<string>();
+        public IReadOnlyCollection<ClientHelpBit> HelpBits { get; internal set; } = new List<ClientHelpBit>();
 
         /// <summary>
         /// The names of the comment rows that the user added to the list's data matrix
@@ -106,14 +115,6 @@ namespace Toolbox.Client.Declarations.DataStructures
         internal void AddChild(IChemicalList list) => _childLists.Add(list);
 
         internal void RemoveChild(IChemicalList list) => _childLists.Remove(list);
-
-        /// <summary>
-        /// The CAS number of a chemical as the session identifies it
-        /// </summary>
-        private class IdentityCasProducer : ICasProducer
-        {
-            public RENDALOR.Tools.IDNumbers.CasNumber GatCasNumber(IChemical chemical) => chemical.Cas;
-        }
 
         internal void RaiseStateChanged(ListOperation operation) => StateChanged?.Invoke(this, new ListStateChangedEventArgs(this, operation));
     }

@@ -71,4 +71,11 @@ namespace Toolbox.Client.Declarations.GapFilling
         /// </summary>
         IResultProducer EntryPertinenceRecord(IGapFillingStateList list);
     }
+
+    /// <summary>
+    /// A gap filling state shown as an item (of the document tree)
+    /// </summary>
+    public interface IGapFillingState
+    {
+    }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Windows.Media;
+using Toolbox.General.ChemicalList;
 using Toolbox.General.Reporting;
 
 namespace Toolbox.Desktop.Client.Services
@@ -9,5 +11,10 @@ namespace Toolbox.Desktop.Client.Services
     public interface IToolboxContentService
     {
         Uri GetInformationItemIconUri(InformationIcon iconType);
+
+        /// <summary>
+        /// The icon of a chemical list of the type
+        /// </summary>
+        ImageSource GetListIcon(ChemListType type);
     }
 }

@@ -1,6 +1,5 @@
 #pragma warning disable CA2001, CS0618, CA1416
 using RENDALOR.Localization;
-using RENDALOR.UI.WPF.Tools.Dialogs;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -11,6 +10,7 @@ using _prop = Toolbox.Modules.Input.Properties;
 
 using c = System.Windows.Media.Color;
 using m = System.Windows.Media.Colors;
+using RENDALOR.UI.WPF.Tools.Dialogs;
 
 namespace Toolbox.Modules.Input.Dialogs.ColorLeged
 {

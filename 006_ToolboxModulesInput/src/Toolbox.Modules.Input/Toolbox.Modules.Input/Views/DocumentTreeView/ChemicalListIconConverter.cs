@@ -1,10 +1,10 @@
-using Toolbox.Desktop.Client.Services;
 using Toolbox.General.ChemicalList;
 using CommonServiceLocator;
 using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
+using Toolbox.Desktop.Client.Services;
 
 namespace Toolbox.Modules.Input.Views.DocumentTreeView
 {

@@ -1,7 +1,6 @@
 using RENDALOR.Localization;
 using RENDALOR.Toolbox.CS.Declarations.Session;
 using Prism.Events;
-using Systematic.Toolbox.Shared;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.DataStructures;
 using Toolbox.Client.Declarations.Events;
@@ -104,7 +103,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView.Models
         private void UpdateListModel(ChemicalListModel listModel, bool isGapFillingStateAccepted)
         {
             List<string> nodeInfo = new List<string>();
-            string caption = listModel.List.ListCaption;
+            string caption = listModel.List.Caption;
 
             if (listModel.List.Statistics != null)
             {
@@ -301,7 +300,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView.Models
             this.OnListInformationChanged(stateInfo);
         }
 
-        private bool IsDocument(IChemicalListBase chemicalList)
+        private bool IsDocument(IChemicalList chemicalList)
         {
             return chemicalList is IDocument;
         }

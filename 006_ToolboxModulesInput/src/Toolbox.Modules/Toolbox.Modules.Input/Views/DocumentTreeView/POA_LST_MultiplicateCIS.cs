@@ -13,17 +13,15 @@ using Toolbox.Infrastructure.Views;
 using Toolbox.Modules.Input.Properties;
 using System.Windows.Controls;
 using Toolbox.Infrastructure.Helpers;
-using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList;
 using Toolbox.Docking.Client.Services;
 using Toolbox.Client.Declarations.Remote;
 using System.Threading.Tasks;
 using System.Linq;
 using System.Windows;
 using Toolbox.General;
-using Toolbox.Client.Declarations.Services.Policies;
 using RENDALOR.Localization;
-using Globals = RENDALOR.Localization.Globals;
-using ResourceManager = Toolbox.Client.Declarations.Services.ResourceManager;
+using Toolbox.Client.Declarations.Services.Policies;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList;
 
 namespace Toolbox.Modules.Input.Views.DocumentTreeView
 {
@@ -75,7 +73,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
                         ItemsSource = PolicyService.ApplyObjectScopePolicies(
                                 ClientService.Client.Metabolisms.
                                     Where(m => m.Caption != Lang.ResourceManager.Translate("DoNotAccountMetabolism")),
-                                ToolboxObjectScope.Metabolism).
+                                ToolboxObjectScope.Simulator).
                             Where(m => !m.Caption.Equals("Tautomerism", StringComparison.InvariantCultureIgnoreCase)).
                             OrderBy(m => m.Caption).
                             Select(CreateMetabolismMenuItem).

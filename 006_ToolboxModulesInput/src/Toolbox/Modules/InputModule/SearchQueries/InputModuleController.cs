@@ -1,76 +1,46 @@
-using RENDALOR.UI.WPF.Controls.Dialogs.StructureInput;
 using RENDALOR.Toolbox.CS.Declarations.Session;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch;
-using RENDALOR.UI.Tools;
-using RENDALOR.UI.WPF.Controls.MixtureEditor.Models;
 using Toolbox.Client.Declarations.Remote;
 using Toolbox.Modules.Input.Properties;
-using RENDALOR.UI.WPF.Controls.MixtureEditor;
-using RENDALOR.UI.Data.StructureView;
 using System.Collections.Generic;
 using Toolbox.Infrastructure;
+using Toolbox.Infrastructure.Declarations;
 using Toolbox.Infrastructure.Views;
 using System;
 using System.Windows;
-using static Toolbox.Client.Declarations.DataStructures.DefineSubstanceMode;
 using Toolbox.General.Substance;
-using RENDALOR.Toolbox.CS.Declarations.QueryTool;
-using RENDALOR.Toolbox.CS.Remote;
 using Newtonsoft.Json.Linq;
 using System.Windows.Threading;
-using RENDALOR.UI.Tools.Services;
 using Toolbox.Docking.Client.Services;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.DataStructures;
+using Toolbox.Client.Declarations.RemoteClients;
+using static Toolbox.Client.Declarations.DataStructures.DefineSubstanceMode;
+using RENDALOR.UI.WPF.Controls.Dialogs.StructureInput;
+using RENDALOR.UI.WPF.Controls.MixtureEditor;
+using RENDALOR.UI.WPF.Controls.MixtureEditor.Models;
 using Toolbox.General.Substance.QA;
 using System.IO;
-using RENDALOR.UI.WPF.Controls.MixtureEditor.Models.SubstanceDefinition;
-using RENDALOR.UI.WPF.Controls.DataSelection.Models;
 using System.Drawing;
 using Toolbox.Infrastructure.MenuContexts;
-using PropertySectors;
 using Toolbox.Infrastructure.Events;
-using ConfigurationBuilder = RENDALOR.Tools.Configuration.ConfigurationBuilder;
 using System.Windows.Documents;
-using RENDALOR.UI.CDK.WPF.Controls.CDKStructureEditor;
-using Toolbox.Client.Declarations.DataStructures.DataMatrix;
-using static RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch.SessionInputSubstanceSearchParameter;
-using static Toolbox.Client.Declarations.DataStructures.Permissions.PermissionsConstants;
 using Toolbox.Modules.Input.Dialogs.SearchDialogs;
 using System.Threading.Tasks;
 using System.Linq;
-using static Toolbox.Modules.Input.SearchQueries.InputModuleControllerConstants;
-using static Toolbox.Client.Declarations.DataStructures.DocumentNodeMenuItems;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using Lamar;
 using RENDALOR.StructureMap2;
-using RENDALOR.UI.WPF.Controls.Dialogs.DataSourcesConfiguration;
 using CommonServiceLocator;
-using Toolbox.Modules.Input.Dialogs.SelectSourceDialog;
 using Microsoft.Win32;
-using Toolbox.Infrastructure.CS.Declarations;
 using Toolbox.Client.Declarations.Services;
-using RENDALOR.Toolbox.UI.Localization;
-using Toolbox.Client.Declarations.RemoteClients;
-using Toolbox.Tools;
-using RENDALOR.Controls.Events;
 using RENDALOR.UI;
 using DrawingHorizontalAlignment = System.Drawing.StringAlignment;
-using static Toolbox.Infrastructure.Constants.EventsConstants;
-using static Toolbox.Client.Declarations.Constants;
 using RENDALOR.Controls;
-using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.DataQueryRelated;
 using System.Windows.Media;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using VerticalAlignment = System.Windows.VerticalAlignment;
-using Common = Toolbox.Client.Declarations.Constants.Common;
-using static Toolbox.UI.WPF.Controls.ChemicalListView.ChemicalListView;
-using RENDALOR.UI.WPF.Controls.SourceBase;
-using RENDALOR.MolGraph;
-using GAP.Modules;
-using RENDALOR.UI.WPF.Controls.FileSystem;
-using RENDALOR.UoM.Frontend.UI.SelectUnits;
 
 namespace Toolbox.Modules.Input
 {
@@ -124,10 +94,9 @@ namespace Toolbox.Modules.Input
             }
             else
             {
-                Application.Current.Dispatcher.Invoke(() =>
-                {
-                    this.SelectChemicalList(resultChemicalList, from t in result.ChemicalStatuses select t, true, out selectedIndexes, out dialogOpened, "Search by SMARTs");
-                });
+                var selection = await SelectChemicalListAsync(resultChemicalList, result.ChemicalStatuses, true, "Search by SMARTs");
+                dialogOpened = selection != null;
+                selectedIndexes = selection?.SelectedIndexes;
                 if (!dialogOpened)
                 {
                     return null;
@@ -176,7 +145,7 @@ namespace Toolbox.Modules.Input
             }
             if (mode == Edit_In_Place)
             {
-                await Task.Run(() => ReverseGenerator.GetMixtureFromSubstance(currentSubstance));
+                mixture = await Task.Run(() => GetMixtureFromChemical(currentSubstance));
             }
 
             InputSubstance inputSubs;
@@ -224,16 +193,9 @@ namespace Toolbox.Modules.Input
             }
             else
             {
-                bool selected = false;
-                SelectChemTaskResult selectResult = null;
-                Application.Current.Dispatcher.Invoke(() =>
-                {
-                    selected = SelectChemicals(DefineSubstanceChemListActivity, list, 
-                        out selectResult, "", null,
-                        false, null, false);
-                });
+                var selectResult = await SelectChemicalListAsync(list, null, false, "");
 
-                if (!selected || selectResult == null)
+                if (selectResult == null)
                 {
                     return null;
                 }

@@ -8,27 +8,20 @@ using System.Windows.Controls;
 
 using RENDALOR.Controls;
 using RENDALOR.Localization;
-using RENDALOR.SearchTree;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
-using Microsoft.Xaml.Behaviors;
-using Toolbox.Declarations.Modules;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.MenuContexts;
 using Toolbox.Infrastructure.Views;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.DataStructures;
-using Toolbox.Client.Declarations.DataStructures.Settings;
 using Toolbox.Client.Declarations.Results;
-using Toolbox.Docking.Client.Interfaces;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.Substance;
-using Toolbox.Infrastructure.Contexts;
 using Toolbox.Infrastructure.Declarations;
 using Toolbox.Infrastructure.TTSC;
-using Toolbox.Infrastructure.Wizard;
 using Toolbox.Modules.Input.Dialogs.SearchDialogs;
 using Toolbox.UI.WPF.Dialogs.QueryTool;
-using Toolbox.UI.WPF.Dialogs.ChemicalListExplorer;
+using Toolbox.Infrastructure.Services;
 
 namespace Toolbox.Modules.Input
 {
@@ -39,6 +32,26 @@ namespace Toolbox.Modules.Input
 	public partial class InputModuleController: ICurrentUIStateService, IInputModuleController, IMenuItemsProvider<DM_DepictionCellContext>
 	{
 		#region Public Commands
+
+		/// <summary>
+		/// Opens the query tool for the list of the arguments (the selected document when none) and runs the search defined.
+		/// </summary>
+		private async Task HandleQueryToolImpl(InvokeQueryToolArgs arg)
+		{
+			m_InvokeQueryToolArgs = arg;
+			m_QueryToolMode = arg.Mode;
+			InitialChemicalList = arg.List;
+			SelectedDocument = arg.List?.Document ?? DocumentTree.SelectedDocument;
+			m_SuggestedListName = Properties.Lang.ResourceManager.Translate("QueryTool");
+			SelectQueryByQueryDialog(m_SuggestedListName);
+			if (m_IsQueryToolDialogOk)
+				await RunQueryToolTask();
+		}
+
+		/// <summary>
+		/// Runs the action away from the user interface thread.
+		/// </summary>
+		private Task RunActionAsync(Action action) => action == null ? Task.CompletedTask : Task.Run(action);
 
 		/// <summary>
 		/// Selects the target endpoint for the given argument.
@@ -77,7 +90,7 @@ namespace Toolbox.Modules.Input
 			bool l_selected = false;
 
 			Toolbox.Modules.Input.Dialogs.SearchDialogs.SelectChemicalsDialog selectChemcialsDialog = new Dialogs.SearchDialogs.SelectChemicalsDialog(this.Session, this.DocumentTree, this.SettingsService) { Title = title };
-			selectChemcialsDialog.SearchDialogControl.LoadChemicalList(l_filterCopy);
+			selectChemcialsDialog.SearchDialogControl.LoadChemicalList(l_filterCopy, null, false);
 			if(this.DialogService.ShowDialog(selectChemcialsDialog, WindowStartupLocation.CenterOwner) == true)
 			{
 				SearchResult l_searchResult = selectChemcialsDialog.SearchResult;

@@ -4,7 +4,7 @@ using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
 {
     /// <summary>
-    /// Asks for the toolbox objects of the server: its profilers, metabolisms, databases and inventories,
+    /// Asks for the toolbox objects of the server: its profilers, metabolisms, databases, inventories, metabolite databases,
     /// calculators, QSARs, domains and workflows.
     /// </summary>
     public class SessionGetToolboxObjectsParameters : SessionBasicParameters
@@ -31,5 +31,6 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
         public IReadOnlyList<global::Toolbox.Shared.ToolboxObjectsMetadata.DomainToolboxObjectInfo> Domains { get; set; }
 
         public IReadOnlyList<WorkflowToolboxObjectInfo> Workflows { get; set; }
+        public IReadOnlyList<DatabaseToolboxObjectInfo> MetaboliteDatabases { get; set; }
     }
 }
