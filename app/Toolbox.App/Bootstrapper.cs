@@ -75,6 +75,7 @@ namespace Toolbox.App
             var registry = new ServiceRegistry();
             registry.For<IFamilyGroup>().Use(FamilyGroup.Default);
             registry.For<ISessionApi>().Use(sessionApi);
+            registry.For<Toolbox.General.System.IToolboxSmilesIntepreter>().Use(new ToolboxServer.ToolboxSmilesInterpreter());
             registry.For<IToolboxClient>().Use(new ToolboxClient(sessionApi));
             StructureMapContainer.Container.Configure(registry);
         }

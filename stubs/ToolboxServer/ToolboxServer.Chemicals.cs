@@ -69,6 +69,7 @@ namespace ToolboxServer
                 Databases = new[] { Source(Store.Database, SubstanceSourceType.Database, Store.IuclidServer) },
                 Inventories = new[] { Source(Store.Inventory, SubstanceSourceType.Inventory) },
                 MetaboliteDatabases = new[] { Source(Store.MetaboliteDatabase, SubstanceSourceType.MetaboliteDatabase) },
+                AdditionalIds = Store.Identifiers.Keys.ToList(),
                 Calculators = Store.Calculators.Select(Calculator).ToList(),
                 Qsars = Store.Qsars.Select(Qsar).ToList(),
                 Domains = Store.Qsars.Select(q => ObjectInfo<global::Toolbox.Shared.ToolboxObjectsMetadata.DomainToolboxObjectInfo>(DomainOf(q))).ToList(),

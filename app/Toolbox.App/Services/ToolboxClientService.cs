@@ -38,23 +38,23 @@ namespace Toolbox.App.Services
 
         public IEnumerable<string> Inventories => this.client.Inventories.Select(i => i.Caption);
 
-        public IEnumerable<string> Calculators => throw NotYet(nameof(Calculators));
+        public IEnumerable<string> Calculators => this.client.Calculators.Select(c => c.Caption);
 
-        public IEnumerable<string> Qsars => throw NotYet(nameof(Qsars));
+        public IEnumerable<string> Qsars => this.client.Qsars.Select(q => q.Caption);
 
-        public IEnumerable<string> MetaboliteDabases => throw NotYet(nameof(MetaboliteDabases));
+        public IEnumerable<string> MetaboliteDabases => this.client.MetaboliteDatabases.Select(m => m.Caption);
 
-        public IEnumerable<IdRecord> AdditionalIds => throw NotYet(nameof(AdditionalIds));
+        /// <summary>
+        /// The identifiers that chemicals can be searched by, with no value yet
+        /// </summary>
+        public IEnumerable<IdRecord> AdditionalIds => this.client.AdditionalIds.Select(name => new StringId(name, string.Empty));
 
         /// <summary>
         /// The object of the session named <paramref name="name"/> that is a <paramref name="objectType"/>, or null
         /// </summary>
         public ToolboxObjectInfo GetObjectByName(string name, Type objectType)
         {
-            return this.client.Profilers.Cast<ToolboxObjectInfo>()
-                .Concat(this.client.Metabolisms)
-                .Concat(this.client.Databases)
-                .Concat(this.client.Inventories)
+            return this.client.ToolboxObjects.Concat(this.client.MetaboliteDatabases)
                 .FirstOrDefault(o => o.Caption == name && objectType.IsInstanceOfType(o));
         }
 

@@ -94,6 +94,11 @@ namespace Toolbox.Client.Declarations
         IEnumerable<DatabaseToolboxObjectInfo> MetaboliteDatabases { get; }
 
         /// <summary>
+        /// The names of the identifiers that chemicals can be searched by
+        /// </summary>
+        IEnumerable<string> AdditionalIds { get; }
+
+        /// <summary>
         /// Asks the user (<see cref="UIDocumentNameDefine"/>) for the name and stereo mode and creates the document; null when cancelled
         /// </summary>
         Task<IDocument> NewDocumentAsync();

@@ -85,6 +85,8 @@ namespace Toolbox.Client
 
         public IEnumerable<DatabaseToolboxObjectInfo> MetaboliteDatabases => _toolboxObjects.Value.MetaboliteDatabases ?? Enumerable.Empty<DatabaseToolboxObjectInfo>();
 
+        public IEnumerable<string> AdditionalIds => _toolboxObjects.Value.AdditionalIds ?? Enumerable.Empty<string>();
+
         public async Task<IDocument> NewDocumentAsync()
         {
             if (UIDocumentNameDefine == null || !UIDocumentNameDefine(out var name, out var mode))

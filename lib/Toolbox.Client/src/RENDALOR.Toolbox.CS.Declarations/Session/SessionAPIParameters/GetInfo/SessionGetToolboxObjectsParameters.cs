@@ -32,5 +32,10 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
 
         public IReadOnlyList<WorkflowToolboxObjectInfo> Workflows { get; set; }
         public IReadOnlyList<DatabaseToolboxObjectInfo> MetaboliteDatabases { get; set; }
+
+        /// <summary>
+        /// The names of the identifiers (other than CAS numbers and names) that the sources hold
+        /// </summary>
+        public IReadOnlyList<string> AdditionalIds { get; set; }
     }
 }
