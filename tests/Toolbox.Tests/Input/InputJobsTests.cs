@@ -7,6 +7,7 @@ using RENDALOR.Queries.Definitions.DataQuery;
 using RENDALOR.SearchQuery.IUCLID;
 using RENDALOR.SearchQuery.IUCLID.Identifiers;
 using RENDALOR.SearchTree;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch;
 using RENDALOR.UI.WPF.Controls.MixtureEditor.Models;
 using Toolbox.Client;
@@ -217,6 +218,23 @@ namespace Toolbox.Tests.Input
             Assert.Same(lists[0], lists[1].Parent);
             Assert.Empty(opened.Item2);
             Assert.Equal(DocumentAppliedActions.None, opened.Item1.AppliedActions);
+        }
+
+        [Fact]
+        public async Task MultiplicationByMetabolism_PutsEachChemicalsMetabolitesIntoAChildList()
+        {
+            _ = Toolbox.Tests.General.TestUnits.Group;
+            var document = await NewDocument();
+            var alcohols = await _client.SearchByNameAsync(document, "ethanol", SearchNameOptions.ExactMatch);
+            var simulator = _client.Metabolisms.First();
+
+            var result = await _client.ExecuteSessionActionAsync<MultiplyStructureToListAPIParameters, MultiplyStructureToListAPIResult>("Metabolism", document, alcohols,
+                new MultiplyStructureToListAPIParameters(document.Id, alcohols.Id, new ListMultiplicationOptions(MultiplicationType.Metabolism, simulator.Guid)));
+
+            var parent = document.FindListById(result.ResultListId);
+            Assert.Same(alcohols, parent.Parent);
+            Assert.Equal(result.ChildListsIds, parent.ChildLists.Select(l => l.Id));
+            Assert.Contains("CC=O", parent.Select(parent.Smiles));
         }
     }
 }

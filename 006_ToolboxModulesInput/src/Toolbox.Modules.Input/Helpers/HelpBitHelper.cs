@@ -5,13 +5,13 @@ using RENDALOR.UI.WPF.Controls;
 using RENDALOR.UI.WPF.Tools.Models;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.DataStructures;
+using Toolbox.Client.Declarations.ExtraActions;
 using Toolbox.Client.Declarations.Interfaces;
 using Toolbox.Client.Declarations.Services;
 using Toolbox.Declarations;
 using Toolbox.General.Helper;
 using Toolbox.Modules.Input.Properties;
 using CommonServiceLocator;
-using Toolbox.Client.Declarations.ExtraActions;
 
 namespace Toolbox.Modules.Input.Helpers
 {
