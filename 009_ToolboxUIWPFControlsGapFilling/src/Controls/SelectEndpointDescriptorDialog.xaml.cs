@@ -4,6 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Toolbox.Client.Declarations;
 using Toolbox.Infrastructure.Services;
+using RENDALOR.UI.WPF.Tools.Dialogs;
+using Toolbox.UI.WPF.Controls.DesignationTree;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling
 {

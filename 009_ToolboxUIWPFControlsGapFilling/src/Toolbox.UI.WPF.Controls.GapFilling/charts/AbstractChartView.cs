@@ -13,6 +13,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
 
     using RENDALOR.Localization;
 
+    using RENDALOR.Toolbox.CS.Declarations.Charts;
     using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 
     using Properties;

@@ -9,12 +9,15 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
 
     using Infrastructure.Services;
 
+    using RENDALOR.Toolbox.Charts.Helpers;
     using RENDALOR.Localization;
 
+    using RENDALOR.UI.WPF.Tools.Dialogs;
 
-
+    using RENDALOR.Toolbox.CS.Declarations.Charts;
 
     using OxyPlot;
+    using OxyPlot.Series;
     using OxyPlot.Wpf;
     using System.ComponentModel.Composition.Hosting;
 
@@ -54,7 +57,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
             if(e.HitTestResult == null)
                 return;
 
-            var colResult = e.HitTestResult.FirstOrDefault(r => r.Item is ColumnContextItem);
+            var colResult = e.HitTestResult.Item is ColumnContextItem ? e.HitTestResult : null;
             var colItem = colResult?.Item as ColumnContextItem;
 
             if (colItem != null && e.ChangedButton == OxyMouseButton.Right)

@@ -443,9 +443,4 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
     {
         this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
-
-    /// <summary>
-    /// Occurs when a property value changes.
-    /// </summary>
-    public event PropertyChangedEventHandler? PropertyChanged;
 }

@@ -63,7 +63,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             }
         }
 
-        private async void CalculateQ2()
+        private async void CalculateQ2RequestAsync()
         {
             IGapFillingStateList chemicalList = ViewModel.ChemicalList;
             var q2Task = chemicalList.ActiveGapFillingSession.CalculateQ2(chemicalList);

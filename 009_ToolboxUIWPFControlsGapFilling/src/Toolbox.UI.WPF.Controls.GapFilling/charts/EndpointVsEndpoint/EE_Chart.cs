@@ -2,6 +2,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts.EndpointVsEndpoint
 {
     using System.Collections.Generic;
 
+    using RENDALOR.Toolbox.CS.Declarations.Charts;
 
     // StackedColumnChartDescriptor
     //  - 1 ChartColumn per Endpoint AuxValue, each containing 1 Column per Endpoint -> CategoryId

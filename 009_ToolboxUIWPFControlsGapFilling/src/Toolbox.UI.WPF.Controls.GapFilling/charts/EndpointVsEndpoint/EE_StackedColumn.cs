@@ -2,6 +2,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts.EndpointVsEndpoint
 {
     using System.Linq;
 
+    using RENDALOR.Toolbox.CS.Declarations.Charts;
     using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 
     // StackedColumn

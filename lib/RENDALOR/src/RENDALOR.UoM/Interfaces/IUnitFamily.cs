@@ -7,6 +7,9 @@ namespace RENDALOR.UoM.Interfaces
     {
         string Name { get; }
 
+        /// <summary>The guid of the family.</summary>
+        System.Guid Identity { get; }
+
         /// <summary>Inventory code of the family.</summary>
         string InvCode { get; }
 

@@ -14,6 +14,9 @@ namespace RENDALOR.UoM.Interfaces
         {
         }
 
+        /// <summary>The unit of a value with no unit.</summary>
+        public static IUnitInfo NoUnitInfo() => UnknownDataType;
+
         public string Unit => string.Empty;
 
         public string FamilyName => TheFamily.Name;
@@ -41,6 +44,8 @@ namespace RENDALOR.UoM.Interfaces
         private sealed class NoUnitFamily : IUnitFamily
         {
             public string Name => "No unit";
+
+            public System.Guid Identity => System.Guid.Empty;
 
             public string InvCode => string.Empty;
 

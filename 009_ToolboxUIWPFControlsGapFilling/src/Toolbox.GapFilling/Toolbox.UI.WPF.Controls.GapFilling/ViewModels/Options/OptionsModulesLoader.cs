@@ -18,6 +18,7 @@ using RENDALOR.Toolbox.CS.Declarations.GapFilling;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using RENDALOR.UI.WPF.Tools.Controls;
 using RENDALOR.UI.WPF.Tools;
+using RENDALOR.UI.WPF.Tools.Dialogs;
 using RENDALOR.Localization;
 using Toolbox.UI.WPF.Controls.GapFilling.Models;
 using Toolbox.General.Data;

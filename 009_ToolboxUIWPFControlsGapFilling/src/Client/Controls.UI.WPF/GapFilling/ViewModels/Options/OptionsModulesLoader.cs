@@ -21,7 +21,6 @@ using System.Windows.Controls;
 using RENDALOR.UoM.Interfaces;
 
 /// <summary>Class in which data for the options modules is bundled.</summary>
-[Export(typeof(OptionsModulesLoader)), PartCreationPolicy(CreationPolicy.NonShared)]
 public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeContainer
 {
     /// <summary>Shows a selection of descriptors to select from</summary>

@@ -10,11 +10,10 @@ using Toolbox.Infrastructure.Declarations;
 using Toolbox.Infrastructure.Services;
 using Toolbox.UI.WP.GapFilling.Common;
 using Toolbox.UI.WPF.Controls.GapFilling.ViewModels;
+using Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 {
-    [Export(typeof(OptionsModulesLoader))]
-    [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeContainer
     {
 

@@ -225,7 +225,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             await UpdateChemicalList(ViewModel.ChemicalList);
         }
 
-        private async void SaveDomainAsCategory()
+        private async void SaveDomainAsCategoryRequestAsync()
         {
             if (ClientService.Client.ServerMode == ServerMode.MultiUser)
             {

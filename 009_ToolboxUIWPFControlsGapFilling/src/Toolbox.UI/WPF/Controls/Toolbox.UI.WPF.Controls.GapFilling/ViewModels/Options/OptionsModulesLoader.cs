@@ -2,6 +2,9 @@ using RENDALOR.Localization;
 using RENDALOR.StructureMap2;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
 using RENDALOR.Toolbox.CS.Declarations.ListCreateOptions;
+using RENDALOR.Toolbox.CS.Declarations.Qsars.Layout;
+using RENDALOR.Toolbox.CS.ToolboxQsarEditor;
+using RENDALOR.Controls.Wizard;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using RENDALOR.UI.WPF.Tools.Decorators.Models;
 using RENDALOR.UoM.Interfaces;
@@ -29,7 +32,7 @@ using Toolbox.General.Predictions;
 using Toolbox.UI.WP.GapFilling.Common;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing;
 using Toolbox.UI.WPF.Controls.TwoTierSelection.Misc;
-using static RENDALOR.UoM.Classes.Quantity.UnitOfMeasureClient;
+using Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller;
 using Brush = System.Windows.Media.Brush;
 using Color = System.Windows.Media.Color;
 

@@ -1,0 +1,16 @@
+using System;
+
+namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
+{
+    /// <summary>
+    /// The kinds of stores the data sources of a gap filling come from.
+    /// </summary>
+    [Flags]
+    public enum EnDataSourceStoreKind
+    {
+        DataSource = 1,
+        Designation = 2,
+        QmrfData = 4,
+        ChemProp = 8
+    }
+}
