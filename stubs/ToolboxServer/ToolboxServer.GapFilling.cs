@@ -10,6 +10,7 @@ using Newtonsoft.Json.Linq;
 using RENDALOR.Math.Regression.SimpleLinear;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
+using Toolbox.General.Data;
 using Toolbox.General.Predictions;
 
 namespace ToolboxServer
@@ -32,11 +33,19 @@ namespace ToolboxServer
                 return Failed(new SessionGapFillingStateResult(), $"The document has no list {parameters.ListId}.");
             if (parameters.Descriptors.Count == 0)
                 return Failed(new SessionGapFillingStateResult(), "The gap filling has no descriptor.");
-            var missing = parameters.Descriptors.FirstOrDefault(d => !Descriptors.ContainsKey(d));
+            var missing = parameters.Descriptors.FirstOrDefault(d => DescriptorValues(d) == null);
             if (missing != null)
                 return Failed(new SessionGapFillingStateResult(), $"There is no descriptor {missing}.");
 
             var chemicals = list.Chemicals.Select(c => Store.Find(c.Id)).Where(c => c != null).ToList();
+            if (parameters.DomainEndpointPath.Count > 0)
+            {
+                // the applicability domain: the chemicals that have data on the domain's endpoint
+                var domain = Store.Endpoints.FirstOrDefault(e => e.Path.SequenceEqual(parameters.DomainEndpointPath));
+                if (domain == null)
+                    return Failed(new SessionGapFillingStateResult(), $"There is no endpoint {string.Join("#", parameters.DomainEndpointPath)}.");
+                chemicals = chemicals.Where(c => c.Data.ContainsKey(domain.Key)).ToList();
+            }
             var target = Store.Find(parameters.TargetId);
             if (target == null)
                 return Failed(new SessionGapFillingStateResult(), "The target chemical is not known.");
@@ -49,7 +58,7 @@ namespace ToolboxServer
             if (endpoint == null)
                 return Failed(new SessionGapFillingStateResult(), $"There is no endpoint {string.Join("#", parameters.EndpointPath)}.");
 
-            var x = Descriptors[parameters.Descriptors[0]];
+            var x = DescriptorValues(parameters.Descriptors[0]);
             var points = new List<GfStateViewDataPoint>();
             foreach (var chemical in chemicals.Where(c => parameters.UseTargetData || c.Id != target.Id))
             {
@@ -64,6 +73,7 @@ namespace ToolboxServer
                 }
             }
 
+            points = Aggregated(points, parameters.Aggregation);
             if (points.Count == 0)
                 return Failed(new SessionGapFillingStateResult(), "The chemicals of the list have no data on the endpoint.");
             if (!x.TryGetValue(target.Cas, out var targetX))
@@ -72,13 +82,18 @@ namespace ToolboxServer
             var result = new SessionGapFillingStateResult
             {
                 RemainingDataIds = points.Select(p => p.CalcEntryId).ToList(),
-                XYCorrelation = parameters.Descriptors.ToDictionary(d => d, d => Correlation(points, Descriptors[d]))
+                XYCorrelation = parameters.Descriptors.ToDictionary(d => d, d => Correlation(points, DescriptorValues(d))),
+                SpearmanCorrelations = parameters.Descriptors.ToDictionary(d => d, d => Spearman(points, DescriptorValues(d)))
             };
 
             if (parameters.Approach == ToolboxPredictionApproach.TrendAnalysis)
                 TrendAnalysis(points, targetX, parameters, result);
             else
                 ReadAcross(points, targetX, parameters.Neighbours, result);
+            if (!result.Success)
+                return result;
+            result.ModelChemicalIds = points.Where(p => parameters.Approach == ToolboxPredictionApproach.TrendAnalysis || p.IsPredictedAnalogue)
+                .Select(p => p.ChemId).Distinct().ToList();
 
             result.View = new GfStateViewDataPoints
             {
@@ -95,6 +110,44 @@ namespace ToolboxServer
             };
             return result;
         }
+
+        /// <summary>
+        /// The values of a descriptor for the chemicals of a list
+        /// </summary>
+        private SessionDescriptorValuesResult Answer(SessionDescriptorValuesParameters parameters)
+        {
+            if (!_documents.TryGetValue(parameters.DocumentId, out var document) || document.Lists.All(l => l.Id != parameters.ListId))
+                return Failed(new SessionDescriptorValuesResult(), $"There is no list {parameters.ListId}.");
+            var values = DescriptorValues(parameters.Descriptor);
+            if (values == null)
+                return Failed(new SessionDescriptorValuesResult(), $"There is no descriptor {parameters.Descriptor}.");
+            var list = document.Lists.First(l => l.Id == parameters.ListId);
+            return new SessionDescriptorValuesResult
+            {
+                Values = list.Chemicals.Select(c => Store.Find(c.Id)).Where(c => c != null && values.ContainsKey(c.Cas)).ToDictionary(c => c.Id, c => values[c.Cas])
+            };
+        }
+
+        /// <summary>
+        /// Saves the model of a state as a QSAR under its caption: the state must predict
+        /// </summary>
+        private SessionSaveQsarResult Answer(SessionSaveQsarParameters parameters)
+        {
+            if (string.IsNullOrWhiteSpace(parameters.Caption))
+                return Failed(new SessionSaveQsarResult(), "A QSAR needs a caption.");
+            if (Store.Qsars.Contains(parameters.Caption) || _savedQsars.ContainsKey(parameters.Caption))
+                return Failed(new SessionSaveQsarResult(), $"There is a QSAR {parameters.Caption} already.");
+            var state = Answer(parameters.State);
+            if (!state.Success || !state.Prediction.HasValue)
+                return Failed(new SessionSaveQsarResult(), state.Success ? "The state has no prediction." : state.ErrorMessage);
+            _savedQsars[parameters.Caption] = parameters.State;
+            return new SessionSaveQsarResult();
+        }
+
+        /// <summary>
+        /// The QSARs saved from gap filling states: caption -> the state they were made from
+        /// </summary>
+        private readonly Dictionary<string, SessionGapFillingStateParameters> _savedQsars = new Dictionary<string, SessionGapFillingStateParameters>();
 
         private SessionAcceptPredictionResult Answer(SessionAcceptPredictionParameters parameters)
         {
@@ -170,8 +223,8 @@ namespace ToolboxServer
         {
             if (descriptors.Count < 2)
                 return Failed(new SessionGapFillingStateResult(), "An intercorrelation needs two descriptors.");
-            var x = Descriptors[descriptors[0]];
-            var y = Descriptors[descriptors[1]];
+            var x = DescriptorValues(descriptors[0]);
+            var y = DescriptorValues(descriptors[1]);
             var points = chemicals.Where(c => x.ContainsKey(c.Cas) && y.ContainsKey(c.Cas))
                 .Select(c => new GfStateViewDataPoint { X = x[c.Cas], Y = y[c.Cas], ChemId = c.Id, IsPredictedTarget = c.Id == target.Id })
                 .ToList();
@@ -202,6 +255,83 @@ namespace ToolboxServer
             var sxx = pairs.Sum(p => (p.X - mx) * (p.X - mx));
             var syy = pairs.Sum(p => (p.Y - my) * (p.Y - my));
             return Tuple.Create(pairs.Count, sxx > 0 && syy > 0 ? sxy / Math.Sqrt(sxx * syy) : (double?)null);
+        }
+
+        /// <summary>
+        /// The Spearman rank correlation of the descriptor's values with the endpoint's (the Pearson correlation of their ranks)
+        /// </summary>
+        private double? Spearman(List<GfStateViewDataPoint> points, Dictionary<long, double> descriptor)
+        {
+            var pairs = points.Select(p => (Chemical: Store.Find(p.ChemId), Y: p.Y.Value))
+                .Where(p => descriptor.ContainsKey(p.Chemical.Cas)).Select(p => (X: descriptor[p.Chemical.Cas], p.Y)).ToList();
+            if (pairs.Count < 2)
+                return null;
+            var xRanks = Ranks(pairs.Select(p => p.X).ToList());
+            var yRanks = Ranks(pairs.Select(p => p.Y).ToList());
+            double mx = xRanks.Average(), my = yRanks.Average();
+            var sxy = xRanks.Zip(yRanks, (a, b) => (a - mx) * (b - my)).Sum();
+            var sxx = xRanks.Sum(a => (a - mx) * (a - mx));
+            var syy = yRanks.Sum(b => (b - my) * (b - my));
+            return sxx > 0 && syy > 0 ? sxy / Math.Sqrt(sxx * syy) : null;
+        }
+
+        /// <summary>
+        /// The ranks of the values (1 for the lowest; tied values get the mean of their ranks)
+        /// </summary>
+        private static List<double> Ranks(List<double> values)
+        {
+            var order = values.Select((v, i) => (Value: v, Index: i)).OrderBy(p => p.Value).ToList();
+            var ranks = new double[values.Count];
+            for (var i = 0; i < order.Count;)
+            {
+                var j = i;
+                while (j + 1 < order.Count && order[j + 1].Value == order[i].Value)
+                    j++;
+                for (var k = i; k <= j; k++)
+                    ranks[order[k].Index] = (i + j) / 2.0 + 1;
+                i = j + 1;
+            }
+
+            return ranks.ToList();
+        }
+
+        /// <summary>
+        /// The points of each chemical put together into one by the aggregation (None: each value stays a point)
+        /// </summary>
+        private static List<GfStateViewDataPoint> Aggregated(List<GfStateViewDataPoint> points, DataAggregationType aggregation)
+        {
+            if (aggregation == DataAggregationType.None)
+                return points;
+            return points.GroupBy(p => p.ChemId).Select(g =>
+            {
+                var ys = g.Select(p => p.Y.Value).OrderBy(v => v).ToList();
+                double y = aggregation switch
+                {
+                    DataAggregationType.Minimal => ys.First(),
+                    DataAggregationType.Maximal => ys.Last(),
+                    DataAggregationType.GeometricMean => Math.Exp(ys.Average(Math.Log)),
+                    DataAggregationType.Median => ys.Count % 2 == 1 ? ys[ys.Count / 2] : (ys[ys.Count / 2 - 1] + ys[ys.Count / 2]) / 2,
+                    _ => ys.Average()
+                };
+                var first = g.First();
+                return new GfStateViewDataPoint { X = first.X, Y = y, ChemId = first.ChemId, CalcEntryId = first.CalcEntryId, DataIds = g.SelectMany(p => p.DataIds).ToList() };
+            }).ToList();
+        }
+
+        /// <summary>
+        /// The values of a descriptor (CAS -> value): a descriptor of the store, or the first numeric data of the
+        /// chemicals on an endpoint given by its path joined by '#'; null when there is neither
+        /// </summary>
+        private Dictionary<long, double> DescriptorValues(string descriptor)
+        {
+            if (Descriptors.TryGetValue(descriptor, out var values))
+                return values;
+            var endpoint = Store.Endpoints.FirstOrDefault(e => string.Join("#", e.Path) == descriptor);
+            if (endpoint == null)
+                return null;
+            return Store.Chemicals
+                .Where(c => c.Data.TryGetValue(endpoint.Key, out var data) && data.Any(v => v.Type is JTokenType.Float or JTokenType.Integer))
+                .ToDictionary(c => c.Cas, c => (double)c.Data[endpoint.Key].First(v => v.Type is JTokenType.Float or JTokenType.Integer));
         }
 
         /// <summary>

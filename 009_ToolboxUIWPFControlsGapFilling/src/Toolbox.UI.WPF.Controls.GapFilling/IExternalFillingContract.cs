@@ -8,7 +8,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
 
     using RENDALOR.Toolbox.CS.Declarations.GapFilling.History;
 
-    public interface IExternalFillingContract
+    public partial interface IExternalFillingContract
     {
         void MarkNodesFromDataPointIds(IEnumerable<int> dataPointIds, GFStateHistoryItem reasonToMark);
 

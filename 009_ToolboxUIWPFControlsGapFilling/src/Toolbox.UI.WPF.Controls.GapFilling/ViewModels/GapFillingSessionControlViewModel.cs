@@ -56,7 +56,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [Export(typeof(GapFillingSessionControlViewModel))]
-    public class GapFillingSessionControlViewModel : ViewModelBase
+    public partial class GapFillingSessionControlViewModel : ViewModelBase
     {
         /// <summary>
         /// Event will be issued if the model requests data export.

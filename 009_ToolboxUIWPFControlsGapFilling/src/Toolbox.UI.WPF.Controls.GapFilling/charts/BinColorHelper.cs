@@ -123,7 +123,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
             foreach (ColumnContextItem item in _menuItemContextItem.Series.ItemsSource)
             {
                 item.OrigColor = oxyColor;
-                (item as BarItemBase).Color = oxyColor;
+                (item as BarItem).Color = oxyColor;
             }
         }
     }

@@ -4,7 +4,11 @@ using System.ComponentModel;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
+using System.Threading.Tasks;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
+using RENDALOR.Toolbox.CS.Declarations.ListCreateOptions;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
+using Toolbox.General.Data;
 using Toolbox.Client.Declarations.GapFilling;
 
 namespace Toolbox.Client.Declarations
@@ -45,5 +49,60 @@ namespace Toolbox.Client.Declarations
         string RunningTaskName { get; }
 
         ChemicalRef GetChemicalById(Guid id);
+
+        /// <summary>
+        /// The index in the list of the chemical with the id, or -1
+        /// </summary>
+        int IndexOfChemId(Guid id);
+
+        /// <summary>
+        /// The name the list is known by in the session (null: none)
+        /// </summary>
+        string Name { get; set; }
+
+        /// <summary>
+        /// How several values of a chemical are aggregated in the list's state
+        /// </summary>
+        DataAggregationType DataAggregationType { get; set; }
+
+        /// <summary>
+        /// How the endpoint data are summarised
+        /// </summary>
+        EndpointSummaryOptions EndpointSummaryOptions { get; }
+
+        /// <summary>
+        /// The parameter lists the descriptors can be taken from
+        /// </summary>
+        IReadOnlyCollection<AvailableParameterList> AvailableParameterLists { get; }
+
+        /// <summary>
+        /// The states the session made for the list, the current one first
+        /// </summary>
+        IReadOnlyList<GfStateData> AllStates { get; }
+
+        /// <summary>
+        /// The values of the descriptors of the list's state
+        /// </summary>
+        GfUserStatistics UserStatistics { get; }
+
+        /// <summary>
+        /// The unit of the descriptor at <paramref name="descriptorIndex"/> changed to the unit at <paramref name="unitIndex"/>
+        /// </summary>
+        void UnitSelectionChanged(int descriptorIndex, int unitIndex);
+
+        /// <summary>
+        /// The subcategorizations of the list and the one chosen (null when none)
+        /// </summary>
+        Task<Tuple<IReadOnlyList<SubcategorizationOptionsItem>, SubcategorizationOptionsItem>> GFPGetSubCategorisationsAsync();
+
+        /// <summary>
+        /// The state of the user interface on the list (its document and target)
+        /// </summary>
+        ToolboxUiState ToUiState();
+
+        /// <summary>
+        /// A list of the same chemicals and session with a copy of the entry options
+        /// </summary>
+        IGapFillingStateList Clone();
     }
 }

@@ -6,7 +6,13 @@ using RENDALOR.Toolbox.CS.Declarations.GapFilling.History;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
+using System.Globalization;
+using RENDALOR.Toolbox.CS.Declarations.DataFilter;
+using RENDALOR.Toolbox.CS.Declarations.ListCreateOptions;
+using RENDALOR.Toolbox.CS.Declarations.Qsars.Layout;
 using RENDALOR.UoM.Interfaces;
+using RENDALOR.UoM.Interfaces.SmoothConvert;
+using Toolbox.General.Data;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.GapFilling;
 using Toolbox.General.Predictions;
@@ -45,8 +51,11 @@ namespace Toolbox.Client
             return MakeStateAsync(list, "Change descriptors");
         }
 
-        public Task<CreateStateResult> BuildModel(IGapFillingStateList list, IEnumerable<GfDataSourceOptions> descriptors, bool restore = false)
+        public Task<CreateStateResult> BuildModel(IGapFillingStateList list, IEnumerable<GfDataSourceOptions> descriptors, bool restore = false,
+            DataAggregationType? aggregation = null)
         {
+            if (aggregation.HasValue)
+                SetYAggregation(list, aggregation.Value);
             if (descriptors != null)
                 list.StateEntryOption.XDescriptors = descriptors.Select(d => Tuple.Create(d, DataUseOptions.Client)).ToList();
             if (restore)
@@ -81,7 +90,7 @@ namespace Toolbox.Client
 
         public Task<CreateStateResult> ChangeUsageOfTargetData(IGapFillingStateList list)
         {
-            list.StateEntryOption.PredictionOptions.useTargetData = !list.StateEntryOption.PredictionOptions.useTargetData;
+            list.StateEntryOption.PredictionOptions.useTargetData = !(list.StateEntryOption.PredictionOptions.useTargetData ?? false);
             return MakeStateAsync(list, "Use of target data");
         }
 
@@ -91,7 +100,13 @@ namespace Toolbox.Client
             return MakeStateAsync(list, "Level of significance");
         }
 
-        public Task<CreateStateResult> CalculateQ2(IGapFillingStateList list) => MakeStateAsync(list, "Calculate Q2", true);
+        public async Task<string> CalculateQ2(IGapFillingStateList list)
+        {
+            var result = await MakeStateAsync(list, "Calculate Q2", true);
+            if (!result.Success)
+                return result.ErrorMessage;
+            return list.StateInformation.StatisticsNames.Contains("Q2") ? null : "Q2 is calculated for a trend of three data points at least.";
+        }
 
         public async Task<CreateStateResult> AcceptPrediction(IGapFillingStateList list)
         {
@@ -110,6 +125,137 @@ namespace Toolbox.Client
         }
 
         public IResultProducer EntryPertinenceRecord(IGapFillingStateList list) => list.FindResultProducer(list.StateEntryOption.EndpointPath);
+
+        public bool IsIntern => false;
+
+        public SubcategorizationOptionsItem ActiveSubCategoryItem { get; private set; }
+
+        public Task<CreateStateResult> ChangeNumberOfAnalogues(IGapFillingStateList list, int neighbours)
+        {
+            list.StateEntryOption.PredictionOptions.neighbours = neighbours;
+            return MakeStateAsync(list, "Number of analogues");
+        }
+
+        public Task<CreateStateResult> ChangeQsarEquation(IGapFillingStateList list, bool useRecalcEquation)
+        {
+            list.StateInformation.EquationOption.useRecalcEquation = useRecalcEquation;
+            if (list.StateEntryOption.PredictionOptions.approachOptions is GFExternalQsarOptions external)
+                external.UseOriginalEquation = !useRecalcEquation;
+            return MakeStateAsync(list, "QSAR equation");
+        }
+
+        public Task<CreateStateResult> ChangeYDataUsage(IGapFillingStateList list, DataAggregationType aggregation)
+        {
+            SetYAggregation(list, aggregation);
+            return MakeStateAsync(list, "Data usage");
+        }
+
+        public async Task<CreateStateResult> CreateBins(IGapFillingStateList list, GfBinnedDataSourceOptions xBins, GfBinnedDataOptions yBins)
+        {
+            var result = await MakeStateAsync(list, "Create bins");
+            if (!result.Success)
+                return result;
+
+            list.StateEntryOption.BinState = true;
+            var view = list.GfView?.OfType<GfStateViewDataPoints>().FirstOrDefault();
+            if (view != null)
+            {
+                if (xBins != null)
+                    Bin(view.XAxis, view.DataSeries.SelectMany(s => s.Points), xBins.FamilyGroup, xBins.BinnedFamily, xBins.Unit, p => p.X, (p, v) => p.X = v);
+                if (yBins != null)
+                    Bin(view.YAxis, view.DataSeries.SelectMany(s => s.Points), yBins.FamilyGroup, yBins.BinnedFamily, yBins.Unit, p => p.Y, (p, v) => p.Y = v);
+                view.Prediction = null;
+                list.GfView = new List<GfStateView> { view };
+            }
+
+            InvalidateStateEvent?.Invoke(this, new GapFillListEventArg(list));
+            return result;
+        }
+
+        public Task<CreateStateResult> CreateCopyFrom(IGapFillingStateList list, bool simulateNextSelectionStep = false, ToolboxPredictionApproach? resetApproach = null)
+        {
+            if (resetApproach.HasValue)
+                list.StateEntryOption.PredictionOptions.approach = resetApproach.Value;
+            return MakeStateAsync(list, "Copy of the state");
+        }
+
+        public void EmptyStates(IGapFillingStateList list) => _removedDataIds.Clear();
+
+        public async Task<IReadOnlyList<Guid>> GetPointsByDescriptorRange(IGapFillingStateList list, Tuple<string, IUnitInfo, string> descriptor, double minimum, double maximum)
+        {
+            var result = await _client.ExecuteSessionActionAsync<SessionDescriptorValuesParameters, SessionDescriptorValuesResult>(
+                "Descriptor values", list.Document, list, new SessionDescriptorValuesParameters(list.Document.Id, list.Id, descriptor.Item1));
+            if (!result.Success)
+                throw new InvalidOperationException(result.ErrorMessage);
+            return result.Values.Where(v => v.Value >= minimum && v.Value <= maximum).Select(v => v.Key).ToList();
+        }
+
+        public Task<CreateStateResult> ModifyPointSelection(IGapFillingStateList list) => MakeStateAsync(list, "Point selection");
+
+        public async Task<bool> SaveToolboxQsar(IGapFillingStateList list, ToolboxQsarEditorLayout layout)
+        {
+            var result = await _client.ExecuteSessionActionAsync<SessionSaveQsarParameters, SessionSaveQsarResult>(
+                "Save QSAR", list.Document, list, new SessionSaveQsarParameters(list.Document.Id, list.Id, layout.QmrfData.Caption, Parameters(list)));
+            return result.Success;
+        }
+
+        public Task<CreateStateResult> SelectEndpointDescriptor(IGapFillingStateList list, object query, IReadOnlyList<string> endpointPath, DataFilterOptions options)
+        {
+            var descriptor = new GfDataSourceOptions(EnGfDataSourceType.Descriptor, string.Join("#", endpointPath), new GfDataOptions(options?.SelectedUnit))
+            {
+                DataUseType = (long)DataUseOptions.EndpointView
+            };
+            list.StateEntryOption.XDescriptors = new List<Tuple<GfDataSourceOptions, DataUseOptions>> { Tuple.Create(descriptor, DataUseOptions.EndpointView) };
+            return MakeStateAsync(list, "Endpoint descriptor");
+        }
+
+        public async Task<CreateStateResult> SetDomainEndpoint(IResultProducer endpoint, IGapFillingStateList list, bool rebuild)
+        {
+            list.StateEntryOption.DomainEndpointPath = endpoint?.FullPath?.ToList() ?? new List<string>();
+            return rebuild ? await MakeStateAsync(list, "Domain endpoint") : new CreateStateResult { NewState = list, NewLoadOption = list.StateEntryOption };
+        }
+
+        public Task<Tuple<IUnitInfo, List<string>>> SetUnitsInFigureTitle(IGapFillingStateList list, FromConvertTo conversion)
+        {
+            var value = conversion.Convert(list.StateInformation.Prediction);
+            var titles = new List<string>
+            {
+                value.HasValue ? string.Format(CultureInfo.InvariantCulture, "Prediction: {0:G4} {1}", value.Value, conversion.To.Unit) : "Prediction: N/A"
+            };
+            return Task.FromResult(Tuple.Create(conversion.To, titles));
+        }
+
+        public void SwitchActiveSubCategoryItem(SubcategorizationOptionsItem item) => ActiveSubCategoryItem = item;
+
+        private static void SetYAggregation(IGapFillingStateList list, DataAggregationType aggregation)
+        {
+            var entry = list.StateEntryOption;
+            entry.YDataOptions ??= new GfDataSourceOptions(EnGfDataSourceType.Descriptor, entry.EndpointPath.LastOrDefault(), new GfDataOptions());
+            entry.YDataOptions.DataOptions.AggregationType = aggregation;
+            entry.CalcOptions.DataAggregationType = aggregation;
+            list.StateInformation.DataAggregationType = aggregation;
+        }
+
+        /// <summary>
+        /// Puts the values of an axis into the bins of a custom family: each value becomes the index of its bin's label
+        /// </summary>
+        private static void Bin(GfStateViewAxis axis, IEnumerable<GfStateViewDataPoint> points, IFamilyGroup group, ICustomFamily family,
+            IUnitInfo unit, Func<GfStateViewDataPoint, double?> get, Action<GfStateViewDataPoint, double?> set)
+        {
+            var transformation = (group as CustomFamilyGroup)?.Transformations.FirstOrDefault(t => t.To == family);
+            var labels = (family as IQualitativeFamily)?.Units.ToList();
+            if (transformation == null || labels == null)
+                return;
+            foreach (var point in points.ToList())
+            {
+                var value = get(point);
+                var label = value.HasValue ? transformation.Transform(value.Value, unit) : null;
+                set(point, label == null ? null : labels.IndexOf(label));
+            }
+
+            axis.ValueType = DataValueType.OrderedSet;
+            axis.ValueLines = labels.Select(l => l.Unit).ToList();
+        }
 
         /// <summary>
         /// Has the server make the list's state from its entry options, and takes it
@@ -146,9 +292,11 @@ namespace Toolbox.Client
                 EndpointPath = entry.EndpointPath.ToList(),
                 Descriptors = entry.XDescriptors.Select(d => d.Item1.Name).ToList(),
                 Approach = entry.PredictionOptions.approach,
+                Aggregation = entry.YDataOptions?.AggregationType ?? DataAggregationType.None,
+                DomainEndpointPath = entry.DomainEndpointPath.ToList(),
                 Neighbours = entry.PredictionOptions.neighbours,
                 ConfidenceLevel = entry.PredictionOptions.confidenceLevel,
-                UseTargetData = entry.PredictionOptions.useTargetData,
+                UseTargetData = entry.PredictionOptions.useTargetData ?? false,
                 RemovedDataIds = _removedDataIds.ToList()
             };
         }

@@ -3,7 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Threading.Tasks;
+using System.Xml.Linq;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.Outcome;
+using RENDALOR.Toolbox.CS.Declarations.ListCreateOptions;
+using Toolbox.General.Data;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using RENDALOR.Toolbox.CS.Declarations.Results;
@@ -23,6 +29,7 @@ namespace Toolbox.Client
     public class GapFillingStateList : IGapFillingStateList
     {
         private readonly IChemicalList _list;
+        private readonly List<GfStateData> _states = new List<GfStateData>();
         private IReadOnlyList<GfStateView> _gfView;
         private string _runningTaskName;
 
@@ -110,6 +117,50 @@ namespace Toolbox.Client
 
         public ChemicalRef GetChemicalById(Guid id) => _list.FirstOrDefault(c => c.Id == id);
 
+        public int IndexOfChemId(Guid id)
+        {
+            var chemical = GetChemicalById(id);
+            return chemical == null ? -1 : _list.IndexOfChem(chemical);
+        }
+
+        public string Name { get; set; }
+
+        public DataAggregationType DataAggregationType
+        {
+            get => StateInformation.DataAggregationType;
+            set => StateInformation.DataAggregationType = value;
+        }
+
+        public EndpointSummaryOptions EndpointSummaryOptions { get; } = new EndpointSummaryOptions();
+
+        public IReadOnlyCollection<AvailableParameterList> AvailableParameterLists { get; } = new List<AvailableParameterList>();
+
+        public IReadOnlyList<GfStateData> AllStates => _states;
+
+        public GfUserStatistics UserStatistics { get; } = new GfUserStatistics();
+
+        public void UnitSelectionChanged(int descriptorIndex, int unitIndex)
+        {
+            var descriptors = _states.FirstOrDefault()?.Descriptors.DescriptorMetaDataImplementations;
+            if (descriptors == null || descriptorIndex < 0 || descriptorIndex >= descriptors.Count)
+                return;
+            var units = descriptors[descriptorIndex].XmlNode.Elements(PredefinedXmlNodes.UNIT).ToList();
+            if (unitIndex >= 0 && unitIndex < units.Count)
+                descriptors[descriptorIndex].XmlNode.SetElementValue(PredefinedXmlNodes.UNIT, units[unitIndex].Value);
+        }
+
+        public Task<Tuple<IReadOnlyList<SubcategorizationOptionsItem>, SubcategorizationOptionsItem>> GFPGetSubCategorisationsAsync()
+        {
+            var active = ActiveGapFillingSession.ActiveSubCategoryItem;
+            IReadOnlyList<SubcategorizationOptionsItem> all = active == null ? new List<SubcategorizationOptionsItem>() : new List<SubcategorizationOptionsItem> { active };
+            return Task.FromResult(Tuple.Create(all, active));
+        }
+
+        public ToolboxUiState ToUiState() => new ToolboxUiState(Document, this, ActiveGapFillingSession.EntryPertinenceRecord(this), null);
+
+        public IGapFillingStateList Clone() =>
+            new GapFillingStateList(_list, TargetChemical, (GFStateEntryOptions)StateEntryOption.Clone(), ActiveGapFillingSession) { Name = Name };
+
         public IEnumerator<ChemicalRef> GetEnumerator() => _list.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -126,7 +177,40 @@ namespace Toolbox.Client
             StateInformation.XYCorrelation = state.XYCorrelation;
             StateInformation.StatisticsNames = state.StatisticsNames;
             StateInformation.StatisticsValues = state.StatisticsValues;
+            StateInformation.SpearmanCorrelations = state.SpearmanCorrelations;
+            StateInformation.ModelChemicalGuids = state.ModelChemicalIds;
+            StateInformation.AnalogueChemicalsVariability = Variability(state);
+            StateInformation.DataCount = state.RemainingDataIds.Count.ToString();
+            StateInformation.CanBuildModel = state.Prediction.HasValue;
+            StateInformation.PredictionData = new PredictionData { IsUndefined = !state.Prediction.HasValue };
+
+            var points = state.View?.DataSeries.SelectMany(s => s.Points).Where(p => p.X.HasValue).ToList() ?? new List<GfStateViewDataPoint>();
+            UserStatistics.Descriptors.Clear();
+            UserStatistics.Descriptors.Add(points.Select(p => p.X.Value).ToList());
+            var stateData = new GfStateData();
+            foreach (var descriptor in StateEntryOption.XDescriptors)
+                stateData.Descriptors.DescriptorMetaDataImplementations.Add(new DescriptorMetaData(
+                    new XElement("Descriptor", new XElement(PredefinedXmlNodes.NAME, descriptor.Item1.Name),
+                        new XElement(PredefinedXmlNodes.UNIT, descriptor.Item1.Unit?.Unit ?? string.Empty)), "<Quantities />"));
+            stateData.Structures.ChemicalIdentifiers.AddRange(points.Select(p => p.ChemId).Distinct().Select(id => new CompoundIdentity(id.ToString())));
+            _states.Insert(0, stateData);
             GfView = new List<GfStateView> { state.View };
+        }
+
+        /// <summary>
+        /// The lowest and highest descriptor and endpoint values of the state's points
+        /// </summary>
+        private AnalogueChemicalsVariability Variability(SessionGapFillingStateResult state)
+        {
+            var points = state.View?.DataSeries.SelectMany(s => s.Points).ToList() ?? new List<GfStateViewDataPoint>();
+            var result = new AnalogueChemicalsVariability();
+            if (points.Count == 0)
+                return result;
+            var x = Tuple.Create(points.Min(p => p.X), points.Max(p => p.X));
+            foreach (var descriptor in StateEntryOption.XDescriptors.Take(1))
+                result.RawXData[descriptor.Item1.Name] = x;
+            result.RawYData = Tuple.Create(points.Min(p => p.Y), points.Max(p => p.Y));
+            return result;
         }
 
         private void OnPropertyChanged(string propertyName) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));

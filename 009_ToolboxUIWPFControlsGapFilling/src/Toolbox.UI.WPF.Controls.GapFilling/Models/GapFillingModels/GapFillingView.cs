@@ -13,7 +13,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels
     /// </summary>
     
     
-        public abstract class GapFillingView : ViewModelBase
+        public abstract partial class GapFillingView : ViewModelBase
         {
             /// <summary>
             /// Stores the state view from the model. NOTE: some views need extra translation (because they are splitted).

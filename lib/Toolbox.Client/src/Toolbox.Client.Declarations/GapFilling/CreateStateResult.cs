@@ -14,5 +14,19 @@ namespace Toolbox.Client.Declarations.GapFilling
         public object NewState { get; set; }
 
         public LoadStateOptions NewLoadOption { get; set; }
+
+        /// <summary>
+        /// The new state as a gap filling list
+        /// </summary>
+        public IGapFillingStateList StateList => NewState as IGapFillingStateList;
+
+        /// <summary>
+        /// Throws when the state could not be made
+        /// </summary>
+        public void ThrowIfFialed()
+        {
+            if (!Success)
+                throw new System.InvalidOperationException(ErrorMessage);
+        }
     }
 }

@@ -4,7 +4,13 @@ using System.Threading.Tasks;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.History;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
+using RENDALOR.Toolbox.CS.Declarations.DataFilter;
 using RENDALOR.UoM.Interfaces;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions;
+using RENDALOR.Toolbox.CS.Declarations.ListCreateOptions;
+using RENDALOR.Toolbox.CS.Declarations.Qsars.Layout;
+using RENDALOR.UoM.Interfaces.SmoothConvert;
+using Toolbox.General.Data;
 using Toolbox.General.Predictions;
 
 namespace Toolbox.Client.Declarations.GapFilling
@@ -35,7 +41,8 @@ namespace Toolbox.Client.Declarations.GapFilling
         /// <summary>
         /// Builds the QSAR model of the list on the given descriptors (all of the state's when null)
         /// </summary>
-        Task<CreateStateResult> BuildModel(IGapFillingStateList list, IEnumerable<GfDataSourceOptions> descriptors, bool restore = false);
+        Task<CreateStateResult> BuildModel(IGapFillingStateList list, IEnumerable<GfDataSourceOptions> descriptors, bool restore = false,
+            DataAggregationType? aggregation = null);
 
         /// <summary>
         /// Removes the data with the given ids from the state, for the given reason
@@ -57,9 +64,9 @@ namespace Toolbox.Client.Declarations.GapFilling
         Task<CreateStateResult> ChangeConfidenceLevel(IGapFillingStateList list, double confidenceLevel);
 
         /// <summary>
-        /// Calculates the cross-validated Q2 of the model
+        /// Calculates the cross-validated Q2 of the model; null when done, else why not
         /// </summary>
-        Task<CreateStateResult> CalculateQ2(IGapFillingStateList list);
+        Task<string> CalculateQ2(IGapFillingStateList list);
 
         /// <summary>
         /// Puts the state's prediction into the target's data
@@ -70,5 +77,77 @@ namespace Toolbox.Client.Declarations.GapFilling
         /// The endpoint row of the data matrix whose data the list predicts
         /// </summary>
         IResultProducer EntryPertinenceRecord(IGapFillingStateList list);
+
+        /// <summary>
+        /// Whether the session belongs to a list the session made itself (not one the user made)
+        /// </summary>
+        bool IsIntern { get; }
+
+        /// <summary>
+        /// The number of nearest analogues a read-across takes
+        /// </summary>
+        Task<CreateStateResult> ChangeNumberOfAnalogues(IGapFillingStateList list, int neighbours);
+
+        /// <summary>
+        /// Predicts with the QSAR equation fitted again on the category (true) or with the original one
+        /// </summary>
+        Task<CreateStateResult> ChangeQsarEquation(IGapFillingStateList list, bool useRecalcEquation);
+
+        /// <summary>
+        /// Aggregates several values of a chemical on the endpoint as given
+        /// </summary>
+        Task<CreateStateResult> ChangeYDataUsage(IGapFillingStateList list, DataAggregationType aggregation);
+
+        /// <summary>
+        /// Puts the descriptor's (x) and the endpoint's (y) values into bins (null: that axis is not binned)
+        /// </summary>
+        Task<CreateStateResult> CreateBins(IGapFillingStateList list, GfBinnedDataSourceOptions xBins, GfBinnedDataOptions yBins);
+
+        /// <summary>
+        /// Makes the state anew from the list's entry options, with another approach when given
+        /// </summary>
+        Task<CreateStateResult> CreateCopyFrom(IGapFillingStateList list, bool simulateNextSelectionStep = false, ToolboxPredictionApproach? resetApproach = null);
+
+        /// <summary>
+        /// Forgets the data removed from the states of the list
+        /// </summary>
+        void EmptyStates(IGapFillingStateList list);
+
+        /// <summary>
+        /// The ids of the chemicals of the list whose value of the descriptor (name, unit, options) lies within the range
+        /// </summary>
+        Task<IReadOnlyList<Guid>> GetPointsByDescriptorRange(IGapFillingStateList list, Tuple<string, IUnitInfo, string> descriptor, double minimum, double maximum);
+
+        /// <summary>
+        /// Makes the state anew with the data removed that are not marked any more
+        /// </summary>
+        Task<CreateStateResult> ModifyPointSelection(IGapFillingStateList list);
+
+        /// <summary>
+        /// Saves the model of the state as a QSAR of the toolbox; true when saved
+        /// </summary>
+        Task<bool> SaveToolboxQsar(IGapFillingStateList list, ToolboxQsarEditorLayout layout);
+
+        /// <summary>
+        /// Takes the data of an endpoint as the descriptor of the state
+        /// </summary>
+        Task<CreateStateResult> SelectEndpointDescriptor(IGapFillingStateList list, object query, IReadOnlyList<string> endpointPath, DataFilterOptions options);
+
+        /// <summary>
+        /// Takes the data of an endpoint as the applicability domain of the state
+        /// </summary>
+        Task<CreateStateResult> SetDomainEndpoint(IResultProducer endpoint, IGapFillingStateList list, bool rebuild);
+
+        /// <summary>
+        /// The titles of the state's figure with the prediction given in another unit, and that unit
+        /// </summary>
+        Task<Tuple<IUnitInfo, List<string>>> SetUnitsInFigureTitle(IGapFillingStateList list, FromConvertTo conversion);
+
+        /// <summary>
+        /// The subcategory the session works on
+        /// </summary>
+        SubcategorizationOptionsItem ActiveSubCategoryItem { get; }
+
+        void SwitchActiveSubCategoryItem(SubcategorizationOptionsItem item);
     }
 }

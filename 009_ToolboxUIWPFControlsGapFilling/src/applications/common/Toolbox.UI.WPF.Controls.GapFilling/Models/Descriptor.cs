@@ -9,7 +9,7 @@ using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling.Models
 {
-    public class Descriptor : INotifyPropertyChanged
+    public partial class Descriptor : INotifyPropertyChanged
     {
         public DataValueType DataValueType { get; set; }
         public IEnumerable<string> ValueLines { get; set; }

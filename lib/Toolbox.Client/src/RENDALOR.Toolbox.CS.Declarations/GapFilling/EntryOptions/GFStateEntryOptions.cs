@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using RENDALOR.Toolbox.CS.Declarations.DataFilter;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
 using Toolbox.General.Predictions;
 
 namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions
@@ -6,7 +8,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions
     /// <summary>
     /// The entry options of a gap filling state, as the session holds them: a state of bins, or of one endpoint against another.
     /// </summary>
-    public class GFStateEntryOptions : LoadStateOptions
+    public class GFStateEntryOptions : XmlStateOptions
     {
         public GFStateEntryOptions()
         {
@@ -36,5 +38,42 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions
         public bool IsBinState() => BinState;
 
         public bool IsEndpointVsEndpoint() => EndpointVsEndpoint;
+
+        /// <summary>
+        /// The parameter list the descriptors are taken from
+        /// </summary>
+        public ChemicalParameterOption ChemicalParameter { get; set; } = new ChemicalParameterOption();
+
+        /// <summary>
+        /// The descriptors chosen by their periodic table group (neighbouring parameters)
+        /// </summary>
+        public List<GfDataOptions> SelectedXNParameters { get; } = new List<GfDataOptions>();
+
+        /// <summary>
+        /// How the data of the unknown chemicals, of the testing sets and of the training set are taken
+        /// </summary>
+        public object UnknownsOptions { get; set; }
+
+        public object TestingOptions { get; set; }
+
+        public object TestingsOptions { get; set; }
+
+        public object CustomTrainingOptions { get; set; }
+
+        /// <summary>
+        /// Which assessment outcomes (IAO) and uncertainty codes the data are filtered by, or null
+        /// </summary>
+        public object IAOOption { get; set; }
+
+        public object UncertaintyCodesOption { get; set; }
+
+        public GfCalculationOptions CalcOptions { get; set; } = new GfCalculationOptions();
+
+        public override LoadStateOptions Clone()
+        {
+            var clone = (GFStateEntryOptions)base.Clone();
+            clone.CalcOptions = new GfCalculationOptions { DataAggregationType = CalcOptions.DataAggregationType };
+            return clone;
+        }
     }
 }

@@ -34,6 +34,11 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions
         /// </summary>
         public int IndividualBinsMinCount { get; set; }
 
+        /// <summary>
+        /// The endpoint whose data make the applicability domain of the state, or empty
+        /// </summary>
+        public IReadOnlyList<string> DomainEndpointPath { get; set; } = new List<string>();
+
         public virtual LoadStateOptions Clone()
         {
             var clone = (LoadStateOptions)MemberwiseClone();

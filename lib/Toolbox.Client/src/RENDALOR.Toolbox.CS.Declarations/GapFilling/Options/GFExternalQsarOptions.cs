@@ -6,5 +6,18 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
     public class GFExternalQsarOptions
     {
         public bool UseOriginalEquation { get; set; } = true;
+
+        /// <summary>
+        /// The external QSAR model
+        /// </summary>
+        public ExternalQsarReference external { get; set; } = new ExternalQsarReference();
+    }
+
+    /// <summary>
+    /// The QSAR model of the toolbox an external QSAR state predicts with.
+    /// </summary>
+    public class ExternalQsarReference
+    {
+        public System.Guid qsarId { get; set; }
     }
 }

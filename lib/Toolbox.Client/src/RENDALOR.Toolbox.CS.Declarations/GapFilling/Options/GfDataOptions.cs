@@ -13,6 +13,23 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
             Unit = unit;
         }
 
+        /// <summary>
+        /// Options with no unit chosen yet
+        /// </summary>
+        public GfDataOptions()
+        {
+        }
+
+        /// <summary>
+        /// Whether the values of a mixture's components are weighted by their share, null when not asked
+        /// </summary>
+        public bool? WeightedAggregation { get; set; }
+
+        /// <summary>
+        /// The options of the source the values come from (a calculator's, a parameter list's)
+        /// </summary>
+        public IDataSourceUseOptions Option { get; set; }
+
         public IUnitInfo Unit { get; set; }
 
         /// <summary>

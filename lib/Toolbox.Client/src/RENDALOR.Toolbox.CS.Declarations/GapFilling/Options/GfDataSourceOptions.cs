@@ -21,7 +21,51 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
         public GfDataSourceOptions(GfDataSourceOptions other)
             : this(other.SourceType, other.Name, new GfDataOptions(other.Unit) { AggregationType = other.AggregationType })
         {
+            SpecificOptions = other.SpecificOptions;
+            SpecificOptionsModule = other.SpecificOptionsModule;
+            DataUseType = other.DataUseType;
+            Identifier = other.Identifier;
+            DataOptions.WeightedAggregation = other.DataOptions?.WeightedAggregation;
+            DataOptions.Option = other.DataOptions?.Option;
         }
+
+        /// <summary>
+        /// The options of the descriptor's calculator (or of the endpoint), or null
+        /// </summary>
+        public SpecificOptions SpecificOptions { get; set; }
+
+        /// <summary>
+        /// The client module that edits <see cref="SpecificOptions"/>
+        /// </summary>
+        public string SpecificOptionsModule { get; set; }
+
+        /// <summary>
+        /// What the source is used as (a <see cref="DataUseOptions"/> value)
+        /// </summary>
+        public long DataUseType { get; set; }
+
+        /// <summary>
+        /// The identity of the data source
+        /// </summary>
+        public System.Guid Identifier { get; set; }
+
+        /// <summary>
+        /// The options the data of the unknown chemicals, of the testing and of the training sets are taken with
+        /// </summary>
+        public object UnknownsOptions { get; set; }
+
+        public object TestingOptions { get; set; }
+
+        public object TrainingOptions { get; set; }
+
+        public object TestingsOptions { get; set; }
+
+        public override bool Equals(object obj) =>
+            obj is GfDataSourceOptions other && other.SourceType == SourceType && other.Name == Name && Equals(other.Unit, Unit)
+            && other.AggregationType == AggregationType && other.DataOptions?.WeightedAggregation == DataOptions?.WeightedAggregation
+            && Equals(other.SpecificOptions, SpecificOptions);
+
+        public override int GetHashCode() => (Name ?? string.Empty).GetHashCode();
 
         public EnGfDataSourceType SourceType { get; }
 

@@ -20,7 +20,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
         /// </summary>
         public double confidenceLevel { get; set; } = 0.95;
 
-        public bool useTargetData { get; set; }
+        public bool? useTargetData { get; set; } = false;
 
         /// <summary>
         /// The number of nearest analogues a read-across takes

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Toolbox.General.Data;
 using Toolbox.General.Predictions;
 
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling
@@ -50,5 +51,15 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilli
         /// Whether the leave-one-out Q2 of the model is calculated
         /// </summary>
         public bool CalculateQ2 { get; set; }
+
+        /// <summary>
+        /// How several values of a chemical on the endpoint are put together (None: each value is a point)
+        /// </summary>
+        public DataAggregationType Aggregation { get; set; }
+
+        /// <summary>
+        /// The endpoint whose data make the applicability domain (only chemicals with data on it are taken), or empty
+        /// </summary>
+        public List<string> DomainEndpointPath { get; set; } = new List<string>();
     }
 }

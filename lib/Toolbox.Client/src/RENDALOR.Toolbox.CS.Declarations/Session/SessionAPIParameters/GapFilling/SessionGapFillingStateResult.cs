@@ -32,5 +32,15 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilli
         /// The ids of the data left in the state
         /// </summary>
         public List<int> RemainingDataIds { get; set; } = new List<int>();
+
+        /// <summary>
+        /// For each descriptor: the Spearman rank correlation of its values with the endpoint's
+        /// </summary>
+        public Dictionary<string, double?> SpearmanCorrelations { get; set; } = new Dictionary<string, double?>();
+
+        /// <summary>
+        /// The chemicals the prediction is made from (the analogues of a read-across, the points of a trend)
+        /// </summary>
+        public List<Guid> ModelChemicalIds { get; set; } = new List<Guid>();
     }
 }

@@ -1,0 +1,258 @@
+using System.Linq;
+using System.Windows;
+using RENDALOR.Localization;
+using Toolbox.General.Predictions;
+using Toolbox.UI.WP.GapFilling.Common;
+using Toolbox.UI.WPF.Controls.GapFilling.Properties;
+
+namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
+{
+    /// <summary>
+    /// The handlers that <see cref="Initialize"/> wires the option nodes to: each one hands the option on to the piece
+    /// of the loader that holds its job under another name.
+    /// </summary>
+    public partial class OptionsModulesLoader
+    {
+        #region Groups of options
+
+        private void EditCalculationOptionsRequest() => ToggleSubtree(CalculationOptions);
+
+        private void DescriptorsDataRequest()
+        {
+            if (ValidateDescriptorViewActivation())
+                ToggleSubtree(DescriptorsData);
+        }
+
+        private void FilterDataRequest()
+        {
+            if (ValidateFilterDataViewActivation())
+                ToggleSubtree(SelectFilterData);
+        }
+
+        private void ModelQSARRequest()
+        {
+            if (ValidateModelQsarViewActivation())
+                ToggleSubtree(ModelQSAR);
+        }
+
+        private void GapFillingApproachRequest()
+        {
+            if (ValidateGapFillingViewActivation())
+                ToggleSubtree(GapFillingApproach);
+        }
+
+        private void MiscellaneousRequest() => ToggleSubtree(Miscellaneous);
+
+        private void VisualOptionsRequest() => ToggleSubtree(VisualOptions);
+
+        private void InformationRequest() => ToggleSubtree(Information);
+
+        /// <summary>
+        /// A group of options can be opened while the list's state is not being made anew
+        /// </summary>
+        private bool StateIsIdle() => ViewModel?.ChemicalList != null && !ViewModel.ChemicalList.IsTaskRunning;
+
+        private bool DescriptorsDataOptionEnabled() => StateIsIdle();
+
+        private bool FilterDataOptionEnabled() => StateIsIdle();
+
+        private bool ModelQSAROptionEnabled() => StateIsIdle();
+
+        private bool GapFillingApproachEnabled() => StateIsIdle();
+
+        /// <summary>
+        /// Opens the children of a group of options (or closes them when open)
+        /// </summary>
+        private void ToggleSubtree(OptionNode node)
+        {
+            ViewModel.CurrentSubtree = node;
+            node.IsSelected = ViewModel.CurrentSubtree == node;
+        }
+
+        #endregion
+
+        #region Marking and filtering the points
+
+        private void MarkChemicalsByDescrRequest() => VisualizeMultipleDescriptors();
+
+        private bool MarkChemicalsByDescrEnabled() => LineModelIsActive(null);
+
+        private void FilterPointsRequest() => PerformSelect();
+
+        private void ClearExistingMarksRequestAsync() => ExecuteClearMarkedPoints(null);
+
+        private bool ClearExistingMarksEnabled() => EnableInvertFlagOption(null);
+
+        private void MarkFocusedChemicalRequest() => ExecuteMarkNodesInProfile(null);
+
+        private bool MarkFocusedChemicalEnabled() => EnableMarkNodesInProfile(null);
+
+        private void RemoveMarkedPointsRequest() => RemoveAllMarkedData();
+
+        private bool RemoveMarkedPointsEnabled() => CanExecuteMarkChemicals(null);
+
+        private void SubcategorizeRequestAsync() => ViewModel.RaiseSubcategorizeRequested();
+
+        private bool SubcategorizeEnabled() => LineModelIsActive(null);
+
+        private void MarkChemicalsByWSRequestAsync() => ExecuteSetMarkChemicalsToWhoNotStep(null);
+
+        private bool MarkChemicalsByWSEnabled() => CanExecuteSetMarkChemicalsToWhoNotStep(null);
+
+        private void MarkOutliersRequest() => ExecuteSetMarkOutliersInGraph(null);
+
+        private bool MarkOutliersEnabled() => CanExecuteSetMarkOutliersInGraph(null);
+
+        #endregion
+
+        #region Approach, descriptors and data
+
+        private void ReadAcrossRequest() => ViewModel.ApplyPredictionApproach(ToolboxPredictionApproach.ReadAcross);
+
+        private void TrendAnalysisRequest() => ViewModel.ApplyPredictionApproach(ToolboxPredictionApproach.TrendAnalysis);
+
+        private void ChangeDescriptorUnitsRequest() => ExecuteSelectUnitForSpecifiedSelectedXDescriptor(null);
+
+        private bool ChangeDescriptorUnitsEnabled() => CanExecuteSelectUnitForSpecifiedSelectedXDescriptor();
+
+        private void OpenDescriptorSettingsRequest() => OpenSettingsWindow();
+
+        private void ShowSettingsWindow() => Recalculate();
+
+        private async void CreateBinsRequestAsync() => await UpdateContinuousBins(ViewModel.ChemicalList);
+
+        private bool CreateBinsRequestEnabled() => StateIsIdle() && (XDataAvailable() || YDataAvailable());
+
+        private void SelectEndpointTreeDescriptorRequestAsync()
+        {
+            var dialog = new SelectEndpointDescriptorDialog(ViewModel.ChemicalList, DialogService);
+            dialog.OkButtonClicked += ExecuteSelectEndpointDescriptorCommand;
+            DialogService.ShowDialog(dialog, WindowStartupLocation.CenterOwner);
+        }
+
+        private bool SelectEndpointTreeDescriptorRequestEnabled() => CanSelectDomainEndpoints();
+
+        private void DataUsageOptionRequest() => ChangeDataUsage(0);
+
+        private void LevelOfSignificanceRequest() => ChangeLevelOfSignificance(0);
+
+        private bool LevelOfSignificanceEnabled() => ViewModel.ChemicalList.StateInformation.HasPrediction;
+
+        private void UseTargetDataForPredictionRequest() => ExecuteClearResults(null);
+
+        private bool UseTargetDataForPredictionEnabled() => CanClearResults(null);
+
+        private void DontUseTargetDataForPredictionRequest() => ExecuteClearQuery(null);
+
+        private bool DontUseTargetDataForPredictionEnabled() => CanClearQuery(null);
+
+        /// <summary>
+        /// The options of the read-across: the number of nearest analogues the prediction is the mean of
+        /// </summary>
+        private async void PredictionApproachRequest()
+        {
+            var list = ViewModel.ChemicalList;
+            var neighbours = list.StateEntryOption.PredictionOptions.neighbours;
+            if (!DialogService.RequestInput(Lang.ResourceManager.Translate("PredictionApproachOptionsLabel"),
+                    Lang.ResourceManager.Translate("PredictionApproachOptions.Description"), neighbours, out int chosen)
+                || chosen < 1 || chosen == neighbours)
+                return;
+
+            var result = await list.ActiveGapFillingSession.ChangeNumberOfAnalogues(list, chosen);
+            if (!result.Success)
+                DialogService.ShowMessage(result.ErrorMessage, Lang.ResourceManager.Translate("Message.Title"), null, TextAlignment.Center);
+        }
+
+        private bool PredictionApproachEnabled() =>
+            StateIsIdle() && ViewModel.ChemicalList.StateEntryOption.PredictionOptions.approach == ToolboxPredictionApproach.ReadAcross;
+
+        private void ActivateRecalcEquationRequestAsync() => EnableRbPenalty(0);
+
+        private void DeactivateRecalcEquationRequestAsync() => DisableRbPenalty(0);
+
+        #endregion
+
+        #region Model
+
+        private async void BuildModelRequestAsync() => await BuildModelAsync();
+
+        private bool BuildModelEnabled() => CanBuildModels();
+
+        private void SaveModelRequestAsync() => LoadSavedModel();
+
+        private bool SaveModelEnabled() =>
+            ViewModel.ChemicalList.StateInformation.HasPrediction && !ViewModel.ChemicalList.StateInformation.HasSavedModel;
+
+        private bool SaveDomainAsCategoryEnabled() => ViewModel.ChemicalList.StateInformation.ModelChemicalGuids.Any();
+
+        private void ShowDomainRequestAsync() => ExplainDomain();
+
+        private bool ShowDomainEnabled() => CanExplainDomain();
+
+        /// <summary>
+        /// Q2 is calculated for a model made by a fit (trend or QSAR)
+        /// </summary>
+        private bool SaveResultsEnabled() =>
+            StateIsIdle() && ViewModel.ChemicalList.StateInformation.HasPrediction
+                          && ViewModel.ChemicalList.StateEntryOption.PredictionOptions.approach != ToolboxPredictionApproach.ReadAcross;
+
+        #endregion
+
+        #region Views and information
+
+        private void SetUnitsInFigureAsync() => ChangeFigureTitleUnit();
+
+        private bool SetUnitsInFigureEnabled() => Common_CanExecute();
+
+        private void CopyPictureInClientAsync() => ExecuteCopyPictureExecute(null);
+
+        private bool CopyPictureOptionEnabled() => CanCopyExecute(null);
+
+        private void DetailsOfFocusedPointsRequest() => ExecuteChemicalDetailsRequested(null);
+
+        private bool DetailsOfFocusedPointsEnabled() => CanExecuteChemicalDetailsRequested(null);
+
+        private void DetailsOfFocusedChemicalRequest() => ExecuteViewChemicalProductDetails(null);
+
+        private bool DetailsOfFocusedChemicalEnabled() => CanExecuteViewChemicalProductDetails(null);
+
+        private void DetailsOfTargetRequest() => LockPrediction(null);
+
+        private bool DetailsOfTargetEnabled() => LockPredictionCanExecute(null);
+
+        private void DifferencesToTargetRequest() => ShowComparisonOfDifferences();
+
+        private bool DifferencesToTargetEnabled() => CanExecuteDetachChemical(null);
+
+        #endregion
+
+        #region The option nodes made by the pieces
+
+        private void ShowHideMarks() => InitMarkFocusedPoints();
+
+        private void SetRelatedChemicalsDisplayFormat() => InitSelectionInRegion();
+
+        private void SetTitleDisplayFormat() => InitTriggerLegend();
+
+        private void SetAnalogueGroupDisplayFormat() => InitShowConfidenceIntervals();
+
+        private void EditDescriptors() => InitShowAxisRanges();
+
+        private void ShowPredictedChemicalsOptions() => InitShowIntercorrelationsView();
+
+        private void UpdateOptionNodes() => InitRedrawPlotNode();
+
+        /// <summary>
+        /// The toggles of the options hand their state on to the active view
+        /// </summary>
+        internal void EnableRegionSelection() => SelectionInRegion_Clicked(null);
+
+        internal void ShowLegend() => TriggerLegend_Clicked(null);
+
+        internal void ShowConfidenceRange() => ShowConfidenceIntervals_Clicked(null);
+
+        internal void ShowAxisRangesOfView() => ShowAxisRanges_Clicked(null);
+
+        #endregion
+    }
+}
