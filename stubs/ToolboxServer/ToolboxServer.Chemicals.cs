@@ -67,7 +67,8 @@ namespace ToolboxServer
                 Metabolisms = Store.Metabolisms.Select(ObjectInfo<MetabolismToolboxObjectInfo>).ToList(),
                 Databases = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.Database) },
                 Inventories = new[] { ObjectInfo<DatabaseToolboxObjectInfo>(Store.Inventory) },
-                Qsars = Store.Qsars.Select(ObjectInfo<QsarToolboxObjectInfo>).ToList()
+                Qsars = Store.Qsars.Select(ObjectInfo<QsarToolboxObjectInfo>).ToList(),
+                Calculators = Store.Calculators.Select(ObjectInfo<CalculatorToolboxObjectInfo>).ToList()
             };
         }
 

@@ -9,6 +9,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using RENDALOR.Math.Regression.SimpleLinear;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
 using Toolbox.General.Data;
 using Toolbox.General.Predictions;
@@ -148,6 +149,17 @@ namespace ToolboxServer
         /// The QSARs saved from gap filling states: caption -> the state they were made from
         /// </summary>
         private readonly Dictionary<string, SessionGapFillingStateParameters> _savedQsars = new Dictionary<string, SessionGapFillingStateParameters>();
+
+        /// <summary>
+        /// The categories of a profiler of the store for the chemicals: the store holds no profiling results, so a
+        /// known profiler puts them in no category
+        /// </summary>
+        private SessionGetCategoryOfResult Answer(SessionGetCategoryOfParameters parameters)
+        {
+            if (Store.Profilers.All(p => ObjectInfo<ProfilerToolboxObjectInfo>(p).Guid != parameters.ProfilerId))
+                return Failed(new SessionGetCategoryOfResult(), "There is no such profiler.");
+            return new SessionGetCategoryOfResult();
+        }
 
         private SessionAcceptPredictionResult Answer(SessionAcceptPredictionParameters parameters)
         {

@@ -14,11 +14,18 @@ namespace RENDALOR.Toolbox.CS.ToolboxQsarEditor
         {
             Wizard = new Wizard<ToolboxQsarEditorLayout>(layout);
             Title = "QSAR";
-            var caption = new TextBox { Text = layout.QmrfData.Caption ?? string.Empty, Margin = new Thickness(5) };
+            var caption = new TextBox { Text = layout.QmrfData.Caption ?? string.Empty, Margin = new Thickness(5), MinWidth = 300 };
             caption.TextChanged += (s, e) => layout.QmrfData.Caption = caption.Text;
-            Content = caption;
+            var save = new Button { Content = "Save", IsDefault = true, Margin = new Thickness(5), HorizontalAlignment = HorizontalAlignment.Right, MinWidth = 75 };
+            save.Click += (s, e) => SaveRequested(this, System.EventArgs.Empty);
+            Content = new StackPanel { Children = { caption, save } };
             SizeToContent = SizeToContent.WidthAndHeight;
         }
+
+        /// <summary>
+        /// The user asked to save the model under the caption given
+        /// </summary>
+        public event System.EventHandler SaveRequested = delegate { };
 
         public Wizard<ToolboxQsarEditorLayout> Wizard { get; }
     }

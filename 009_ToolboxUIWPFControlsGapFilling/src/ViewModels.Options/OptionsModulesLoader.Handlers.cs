@@ -247,6 +247,16 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         /// </summary>
         internal void EnableRegionSelection() => SelectionInRegion_Clicked(null);
 
+        /// <summary>
+        /// The options of the state changed: the option nodes ask again whether they can run
+        /// </summary>
+        private void _OptionsLoaderItem_ParametersChanged(object parameter) => ViewModel_PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(null));
+
+        /// <summary>
+        /// The control the options work for
+        /// </summary>
+        internal IExternalFillingContract Worker => Contract;
+
         internal void ShowLegend() => TriggerLegend_Clicked(null);
 
         internal void ShowConfidenceRange() => ShowConfidenceIntervals_Clicked(null);

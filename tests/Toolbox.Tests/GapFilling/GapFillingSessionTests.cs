@@ -93,7 +93,7 @@ namespace Toolbox.Tests.GapFilling
             await session.CalculateQ2(list);
             Assert.Contains("Q2", list.StateInformation.StatisticsNames);
 
-            var result = await session.ChangeDescriptors(list, new[] { new GfDataSourceOptions(EnGfDataSourceType.Descriptor, "Boiling point", new GfDataOptions(null)) });
+            var result = await session.ChangeDescriptors(list, new[] { new GfDataSourceOptions(EnGfDataSourceType.Descriptor, "Boiling point", new GfDataOptions((RENDALOR.UoM.Interfaces.IUnitInfo)null)) });
             Assert.False(result.Success);
             Assert.Contains("Boiling point", result.ErrorMessage);
         }

@@ -13,6 +13,7 @@ using Toolbox.Client.Declarations;
 using Toolbox.Docking.Client.Services;
 using Toolbox.Infrastructure.Services;
 using Toolbox.Client.Declarations.DataStructures;
+using Toolbox.Modules.DatapointExplainer.Views;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
 {
@@ -117,7 +118,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
             ChemicalRef test =  StateList.GetChemicalById(this.ActiveStructure.ChemId);           
             Chemical test1 = new Chemical(StateList, test);
 
-            ToolboxUiState uiState = new ToolboxUiState(StateList, StateList.ActiveGapFillingSession.EntryPertinenceRecord(StateList), null, test1);
+            ToolboxUiState uiState = new ToolboxUiState(StateList.Document, StateList, StateList.ActiveGapFillingSession.EntryPertinenceRecord(StateList), test1);
 
             ((ITbDialogService)this.DialogService).ShowDialog(new DatapointExplainerWindow(uiState, this.Client), WindowStartupLocation.CenterOwner);
 

@@ -36,6 +36,11 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models
         public PointState State { get; private set; }
 
         /// <summary>
+        /// All the states of the point at once
+        /// </summary>
+        public PointState FullState => State;
+
+        /// <summary>
         /// A text that names the point (a curve point's key)
         /// </summary>
         public string Tag { get; set; }

@@ -56,6 +56,35 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         /// </summary>
         public PointFilter Filter { get; private set; }
 
+        /// <summary>
+        /// The marked points
+        /// </summary>
+        public IReadOnlyCollection<CompoundPoint> MarkedPoints => GetMarkedPoints().ToList();
+
+        /// <summary>
+        /// Whether the range of the analogues' values is drawn (between the lowest and the highest value)
+        /// </summary>
+        public bool ShowConfidenceRange
+        {
+            get => _showConfidenceRange;
+            set
+            {
+                _showConfidenceRange = value;
+                Redraw();
+            }
+        }
+
+        private bool _showConfidenceRange;
+
+        /// <summary>
+        /// Focuses the points of the chemicals whose value of a descriptor lies in the range asked for
+        /// </summary>
+        public void InstantMultiSelectDescriptor(object descriptor, IEnumerable<Guid> chemicals, double? minimum, double? maximum)
+        {
+            var ids = new HashSet<Guid>(chemicals);
+            FocusMultiplePoints(_points.Where(p => ids.Contains(p.ChemId)).ToList(), true, true);
+        }
+
         public void Initialize(IOptionNodeContainer options)
         {
             Options = options;
@@ -166,6 +195,17 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
 
         protected override void DrawPoints()
         {
+            if (_showConfidenceRange && _points.Count > 0)
+            {
+                var range = new AreaSeries { Color = OxyColors.LightGray, Tag = "Range" };
+                double minimum = _points.Min(p => p.Y), maximum = _points.Max(p => p.Y), left = _points.Min(p => p.X), right = _points.Max(p => p.X);
+                range.Points.Add(new DataPoint(left, maximum));
+                range.Points.Add(new DataPoint(right, maximum));
+                range.Points2.Add(new DataPoint(left, minimum));
+                range.Points2.Add(new DataPoint(right, minimum));
+                PlotModel.Series.Add(range);
+            }
+
             AddScatter(_points.Where(p => !p.HasState(PointState.Selected) && !p.HasState(PointState.IsPredictedTarget)), OxyColors.SteelBlue, MarkerType.Circle);
             AddScatter(_points.Where(p => p.HasState(PointState.Selected)), OxyColors.Gray, MarkerType.Cross);
             AddScatter(_points.Where(p => p.HasState(PointState.IsPredictedTarget)), OxyColors.Red, MarkerType.Diamond);
@@ -181,7 +221,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
 
         private void Redraw()
         {
-            foreach (var scatter in PlotModel.Series.OfType<ScatterSeries>().ToList())
+            foreach (var scatter in PlotModel.Series.Where(s => s is ScatterSeries || "Range".Equals(s.Tag)).ToList())
                 PlotModel.Series.Remove(scatter);
             DrawPoints();
             PlotModel.InvalidatePlot(true);

@@ -29,6 +29,18 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         public ViewState State { get; private set; }
 
         /// <summary>
+        /// Whether the user selects points by dragging a region over the plot
+        /// </summary>
+        public bool IsSelectionEnabled { get; set; }
+
+        /// <summary>
+        /// The drawn axes (bottom and left)
+        /// </summary>
+        public Axis XAxis => PlotModel.Axes.FirstOrDefault(a => a.Position == AxisPosition.Bottom);
+
+        public Axis YAxis => PlotModel.Axes.FirstOrDefault(a => a.Position == AxisPosition.Left);
+
+        /// <summary>
         /// Draws the state: its axes, titles and curves (and, in derived views, its points)
         /// </summary>
         public virtual void LoadState(ViewState state)

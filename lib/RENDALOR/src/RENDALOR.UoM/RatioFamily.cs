@@ -22,6 +22,8 @@ namespace RENDALOR.UoM
 
         internal override IEnumerable<UnitInfo> AllUnits => _units;
 
+        public IReadOnlyList<IUnitInfo> Units => _units;
+
         internal void AddUnit(string unit, string name, double factor, MathOperation operation)
         {
             _units.Add(new UnitInfo(this, unit, name, factor, operation, DataValueType.BiunivocalSubSet));

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using Toolbox.General;
+using Toolbox.General.Objects;
 using Toolbox.General.Predictions;
 
 namespace Toolbox.Client.Declarations
@@ -13,5 +16,26 @@ namespace Toolbox.Client.Declarations
         /// </summary>
         Task<IGapFillingStateList> CreateGapFillingListAsync(IChemicalList category, ChemicalRef target, IReadOnlyList<string> endpointPath,
             string descriptor, ToolboxPredictionApproach approach);
+
+        /// <summary>
+        /// The calculators (descriptors) of the server
+        /// </summary>
+        IEnumerable<CalculatorToolboxObjectInfo> Calculators { get; }
+
+        /// <summary>
+        /// The workflows of the server
+        /// </summary>
+        IEnumerable<WorkflowToolboxObjectInfo> Workflows { get; }
+
+        /// <summary>
+        /// Whether the server serves one user or many
+        /// </summary>
+        ServerMode ServerMode { get; }
+
+        /// <summary>
+        /// The categories the profiler puts the chemicals of the list in
+        /// </summary>
+        Task<IReadOnlyList<string>> GetCategoryOfAsync(IChemicalList list, ProfilerToolboxObjectInfo profiler, string options,
+            IReadOnlyList<ChemicalRef> chemicals, string metabolism);
     }
 }

@@ -177,6 +177,8 @@ namespace Toolbox.Client
             StateInformation.XYCorrelation = state.XYCorrelation;
             StateInformation.StatisticsNames = state.StatisticsNames;
             StateInformation.StatisticsValues = state.StatisticsValues;
+            if (StateEntryOption.YDataOptions?.DataOptions != null && StateEntryOption.YDataOptions.Unit == null && !string.IsNullOrEmpty(state.View?.YAxis.ScaleOrUnit))
+                StateEntryOption.YDataOptions.DataOptions.Unit = RENDALOR.UoM.FamilyGroup.Default.Unit(state.View.YAxis.ScaleOrUnit);
             StateInformation.SpearmanCorrelations = state.SpearmanCorrelations;
             StateInformation.ModelChemicalGuids = state.ModelChemicalIds;
             StateInformation.AnalogueChemicalsVariability = Variability(state);

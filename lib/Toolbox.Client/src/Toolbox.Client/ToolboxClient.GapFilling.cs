@@ -8,6 +8,10 @@ using RENDALOR.Toolbox.CS.Declarations.Substance;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.GapFilling;
 using Toolbox.General.ChemicalList;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
+using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using Toolbox.General;
+using Toolbox.General.Objects;
 using Toolbox.General.Predictions;
 
 namespace Toolbox.Client
@@ -28,8 +32,9 @@ namespace Toolbox.Client
                 EndpointPath = endpointPath.ToList(),
                 XDescriptors = new List<Tuple<GfDataSourceOptions, DataUseOptions>>
                 {
-                    Tuple.Create(new GfDataSourceOptions(EnGfDataSourceType.Descriptor, descriptor, new GfDataOptions(null)), DataUseOptions.Client)
-                }
+                    Tuple.Create((GfDataSourceOptions)new ClientDataSourceOptions(EnGfDataSourceType.Descriptor, descriptor, new GfDataOptions((RENDALOR.UoM.Interfaces.IUnitInfo)null)), DataUseOptions.Client)
+                },
+                YDataOptions = new ClientDataSourceOptions(EnGfDataSourceType.Descriptor, endpointPath.Last(), new GfDataOptions((RENDALOR.UoM.Interfaces.IUnitInfo)null))
             };
             entry.PredictionOptions.approach = approach;
 
@@ -39,6 +44,23 @@ namespace Toolbox.Client
             if (!result.Success)
                 throw new InvalidOperationException(result.ErrorMessage);
             return gapFillingList;
+        }
+
+        public IEnumerable<CalculatorToolboxObjectInfo> Calculators => _toolboxObjects.Value.Calculators ?? Enumerable.Empty<CalculatorToolboxObjectInfo>();
+
+        public IEnumerable<WorkflowToolboxObjectInfo> Workflows => _toolboxObjects.Value.Workflows ?? Enumerable.Empty<WorkflowToolboxObjectInfo>();
+
+        public ServerMode ServerMode => _toolboxObjects.Value.ServerMode;
+
+        public async Task<IReadOnlyList<string>> GetCategoryOfAsync(IChemicalList list, ProfilerToolboxObjectInfo profiler, string options,
+            IReadOnlyList<ChemicalRef> chemicals, string metabolism)
+        {
+            var result = await ExecuteSessionActionAsync<SessionGetCategoryOfParameters, SessionGetCategoryOfResult>(
+                profiler.Caption, list.Document, list,
+                new SessionGetCategoryOfParameters(list.Document.Id, list.Id, profiler.Guid, chemicals.Select(c => c.Id).ToList()));
+            if (!result.Success)
+                throw new InvalidOperationException(result.ErrorMessage);
+            return result.Categories;
         }
     }
 }

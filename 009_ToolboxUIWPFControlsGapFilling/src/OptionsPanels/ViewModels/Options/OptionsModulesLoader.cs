@@ -17,6 +17,7 @@ using Toolbox.UI.WPF.Controls.GapFilling.Properties;
 using Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models;
 using Toolbox.UI.WP.GapFilling.Common;
+using RENDALOR.UI.WPF.Controls.UoM.SelectConvertUnit;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 {
@@ -32,7 +33,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         {
             if (ViewModel.ChemicalList.StateEntryOption.PredictionOptions.approachOptions is GFExternalQsarOptions externalOptions)
             {
-                var qsar = ClientService.Client.Qsars.First(candidate => candidate.Id == externalOptions.external.qsarId);
+                var qsar = ClientService.Client.Qsars.First(candidate => candidate.Guid == externalOptions.external.qsarId);
 
                 if (qsar.HasDomain)
                 {

@@ -7,6 +7,8 @@ using RENDALOR.Localization;
 using RENDALOR.Toolbox.CS.Declarations;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.Outcome;
+using RENDALOR.UoM.Interfaces;
 using RENDALOR.UI.WPF.Tools.Commands;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.GapFilling;

@@ -5,5 +5,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata
     /// </summary>
     public class CalculatorToolboxObjectInfo : ToolboxObjectInfo
     {
+        /// <summary>
+        /// The key descriptors of the calculator are known by (its guid)
+        /// </summary>
+        public System.Guid? Key => Guid;
     }
 }

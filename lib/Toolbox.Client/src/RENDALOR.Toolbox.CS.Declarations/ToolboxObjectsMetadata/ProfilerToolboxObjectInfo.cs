@@ -12,6 +12,15 @@ namespace RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata
     {
         public ToxicologicalProfilerExtraInfo ToxProfilerExtraInfo { get; set; }
 
+        /// <summary>
+        /// Whether the profiler categorises by a list of models, a knowledge base or an experimental database
+        /// </summary>
+        public bool HasModelList { get; set; }
+
+        public bool HasKnowledgeBase { get; set; }
+
+        public bool HasExperimentalDatabase { get; set; }
+
         public IReadOnlyDictionary<string, Color> CategoryColors { get; set; }
 
         public EnCategoryType ProfilerType { get; set; }

@@ -27,6 +27,15 @@ namespace Toolbox.Client.Declarations.DataStructures
             _chemicals = chemicals?.ToList() ?? new List<ChemicalRef>();
         }
 
+        /// <summary>
+        /// A list (not in the document) of the chemicals of <paramref name="parent"/> at the given indexes
+        /// </summary>
+        public ChemicalList(string caption, IChemicalList parent, IEnumerable<int> indexes)
+            : this(parent.Document, parent, false, indexes.Where(i => i >= 0 && i < parent.Count).Select(i => parent[i]))
+        {
+            Caption = caption;
+        }
+
         internal ChemicalList(IDocument document, IChemicalList parent, int id, string caption, ChemListType listType)
         {
             Document = document ?? this as IDocument;

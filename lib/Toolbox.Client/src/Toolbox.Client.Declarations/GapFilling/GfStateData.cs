@@ -143,3 +143,17 @@ namespace Toolbox.Client.Declarations.GapFilling
         Program
     }
 }
+
+namespace Toolbox.Client.Declarations.GapFilling
+{
+    /// <summary>
+    /// Reading the configuration nodes of descriptors.
+    /// </summary>
+    public static class XmlNodeExtensions
+    {
+        /// <summary>
+        /// The child node of that name, or null
+        /// </summary>
+        public static System.Xml.Linq.XElement GetChildNode(this System.Xml.Linq.XElement node, string name) => node.Element(name);
+    }
+}

@@ -19,6 +19,17 @@ namespace Toolbox.Client.Declarations.Results
             Smiles = state?.Chemical?.RSmiles;
         }
 
+        /// <summary>
+        /// The result of a gap filling to explain: its target and the chemicals (training set) the prediction was made from
+        /// </summary>
+        public ExplainResult(IUiState state, GapFilling.GfTargetChemical target, IChemicalList trainingSet, IResultProducer resultProducer = null,
+            IToolboxObjectInfo producerObject = null)
+            : this(state, (producerObject as RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata.ToolboxObjectInfo)?.Caption ?? target?.RSmiles, producerObject, resultProducer ?? state?.ResultProducer)
+        {
+            Smiles = target?.RSmiles;
+            ExplainList = trainingSet;
+        }
+
         public string Caption { get; }
 
         public string Explainer { get; set; }

@@ -174,7 +174,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             foreach (var descriptor in dict)
             {
                 var toolboxObject = OptionsService.ActiveProject.GetToolboxObjectInfo<CalculatorToolboxObjectInfo>().FirstOrDefault(n => descriptor.Key != null &&  n.Caption == descriptor.Key.Name);
-                descriptor.Value.DataOptions = new DataUseOptions(toolboxObject);
+                descriptor.Value.DataOptions = new GfDataOptions(toolboxObject);
                 descriptor.Value.DataOptions.Unit = descriptor.Key.Source.DataOptions.Unit;
             }
 

@@ -45,9 +45,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 var model = ViewModel.ActiveModel as LineViewControl;
                 if (model != null)
                 {
-                    int id = ViewModel.ChemicalList.TargetChemical.Id;
+                    Guid id = ViewModel.ChemicalList.TargetChemical.ChemRef.Id;
                     var points = model.ActivePoints
-                        .Where(a1 => a1.Data.TargetChemical == id);
+                        .Where(a1 => a1.ChemId == id);
                     Contract.RequestPointDetails(points, ViewModel.ChemicalList);
                 }
             }
@@ -85,7 +85,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private void SelectionInRegion_Clicked(object a)
         {
             var model = ViewModel.ActiveModel;
-            model.PlotModel.IsSelectionEnabled = SelectionInRegion.IsActive;
+            model.IsSelectionEnabled = SelectionInRegion.IsActive;
         }
 
         private bool SelectionInRegion_CanExecute()
@@ -330,7 +330,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             }
         }
 
-        private class FormattedDescriptor : INotifyPropertyChanged
+        private partial class FormattedDescriptor : INotifyPropertyChanged
         {
             private Descriptor descriptor;
             private IUnitInfo unit;

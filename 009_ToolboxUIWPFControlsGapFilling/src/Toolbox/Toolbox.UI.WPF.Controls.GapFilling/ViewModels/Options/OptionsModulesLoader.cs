@@ -21,6 +21,7 @@ using Toolbox.UI.WPF.Controls.GapFilling.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using Toolbox.UI.WPF.Controls.GapFilling.Properties;
+using RENDALOR.UI.WPF.Controls.UoM.SelectConvertUnit;
 
 namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options;
 
@@ -273,7 +274,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
         var chemicalId = this.DataMatrix.SelectedCell.Chemical.Id;
         if (DataMatrix is not null && DataMatrix.SelectedCell is not null)
         {
-            Contract.RequestPointDetails(pointsModel.ActivePoints.Where(a => { return ((a.Tag as MessageUiElement)?.ChemicalId ?? 0) == chemicalId; }), ViewModel.ChemicalList);
+            Contract.RequestPointDetails(pointsModel.ActivePoints.Where(a => { return a.ChemId == chemicalId; }), ViewModel.ChemicalList);
         }
     }
 
@@ -345,7 +346,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
     private bool CanExecuteSetMarkChemicalsToWhoNotStep(object a)
     {
         var graphModel = this.ViewModel.ActiveModel as LineViewControl;
-        return this.ViewModel.ActiveModel is not null && graphModel is not null && ViewModel.ChemicalList.TargetEndpoint.Producer.RigidPath.Contains("Aquatic Toxicity");
+        return this.ViewModel.ActiveModel is not null && graphModel is not null && ViewModel.ChemicalList.TargetEndpoint.Producer.FullPath.Contains("Aquatic Toxicity");
     }
 
     private void ExecuteSetMarkOutliersInGraph(object a)

@@ -5,14 +5,18 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Xml.Linq;
+using RENDALOR.Controls.UoM.Selection;
 using Lamar;
 using RENDALOR.Localization;
+using RENDALOR.UI.WPF.Controls.Configuration.DescriptorsEditor;
+using RENDALOR.UI.WPF.Dialogs.Documents;
 using RENDALOR.UI.WPF.Tools;
 using RENDALOR.UI.WPF.Tools.Commands;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Win32;
 using Prism.Ioc;
 using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.GapFilling;
 using Toolbox.Declarations;
 using Toolbox.Shared;
 using Toolbox.UI.WP.GapFilling.Common;
@@ -290,14 +294,14 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             {
                 HelpTopic = "D54216_Mark_Focused_Points.html",
                 CommandAction = new ParameterCommand(o =>
-                                                           SelectFilterData.ExecuteMarkFocusedPointsCommand(),
-                    o => SelectFilterData.CanExecuteMarkFocusedPointsCommand())
+                                                           MarkFocusedPoints_Clicked(o),
+                    o => FocusedPointsMarkingEnabled())
             };
             InvertMarkedPoints = new OptionNode(new DynamicString("InvertMarkedPointsLabel", Lang.ResourceManager),
                 "InvertMarkedPoints.Description")
             {
-                CommandAction = new ParameterCommand(o => SelectFilterData.ExecuteInvertMarkedPointsCommand(),
-                    o => SelectFilterData.CanExecuteInvertMarkedPointsCommand())
+                CommandAction = new ParameterCommand(o => InvertMarkedPoints_Clicked(o),
+                    o => LineModelIsActive(o))
             };
         }
 

@@ -14,6 +14,14 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
         }
 
         /// <summary>
+        /// Options of the values a toolbox object (a calculator) gives
+        /// </summary>
+        public GfDataOptions(ToolboxObjectsMetadata.ToolboxObjectInfo source)
+        {
+            Option = new ToolboxObjectUseOptions(source);
+        }
+
+        /// <summary>
         /// Options with no unit chosen yet
         /// </summary>
         public GfDataOptions()

@@ -63,7 +63,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
         public override bool Equals(object obj) =>
             obj is GfDataSourceOptions other && other.SourceType == SourceType && other.Name == Name && Equals(other.Unit, Unit)
             && other.AggregationType == AggregationType && other.DataOptions?.WeightedAggregation == DataOptions?.WeightedAggregation
-            && Equals(other.SpecificOptions, SpecificOptions);
+            && other.SpecificOptions?.GetType() == SpecificOptions?.GetType() && other.SpecificOptions?.Options == SpecificOptions?.Options;
 
         public override int GetHashCode() => (Name ?? string.Empty).GetHashCode();
 

@@ -17,6 +17,7 @@ using System.Windows;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;
 using RENDALOR.UI.WPF.Tools.Controls;
 using RENDALOR.UI.WPF.Tools.Commands;
+using RENDALOR.UI.WPF.Tools.Dialogs;
 using System.Windows.Controls;
 using RENDALOR.UoM.Interfaces;
 

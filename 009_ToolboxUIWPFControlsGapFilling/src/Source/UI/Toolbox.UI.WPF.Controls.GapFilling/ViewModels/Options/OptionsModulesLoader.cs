@@ -15,6 +15,7 @@ using Toolbox.Declarations;
 using Toolbox.General;
 using Toolbox.General.Data;
 using Toolbox.General.Predictions;
+using Toolbox.Modules.CalculatorOptions;
 using Toolbox.UI.WPF.Controls.GapFilling.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.Properties;
 using Toolbox.UI.WP.GapFilling.Common;

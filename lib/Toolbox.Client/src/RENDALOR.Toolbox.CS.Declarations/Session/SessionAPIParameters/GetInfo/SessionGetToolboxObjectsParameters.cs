@@ -25,6 +25,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
 
         public IReadOnlyList<QsarToolboxObjectInfo> Qsars { get; set; }
 
+        public IReadOnlyList<CalculatorToolboxObjectInfo> Calculators { get; set; }
+
+        public IReadOnlyList<WorkflowToolboxObjectInfo> Workflows { get; set; }
+
+        public global::Toolbox.General.ServerMode ServerMode { get; set; }
+
         public IReadOnlyList<global::Toolbox.Shared.ToolboxObjectsMetadata.DomainToolboxObjectInfo> Domains { get; set; }
     }
 }

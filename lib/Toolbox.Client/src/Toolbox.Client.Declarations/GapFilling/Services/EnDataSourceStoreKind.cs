@@ -1,6 +1,6 @@
 using System;
 
-namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
+namespace Toolbox.Client.Declarations.GapFilling.Services
 {
     /// <summary>
     /// The kinds of stores the data sources of a gap filling come from.
