@@ -9,6 +9,12 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
 
     using Infrastructure.Services;
 
+    using Prism.Events;
+
+    using Toolbox.Infrastructure;
+    using Toolbox.Infrastructure.Events;
+    using Toolbox.Infrastructure.Events.EventArgs;
+
     using RENDALOR.Toolbox.Charts.Helpers;
     using RENDALOR.Localization;
 
@@ -73,7 +79,29 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
         {
             var ioc = ServiceLocator.Current.GetInstance<CompositionContainer>();
             var exportService = ServiceLocator.Current.GetInstance<IToolboxDataMatrixExportService>();
+            MarkClickedBin(cd);
             exportService.ExportCurrentList();
+        }
+
+        /// <summary>
+        /// Marks the chemicals of the clicked bin in the data matrix: the export takes the marked chemicals only
+        /// </summary>
+        private void MarkClickedBin(ChartDescriptor cd)
+        {
+            var chemicals = ChartBins.ChemicalsOf(cd, _menuItemContextItem.CategoryIndex, _menuItemContextItem.Category);
+            var list = ServiceLocator.Current.GetInstance<ICurrentUIStateService>().GetCurrentState().List;
+            ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<DataMatrixMarkupOperationEvent>().Publish(new DataMatrixMarkupArgs
+            {
+                Action = MarkupAction.ClearMarkups,
+                ChemicalListId = list.Id
+            });
+            ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<DataMatrixMarkupOperationEvent>().Publish(new DataMatrixMarkupArgs
+            {
+                Action = MarkupAction.MarkChemicals,
+                ChemicalListId = list.Id,
+                ChemicalIDs = chemicals,
+                Brush = DataMatrixMarkupArgs.GapFillingChemicalBrush
+            });
         }
 
         public void ChangeColorMenuItem_OnClick()
