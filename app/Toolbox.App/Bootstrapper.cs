@@ -32,6 +32,7 @@ namespace Toolbox.App
         /// </summary>
         private static readonly Assembly[] ModuleAssemblies =
         {
+            typeof(Toolbox.UI.WPF.Controls.GapFilling.GapFillingSessionControl).Assembly,
         };
 
         private readonly Application application;

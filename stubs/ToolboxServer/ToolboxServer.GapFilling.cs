@@ -11,6 +11,7 @@ using RENDALOR.Math.Regression.SimpleLinear;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
+using Toolbox.General.Helper;
 using Toolbox.General.Data;
 using Toolbox.General.Predictions;
 
@@ -167,6 +168,17 @@ namespace ToolboxServer
             if (endpoint == null || Store.Find(parameters.TargetId) == null)
                 return Failed(new SessionAcceptPredictionResult(), "The target or the endpoint is not known.");
             _acceptedPredictions[(parameters.TargetId, endpoint.Key)] = parameters.Value;
+
+            // the prediction becomes the target's data on the endpoint (the data matrix shows it)
+            var data = new ToolboxData(parameters.Value, DataQualifier.None, UnitOperations.FamilyGroup.Unit(endpoint.Unit));
+            _predictions.Add(new SessionPrediction
+            {
+                Id = _nextPredictionId++,
+                ChemicalId = parameters.TargetId,
+                Endpoint = endpoint,
+                Data = new PredictedData(data, _nextPredictionId - 1),
+                Text = "Gap filling"
+            });
             return new SessionAcceptPredictionResult();
         }
 

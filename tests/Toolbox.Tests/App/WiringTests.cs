@@ -22,12 +22,33 @@ namespace Toolbox.Tests.App
             "Toolbox.App",
             "Toolbox.Infrastructure",
             "Toolbox.Client",
+            "Toolbox.UI.WPF.Controls.GapFilling",
         };
 
         /// <summary>
         /// Contracts the bootstrapper exports in code: the container exports itself.
         /// </summary>
         private static readonly string[] ExportedByTheBootstrapper = { "System.ComponentModel.Composition.Hosting.CompositionContainer" };
+
+        /// <summary>
+        /// Contracts that the gap filling controls (009) import and that parts not yet in the catalog export; each leaves
+        /// this list when the part that exports it joins.
+        /// </summary>
+        private static readonly string[] ExportedByPartsToCome =
+        {
+            // the data matrix view in the main area (the app's data matrix, with the Menus module)
+            "Toolbox.Infrastructure.IMainDataMatrix",
+            // the app's services for the Menus module (007), which imports them too
+            "Toolbox.Client.Declarations.Services.IExecuteOptionsService",
+            "Toolbox.Infrastructure.Services.IToolboxExplainerService",
+            "Toolbox.Client.Declarations.Services.IDataUseService",
+            // the Input module (006): the current state of the user interface, the data sources, the grouping
+            "Toolbox.Infrastructure.ICurrentUIStateService",
+            "Toolbox.Infrastructure.Declarations.IEndpointController",
+            "Toolbox.Infrastructure.Services.ICategoryDefinitionService",
+            // the workflows (no part yet)
+            "Toolbox.Infrastructure.Services.IWorkflowService",
+        };
 
         private const string Mef = "System.ComponentModel.Composition.";
 
@@ -38,7 +59,7 @@ namespace Toolbox.Tests.App
             var types = ProgramAssemblies
                 .SelectMany(name => context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name + ".dll")).GetTypes())
                 .ToList();
-            var exports = ExportedByTheBootstrapper.Concat(types.SelectMany(ExportsOf)).ToList();
+            var exports = ExportedByTheBootstrapper.Concat(ExportedByPartsToCome).Concat(types.SelectMany(ExportsOf)).ToList();
 
             var wrong = types.SelectMany(ImportsOf)
                 .Select(import => (import.Where, import.Contract, Count: exports.Count(e => e == import.Contract)))
@@ -47,6 +68,29 @@ namespace Toolbox.Tests.App
                 .ToList();
 
             Assert.True(wrong.Count == 0, string.Join(Environment.NewLine, wrong));
+        }
+
+        /// <summary>
+        /// The gap filling control and the parts it asks the container for by code (GetExportedValue) are exported once
+        /// </summary>
+        [Fact]
+        public void GapFillingParts_AreExportedOnce()
+        {
+            using var context = new MetadataLoadContext(new PathAssemblyResolver(ResolvablePaths()));
+            var exports = ProgramAssemblies
+                .SelectMany(name => context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name + ".dll")).GetTypes())
+                .SelectMany(ExportsOf)
+                .ToList();
+
+            foreach (var part in new[]
+                     {
+                         "Toolbox.UI.WPF.Controls.GapFilling.GapFillingSessionControl",
+                         "Toolbox.UI.WPF.Controls.GapFilling.ViewModels.GapFillingSessionControlViewModel",
+                         "Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options.OptionsModulesLoader",
+                         "Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels.LineViewControl",
+                         "Toolbox.Infrastructure.Declarations.IGapFillingControlManipulator",
+                     })
+                Assert.True(exports.Count(e => e == part) == 1, $"{part} is exported {exports.Count(e => e == part)} times");
         }
 
         private static IEnumerable<string> ExportsOf(Type type)

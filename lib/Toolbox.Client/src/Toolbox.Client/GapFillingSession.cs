@@ -157,15 +157,19 @@ namespace Toolbox.Client
                 return result;
 
             list.StateEntryOption.BinState = true;
-            var view = list.GfView?.OfType<GfStateViewDataPoints>().FirstOrDefault();
-            if (view != null)
+            _bins = view =>
             {
                 if (xBins != null)
                     Bin(view.XAxis, view.DataSeries.SelectMany(s => s.Points), xBins.FamilyGroup, xBins.BinnedFamily, xBins.Unit, p => p.X, (p, v) => p.X = v);
                 if (yBins != null)
                     Bin(view.YAxis, view.DataSeries.SelectMany(s => s.Points), yBins.FamilyGroup, yBins.BinnedFamily, yBins.Unit, p => p.Y, (p, v) => p.Y = v);
                 view.Prediction = null;
-                list.GfView = new List<GfStateView> { view };
+            };
+            var binned = list.GfView?.OfType<GfStateViewDataPoints>().FirstOrDefault();
+            if (binned != null)
+            {
+                _bins(binned);
+                list.GfView = new List<GfStateView> { binned };
             }
 
             InvalidateStateEvent?.Invoke(this, new GapFillListEventArg(list));
@@ -226,6 +230,26 @@ namespace Toolbox.Client
         }
 
         public void SwitchActiveSubCategoryItem(SubcategorizationOptionsItem item) => ActiveSubCategoryItem = item;
+
+        public async Task<IReadOnlyList<GfStateView>> MakeViewsAsync(IGapFillingStateList list, GfViewsOptions options)
+        {
+            if (list.GfView != null)
+                return list.GfView;
+            var result = await _client.ExecuteSessionActionAsync<SessionGapFillingStateParameters, SessionGapFillingStateResult>(
+                "Views", list.Document, list, Parameters(list));
+            if (!result.Success)
+                throw new InvalidOperationException(result.ErrorMessage);
+            var view = result.View;
+            if (list.StateEntryOption.BinState && _bins != null)
+                _bins(view);
+            list.GfView = new List<GfStateView> { view };
+            return list.GfView;
+        }
+
+        /// <summary>
+        /// Puts the values of a view into the bins of the state (set when the bins were made)
+        /// </summary>
+        private Action<GfStateViewDataPoints> _bins;
 
         private static void SetYAggregation(IGapFillingStateList list, DataAggregationType aggregation)
         {

@@ -144,6 +144,11 @@ namespace Toolbox.Client.Declarations.GapFilling
         Task<Tuple<IUnitInfo, List<string>>> SetUnitsInFigureTitle(IGapFillingStateList list, FromConvertTo conversion);
 
         /// <summary>
+        /// Makes the views of the list's state anew (after the state was made anew, its views are null until then)
+        /// </summary>
+        Task<IReadOnlyList<GfStateView>> MakeViewsAsync(IGapFillingStateList list, GfViewsOptions options);
+
+        /// <summary>
         /// The subcategory the session works on
         /// </summary>
         SubcategorizationOptionsItem ActiveSubCategoryItem { get; }
