@@ -24,6 +24,8 @@ namespace Toolbox.Tests.GapFilling
 
         public GapFillingSessionTests()
         {
+            // an accepted prediction becomes data in the endpoint's unit
+            _ = Toolbox.Tests.General.TestUnits.Group;
             _client = new ToolboxClient(_server);
         }
 
@@ -109,6 +111,12 @@ namespace Toolbox.Tests.GapFilling
 
             Assert.True(result.Success && accepted && list.StateInformation.HasAcceptedPrediction);
             Assert.Equal(list.StateInformation.Prediction, _server.AcceptedPrediction(Chemical("p-Cresol").Id, "fishLC50"));
+
+            // the data matrix's row of the endpoint shows the prediction among the target's data
+            var target = list.Chemical(list.IndexOfChem(list.TargetChemical.ChemRef));
+            var row = list.FindResultProducer(FishLC50);
+            Assert.Contains(row.GetResults(target).OfType<RENDALOR.Toolbox.CS.Declarations.Results.ToolboxDataPointResult>(),
+                r => r.Data.Value == list.StateInformation.Prediction);
         }
     }
 }
