@@ -69,6 +69,8 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
 
                     Task.Run(async () =>
                     {
+                        UnitToSwitch = unit;
+                        await ExecuteSwitchStateCommand();
                     });
                 }
             }
