@@ -35,6 +35,7 @@ namespace Toolbox.App
             typeof(Toolbox.Modules.Input.InputModule).Assembly,
             typeof(Toolbox.Modules.Menus.ExtraActionDecorators.MP_EAD_ShowMetabolicMap).Assembly,
             typeof(Toolbox.Modules.Report.ReportModule).Assembly,
+            typeof(Toolbox.UI.WPF.Controls.GapFilling.GapFillingSessionControl).Assembly,
         };
 
         private readonly Application application;

@@ -50,14 +50,14 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// The options (name to value) the object runs with
+        /// The options the object runs with, written "name=value" and separated by semicolons
         /// </summary>
-        public async Task<object> GetOptions(ToolboxUiState uiState, IToolboxObjectInfo toolboxObject)
+        public async Task<string> GetOptions(ToolboxUiState uiState, IToolboxObjectInfo toolboxObject)
         {
             if (!toolboxObject.HasOptions)
                 return null;
             var result = await ClientService.Client.GetToolboxObjectOptionsAsync(toolboxObject);
-            return result.Success ? result.Options : null;
+            return result.Success ? string.Join("; ", result.Options.Select(o => $"{o.Key}={o.Value}")) : null;
         }
     }
 }

@@ -25,6 +25,7 @@ namespace Toolbox.Tests.App
             "Toolbox.Modules.Menus",
             "Toolbox.Modules.Input",
             "Toolbox.Modules.Report",
+            "Toolbox.UI.WPF.Controls.GapFilling",
         };
 
         /// <summary>
@@ -50,6 +51,29 @@ namespace Toolbox.Tests.App
                 .ToList();
 
             Assert.True(wrong.Count == 0, string.Join(Environment.NewLine, wrong));
+        }
+
+        /// <summary>
+        /// The gap filling control and the parts it asks the container for by code (GetExportedValue) are exported once
+        /// </summary>
+        [Fact]
+        public void GapFillingParts_AreExportedOnce()
+        {
+            using var context = new MetadataLoadContext(new PathAssemblyResolver(ResolvablePaths()));
+            var exports = ProgramAssemblies
+                .SelectMany(name => context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name + ".dll")).GetTypes())
+                .SelectMany(ExportsOf)
+                .ToList();
+
+            foreach (var part in new[]
+                     {
+                         "Toolbox.UI.WPF.Controls.GapFilling.GapFillingSessionControl",
+                         "Toolbox.UI.WPF.Controls.GapFilling.ViewModels.GapFillingSessionControlViewModel",
+                         "Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options.OptionsModulesLoader",
+                         "Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels.LineViewControl",
+                         "Toolbox.Infrastructure.Declarations.IGapFillingControlManipulator",
+                     })
+                Assert.True(exports.Count(e => e == part) == 1, $"{part} is exported {exports.Count(e => e == part)} times");
         }
 
         private static IEnumerable<string> ExportsOf(Type type)

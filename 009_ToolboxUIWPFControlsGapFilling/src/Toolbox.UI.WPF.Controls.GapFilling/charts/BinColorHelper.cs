@@ -9,12 +9,21 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
 
     using Infrastructure.Services;
 
+    using Prism.Events;
+
+    using Toolbox.Infrastructure;
+    using Toolbox.Infrastructure.Events;
+    using Toolbox.Infrastructure.Events.EventArgs;
+
+    using RENDALOR.Toolbox.Charts.Helpers;
     using RENDALOR.Localization;
 
+    using RENDALOR.UI.WPF.Tools.Dialogs;
 
-
+    using RENDALOR.Toolbox.CS.Declarations.Charts;
 
     using OxyPlot;
+    using OxyPlot.Series;
     using OxyPlot.Wpf;
     using System.ComponentModel.Composition.Hosting;
 
@@ -54,7 +63,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
             if(e.HitTestResult == null)
                 return;
 
-            var colResult = e.HitTestResult.FirstOrDefault(r => r.Item is ColumnContextItem);
+            var colResult = e.HitTestResult.Item is ColumnContextItem ? e.HitTestResult : null;
             var colItem = colResult?.Item as ColumnContextItem;
 
             if (colItem != null && e.ChangedButton == OxyMouseButton.Right)
@@ -70,7 +79,29 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
         {
             var ioc = ServiceLocator.Current.GetInstance<CompositionContainer>();
             var exportService = ServiceLocator.Current.GetInstance<IToolboxDataMatrixExportService>();
+            MarkClickedBin(cd);
             exportService.ExportCurrentList();
+        }
+
+        /// <summary>
+        /// Marks the chemicals of the clicked bin in the data matrix: the export takes the marked chemicals only
+        /// </summary>
+        private void MarkClickedBin(ChartDescriptor cd)
+        {
+            var chemicals = ChartBins.ChemicalsOf(cd, _menuItemContextItem.CategoryIndex, _menuItemContextItem.Category);
+            var list = ServiceLocator.Current.GetInstance<ICurrentUIStateService>().GetCurrentState().List;
+            ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<DataMatrixMarkupOperationEvent>().Publish(new DataMatrixMarkupArgs
+            {
+                Action = MarkupAction.ClearMarkups,
+                ChemicalListId = list.Id
+            });
+            ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<DataMatrixMarkupOperationEvent>().Publish(new DataMatrixMarkupArgs
+            {
+                Action = MarkupAction.MarkChemicals,
+                ChemicalListId = list.Id,
+                ChemicalIDs = chemicals,
+                Brush = DataMatrixMarkupArgs.GapFillingChemicalBrush
+            });
         }
 
         public void ChangeColorMenuItem_OnClick()
@@ -120,7 +151,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
             foreach (ColumnContextItem item in _menuItemContextItem.Series.ItemsSource)
             {
                 item.OrigColor = oxyColor;
-                (item as BarItemBase).Color = oxyColor;
+                (item as BarItem).Color = oxyColor;
             }
         }
     }

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using CommonServiceLocator;
+using RENDALOR.Controls.UoM.Selection.ViewModels;
 using RENDALOR.Toolbox.CS.Declarations;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.History;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
@@ -18,6 +19,7 @@ using Toolbox.Client.Declarations.Subcategorization;
 using Toolbox.General.Objects.Profiling;
 using Toolbox.Infrastructure.TTSC;
 using Toolbox.UI.WP.GapFilling.Common;
+using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;
 using Toolbox.UI.WPF.Controls.GapFilling.Models;
 using Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels;
@@ -443,9 +445,4 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
     {
         this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
-
-    /// <summary>
-    /// Occurs when a property value changes.
-    /// </summary>
-    public event PropertyChangedEventHandler? PropertyChanged;
 }

@@ -36,5 +36,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata
         public bool Is3D { get; set; }
 
         public bool IsExperimental { get; set; }
+        /// <summary>
+        /// The key descriptors of the calculator are known by (its guid)
+        /// </summary>
+        public System.Guid? Key => Guid;
     }
 }

@@ -13,6 +13,9 @@ namespace Toolbox.Client.Declarations.Services
         /// </summary>
         void SetOptions(ToolboxUiState state, IToolboxObjectInfo toolboxObject);
 
-        Task<object> GetOptions(ToolboxUiState uiState, IToolboxObjectInfo toolboxObject);
+        /// <summary>
+        /// The options the object runs with in the state, as the options text it is run with (null when it has none)
+        /// </summary>
+        Task<string> GetOptions(ToolboxUiState uiState, IToolboxObjectInfo toolboxObject);
     }
 }

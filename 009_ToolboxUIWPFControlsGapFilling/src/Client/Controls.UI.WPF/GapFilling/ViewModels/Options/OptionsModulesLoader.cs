@@ -17,11 +17,11 @@ using System.Windows;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;
 using RENDALOR.UI.WPF.Tools.Controls;
 using RENDALOR.UI.WPF.Tools.Commands;
+using RENDALOR.UI.WPF.Tools.Dialogs;
 using System.Windows.Controls;
 using RENDALOR.UoM.Interfaces;
 
 /// <summary>Class in which data for the options modules is bundled.</summary>
-[Export(typeof(OptionsModulesLoader)), PartCreationPolicy(CreationPolicy.NonShared)]
 public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeContainer
 {
     /// <summary>Shows a selection of descriptors to select from</summary>
