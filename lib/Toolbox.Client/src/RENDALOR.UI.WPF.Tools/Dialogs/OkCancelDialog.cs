@@ -19,7 +19,7 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
         public OkCancelDialog()
         {
             var ok = new Button { Content = "OK", IsDefault = true, MinWidth = 75, Margin = new Thickness(0, 0, 5, 0) };
-            ok.Click += (s, e) => Accept();
+            ok.Click += (s, e) => OnOkButtonClicked(s, e);
             _cancel = new Button { Content = "Cancel", IsCancel = true, MinWidth = 75 };
             Buttons = new ObservableCollection<Button> { ok, _cancel };
 
@@ -61,6 +61,21 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
         }
 
         /// <summary>
+        /// The question asked before the dialog is closed without OK (a default one when null)
+        /// </summary>
+        public string ConfirmExitDialogMessage { get; set; }
+
+        /// <summary>
+        /// Whether the dialog holds changes that closing it without OK would lose
+        /// </summary>
+        public virtual bool HasAnyUnsavedChanges() => true;
+
+        /// <summary>
+        /// OK was clicked: the dialog is accepted
+        /// </summary>
+        protected virtual void OnOkButtonClicked(object sender, RoutedEventArgs e) => Accept();
+
+        /// <summary>
         /// Closes the dialog as accepted
         /// </summary>
         protected void Accept()
@@ -84,8 +99,8 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
 
         protected override void OnClosing(CancelEventArgs e)
         {
-            if (!_accepted && RequestConfirmOnExit &&
-                MessageBox.Show(this, "Close without saving the changes?", Title, MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
+            if (!_accepted && RequestConfirmOnExit && HasAnyUnsavedChanges() &&
+                MessageBox.Show(this, ConfirmExitDialogMessage ?? "Close without saving the changes?", Title, MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
             {
                 e.Cancel = true;
             }
