@@ -1,8 +1,12 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
-using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Grouping;
-using RENDALOR.Toolbox.CS.Declarations.Substance;
+using Lamar;
+using RENDALOR.StructureMap2;
+using Toolbox.App.Services;
+using Toolbox.Client;
 using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.Events;
 using Toolbox.General;
 using Toolbox.General.ChemicalList;
 using Toolbox.Infrastructure.Helpers;
@@ -18,22 +22,30 @@ namespace Toolbox.Tests.Infrastructure
     [Collection(ServiceLocatorCollection.Name)]
     public class DocumentTreeHelperApiTests
     {
-        private static IToolboxClientService ClientService(IToolboxClient client)
-            => Fake.Of<IToolboxClientService>(("get_Client", client));
-
         [Fact]
-        public void FocusChemList_SelectsTheListFoundInItsDocument()
+        public async Task FocusChemList_SelectsTheListFoundInItsDocument()
         {
-            var list = Fake.Of<IChemicalList>();
-            var document = Fake.Of<IDocument>(out var documentFake);
-            documentFake.Answers["FindListById"] = a => (int)a[0] == 5 ? list : null;
-            var client = Fake.Of<IToolboxClient>(out var clientFake);
-            clientFake.Answers["FindDocument"] = a => (int)a[0] == 2 ? document : null;
+            var service = ProgramClientService();
+            var document = await service.Client.CreateNewDocumentAsync("Search", StereoMode.IgnoreStereo);
+            var list = await service.Client.SearchByCasAsync(document, 64175);
             var tree = Fake.Of<IDocumentTree>(out var treeFake);
 
-            DocumentTreeHelperApi.FocusChemList(ClientService(client), tree, new ListId(2, 5));
+            DocumentTreeHelperApi.FocusChemList(service, tree, new ListId(document.Id, list.Id));
 
             Assert.Contains(treeFake.Calls, c => c.Name == "set_SelectedChemicalList" && c.Args[0] == list);
+        }
+
+        /// <summary>
+        /// The program's client service over a client of its own session on the server stand-in, as the service locator gives it
+        /// </summary>
+        private static IToolboxClientService ProgramClientService()
+        {
+            var registry = new ServiceRegistry();
+            registry.For<IToolboxClient>().Use(new ToolboxClient(new ToolboxServer.ToolboxServer()));
+            StructureMapContainer.Container.Configure(registry);
+            var service = new ToolboxClientService();
+            Locator.Install().Add<IToolboxClientService>(service);
+            return service;
         }
 
         [Theory]
@@ -41,43 +53,36 @@ namespace Toolbox.Tests.Infrastructure
         [InlineData(2, false)]
         public async Task AddListInNewDocument_CopiesTheChemicalsIntoANewDocument(int count, bool hasTarget)
         {
-            var chemicals = Enumerable.Range(0, count).Select(_ => new ChemicalRef(System.Guid.NewGuid())).ToList();
-            var source = Fake.Of<IChemicalList>(("get_Id", 7), ("get_Document", Fake.Of<IDocument>(("get_StereoMode", StereoMode.IgnoreStereo))));
-            var newDocument = Fake.Of<IDocument>(("get_Id", 12));
-            var client = Fake.Of<IToolboxClient>(out var clientFake, ("CreateNewDocumentAsync", Task.FromResult(newDocument)));
-            Locator.Install().Add(ClientService(client));
+            var client = ProgramClientService().Client;
+            var sourceDocument = await client.CreateNewDocumentAsync("Search", StereoMode.IgnoreStereo);
+            var source = await client.SearchByNameAsync(sourceDocument, "ol", Toolbox.General.Server.SearchNameOptions.Contains);
+            var chemicals = source.Take(count).ToList();
 
             await DocumentTreeHelperApi.AddListInNewDocument("Analogues", "Selected", ChemListType.WorkList, source, chemicals);
 
-            var create = clientFake.Calls.Single(c => c.Name == "CreateNewDocumentAsync");
-            Assert.Equal(new object[] { "Analogues", StereoMode.IgnoreStereo }, create.Args);
-            var action = clientFake.Calls.Single(c => c.Name == "ExecuteSessionActionAsync");
-            Assert.Equal("Creating list", action.Args[0]);
-            Assert.Same(newDocument, action.Args[1]);
-            Assert.Same(source, action.Args[2]);
-            var parameters = Assert.IsType<SessionCreateSubListParameters>(action.Args[3]);
-            Assert.Equal(("Selected", ChemListType.WorkList, 12, -1, 7, false),
-                (parameters.ListName, parameters.ListType, parameters.DocumentId, parameters.ListId, parameters.SourceListId, parameters.IsTemporary));
-            Assert.Same(chemicals, parameters.Chemicals);
-            Assert.Same(hasTarget ? chemicals[0] : null, parameters.TargetChemical);
+            var document = client.Documents.Last();
+            Assert.Equal(("Analogues", StereoMode.IgnoreStereo), (((IChemicalList)document).Caption, document.StereoMode));
+            var list = Assert.Single(document.ChildLists);
+            Assert.Equal(("Selected", ChemListType.WorkList), (list.Caption, list.ListType));
+            Assert.Equal(chemicals, list);
+            Assert.Equal(hasTarget ? chemicals[0].Id : (Guid?)null, list.TargetChemical?.Id);
         }
 
         [Fact]
-        public void AddList_WithoutChemicals_TakesAllOfTheSource()
+        public async Task AddList_WithoutChemicals_TakesAllOfTheSource()
         {
-            var parent = Fake.Of<IChemicalList>();
-            var source = Fake.Of<IChemicalList>();
-            var client = Fake.Of<IToolboxClient>(out var clientFake);
-            Locator.Install().Add(ClientService(client));
+            var client = ProgramClientService().Client;
+            var document = await client.CreateNewDocumentAsync("Search", StereoMode.IgnoreStereo);
+            var source = await client.SearchByNameAsync(document, "ol", Toolbox.General.Server.SearchNameOptions.Contains);
+            var added = new TaskCompletionSource<IChemicalList>();
+            client.ListStateChanged += (_, e) => { if (e.Operation == ListOperation.Add) added.TrySetResult(e.ChemicalList); };
 
-            DocumentTreeHelperApi.AddList("Sub list", ChemListType.WorkList, parent, source);
+            DocumentTreeHelperApi.AddList("Sub list", ChemListType.WorkList, source, source);
 
-            var create = clientFake.Calls.Single(c => c.Name == "CreateSubListAsync");
-            Assert.Equal(new object[] { "Sub list", ChemListType.WorkList, null }, create.Args.Take(3));
-            Assert.Same(parent, create.Args[3]);
-            Assert.Same(source, create.Args[4]);
-            Assert.Same(source, create.Args[5]);
-            Assert.Null(create.Args[6]);
+            var list = await added.Task.WaitAsync(TimeSpan.FromSeconds(10));
+            Assert.Equal(("Sub list", ChemListType.WorkList), (list.Caption, list.ListType));
+            Assert.Same(source, list.Parent);
+            Assert.Equal(source, list);
         }
     }
 }
