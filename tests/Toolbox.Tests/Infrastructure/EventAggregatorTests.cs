@@ -1,5 +1,7 @@
 using Prism.Events;
+using RENDALOR.Toolbox.CS.Declarations.Substance;
 using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.DataStructures;
 using Toolbox.Infrastructure.Events;
 using Xunit;
 
@@ -14,7 +16,7 @@ namespace Toolbox.Tests.Infrastructure
         public void SelectedChemicalListChanged_ReachesTheSubscriber()
         {
             IEventAggregator aggregator = new EventAggregator();
-            var list = Fake.Of<IChemicalList>();
+            IChemicalList list = new ChemicalList(null, null, false, new ChemicalRef[0]);
             IChemicalList received = null;
             aggregator.GetEvent<DocumentTreeSelectedChemicalListChangedEvent>().Subscribe(l => received = l, ThreadOption.UIThread);
 
