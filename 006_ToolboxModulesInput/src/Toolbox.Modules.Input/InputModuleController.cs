@@ -542,9 +542,14 @@ namespace Toolbox.Modules.Input
                     {SerializedToolboxUIStateV1.PropName_UIWorkflowMode, UiWorkflowType}
                 };
 
+                var cell = CommonServiceLocator.ServiceLocator.Current.GetInstance<IMainDataMatrix>().SelectedCell;
                 ret = new ToolboxUiState(1, data)
                 {
-                    Format = ToolboxUiState.SerializationFormat.Xml
+                    Format = ToolboxUiState.SerializationFormat.Xml,
+                    Document = DocumentTree.SelectedDocument,
+                    List = DocumentTree.SelectedChemicalList,
+                    ResultProducer = cell?.List == DocumentTree.SelectedChemicalList ? cell?.ResultProducer : null,
+                    Chemical = cell?.List == DocumentTree.SelectedChemicalList ? cell?.Chemical : null
                 };
             });
 

@@ -103,6 +103,8 @@ namespace Toolbox.App.GapFilling
             }
 
             list.ActiveGapFillingSession.ViewControl = control;
+            if (control.ViewModel != null)
+                control.ViewModel.InvalidateViews -= OnInvalidateViews;
             var calculators = new ConcurrentBag<Descriptor>(GapFillingViews.Calculators(ClientService.Client));
             control.DataSource = new CoordinationControlSource(GapFillingViews.Build(list, ClientService.Client), list, calculators);
             if (control.ViewModel != null)

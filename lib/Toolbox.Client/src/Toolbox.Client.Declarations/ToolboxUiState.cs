@@ -65,13 +65,13 @@ namespace Toolbox.Client.Declarations
         /// </summary>
         public IReadOnlyList<IResultProducer> RelevantProducers { get; } = new List<IResultProducer>();
 
-        public IDocument Document { get; }
+        public IDocument Document { get; init; }
 
-        public IChemicalList List { get; }
+        public IChemicalList List { get; init; }
 
-        public IResultProducer ResultProducer { get; }
+        public IResultProducer ResultProducer { get; init; }
 
-        public IChemical Chemical { get; }
+        public IChemical Chemical { get; init; }
 
         /// <summary>
         /// Whether the result producer aggregates the data of the chemical
