@@ -1,4 +1,5 @@
 using System.ComponentModel.Composition;
+using System.Windows;
 using Prism.Events;
 using Prism.Mef.Modularity;
 using Prism.Modularity;
@@ -48,8 +49,9 @@ namespace Toolbox.App
                 ((NotificationService)NotificationService).View, ((ProgressPanel)ProgressPanel).View);
 
             var client = ClientService.Client;
-            client.DocumentCollectionChanged += (sender, e) => EventAggregator.GetEvent<ToolboxClientDocumentCollectionChangedEvent>().Publish(e);
-            client.ListStateChanged += (sender, e) => EventAggregator.GetEvent<ToolboxClientListChangedEvent>().Publish(e);
+            // told on the UI thread, whichever thread the client's task ended on (the document tree's collections are bound)
+            client.DocumentCollectionChanged += (sender, e) => Application.Current.Dispatcher.Invoke(() => EventAggregator.GetEvent<ToolboxClientDocumentCollectionChangedEvent>().Publish(e));
+            client.ListStateChanged += (sender, e) => Application.Current.Dispatcher.Invoke(() => EventAggregator.GetEvent<ToolboxClientListChangedEvent>().Publish(e));
         }
     }
 }

@@ -79,8 +79,7 @@ namespace ToolboxServer
         {
             var source = ObjectInfo<DatabaseToolboxObjectInfo>(caption);
             source.SourceType = type;
-            if (iuclidServer != null)
-                source.ObjectAbout = new ToolboxObjectAbout(caption, "", "", "", "", caption, "", new[] { new AboutTextPair("Source IUCLID Server", iuclidServer) });
+            source.ObjectAbout = new ToolboxObjectAbout(caption, "", "", "", "", caption, "", iuclidServer == null ? null : new[] { new AboutTextPair("Source IUCLID Server", iuclidServer) });
             return source;
         }
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList;
 using RENDALOR.UI.WPF.Controls.MixtureEditor.Models;
 using Toolbox.Client;
 using Toolbox.Client.Declarations.Events;
@@ -48,6 +49,31 @@ namespace Toolbox.Tests.Input
 
             Assert.Equal("Ethanol", list.Caption);
             Assert.Contains(nameof(list.Caption), changed);
+        }
+
+        [Fact]
+        public async Task RenamedDocument_TellsItsNewCaption()
+        {
+            var client = new ToolboxClient(new ToolboxServer.ToolboxServer());
+            var document = await client.CreateNewDocumentAsync("Rules", StereoMode.IgnoreStereo);
+
+            // as the document tree's Rename does (MP_DOC_Rename): the list id -1 is the document itself
+            await client.ExecuteSessionActionAsync<SessionRenameListParameters, SessionRenameListResult>("Rename document", document, document,
+                new SessionRenameListParameters(-1, document.Id, "Alcohols"), true);
+
+            Assert.Equal("Alcohols", document.Caption);
+        }
+
+        [Fact]
+        public async Task ListWithoutTargetEndpoint_HasOneWithNoRowForTheEndpointDialog()
+        {
+            var client = new ToolboxClient(new ToolboxServer.ToolboxServer());
+            var document = await client.CreateNewDocumentAsync("Rules", StereoMode.IgnoreStereo);
+            var list = await client.SearchByCasAsync(document, 64175);
+
+            // Define target endpoint (ConfigureChemicalList) reads the list's endpoint and its relevant rows
+            Assert.Null(list.TargetEndpoint.Producer);
+            Assert.Empty(list.TargetEndpoint.RelevantProducers);
         }
 
         [Fact]

@@ -63,7 +63,7 @@ namespace Toolbox.Client
 
             var changed = !Equals(list.TargetChemical, targetChemical) || list.TargetEndpoint?.Producer != producer || !list.CommentRows.SequenceEqual(commentRows);
             list.TargetChemical = targetChemical;
-            list.TargetEndpoint = producer == null ? null : new TargetEndpoint(producer, relevant);
+            list.TargetEndpoint = new TargetEndpoint(producer, relevant ?? new List<ITreeNodeEndpoint>());
             list.CommentRows = commentRows.ToList();
             return changed;
         }

@@ -238,6 +238,8 @@ namespace Toolbox.Client
 
             RecordState(document, state);
             document.SetChemicals(state.Document.Chemicals);
+            if (document.Caption != state.Document.Caption)
+                document.Caption = state.Document.Caption;
             var known = document.AllLists.OfType<ChemicalList>().ToDictionary(l => l.Id);
             var current = new HashSet<int>(state.Lists.Select(l => l.Id)) { document.Id };
 

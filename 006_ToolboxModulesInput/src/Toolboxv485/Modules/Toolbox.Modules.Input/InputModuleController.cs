@@ -223,7 +223,7 @@ namespace Toolbox.Modules.Input
                                                 return;
                                             }
                                             await CloseDocumentAsync(next);
-                                        }).Unwrap();
+                                        }, TaskScheduler.FromCurrentSynchronizationContext()).Unwrap();
                                     });
         }
         #endregion
