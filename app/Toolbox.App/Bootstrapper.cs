@@ -35,7 +35,7 @@ namespace Toolbox.App
             typeof(Toolbox.Modules.Input.InputModule).Assembly,
             typeof(Toolbox.Modules.Menus.ExtraActionDecorators.MP_EAD_ShowMetabolicMap).Assembly,
             typeof(Toolbox.Modules.Report.ReportModule).Assembly,
-            typeof(Toolbox.UI.WPF.Controls.GapFilling.GapFillingSessionControl).Assembly,
+            typeof(Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options.OptionsModulesLoader).Assembly,
         };
 
         private readonly Application application;
@@ -46,6 +46,12 @@ namespace Toolbox.App
         }
 
         public CompositionContainer Container { get; private set; }
+
+        /// <summary>
+        /// The assemblies of the MEF catalog: the app, the shared libraries and the modules
+        /// </summary>
+        public static IEnumerable<Assembly> CatalogAssemblies =>
+            new[] { typeof(Bootstrapper).Assembly, typeof(ToolboxModule).Assembly, typeof(ToolboxClient).Assembly }.Concat(ModuleAssemblies);
 
         public void Run()
         {
@@ -70,7 +76,7 @@ namespace Toolbox.App
         /// <summary>
         /// The server stand-in, the one client of its session and the unit families, in the program's IoC container
         /// </summary>
-        private static void RegisterClient()
+        public static void RegisterClient()
         {
             var sessionApi = new ToolboxServer.ToolboxServer();
             var registry = new ServiceRegistry();
@@ -87,9 +93,7 @@ namespace Toolbox.App
         /// </summary>
         private void Compose()
         {
-            var assemblies = new[] { typeof(Bootstrapper).Assembly, typeof(ToolboxModule).Assembly, typeof(ToolboxClient).Assembly }
-                .Concat(ModuleAssemblies);
-            Container = new CompositionContainer(new AggregateCatalog(assemblies.Select(a => new AssemblyCatalog(a))));
+            Container = new CompositionContainer(new AggregateCatalog(CatalogAssemblies.Select(a => new AssemblyCatalog(a))));
             Container.ComposeExportedValue(Container);
 
             var locator = new MefServiceLocator(Container);
