@@ -15,7 +15,7 @@ namespace Toolbox.App.Services
 {
     /// <summary>
     /// The pictures (PNG) of the views of a gap filling state: each view's data series and prediction drawn on its axes.
-    /// Call it on the UI thread: the pictures are drawn by WPF.
+    /// The pictures are drawn by OxyPlot.SkiaSharp (through the OxyPlot.Wpf stand-in's PngExporter), without WPF.
     /// </summary>
     [Export(typeof(IGapFillingExportService))]
     public class GapFillingExportService : IGapFillingExportService
