@@ -20,6 +20,14 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
     public class LineViewControl : ViewControl
     {
         private List<CompoundPoint> _points = new List<CompoundPoint>();
+        private ScreenPoint? _regionStart;
+
+        public LineViewControl()
+        {
+#pragma warning disable CS0618 // the plot model's mouse events are how the views take clicks
+            PlotModel.MouseUp += (sender, e) => HandlePlotMouseUp(e);
+#pragma warning restore CS0618
+        }
 
         /// <summary>
         /// Focused points changed (the chemical list follows them)
@@ -83,6 +91,41 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         {
             var ids = new HashSet<Guid>(chemicals);
             FocusMultiplePoints(_points.Where(p => ids.Contains(p.ChemId)).ToList(), true, true);
+        }
+
+        /// <summary>
+        /// A left click focuses the point hit; with region selection on, it also starts the region.
+        /// </summary>
+        public override void HandlePlotMouseDown(object sender, OxyMouseDownEventArgs e)
+        {
+            if (e.ChangedButton != OxyMouseButton.Left)
+            {
+                return;
+            }
+
+            if ((e.HitTestResult?.Item as ScatterPoint)?.Tag is CompoundPoint point)
+            {
+                FocusMultiplePoints(new[] { point }, true, true);
+            }
+
+            _regionStart = IsSelectionEnabled ? e.Position : null;
+        }
+
+        /// <summary>
+        /// The end of a region dragged with region selection on: focuses the points inside the region.
+        /// </summary>
+        private void HandlePlotMouseUp(OxyMouseEventArgs e)
+        {
+            var start = _regionStart;
+            _regionStart = null;
+            if (start == null || XAxis == null || YAxis == null || start.Value.DistanceTo(e.Position) < 3)
+            {
+                return;
+            }
+
+            double x1 = XAxis.InverseTransform(start.Value.X), x2 = XAxis.InverseTransform(e.Position.X);
+            double y1 = YAxis.InverseTransform(start.Value.Y), y2 = YAxis.InverseTransform(e.Position.Y);
+            FocusMultiplePoints(_points.Where(p => p.X >= Math.Min(x1, x2) && p.X <= Math.Max(x1, x2) && p.Y >= Math.Min(y1, y2) && p.Y <= Math.Max(y1, y2)).ToList(), true, true);
         }
 
         public void Initialize(IOptionNodeContainer options)
@@ -197,7 +240,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         {
             if (_showConfidenceRange && _points.Count > 0)
             {
-                var range = new AreaSeries { Color = OxyColors.LightGray, Tag = "Range" };
+                var range = new AreaSeries { Title = "Range", Color = OxyColors.LightGray, Tag = "Range" };
                 double minimum = _points.Min(p => p.Y), maximum = _points.Max(p => p.Y), left = _points.Min(p => p.X), right = _points.Max(p => p.X);
                 range.Points.Add(new DataPoint(left, maximum));
                 range.Points.Add(new DataPoint(right, maximum));
@@ -206,15 +249,15 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
                 PlotModel.Series.Add(range);
             }
 
-            AddScatter(_points.Where(p => !p.HasState(PointState.Selected) && !p.HasState(PointState.IsPredictedTarget)), OxyColors.SteelBlue, MarkerType.Circle);
-            AddScatter(_points.Where(p => p.HasState(PointState.Selected)), OxyColors.Gray, MarkerType.Cross);
-            AddScatter(_points.Where(p => p.HasState(PointState.IsPredictedTarget)), OxyColors.Red, MarkerType.Diamond);
-            AddScatter(_points.Where(p => p.HasState(PointState.IsChemicalListSelection)), OxyColors.Orange, MarkerType.Square);
+            AddScatter("Data points", _points.Where(p => !p.HasState(PointState.Selected) && !p.HasState(PointState.IsPredictedTarget)), OxyColors.SteelBlue, MarkerType.Circle);
+            AddScatter("Marked", _points.Where(p => p.HasState(PointState.Selected)), OxyColors.Gray, MarkerType.Cross);
+            AddScatter("Target", _points.Where(p => p.HasState(PointState.IsPredictedTarget)), OxyColors.Red, MarkerType.Diamond);
+            AddScatter("Focused", _points.Where(p => p.HasState(PointState.IsChemicalListSelection)), OxyColors.Orange, MarkerType.Square);
         }
 
-        private void AddScatter(IEnumerable<CompoundPoint> points, OxyColor color, MarkerType marker)
+        private void AddScatter(string title, IEnumerable<CompoundPoint> points, OxyColor color, MarkerType marker)
         {
-            var series = new ScatterSeries { MarkerFill = color, MarkerType = marker, MarkerSize = 4 };
+            var series = new ScatterSeries { Title = title, MarkerFill = color, MarkerStroke = color, MarkerType = marker, MarkerSize = 4 };
             series.Points.AddRange(points.Select(p => new ScatterPoint(p.X, p.Y, double.NaN, double.NaN, p)));
             PlotModel.Series.Add(series);
         }

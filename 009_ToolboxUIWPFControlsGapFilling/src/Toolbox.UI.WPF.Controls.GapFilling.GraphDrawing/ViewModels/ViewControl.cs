@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using OxyPlot;
 using OxyPlot.Axes;
+using OxyPlot.Legends;
 using OxyPlot.Series;
 using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models;
 
@@ -14,7 +15,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
     {
         protected ViewControl()
         {
-            PlotModel = new PlotModel();
+            // the legend of the titled series, drawn while the Show legend option is on
+            PlotModel = new PlotModel { IsLegendVisible = false };
+            PlotModel.Legends.Add(new Legend());
 #pragma warning disable CS0618 // the plot model's mouse events are how the views take clicks
             PlotModel.MouseDown += (sender, e) => HandlePlotMouseDown(sender, e);
 #pragma warning restore CS0618
@@ -68,7 +71,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         {
             foreach (var curve in curves)
             {
-                var line = new LineSeries { Color = curve.Options.Color, StrokeThickness = curve.Options.LineThickness, Tag = curve.CurveType };
+                // one legend entry for each kind of curve
+                var title = PlotModel.Series.Any(s => Equals(s.Tag, curve.CurveType)) ? null : curve.CurveType.ToString();
+                var line = new LineSeries { Title = title, Color = curve.Options.Color, StrokeThickness = curve.Options.LineThickness, Tag = curve.CurveType };
                 line.Points.AddRange(curve.Points.Select(p => new DataPoint(p.X, p.Y)));
                 PlotModel.Series.Add(line);
             }

@@ -320,7 +320,6 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                                     HelpTopic = "D54275_Region_Selection_Tool.html", 
                                     CommandAction = new ParameterCommand(o =>
                             {
-                                SelectionInRegion.IsActive = !SelectionInRegion.IsActive;
                                 ViewModel?.ExecuteEnableRegionSelectionCommand();
                             } , () =>  (!ViewModel?.IsBusy) == true)
                                     , CanBeActivated = true
