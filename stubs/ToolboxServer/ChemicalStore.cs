@@ -120,7 +120,7 @@ namespace ToolboxServer
         public IReadOnlyList<StoreChemical> Chemicals { get; }
 
         /// <summary>
-        /// The store as read, for the sections that only one group of calls reads (about, options, aops)
+        /// The store as read, for the sections that only one group of calls reads (about, options, aops, descriptors).
         /// </summary>
         public JObject Source { get; }
 

@@ -1,6 +1,6 @@
 // Stands in for the Toolbox server: the session calls of the server API facade (part 001, ClientServer) that run the
 // store's toolbox objects on a chemical: calculators, profilers, metabolism simulators, grouping, QSARs and their
-// domains, workflows, prediction and QMRF reports, extra actions. Each works from the chemical's structure
+// domains and relevancies, workflows, prediction and QMRF reports, extra actions. Each works from the chemical's structure
 // (see Molecule); the fish QSAR is fitted on the store's own measured values.
 using System;
 using System.Collections.Generic;
@@ -12,6 +12,7 @@ using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout;
 using RENDALOR.Toolbox.CS.Declarations.Results;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Calculators;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ExtraActions;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Grouping;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Metabolism;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Profiling;
@@ -28,6 +29,7 @@ using Toolbox.General.Helper;
 using Toolbox.General.Metabolism;
 using Toolbox.General.Metadata;
 using Toolbox.General.Objects;
+using Toolbox.General.Relevancy;
 using Toolbox.General.Reporting.Content;
 using Toolbox.General.Substance.QA;
 using Toolbox.Shared.Session.SessionAPIParameters.Domain;
@@ -65,10 +67,15 @@ namespace ToolboxServer
 
         #region Toolbox objects of the store
 
+        /// <summary>
+        /// A profiler of the store; one that categorises by the rules on functional groups has a knowledge base and a list
+        /// of categories.
+        /// </summary>
         private ProfilerToolboxObjectInfo Profiler(string caption)
         {
             var profiler = ObjectInfo<ProfilerToolboxObjectInfo>(caption);
             profiler.AllCategories = Profiles.TryGetValue(caption, out var profile) ? profile.All : null;
+            profiler.HasModelList = profiler.HasKnowledgeBase = profiler.AllCategories != null;
             return profiler;
         }
 
@@ -225,13 +232,13 @@ namespace ToolboxServer
         {
             var profiler = Find(Profiles.Keys.Intersect(Store.Profilers), parameters.ProfilerGuid);
             var target = FindChemical(parameters.TargetId);
-            var unknown = parameters.Sources?.FirstOrDefault(s => s != Store.Database && s != Store.Inventory);
+            var sources = SourcesChemicals(parameters.Sources, out string unknown);
             if (profiler == null || target == null || unknown != null)
                 return Failed(new GroupApiResult(), profiler == null ? $"There is no profiler {parameters.ProfilerGuid}."
                     : target == null ? NoChemical(parameters.TargetId) : $"There is no source {unknown}.");
 
             var categories = Categories(profiler, target);
-            var members = Store.Chemicals.Where(c => Categories(profiler, c).OrderBy(x => x).SequenceEqual(categories.OrderBy(x => x)));
+            var members = sources.Where(c => Categories(profiler, c).OrderBy(x => x).SequenceEqual(categories.OrderBy(x => x)));
             return new GroupApiResult { Chemicals = Chems(members) };
         }
 
@@ -356,6 +363,30 @@ namespace ToolboxServer
                 setStatus(result, TbDomainStatus.NotApplicable);
             }
             return result;
+        }
+
+        /// <summary>
+        /// The relevancy of each object asked for the designation: a QSAR of the store is suitable when the designation's
+        /// path holds the endpoint it predicts; the other objects of the store have no relevancy.
+        /// </summary>
+        private SessionGetRelevanciesResult Answer(SessionGetRelevanciesParameters parameters)
+        {
+            var path = parameters.Designation.RigidPath.Where(n => !string.IsNullOrEmpty(n)).ToList();
+            var relevancies = new Dictionary<Guid, DesignationRelevancy>();
+            foreach (var guid in parameters.ObjectGuids)
+            {
+                var caption = Find(ObjectCaptions(), guid);
+                if (caption == null)
+                    return Failed(new SessionGetRelevanciesResult(), $"There is no toolbox object {guid}.");
+                var endpoint = Store.Qsars.Contains(caption) ? QsarEndpoint(caption) : null;
+                relevancies[guid] = new DesignationRelevancy
+                {
+                    Designation = new Designation(path, new Description()),
+                    ItemGuid = guid,
+                    Relevancy = endpoint != null && endpoint.Path.Take(path.Count).SequenceEqual(path) ? RelevancyType.Suitable : RelevancyType.None
+                };
+            }
+            return new SessionGetRelevanciesResult { Relevancies = relevancies };
         }
 
         /// <summary>

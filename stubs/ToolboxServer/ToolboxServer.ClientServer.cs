@@ -15,6 +15,7 @@ using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.QueryTool;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
 using Toolbox.General.Chemical;
 using Toolbox.General.IUCLID.Id;
+using Toolbox.General.Substance.QA;
 using Toolbox.Shared.Session.SessionAPIParameters.ChemicalSearch;
 
 namespace ToolboxServer
@@ -218,13 +219,13 @@ namespace ToolboxServer
         /// </summary>
         private IUCLIDSearchResult IUCLIDResult(IUCLIDSearchParametersData parameters, Func<StoreChemical, bool> matches)
         {
-            var unknown = parameters.Parameters?.Sources?.FirstOrDefault(s => s != Store.Database && s != Store.Inventory);
+            var chemicals = SourcesChemicals(parameters.Parameters?.Sources, out string unknown);
             if (unknown != null)
                 return Failed(new IUCLIDSearchResult(), $"There is no source {unknown}.");
 
             return new IUCLIDSearchResult
             {
-                ResultChemicals = Store.Chemicals.Where(matches).Select(c => new IUCLIDTaskChem(c.Id, Enumerable.Empty<IUCLIDIdRawToolboxId>())).ToList()
+                ResultChemicals = chemicals.Where(matches).Select(c => new IUCLIDTaskChem(c.Id, Enumerable.Empty<IUCLIDIdRawToolboxId>())).ToList()
             };
         }
 
@@ -233,13 +234,34 @@ namespace ToolboxServer
         #region Sources
 
         /// <summary>
-        /// The chemicals of a source: the database and the inventory both hold all the store's chemicals
+        /// The chemicals of a source: the database holds all the store's chemicals, the inventory and the metabolite
+        /// database those the store lists for them.
         /// </summary>
         private NonSessionSourceSubstancesIdsResult Answer(NonSessionSourceSubstancesIdsParameters parameters)
         {
-            if (parameters.SourceName != Store.Database && parameters.SourceName != Store.Inventory)
+            var chemicals = SourceChemicals(parameters.SourceName);
+            if (chemicals == null)
                 return Failed(new NonSessionSourceSubstancesIdsResult(), $"There is no source {parameters.SourceName}.");
-            return new NonSessionSourceSubstancesIdsResult { ChemicalIds = Chems(Store.Chemicals) };
+            return new NonSessionSourceSubstancesIdsResult { ChemicalIds = Chems(chemicals) };
+        }
+
+        /// <summary>
+        /// The chemicals of the source of this name, whatever its type; null when the store has no such source.
+        /// </summary>
+        private IReadOnlyList<StoreChemical> SourceChemicals(string sourceName) =>
+            new[] { SubstanceSourceType.Database, SubstanceSourceType.Inventory, SubstanceSourceType.MetaboliteDatabase }
+                .Select(type => SourceChemicals(sourceName, type)).FirstOrDefault(chemicals => chemicals != null);
+
+        /// <summary>
+        /// The chemicals of the sources named (the whole store when none is named); <paramref name="unknown"/> is the
+        /// first name the store has no source of.
+        /// </summary>
+        private IEnumerable<StoreChemical> SourcesChemicals(IEnumerable<string> sourceNames, out string unknown)
+        {
+            unknown = sourceNames?.FirstOrDefault(s => SourceChemicals(s) == null);
+            if (sourceNames == null || !sourceNames.Any())
+                return Store.Chemicals;
+            return Store.Chemicals.Where(c => sourceNames.Any(s => SourceChemicals(s)?.Contains(c) == true));
         }
 
         #endregion

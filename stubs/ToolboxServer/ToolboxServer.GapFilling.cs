@@ -4,12 +4,10 @@
 // least-squares line through the points.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using RENDALOR.Math.Regression.SimpleLinear;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
-using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
 using Toolbox.General.Helper;
 using Toolbox.General.Data;
@@ -152,14 +150,17 @@ namespace ToolboxServer
         private readonly Dictionary<string, SessionGapFillingStateParameters> _savedQsars = new Dictionary<string, SessionGapFillingStateParameters>();
 
         /// <summary>
-        /// The categories of a profiler of the store for the chemicals: the store holds no profiling results, so a
-        /// known profiler puts them in no category
+        /// The categories a profiler of the store gives the chemicals from their functional groups, each once.
         /// </summary>
         private SessionGetCategoryOfResult Answer(SessionGetCategoryOfParameters parameters)
         {
-            if (Store.Profilers.All(p => ObjectInfo<ProfilerToolboxObjectInfo>(p).Guid != parameters.ProfilerId))
+            var profiler = Find(Profiles.Keys.Intersect(Store.Profilers), parameters.ProfilerId);
+            if (profiler == null)
                 return Failed(new SessionGetCategoryOfResult(), "There is no such profiler.");
-            return new SessionGetCategoryOfResult();
+            var unknown = parameters.ChemicalIds.FirstOrDefault(id => FindChemical(id) == null);
+            if (unknown != Guid.Empty)
+                return Failed(new SessionGetCategoryOfResult(), NoChemical(unknown));
+            return new SessionGetCategoryOfResult { Categories = parameters.ChemicalIds.SelectMany(id => Categories(profiler, FindChemical(id))).Distinct().ToList() };
         }
 
         private SessionAcceptPredictionResult Answer(SessionAcceptPredictionParameters parameters)
@@ -370,11 +371,9 @@ namespace ToolboxServer
         /// </summary>
         private Dictionary<string, Dictionary<long, double>> Descriptors => _descriptors ??= LoadDescriptors();
 
-        private static Dictionary<string, Dictionary<long, double>> LoadDescriptors()
+        private Dictionary<string, Dictionary<long, double>> LoadDescriptors()
         {
-            using var stream = typeof(ChemicalStore).Assembly.GetManifestResourceStream("ToolboxServer.Store.json");
-            using var reader = new StreamReader(stream);
-            var descriptors = (JObject)JObject.Parse(reader.ReadToEnd())["descriptors"];
+            var descriptors = (JObject)Store.Source["descriptors"];
             return descriptors.Properties().ToDictionary(d => d.Name,
                 d => ((JObject)d.Value).Properties().ToDictionary(c => long.Parse(c.Name), c => (double)c.Value));
         }

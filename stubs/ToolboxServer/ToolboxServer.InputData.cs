@@ -1,5 +1,6 @@
 // Stands in for the Toolbox server: what the input module asks about the store's data - the endpoint tree and the
-// metadata and units at its paths (for the query tool and the endpoint selection), and the identity of chemicals.
+// metadata and units at its paths (for the query tool and the endpoint selection, from the store's "metadata"), and the
+// identity of chemicals.
 using System.Collections.Generic;
 using System.Linq;
 using RENDALOR.Queries.Definitions.DataQuery;
@@ -46,8 +47,8 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The endpoint tree of the store's data (folders and endpoints); the store has no metadata, so their keys and values are empty;
-        /// the unit families are those of the endpoints at the paths
+        /// The endpoint tree of the store's data (folders and endpoints); at the paths, the labels and values of the metadata
+        /// of the store's endpoints (text metadata all: the store holds no numeric ones) and the unit families of their data.
         /// </summary>
         private SessionQueryDataResult Answer(SessionQueryDataParameters parameters)
         {
@@ -55,14 +56,27 @@ namespace ToolboxServer
             foreach (var item in parameters.Items)
             {
                 var answer = new QueryItemResult();
+                var endpoints = item.Paths == null ? new List<StoreEndpoint>() : EndpointsOn(item.Paths);
                 if (item.What == QueryWhat.EndpointStructure)
                     answer.EndpointTree = EndpointTree(Store.Endpoints.Select(e => e.Path));
-                else if (item.What == QueryWhat.UnitFamilies && item.Paths != null)
-                    answer.Values = Store.Endpoints.Where(e => PathsOf(item.Paths).Any(p => e.Path.Take(p.Count).SequenceEqual(p)))
-                        .Select(e => UnitOperations.FamilyGroup.Unit(e.Unit).Family.InvCode).Distinct().ToList();
+                else if (item.What == QueryWhat.TextMetadata)
+                    answer.Values = endpoints.SelectMany(e => e.Metadata.Keys).Distinct().OrderBy(l => l).ToList();
+                else if (item.What == QueryWhat.TextMetadataValues)
+                    answer.Values = endpoints.Where(e => e.Metadata.ContainsKey(item.Key)).Select(e => e.Metadata[item.Key]).Distinct().OrderBy(v => v).ToList();
+                else if (item.What == QueryWhat.UnitFamilies)
+                    answer.Values = endpoints.Select(e => UnitOperations.FamilyGroup.Unit(e.Unit).Family.InvCode).Distinct().ToList();
                 result.QueryResults.Add(answer);
             }
             return result;
+        }
+
+        /// <summary>
+        /// The store's endpoints at or below the paths of the path tree.
+        /// </summary>
+        private List<StoreEndpoint> EndpointsOn(IEnumerable<PathTreeNode> paths)
+        {
+            var leaves = PathsOf(paths).ToList();
+            return Store.Endpoints.Where(e => leaves.Any(p => e.Path.Take(p.Count).SequenceEqual(p))).ToList();
         }
 
         /// <summary>
@@ -87,15 +101,31 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The store's data has no metadata: no labels and no values at any path
+        /// The metadata of the store's data at the path (text metadata all): their labels, and the values of those of interest
+        /// (all when none is named) on the endpoints that hold the values of the metadata defined already; the store holds no
+        /// taxonomy.
         /// </summary>
         private SessionQueryTargetEndpointResult Answer(SessionQueryTargetEndpointParameters parameters)
         {
-            return new SessionQueryTargetEndpointResult
+            var result = new SessionQueryTargetEndpointResult
             {
-                MetadaLabels = new List<MetaDataLabel>(),
                 MetadaLabelsAndValues = new MetaDataCollection(Enumerable.Empty<MetaDataTextValues>(), Enumerable.Empty<MetaDataNumericalValues>())
             };
+            if (parameters.Path == null)
+                return Failed(result, $"{Store.Database} holds no taxonomy: there are no values of the rank {parameters.TaxonomyRank}.");
+            var endpoints = EndpointsAt(parameters.Path, null);
+            if (endpoints.Count == 0)
+                return Failed(result, NoEndpoint(parameters.Path, null));
+
+            var labels = endpoints.SelectMany(e => e.Metadata.Keys).Distinct().OrderBy(l => l).ToList();
+            var defined = parameters.DefinedMetadata?.Text.Where(d => d.Values.Count > 0).ToList() ?? new List<MetaDataTextValues>();
+            var holding = endpoints.Where(e => defined.All(d => e.Metadata.TryGetValue(d.Label, out var value) && d.Values.Contains(value))).ToList();
+            var ofInterest = parameters.MetadataOfInterest?.Select(m => m.Label).ToList() ?? labels;
+            result.MetadaLabels = labels.Select(l => new MetaDataLabel(l)).ToList();
+            result.MetadaLabelsAndValues = new MetaDataCollection(
+                ofInterest.Select(l => new MetaDataTextValues(l, holding.Where(e => e.Metadata.ContainsKey(l)).Select(e => e.Metadata[l]).Distinct().OrderBy(v => v))),
+                Enumerable.Empty<MetaDataNumericalValues>());
+            return result;
         }
 
         private IReadOnlyList<System.Guid> ListChemicals(int documentId, int listId)

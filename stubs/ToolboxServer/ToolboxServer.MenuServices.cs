@@ -1,6 +1,6 @@
 // Stands in for the Toolbox server: the session calls of the shell's services behind the context menus (the explanation of
-// a cell's data, the adverse outcome pathways of an endpoint, the options of toolbox objects) and the descriptions of the
-// toolbox objects (about, options), from the store's "about", "options" and "aops" sections.
+// a cell's data or of a profiling category, the adverse outcome pathways of an endpoint, the options of toolbox objects)
+// and the descriptions of the toolbox objects (about, options), from the store's "about", "options" and "aops" sections.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,11 +18,15 @@ namespace ToolboxServer
         private readonly Dictionary<Guid, Dictionary<string, string>> _objectOptions = new Dictionary<Guid, Dictionary<string, string>>();
 
         /// <summary>
-        /// Explains the chemical's data in the row: each measured value with its source, each prediction with how it was made
-        /// (whatever the explainer: the stand-in's explanations are those of the data it holds)
+        /// Explains a profiling category of a structure by the categories the store's profiler gives it; else the chemical's
+        /// data in the row: each measured value with its source, each prediction with how it was made.
         /// </summary>
         private ExplainResultAPIResult Answer(ExplainResultAPIParameters parameters)
         {
+            var profiler = parameters.ObjectGuid == null ? null : Find(Profiles.Keys.Intersect(Store.Profilers), parameters.ObjectGuid.Value);
+            if (profiler != null && !string.IsNullOrEmpty(parameters.Smiles))
+                return ProfilingExplanation(profiler, parameters.Smiles);
+
             var chemical = parameters.ChemicalId == null ? null : Store.Find(parameters.ChemicalId.Value);
             if (chemical == null || parameters.Path == null)
                 return Failed(new ExplainResultAPIResult(), $"The Toolbox server has no explanation of \"{parameters.Caption}\" ({parameters.ExplainerId}) outside a chemical's data.");
@@ -38,6 +42,22 @@ namespace ToolboxServer
 
             lines.Insert(0, $"{chemical.Names[0]} (CAS {chemical.Cas}, {chemical.Smiles})");
             return new ExplainResultAPIResult { Explanation = lines };
+        }
+
+        /// <summary>
+        /// The categories the profiler gives the structure, one a line after the structure.
+        /// </summary>
+        private static ExplainResultAPIResult ProfilingExplanation(string profiler, string smiles)
+        {
+            try
+            {
+                var categories = Profiles[profiler].Of(Molecule.Parse(smiles).FunctionalGroups());
+                return new ExplainResultAPIResult { Explanation = categories.Prepend($"{profiler} puts {smiles} in:").ToList() };
+            }
+            catch (FormatException e)
+            {
+                return Failed(new ExplainResultAPIResult(), e.Message);
+            }
         }
 
         /// <summary>

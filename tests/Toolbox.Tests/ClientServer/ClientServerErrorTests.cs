@@ -1,10 +1,11 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using ClientServer;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using Toolbox.Client;
 using Toolbox.General.ExtraAction;
 using Toolbox.General.Plugin;
 using Xunit;
@@ -14,16 +15,14 @@ namespace Toolbox.Tests.ClientServer
     /// <summary>
     /// What the facade does with a call the server cannot answer, and its wait for the program's start.
     /// </summary>
-    [Collection(ClientServerCollection.Name)]
     public class ClientServerErrorTests
     {
-        private readonly ClientServerFixture _f;
+        private readonly ClientServerFixture _f = new ClientServerFixture();
         private readonly ToolboxClientServer _toolbox;
 
-        public ClientServerErrorTests(ClientServerFixture fixture)
+        public ClientServerErrorTests()
         {
-            _f = fixture;
-            _toolbox = fixture.Toolbox;
+            _toolbox = _f.Toolbox;
         }
 
         [Fact]
@@ -65,11 +64,22 @@ namespace Toolbox.Tests.ClientServer
         {
             ToolboxClientServer.InitializationDone = false;
             var toolbox = new ToolboxClientServer();
-            var watch = Stopwatch.StartNew();
-            Task.Delay(300).ContinueWith(_ => ToolboxClientServer.InitializationDone = true);
+            var reader = Thread.CurrentThread;
+            var taken = false;
+            ToolboxClient client = null;
 
-            Assert.NotNull(toolbox.FormatOptions);
-            Assert.True(watch.ElapsedMilliseconds >= 250);
+            // the start registers its client and says it is done once the facade waits (or has taken the one registered before)
+            var start = Task.Run(() =>
+            {
+                SpinWait.SpinUntil(() => Volatile.Read(ref taken) || reader.ThreadState.HasFlag(ThreadState.WaitSleepJoin));
+                client = TheProgram.Start();
+                ToolboxClientServer.InitializationDone = true;
+            });
+            var options = toolbox.FormatOptions;
+            Volatile.Write(ref taken, true);
+            start.Wait();
+
+            Assert.Same(client.ClientOptions.FormatOptions, options);
         }
     }
 }

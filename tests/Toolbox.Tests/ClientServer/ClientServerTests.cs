@@ -1,8 +1,10 @@
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using ClientServer;
 using ClientServer.Server;
 using RENDALOR.SearchQuery.IUCLID;
+using RENDALOR.Toolbox.CS.Declarations.Substance;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using Toolbox.Docking.Api.Objects;
 using Toolbox.General;
@@ -10,6 +12,7 @@ using Toolbox.General.Chemical;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.IUCLID;
 using Toolbox.General.Metadata;
+using Toolbox.General.Relevancy;
 using Toolbox.General.Server;
 using Toolbox.General.Substance.QA;
 using Toolbox.General.System;
@@ -20,17 +23,15 @@ namespace Toolbox.Tests.ClientServer
     /// <summary>
     /// Each group of members of the server API facade, through the client to the server stand-in and back.
     /// </summary>
-    [Collection(ClientServerCollection.Name)]
     public class ClientServerTests
     {
         private const string Fish = "Ecotoxicological Information#Aquatic Toxicity#LC50#Fish";
-        private readonly ClientServerFixture _f;
+        private readonly ClientServerFixture _f = new ClientServerFixture();
         private readonly ToolboxClientServer _toolbox;
 
-        public ClientServerTests(ClientServerFixture fixture)
+        public ClientServerTests()
         {
-            _f = fixture;
-            _toolbox = fixture.Toolbox;
+            _toolbox = _f.Toolbox;
         }
 
         private string Smiles(System.Collections.Generic.IEnumerable<IChem> chemicals) =>
@@ -58,13 +59,18 @@ namespace Toolbox.Tests.ClientServer
         }
 
         [Fact]
-        public void Sources_AreTheDatabaseAndTheInventoryWithTheirChemicals()
+        public void Sources_GiveTheirOwnChemicals_ToTheSearchesThatNameThem()
         {
             var sources = _toolbox.GetSources().ToList();
             Assert.Equal(new[] { SubstanceSourceType.Database, SubstanceSourceType.Inventory }, sources.Select(s => s.SourceType));
-
-            Assert.Equal(13, _toolbox.GetSourceIds(_f.Condition, sources[1]).Count());
+            Assert.Equal(13, _toolbox.GetSourceIds(_f.Condition, sources[0]).Count());
+            Assert.Equal("C=O c1ccccc1 CC(C)=O Cc1ccccc1 CCO", Smiles(_toolbox.GetSourceIds(_f.Condition, sources[1])));
             Assert.Equal(sources[0], _toolbox.GetRelevantDatabases(new RigidPath(Fish), null).Single());
+
+            var inventory = new[] { sources[1].Name };
+            var groups = _toolbox.GetProfilers(false).Single(p => ((ToolboxObjectInfo)p).Caption == "Organic functional groups");
+            Assert.Equal("CCO", Smiles(_toolbox.Group(_f.Chem(67561), groups.Guid, inventory, _f.Token, null)));
+            Assert.Equal("Cc1ccccc1", Smiles(_toolbox.IUCLIDSearchSmiles(new IUCLIDSearchParams { Sources = inventory.ToList() }, "Cc1ccccc1", true)));
         }
 
         [Fact]
@@ -137,6 +143,35 @@ namespace Toolbox.Tests.ClientServer
 
             var alcohols = _toolbox.Group(methanol, groups.Guid, new string[0], _f.Token, null);
             Assert.Equal("CCCCCCO CCCCO CCCO CCO CO", Smiles(alcohols));
+        }
+
+        // the facade's DisplayProfile hands the structure to the explainer service, which asks the client so
+        [Fact]
+        public async Task DisplayProfile_ExplainsByTheCategoriesTheProfilerGivesTheStructure()
+        {
+            var groups = _f.Client.Profilers.Single(p => p.Caption == "Organic functional groups");
+            var explained = await _f.Client.ExplainResultAsync(groups.ResultsExplainer, groups, null, "Oc1ccccc1", null, "Phenol");
+            Assert.Equal(new[] { "Organic functional groups puts Oc1ccccc1 in:", "Phenol", "Aryl" }, explained.Explanation);
+        }
+
+        // the gap filling's Differences to target asks so, by each profiler with a model list and a knowledge base
+        [Fact]
+        public async Task SessionCategories_TellTheTargetFromAnAnalogue()
+        {
+            var list = await _f.Client.SearchByNameAsync(await _f.Client.CreateNewDocumentAsync("Categories", StereoMode.IgnoreStereo), "Phenol", SearchNameOptions.ExactMatch);
+            var groups = _f.Client.Profilers.Where(p => p.HasModelList && p.HasKnowledgeBase).Single(p => p.Caption == "Organic functional groups");
+            var target = await _f.Client.GetCategoryOfAsync(list, groups, "", new[] { new ChemicalRef(_f.Chem(108952).Id) }, "");
+            var analogue = await _f.Client.GetCategoryOfAsync(list, groups, "", new[] { new ChemicalRef(_f.Chem(71432).Id) }, "");
+            Assert.Equal(new[] { "Phenol", "Aryl" }, target);
+            Assert.Equal(new[] { "Aryl" }, analogue);
+        }
+
+        [Fact]
+        public void Relevancies_AQsarIsSuitableWhereThePathHoldsItsEndpoint()
+        {
+            var guids = _toolbox.GetQsars(false).Select(q => q.Guid).Append(_toolbox.GetProfilers(false).First().Guid).ToList();
+            var relevancies = _toolbox.GetRelevancies(new Designation(ClientServerFixture.Path("Ecotoxicological Information"), new Description()), guids);
+            Assert.Equal(new[] { RelevancyType.Suitable, RelevancyType.None, RelevancyType.None }, guids.Select(g => relevancies[g].Relevancy));
         }
 
         [Fact]

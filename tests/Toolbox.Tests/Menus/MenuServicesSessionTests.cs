@@ -55,13 +55,9 @@ namespace Toolbox.Tests.Menus
         public async Task Explain_FailsWithoutDataInTheRowOrWithoutAChemical()
         {
             var ethanol = await EthanolAsync();
-            var profiler = _client.Profilers.First();
-
             var noData = await _client.ExplainResultAsync(ToolboxExplainerService.DataExplainer, null, ethanol, null, Row(SolubilityRow), "Water solubility");
-            var category = await _client.ExplainResultAsync(profiler.ResultsExplainer, profiler, null, "CCO", null, "Alcohol");
 
             Assert.Equal("Ethanol has no data in the row Physical Chemical Properties / Water Solubility.", noData.ErrorMessage);
-            Assert.False(category.Success);
         }
 
         [Fact]
