@@ -4,76 +4,82 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using Toolbox.App;
 using Xunit;
 
 namespace Toolbox.Tests.App
 {
     /// <summary>
-    /// WPF does not run here, so the program's composition is read from its assemblies (against the WPF reference
-    /// assemblies): every [Import] that must be satisfied (not [ImportMany], not AllowDefault) finds exactly one export.
+    /// WPF does not run here, so the program's composition is read from the assemblies of the bootstrapper's catalog (against
+    /// the WPF reference assemblies): every [Import] that must be satisfied (not [ImportMany], not AllowDefault) and every
+    /// contract the code fetches one at a time finds exactly one export.
     /// </summary>
     public class WiringTests
     {
-        /// <summary>
-        /// The assemblies of the program's MEF catalog; each module's issue adds its assembly here.
-        /// </summary>
-        private static readonly string[] ProgramAssemblies =
-        {
-            "Toolbox.App",
-            "Toolbox.Infrastructure",
-            "Toolbox.Client",
-            "Toolbox.Modules.Menus",
-            "Toolbox.Modules.Input",
-            "Toolbox.Modules.Report",
-            "Toolbox.UI.WPF.Controls.GapFilling",
-        };
-
         /// <summary>
         /// Contracts the bootstrapper exports in code: the container exports itself.
         /// </summary>
         private static readonly string[] ExportedByTheBootstrapper = { "System.ComponentModel.Composition.Hosting.CompositionContainer" };
 
+        /// <summary>
+        /// The contracts that 001-009 and the app fetch one at a time by code (ServiceLocator.Current.GetInstance,
+        /// GetExportedValue). Left out, as only dead code fetches them: ISearchByDepictionDialog (006's
+        /// InputModuleController.ExecuteSearchByDepictionAsync, private and never called) and ISelectionController&lt;Quantity&gt;
+        /// (009's OptionsModulesLoader.ChangeDescriptorUnitsAsync, private and never called).
+        /// </summary>
+        private static readonly string[] FetchedByCode =
+        {
+            "Toolbox.Client.Declarations.Services.IToolboxPolicyService",
+            "Toolbox.Infrastructure.Services.IToolboxExplainerService",
+            "Toolbox.Infrastructure.Services.IDialogService",
+            "Toolbox.Infrastructure.Services.IWorkflowService",
+            "Toolbox.Infrastructure.Views.IDocumentTree",
+            "Toolbox.Infrastructure.Services.IToolboxClientService",
+            "Toolbox.Infrastructure.ICurrentUIStateService",
+            "Prism.Events.IEventAggregator",
+            "Toolbox.Infrastructure.Services.IToolboxCommandInvokeService",
+            "Toolbox.Infrastructure.IMainDataMatrix",
+            "Toolbox.Infrastructure.Services.IKeyboardShortcutsService",
+            "Toolbox.Infrastructure.Declarations.IEndpointController",
+            "Toolbox.Desktop.Client.Services.IToolboxContentService",
+            "Toolbox.Client.Declarations.Services.IExtraActionsService",
+            "Toolbox.Infrastructure.Services.IToolboxMenuService",
+            "Toolbox.Client.Declarations.Services.IExecuteOptionsService",
+            "Toolbox.Infrastructure.IShell",
+            "Toolbox.Infrastructure.Services.IToolboxSplashScreenService",
+            "Toolbox.Infrastructure.Services.IToolboxDataMatrixExportService",
+            "System.ComponentModel.Composition.Hosting.CompositionContainer",
+            "Toolbox.Modules.Input.Dialogs.SearchDialogs.ISearchByCASDialog",
+            "Toolbox.Modules.Input.Dialogs.SearchDialogs.ISearchByCustomIdDialog",
+            "Toolbox.Modules.Input.Dialogs.SearchDialogs.ISearchByIUCLIDIdDialog",
+            "Toolbox.Modules.Input.Dialogs.SearchDialogs.ISearchByNameDialog",
+            "Toolbox.Modules.Input.Dialogs.SearchDialogs.ISelectChemicalsDialog",
+            "Toolbox.Infrastructure.EndpointSelection.IFactoryEndpointSelection",
+            "Toolbox.UI.WPF.Controls.GapFilling.GapFillingSessionControl",
+            "Toolbox.UI.WPF.Controls.GapFilling.ViewModels.GapFillingSessionControlViewModel",
+            "Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options.OptionsModulesLoader",
+            "Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels.LineViewControl",
+            "Toolbox.UI.WPF.Controls.GapFilling.ViewModels.DescriptorsViewModel",
+        };
+
         private const string Mef = "System.ComponentModel.Composition.";
 
         [Fact]
-        public void EveryImport_HasExactlyOneExport()
+        public void EveryImportAndEveryContractFetchedByCode_HasExactlyOneExport()
         {
             using var context = new MetadataLoadContext(new PathAssemblyResolver(ResolvablePaths()));
-            var types = ProgramAssemblies
-                .SelectMany(name => context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name + ".dll")).GetTypes())
+            var types = Bootstrapper.CatalogAssemblies
+                .SelectMany(assembly => context.LoadFromAssemblyPath(assembly.Location).GetTypes())
                 .ToList();
             var exports = ExportedByTheBootstrapper.Concat(types.SelectMany(ExportsOf)).ToList();
 
-            var wrong = types.SelectMany(ImportsOf)
+            var wrong = types.SelectMany(ImportsOf).Concat(FetchedByCode.Select(contract => (Where: "fetched by code", Contract: contract)))
                 .Select(import => (import.Where, import.Contract, Count: exports.Count(e => e == import.Contract)))
                 .Where(import => import.Count != 1)
-                .Select(import => $"{import.Where} imports {import.Contract}, exported {import.Count} times")
+                .Select(import => $"{import.Where}: {import.Contract} is exported {import.Count} times")
                 .ToList();
 
             Assert.True(wrong.Count == 0, string.Join(Environment.NewLine, wrong));
-        }
-
-        /// <summary>
-        /// The gap filling control and the parts it asks the container for by code (GetExportedValue) are exported once
-        /// </summary>
-        [Fact]
-        public void GapFillingParts_AreExportedOnce()
-        {
-            using var context = new MetadataLoadContext(new PathAssemblyResolver(ResolvablePaths()));
-            var exports = ProgramAssemblies
-                .SelectMany(name => context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name + ".dll")).GetTypes())
-                .SelectMany(ExportsOf)
-                .ToList();
-
-            foreach (var part in new[]
-                     {
-                         "Toolbox.UI.WPF.Controls.GapFilling.GapFillingSessionControl",
-                         "Toolbox.UI.WPF.Controls.GapFilling.ViewModels.GapFillingSessionControlViewModel",
-                         "Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options.OptionsModulesLoader",
-                         "Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels.LineViewControl",
-                         "Toolbox.Infrastructure.Declarations.IGapFillingControlManipulator",
-                     })
-                Assert.True(exports.Count(e => e == part) == 1, $"{part} is exported {exports.Count(e => e == part)} times");
         }
 
         private static IEnumerable<string> ExportsOf(Type type)
