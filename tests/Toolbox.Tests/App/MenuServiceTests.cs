@@ -1,5 +1,8 @@
+using RENDALOR.Localization;
 using Toolbox.App.Menus;
 using Xunit;
+using MenusLang = Toolbox.Modules.Menus.Properties.Lang;
+using ReportLang = Toolbox.Modules.Report.Properties.Lang;
 
 namespace Toolbox.Tests.App
 {
@@ -9,11 +12,15 @@ namespace Toolbox.Tests.App
     /// </summary>
     public class MenuServiceTests
     {
+        /// <summary>
+        /// The Report tab's export buttons (ReportModuleController.InvokeDataMatrixMenuAction) name the Menus module's items
+        /// (MP_DM_Tree_ExportCasList, MP_DM_Tree_ExportRow, MP_LIST_Export) in their own texts.
+        /// </summary>
         [Fact]
-        public void ActionsTheReportModuleInvokes_NameTheMenusModulesItems()
+        public void ExportsTheReportTabInvokes_FindTheMenusModulesItems()
         {
-            Assert.Equal("Export CASRN list", MenuActionNames.HeaderOf("CAS List export"));
-            Assert.Equal("Exporting data matrix", MenuActionNames.HeaderOf("Data Matrix"));
+            Assert.Equal(MenusLang.ResourceManager.Translate("MenuItem.ExportCASList"), MenuActionNames.HeaderOf(ReportLang.ResourceManager.Translate("CASListExport")));
+            Assert.Equal(MenusLang.ResourceManager.Translate("ExportDataMatrix"), MenuActionNames.HeaderOf(ReportLang.ResourceManager.Translate("DataMatrixExport")));
             Assert.Equal("SDF", MenuActionNames.HeaderOf("SDF"));
         }
     }

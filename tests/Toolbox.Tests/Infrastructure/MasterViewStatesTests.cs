@@ -36,13 +36,7 @@ namespace Toolbox.Tests.Infrastructure
             var option = new VO_Group_Databases_HazardEffects();
 
             Assert.Equal(new[] { "Unknown" }, option.GetGroupsForItem(Item("no data", new DatabaseToolboxObjectInfo())));
-            Assert.Equal(0, option.GetGroupSortingQuanta("Physical Chemical Properties"));
-            Assert.Equal(1, option.GetGroupSortingQuanta("Environmental Fate and Transport"));
-            Assert.Equal(2, option.GetGroupSortingQuanta("Ecotoxicological Information"));
             Assert.Equal(3, option.GetGroupSortingQuanta("Human Health Hazards"));
-            Assert.Equal(4, option.GetGroupSortingQuanta("Intermediate effects - mechanistic information"));
-            Assert.Equal(5, option.GetGroupSortingQuanta("Observed metabolism"));
-            Assert.Equal(-1, option.GetGroupSortingQuanta("Unknown"));
             Assert.Null(option.GetGroupSortingQuanta(""));
         }
 

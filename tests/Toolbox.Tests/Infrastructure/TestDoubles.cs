@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Threading.Tasks;
 using CommonServiceLocator;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using Toolbox.Client.Declarations.Subcategorization;
@@ -11,41 +10,6 @@ using Xunit;
 
 namespace Toolbox.Tests.Infrastructure
 {
-    /// <summary>
-    /// A fake of any interface: records the calls and answers them from <see cref="Answers"/>
-    /// (by member name, e.g. "get_Id"), else with the default value (a completed task for Task&lt;T&gt;).
-    /// </summary>
-    public class Fake : DispatchProxy
-    {
-        public List<(string Name, object[] Args)> Calls { get; } = new List<(string, object[])>();
-
-        public Dictionary<string, Func<object[], object>> Answers { get; } = new Dictionary<string, Func<object[], object>>();
-
-        public static T Of<T>(out Fake fake, params (string Name, object Value)[] answers)
-        {
-            T proxy = Create<T, Fake>();
-            fake = (Fake)(object)proxy;
-            foreach (var (name, value) in answers)
-                fake.Answers[name] = _ => value;
-            return proxy;
-        }
-
-        public static T Of<T>(params (string Name, object Value)[] answers) => Of<T>(out _, answers);
-
-        protected override object Invoke(MethodInfo method, object[] args)
-        {
-            Calls.Add((method.Name, args));
-            if (Answers.TryGetValue(method.Name, out var answer))
-                return answer(args);
-
-            Type type = method.ReturnType;
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>))
-                return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(type.GetGenericArguments()[0])
-                    .Invoke(null, new object[] { null });
-            return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
-        }
-    }
-
     /// <summary>
     /// The service locator the 005 code resolves its services from (ServiceLocator.Current).
     /// </summary>
