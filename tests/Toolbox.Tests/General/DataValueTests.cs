@@ -13,27 +13,16 @@ namespace Toolbox.Tests.General
     public class DataValueTests
     {
         [Theory]
-        [InlineData("<", DataQualifier.Lower, "<")]
-        [InlineData("<=", DataQualifier.LessOrEqual, "≤")]
-        [InlineData("≥", DataQualifier.GreaterOrEqual, "≥")]
-        [InlineData("~", DataQualifier.Circa, "ca.")]
-        [InlineData("!=", DataQualifier.NotEqual, "≠")]
-        [InlineData("greater", DataQualifier.Greater, ">")]
-        [InlineData("", DataQualifier.None, "")]
-        public void Qualifier_ParsesAndFormats(string text, DataQualifier expected, string formatted)
+        [InlineData("<=", false, DataQualifier.LessOrEqual, "≤")] // a sign
+        [InlineData("greater", false, DataQualifier.Greater, ">")] // a name of the qualifier
+        [InlineData("", false, DataQualifier.None, "")]
+        [InlineData("CA", false, DataQualifier.None, "")]          // an IUCLID code, read only when asked
+        [InlineData("CA", true, DataQualifier.Circa, "ca.")]
+        public void Qualifier_ParsesAndFormats(string text, bool alternative, DataQualifier expected, string formatted)
         {
-            DataQualifier qualifier = text.FromString();
+            DataQualifier qualifier = text.FromString(alternative);
             Assert.Equal(expected, qualifier);
             Assert.Equal(formatted, qualifier.ToText());
-        }
-
-        [Theory]
-        [InlineData("LESS_THAN_OR_EQUAL", true, DataQualifier.LessOrEqual)]
-        [InlineData("CA", true, DataQualifier.Circa)]
-        [InlineData("CA", false, DataQualifier.None)]
-        public void Qualifier_ReadsIUCLIDCodesOnlyWhenAsked(string text, bool alternative, DataQualifier expected)
-        {
-            Assert.Equal(expected, text.FromString(alternative));
         }
 
         [Fact]

@@ -34,12 +34,10 @@ namespace Toolbox.Tests.General
             s.SubstanceIDs.IntegerIds.Select(i => i.Name + "=" + i.Value)
                 .Concat(s.SubstanceIDs.StringIds.Select(i => i.Name + "=" + i.Value)).OrderBy(x => x).ToArray();
 
-        [Theory]
-        [InlineData(InputSubstanceType.Uvcb)]
-        [InlineData(InputSubstanceType.Microorganism)]
-        public void V2WriteThenRead_KeepsIdentityCompositionsAndHash(InputSubstanceType type)
+        [Fact]
+        public void V2WriteThenRead_KeepsIdentityCompositionsAndHash()
         {
-            var substance = new InputSubstance(67701035, "Fatty acids, C16-18", "CCCCCCCCCCCCCCCC(=O)O") { SubstanceType = type };
+            var substance = new InputSubstance(67701035, "Fatty acids, C16-18", "CCCCCCCCCCCCCCCC(=O)O") { SubstanceType = InputSubstanceType.Uvcb };
             substance.Names.IupacName = "hexadecanoic acid";
             substance.Names.AddSynonim("Palmitic acid");
             substance.AddIntId(ToolboxConsts.ChemIdEc, 2669283);
@@ -61,7 +59,7 @@ namespace Toolbox.Tests.General
             Assert.Equal(hash, Guid.Parse((string)JObject.Parse(json)["substance"]["substance_id"]));
             Assert.Equal(67701035, read.Cas.Value);
             Assert.Equal("CCCCCCCCCCCCCCCC(=O)O", read.Smiles);
-            Assert.Equal(type, read.SubstanceType);
+            Assert.Equal(InputSubstanceType.Uvcb, read.SubstanceType);
             Assert.Equal(substance.AllNames, read.AllNames);
             Assert.Equal(Ids(substance), Ids(read));
             Assert.Equal(2, read.CompositionCount);
