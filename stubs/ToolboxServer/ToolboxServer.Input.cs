@@ -30,27 +30,32 @@ namespace ToolboxServer
         #region Searches
 
         /// <summary>
-        /// The chemicals whose SMILES is the one searched; without the stereo marks (@, /, \) on both sides when stereo is ignored
+        /// The chemicals of the structure searched; when stereo is accounted for, their stereo marks (@, /, \) must also be the searched SMILES's
         /// </summary>
         private SessionSmilesSearchResult Answer(SessionSmilesSearchParameters parameters)
         {
             if (!_documents.ContainsKey(parameters.DocumentId))
                 return Failed(new SessionSmilesSearchResult(), $"There is no document {parameters.DocumentId}.");
 
-            string Key(string smiles) => parameters.IgnoreStereo ? Regex.Replace(smiles, @"[@/\\]", "") : smiles;
-            var searched = Key(parameters.Smiles.Trim());
-            return new SessionSmilesSearchResult { ChemicalList = Refs(Store.Chemicals.Where(c => Key(c.Smiles) == searched)) };
+            // a text that is not a SMILES fails the call, saying what is wrong in it
+            var searched = Molecule.Parse(parameters.Smiles.Trim());
+            string Stereo(string smiles) => Regex.Replace(smiles, @"[^@/\\]", "");
+            return new SessionSmilesSearchResult
+            {
+                ChemicalList = Refs(Store.Chemicals.Where(c => SameStructure(MoleculeOf(c), searched) && (parameters.IgnoreStereo || Stereo(c.Smiles) == Stereo(parameters.Smiles))))
+            };
         }
 
         /// <summary>
-        /// The chemicals whose SMILES holds the substructure written as a SMILES fragment
+        /// The chemicals that hold the substructure (a SMARTS written as a SMILES fragment)
         /// </summary>
         private SessionSmartsSearchResult Answer(SessionSmartsSearchRequest parameters)
         {
             if (!_documents.ContainsKey(parameters.DocumentId))
                 return Failed(new SessionSmartsSearchResult(), $"There is no document {parameters.DocumentId}.");
 
-            var found = Store.Chemicals.Where(c => c.Smiles.Contains(parameters.Smarts.Trim(), StringComparison.Ordinal)).ToList();
+            var query = Molecule.Parse(parameters.Smarts.Trim());
+            var found = Store.Chemicals.Where(c => Holds(MoleculeOf(c), query)).ToList();
             return new SessionSmartsSearchResult
             {
                 SearchQuery = parameters.Smarts,
@@ -195,12 +200,13 @@ namespace ToolboxServer
             _ => throw new NotSupportedException($"The search node {node?.GetType().Name} is not handled.")
         };
 
-        private static bool MatchesSubstance(SearchSubstance substance, StoreChemical chemical) =>
+        private bool MatchesSubstance(SearchSubstance substance, StoreChemical chemical) =>
             substance?.SubstanceIdentifiers?.Identifiers.All(identifier => identifier switch
             {
                 CasIdentifier cas => chemical.Cas == cas.Cas,
+                ECIdentifier ec => chemical.Ec == ec.EC,
                 NamesIdentifier names => names.Names.Any(n => chemical.Names.Any(cn => cn.Contains(n, StringComparison.OrdinalIgnoreCase))),
-                SmilesIdentifier smiles => smiles.IsSubfragmentSearch ? chemical.Smiles.Contains(smiles.Smiles, StringComparison.Ordinal) : chemical.Smiles == smiles.Smiles,
+                SmilesIdentifier smiles => smiles.IsSubfragmentSearch ? Holds(MoleculeOf(chemical), Molecule.Parse(smiles.Smiles)) : SameStructure(MoleculeOf(chemical), Molecule.Parse(smiles.Smiles)),
                 _ => true
             }) ?? true;
 
@@ -341,7 +347,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// Makes the document's lists those given; chemicals the store does not know are left out and reported
+        /// Makes the document's lists those given, with their targets and comment rows; chemicals the store does not know are left out and reported
         /// </summary>
         private SessionRestoreDocumentResult Answer(SessionRestoreDocumentParameters parameters)
         {
@@ -357,8 +363,16 @@ namespace ToolboxServer
                 return list.Chemicals.Except(unknown).ToList();
             }
 
+            void KeepTargets(SessionListInfo list, SessionListInfo restored)
+            {
+                restored.TargetChemical = list.TargetChemical;
+                restored.TargetEndpoint = list.TargetEndpoint;
+                restored.CommentRows = list.CommentRows?.ToList();
+            }
+
             document.Root.Caption = parameters.Document.Caption;
             document.Root.Chemicals = Known(parameters.Document);
+            KeepTargets(parameters.Document, document.Root);
             document.Lists.Clear();
             var ids = new Dictionary<int, int> { [parameters.Document.Id] = document.Root.Id };
             foreach (var list in parameters.Lists)
@@ -369,6 +383,7 @@ namespace ToolboxServer
                     continue;
                 }
                 var restored = AddList(document, parentId, list.Caption, list.ListType, Known(list));
+                KeepTargets(list, restored);
                 if (parameters.KeepIds)
                     restored.Id = list.Id;
                 ids[list.Id] = restored.Id;
