@@ -109,7 +109,8 @@ namespace Toolbox.Client.Declarations
         Task<MemoryStream> SaveDocumentAsync(IDocument document);
 
         /// <summary>
-        /// Opens a document saved by <see cref="SaveDocumentAsync"/>; the messages tell what could not be restored
+        /// Opens a document saved by <see cref="SaveDocumentAsync"/>; the messages tell what could not be restored. A stream that
+        /// is not a saved document opens none: the document is null and the message says so.
         /// </summary>
         Task<Tuple<IDocument, List<string>>> OpenDocumentAsync(Stream stream, string name);
 

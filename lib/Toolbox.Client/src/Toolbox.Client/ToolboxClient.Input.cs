@@ -118,9 +118,18 @@ namespace Toolbox.Client
 
         public async Task<Tuple<IDocument, List<string>>> OpenDocumentAsync(Stream stream, string name)
         {
-            var file = await JsonSerializer.DeserializeAsync<DocumentFile>(stream);
+            DocumentFile file;
+            try
+            {
+                file = await JsonSerializer.DeserializeAsync<DocumentFile>(stream);
+            }
+            catch (JsonException)
+            {
+                file = null;
+            }
+            // the open document job shows the messages of a failed open
             if (file?.Lists == null)
-                throw new InvalidDataException($"{name} is not a Toolbox document.");
+                return new Tuple<IDocument, List<string>>(null, new List<string> { $"{name} is not a Toolbox document." });
 
             var document = await CreateNewDocumentAsync(file.Caption ?? name, file.StereoMode);
             var root = new SessionListInfo { Id = file.Id, ParentId = -1, Caption = document.Caption, ListType = document.ListType, Chemicals = Refs(file.Chemicals) };
@@ -179,7 +188,8 @@ namespace Toolbox.Client
         }
 
         /// <summary>
-        /// Keeps the document's state after a change, so that it can be stepped back to; a state equal to the current one is not kept
+        /// Keeps the document's state after a change (of its lists, their chemicals, targets or comment rows), so that it can be
+        /// stepped back to; a state equal to the current one is not kept
         /// </summary>
         private void RecordState(Document document, SessionGetDocumentResult state)
         {
@@ -196,7 +206,8 @@ namespace Toolbox.Client
 
         private static string StateKey(SessionGetDocumentResult state) =>
             string.Join("|", new[] { state.Document }.Concat(state.Lists)
-                .Select(l => $"{l.Id}:{l.ParentId}:{l.Caption}:{l.ListType}:{string.Join(",", l.Chemicals.Select(c => c.Id))}"));
+                .Select(l => $"{l.Id}:{l.ParentId}:{l.Caption}:{l.ListType}:{string.Join(",", l.Chemicals.Select(c => c.Id))}:{l.TargetChemical?.Id}:"
+                    + $"{string.Join("#", l.TargetEndpoint?.TargetEndpoint.RigidPath ?? Enumerable.Empty<string>())}:{string.Join(",", l.CommentRows ?? new List<string>())}"));
 
         private async Task<SessionGetDocumentResult> GetStateAsync(IDocument document)
         {

@@ -121,6 +121,9 @@ namespace Toolbox.Client
             _documents.Add(document);
             DocumentCollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, document));
             await SynchronizeAsync(document);
+            // a new document is unchanged: its history starts with it, as that of an opened document
+            History(document).Restart();
+            document.AppliedActions = DocumentAppliedActions.None;
             return document;
         }
 
@@ -254,8 +257,11 @@ namespace Toolbox.Client
                 if (known.TryGetValue(info.Id, out var list))
                 {
                     var operation = list.Caption != info.Caption ? ListOperation.Modified : ListOperation.Update;
+                    var targetEndpoint = list.TargetEndpoint?.Producer;
                     if (SynchronizeTargets(list, info) | operation == ListOperation.Modified || !list.SequenceEqual(info.Chemicals))
                     {
+                        if (operation == ListOperation.Update && list.TargetEndpoint.Producer != targetEndpoint)
+                            operation = ListOperation.TargetEndpointChanged;
                         list.Caption = info.Caption;
                         list.SetChemicals(info.Chemicals);
                         RaiseListStateChanged(list, operation);
