@@ -14,7 +14,6 @@ using Toolbox.Docking.Client.Services;
 using Toolbox.Infrastructure;
 using Toolbox.Modules.DataMatrix;
 using Toolbox.Infrastructure.Declarations;
-using Toolbox.Infrastructure.Events;
 using Toolbox.Infrastructure.MenuContexts;
 using Toolbox.Infrastructure.Ribbon;
 using Toolbox.Infrastructure.Services;
@@ -356,14 +355,7 @@ namespace Toolbox.Modules.Input
                 return;
             }
 
-            var (wasSuccessful, chemical) = await DialogService.GetChemicalForDepictionContextSpecifiedInputMethod(Context, method);
-            if (!wasSuccessful)
-            {
-                return;
-            }
-
-            Context.ChemicalToModify.SetProperty(chemical);
-            EventAggregator.GetEvent<CommandExecutionTriggeredEvent>().Publish(new ToolboxCommandArgs("UpdateVisualization"));
+            AddChemicalsToSelectedList(method);
         }
 
         #endregion
