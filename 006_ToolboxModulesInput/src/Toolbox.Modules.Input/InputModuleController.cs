@@ -433,6 +433,8 @@ namespace Toolbox.Modules.Input
         private async Task<UISearchResult> UiSelectFromDataSource(IDocument document, SubstanceSourceType sourceType)
         {
             var uiResult = await Input.InputModuleController.SelectListFromDataSourceAsync(document, sourceType, DialogService, mSClient);
+            if (uiResult == null)
+                return new UISearchResult(false);
 
             bool mustSelect = true;
 
