@@ -36,7 +36,7 @@ namespace Toolbox.Modules.Input
         /// </summary>
         private async void LoadExampleEndpointStudies(object arg)
         {
-            string examples = ToolboxDirectories.GetExamplesDir();
+            string examples = ToolboxDirectories.GetRelativeDir(ToolboxDirectories.GetExamplesDir(), true);
 
             // Check if examples directory exists, otherwise return
             if (!Directory.Exists(examples))
