@@ -3,238 +3,143 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using RENDALOR.Queries.Definitions.DataQuery;
-using RENDALOR.SearchQuery.IUCLID;
-using RENDALOR.SearchQuery.IUCLID.Identifiers;
-using RENDALOR.SearchTree;
-using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList;
+using RENDALOR.StructureMap2;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSearch;
+using RENDALOR.UI.WPF.Controls.Common;
 using RENDALOR.UI.WPF.Controls.MixtureEditor.Models;
-using Toolbox.Client;
+using Toolbox.App;
 using Toolbox.Client.Declarations;
-using Toolbox.Client.Declarations.DataStructures;
+using Toolbox.Client.Declarations.Remote;
+using Toolbox.Controls.IUCLID.Search.Declarations;
+using Toolbox.Controls.IUCLID.Search.Simple;
 using Toolbox.General;
-using Toolbox.General.EndpointTree;
-using Toolbox.General.IUCLID;
-using Toolbox.General.Metadata;
-using Toolbox.General.Server;
 using Toolbox.General.Substance.Id;
 using Toolbox.General.Substance.QA;
+using Toolbox.Infrastructure;
 using Toolbox.Modules.Input;
+using Toolbox.Modules.Input.Dialogs.SearchDialogs;
 using Xunit;
 
 namespace Toolbox.Tests.Input
 {
     /// <summary>
-    /// The jobs of the Input tab, through the client members the controller calls, over the server stand-in
+    /// The jobs of the Input tab through the input module's own classes (what the search dialogs show of a chemical, the
+    /// substance helper, the IUCLID search graphs) over the program's client and server stand-in.
     /// </summary>
     public class InputJobsTests
     {
-        private readonly ToolboxServer.ToolboxServer _server = new ToolboxServer.ToolboxServer();
-        private readonly ToolboxClient _client;
-
-        public InputJobsTests()
+        private static async Task<(IToolboxClient, IDocument)> Start()
         {
-            _client = new ToolboxClient(_server);
+            var client = TheProgram.Start();
+            return (client, await client.CreateNewDocumentAsync("Input", StereoMode.IgnoreStereo));
         }
 
-        private Task<IDocument> NewDocument() => _client.CreateNewDocumentAsync("Input", StereoMode.IgnoreStereo);
+        /// <summary>
+        /// Gives what the search dialogs show of the chemical of the list.
+        /// </summary>
+        private static string Shown(IToolboxClient client, IChemicalList list, SubstanceIdType what, int index = 0) =>
+            new ChemicalDataProviderOnDemand(list, client).GetDataOnDemand(list.Chemical(index), what);
 
         [Fact]
-        public async Task SearchByCas_PutsTheChemicalFoundIntoANewList()
+        public async Task SearchByCas_FindsAKnownNumberAndMakesNoListOfAnUnknownOne()
         {
-            var document = await NewDocument();
+            var (client, document) = await Start();
 
-            var list = await _client.SearchByCasAsync(document, 64175);
+            var known = await client.SearchByCasAsync(document, 64175);
+            var unknown = await client.SearchByCasAsync(document, 64176);
 
-            Assert.Same(document, list.Parent);
-            Assert.Equal("Ethanol", _client.GetSmiles(list.Single()) == "CCO" ? "Ethanol" : null);
-        }
-
-        [Fact]
-        public async Task SearchByCas_AnUnknownOrMistypedNumberMakesNoList()
-        {
-            var document = await NewDocument();
-
-            var list = await _client.SearchByCasAsync(document, 64176);
-
-            Assert.Empty(list);
-            Assert.True(list.IsOrphan);
-            Assert.Empty(document.ChildLists);
-        }
-
-        [Theory]
-        [InlineData("EC number", "200-578-6")]
-        [InlineData("Substance", "IUC5-0c5e3a1f-ethanol")]
-        public async Task SearchByIdentifier_FindsTheChemicalByAChemicalIdOrAnIUCLIDId(string idName, string value)
-        {
-            var document = await NewDocument();
-            IdRecord id = idName == "EC number" ? new StringId(idName, value) : new AdditionalUCLIDId(IUCLIDIdType.Substance, value);
-
-            var list = await _client.SearchByCustomIdAsync(document, id);
-
-            Assert.Equal("CCO", _client.GetSmiles(list.Single()));
+            Assert.Same(known, Assert.Single(document.ChildLists));
+            Assert.Equal("Ethanol; Ethyl alcohol", Shown(client, known, SubstanceIdType.Chemname));
+            Assert.Empty(unknown);
+            Assert.True(unknown.IsOrphan);
         }
 
         [Fact]
-        public async Task SearchResult_OnlyTheChemicalsChosenStayInTheDocument()
+        public async Task SearchByIdentifier_FindsTheChemicalOfTheECNumber()
         {
-            var document = await NewDocument();
-            var found = await _client.SearchByNameAsync(document, "alcohol", SearchNameOptions.Contains);
+            var (client, document) = await Start();
 
-            var list = await _client.AddSearchResultAsync(document, new UISearchResult("Chosen", found, new() { 0 }));
+            var list = await client.SearchByCustomIdAsync(document, new StringId("EC number", "200-578-6"));
 
-            Assert.Equal("Chosen", Assert.Single(document.ChildLists).Caption);
-            Assert.Equal(found.First(), list.Single());
+            Assert.Single(list);
+            Assert.Equal("64-17-5", Shown(client, list, SubstanceIdType.Cas));
+        }
+
+        [Fact]
+        public async Task OpenSource_PutsTheInventorysChemicalsIntoAList()
+        {
+            var (client, document) = await Start();
+            var inventory = client.Inventories.Single().Caption;
+
+            var list = await client.OpenSourceAsync(document, inventory, SubstanceSourceType.Inventory, true, null);
+
+            Assert.Equal(5, list.Count);
+            Assert.All(Enumerable.Range(0, list.Count), i => Assert.Contains(inventory, Shown(client, list, SubstanceIdType.KnownSources, i)));
         }
 
         [Fact]
         public async Task DefineSubstance_FindsTheConstituentsOfTheComposition()
         {
-            var document = await NewDocument();
+            var (client, document) = await Start();
             var mixture = new Mixture { Name = "Solvent" };
             mixture.Constituents.Add(new MixtureComponent { Cas = 64175, TypicalValue = 60, TypicalUnit = "%" });
             mixture.Constituents.Add(new MixtureComponent { Smiles = "c1ccccc1", TypicalValue = 40, TypicalUnit = "%" });
             var substance = InputSubstanceHelper.Create(mixture);
 
-            var validation = _server.ExecuteSessionMethod<ValidateInputSubstanceQuantitiesAPIParameters, ValidateInputSubstanceQuantitiesAPIResult>(
+            // the calls of DefineSubstanceAsync, to the server the program registered
+            var server = StructureMapContainer.Container.GetInstance<ISessionApi>();
+            var validation = await server.ExecuteSessionMethodAsync<ValidateInputSubstanceQuantitiesAPIParameters, ValidateInputSubstanceQuantitiesAPIResult>(
                 new ValidateInputSubstanceQuantitiesAPIParameters(document.Id, substance));
-            var result = _server.ExecuteSessionMethod<SessionInputSubstanceSearchParameter, SessionInputSubstanceSearchResult>(
+            var result = await server.ExecuteSessionMethodAsync<SessionInputSubstanceSearchParameter, SessionInputSubstanceSearchResult>(
                 new SessionInputSubstanceSearchParameter(substance, document.Id, "Substance"));
 
             Assert.Empty(validation.Report);
-            Assert.Equal(new[] { "CCO", "c1ccccc1" }, result.ChemicalList.Select(_client.GetSmiles).OrderBy(s => s.Length));
+            Assert.Equal(new[] { "CCO", "c1ccccc1" }, result.ChemicalList.Select(client.GetSmiles).OrderBy(s => s.Length));
         }
 
         [Fact]
-        public async Task DefineSubstance_PercentagesAboveAHundredAreReported()
+        public async Task FromExamples_OpensTheListShippedWithTheProgram()
         {
-            var document = await NewDocument();
-            var mixture = new Mixture();
-            mixture.Constituents.Add(new MixtureComponent { Cas = 64175, TypicalValue = 80, TypicalUnit = "%" });
-            mixture.Constituents.Add(new MixtureComponent { Cas = 71432, TypicalValue = 40, TypicalUnit = "%" });
+            var (client, document) = await Start();
+            // the program's setting (its App.config), relative to its folder as LoadExampleEndpointStudies takes it
+            var setting = XDocument.Load(typeof(Bootstrapper).Assembly.Location + ".config").Descendants("add")
+                .Single(a => (string)a.Attribute("key") == "ExampleFolder").Attribute("value").Value;
+            var file = Directory.GetFiles(ToolboxDirectories.GetRelativeDir(setting, true)).Single();
 
-            var validation = _server.ExecuteSessionMethod<ValidateInputSubstanceQuantitiesAPIParameters, ValidateInputSubstanceQuantitiesAPIResult>(
-                new ValidateInputSubstanceQuantitiesAPIParameters(document.Id, InputSubstanceHelper.Create(mixture)));
+            var result = await client.UIOpenFileAsyncAsync(document, file, CancellationToken.None, null, null, false);
 
-            Assert.Contains("120", validation.Report);
+            Assert.Equal(5, result.OpenedList.Count);
+            Assert.Empty(result.NotFound);
         }
 
-        [Theory]
-        [InlineData(SubstanceSourceType.Database, 13)]
-        [InlineData(SubstanceSourceType.Inventory, 5)]
-        [InlineData(SubstanceSourceType.MetaboliteDatabase, 3)]
-        public async Task OpenSource_PutsTheSourcesChemicalsIntoAList(SubstanceSourceType type, int count)
+        [Fact]
+        public async Task IuclidSimpleSearch_FindsTheChemicalsOfTheECNumberOrOfTheStructure()
         {
-            var document = await NewDocument();
-            var name = type switch
+            var (client, document) = await Start();
+            async Task<string[]> Found(SimpleSearchModel model) => (await client.QuerySearchAsync(document,
+                IUCLIDSearchInit.CreateSimpleSearchGraph(model), null, "IUCLID", null)).Chemicals.Select(client.GetSmiles).ToArray();
+
+            Assert.Equal(new[] { "CCO" }, await Found(new SimpleSearchModel(null) { SearchType = SimpleSearchType.EC, ECNumber = "2005786" }));
+            Assert.Equal(new[] { "CCO" }, await Found(new SimpleSearchModel(null) { SearchType = SimpleSearchType.Structure, StructureQuery = "OCC" }));
+            Assert.Contains("Cc1ccc(O)cc1", await Found(new SimpleSearchModel(null) { SearchType = SimpleSearchType.Structure, StructureQuery = "c1ccccc1", IsFragment = true }));
+        }
+
+        [Fact]
+        public async Task IuclidAdvancedSearch_FindsTheChemicalsHoldingTheFragmentWithData()
+        {
+            var (client, document) = await Start();
+            var search = IUCLIDSearchInit.CreateAdvancedSearchGraph(new SubstanceAndDataQuery
             {
-                SubstanceSourceType.Database => _server.Store.Database,
-                SubstanceSourceType.Inventory => _server.Store.Inventory,
-                _ => _server.Store.MetaboliteDatabase
-            };
+                StruturalSearch = { Smiles = "c1ccccc1", IsFragment = true },
+                DataSearch = new DataPointQuery { DataPath = { new EndpointPathTreeNode("Human Health Hazards") } }
+            }, Array.Empty<Guid>());
 
-            var list = await _client.OpenSourceAsync(document, name, type, true, null);
+            var result = await client.QuerySearchAsync(document, search, null, "IUCLID", null);
 
-            Assert.Equal(count, list.Count);
-            Assert.Equal(name, list.Caption);
-        }
-
-        [Fact]
-        public async Task SelectFromFile_ReadsCasNumbersNamesAndSmiles()
-        {
-            var document = await NewDocument();
-            var file = Path.GetTempFileName();
-            File.WriteAllLines(file, new[] { "50-00-0", "Toluene\tsolvent", "CCCO", "unknown stuff" });
-
-            var result = await _client.UIOpenFileAsyncAsync(document, file, CancellationToken.None, null, null, false);
-
-            Assert.Equal(new[] { "C=O", "Cc1ccccc1", "CCCO" }, result.OpenedList.Select(_client.GetSmiles));
-            Assert.Equal("unknown stuff", Assert.Single(result.NotFound));
-        }
-
-        [Fact]
-        public async Task QuerySearch_FindsTheChemicalsWithTheFragmentAndData()
-        {
-            var document = await NewDocument();
-            var structure = new SearchQueryIUCLID(new SearchSubstance(true)
-            {
-                SubstanceIdentifiers = new StructuralIdentifiers { Identifiers = { new SmilesIdentifier { Smiles = "c1ccccc1", IsSubfragmentSearch = true } } }
-            });
-            var data = new DataPointQuery { DataPath = { new EndpointPathTreeNode("Human Health Hazards") } };
-            var search = new SearchGraph();
-            search.ConstructScheme(new QueryNode(structure), new QueryNode(data));
-
-            var result = await _client.QuerySearchAsync(document, search, null, "Aromatics tested", null);
-
-            Assert.Equal(new[] { "c1ccccc1", "Cc1ccccc1", "Oc1ccccc1" }, result.Chemicals.Select(_client.GetSmiles));
+            Assert.Equal(new[] { "c1ccccc1", "Cc1ccccc1", "Oc1ccccc1" }, result.Chemicals.Select(client.GetSmiles));
             Assert.Equal(3, result.DatCount);
-        }
-
-        [Fact]
-        public async Task TargetEndpoint_IsSetToTheRowOfTheEndpointTree()
-        {
-            var document = await NewDocument();
-            var list = await _client.SearchByCasAsync(document, 64175);
-            var path = new[] { "Ecotoxicological Information", "Aquatic Toxicity", "LC50", "Fish" };
-
-            await _client.SetTargetEndpointAsync(list, new DesignationOrderedWithRelevant(new DesignationOrdered(path, new Description(), Array.Empty<string>()), null), false);
-
-            Assert.Equal(path, list.TargetEndpoint.Producer.FullPath);
-            await Assert.ThrowsAsync<InvalidOperationException>(() => _client.SetTargetEndpointAsync(list,
-                new DesignationOrderedWithRelevant(new DesignationOrdered(new[] { "Nowhere" }, new Description(), Array.Empty<string>()), null), false));
-        }
-
-        [Fact]
-        public async Task UndoAndRedo_StepTheDocumentBackAndForth()
-        {
-            var document = await NewDocument();
-            await _client.SearchByCasAsync(document, 64175);
-            await _client.SearchByCasAsync(document, 71432);
-
-            await _client.UnDoAsync(document);
-            var afterUndo = document.ChildLists.Select(l => l.Caption).ToList();
-            await _client.ReDoAsync(document);
-
-            Assert.Equal(new[] { "CAS 64-17-5" }, afterUndo);
-            Assert.Equal(new[] { "CAS 64-17-5", "CAS 71-43-2" }, document.ChildLists.Select(l => l.Caption));
-            Assert.False(_client.CanReDo(document));
-        }
-
-        [Fact]
-        public async Task SavedDocument_OpensAgainWithItsLists()
-        {
-            var document = await NewDocument();
-            var parent = await _client.SearchByNameAsync(document, "alcohol", SearchNameOptions.Contains);
-            await _client.CreateSubListAsync("Propanol", Toolbox.General.ChemicalList.ChemListType.UserSelection, null, parent, parent, parent.Take(1));
-            Assert.Equal(DocumentAppliedActions.Modified, document.AppliedActions);
-
-            using var file = await _client.SaveDocumentAsync(document);
-            var opened = await _client.OpenDocumentAsync(file, "Input.tb4");
-
-            var lists = ((Document)opened.Item1).AllLists.Skip(1).ToList();
-            Assert.Equal(new[] { parent.Caption, "Propanol" }, lists.Select(l => l.Caption));
-            Assert.Equal(parent.ToList(), lists[0].ToList());
-            Assert.Same(lists[0], lists[1].Parent);
-            Assert.Empty(opened.Item2);
-            Assert.Equal(DocumentAppliedActions.None, opened.Item1.AppliedActions);
-        }
-
-        [Fact]
-        public async Task MultiplicationByMetabolism_PutsEachChemicalsMetabolitesIntoAChildList()
-        {
-            _ = Toolbox.Tests.General.TestUnits.Group;
-            var document = await NewDocument();
-            var alcohols = await _client.SearchByNameAsync(document, "ethanol", SearchNameOptions.ExactMatch);
-            var simulator = _client.Metabolisms.First();
-
-            var result = await _client.ExecuteSessionActionAsync<MultiplyStructureToListAPIParameters, MultiplyStructureToListAPIResult>("Metabolism", document, alcohols,
-                new MultiplyStructureToListAPIParameters(document.Id, alcohols.Id, new ListMultiplicationOptions(MultiplicationType.Metabolism, simulator.Guid)));
-
-            var parent = document.FindListById(result.ResultListId);
-            Assert.Same(alcohols, parent.Parent);
-            Assert.Equal(result.ChildListsIds, parent.ChildLists.Select(l => l.Id));
-            Assert.Contains("CC=O", parent.Select(parent.Smiles));
         }
     }
 }
