@@ -30,7 +30,7 @@ namespace ToolboxServer
         #region Searches
 
         /// <summary>
-        /// The chemicals of the structure searched; when stereo is accounted for, their stereo marks (@, /, \) must also be the searched SMILES's
+        /// The chemicals of the structure searched; when stereo is accounted for, their stereo marks (@, /, \) must also be the searched SMILES's.
         /// </summary>
         private SessionSmilesSearchResult Answer(SessionSmilesSearchParameters parameters)
         {
@@ -47,7 +47,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The chemicals that hold the substructure (a SMARTS written as a SMILES fragment)
+        /// The chemicals that hold the substructure (a SMARTS written as a SMILES fragment).
         /// </summary>
         private SessionSmartsSearchResult Answer(SessionSmartsSearchRequest parameters)
         {
@@ -347,7 +347,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// Makes the document's lists those given, with their targets and comment rows; chemicals the store does not know are left out and reported
+        /// Makes the document's lists those given, with their targets and comment rows; chemicals the store does not know are left out and reported.
         /// </summary>
         private SessionRestoreDocumentResult Answer(SessionRestoreDocumentParameters parameters)
         {

@@ -189,7 +189,7 @@ namespace Toolbox.Client
 
         /// <summary>
         /// Keeps the document's state after a change (of its lists, their chemicals, targets or comment rows), so that it can be
-        /// stepped back to; a state equal to the current one is not kept
+        /// stepped back to; a state equal to the current one is not kept.
         /// </summary>
         private void RecordState(Document document, SessionGetDocumentResult state)
         {
