@@ -260,10 +260,11 @@ namespace Toolbox.Client
                     var targetEndpoint = list.TargetEndpoint?.Producer;
                     if (SynchronizeTargets(list, info) | operation == ListOperation.Modified || !list.SequenceEqual(info.Chemicals))
                     {
-                        if (operation == ListOperation.Update && list.TargetEndpoint.Producer != targetEndpoint)
-                            operation = ListOperation.TargetEndpointChanged;
                         list.Caption = info.Caption;
                         list.SetChemicals(info.Chemicals);
+                        // a new target endpoint is told as such, and as a change of the list's statistics (the document tree's)
+                        if (list.TargetEndpoint.Producer != targetEndpoint)
+                            RaiseListStateChanged(list, ListOperation.TargetEndpointChanged);
                         RaiseListStateChanged(list, operation);
                     }
                     continue;
