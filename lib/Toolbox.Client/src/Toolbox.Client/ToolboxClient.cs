@@ -121,6 +121,9 @@ namespace Toolbox.Client
             _documents.Add(document);
             DocumentCollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, document));
             await SynchronizeAsync(document);
+            // a new document is unchanged: its history starts with it, as that of an opened document
+            History(document).Restart();
+            document.AppliedActions = DocumentAppliedActions.None;
             return document;
         }
 
@@ -254,10 +257,14 @@ namespace Toolbox.Client
                 if (known.TryGetValue(info.Id, out var list))
                 {
                     var operation = list.Caption != info.Caption ? ListOperation.Modified : ListOperation.Update;
+                    var targetEndpoint = list.TargetEndpoint?.Producer;
                     if (SynchronizeTargets(list, info) | operation == ListOperation.Modified || !list.SequenceEqual(info.Chemicals))
                     {
                         list.Caption = info.Caption;
                         list.SetChemicals(info.Chemicals);
+                        // a new target endpoint is told as such, and as a change of the list's statistics (the document tree's)
+                        if (list.TargetEndpoint.Producer != targetEndpoint)
+                            RaiseListStateChanged(list, ListOperation.TargetEndpointChanged);
                         RaiseListStateChanged(list, operation);
                     }
                     continue;
