@@ -10,7 +10,10 @@ using Toolbox.Client.Declarations.GapFilling;
 using Toolbox.General.ChemicalList;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using RENDALOR.UoM.Interfaces;
 using Toolbox.General;
+using Toolbox.General.EndpointTree;
+using Toolbox.General.Metadata;
 using Toolbox.General.Objects;
 using Toolbox.General.Predictions;
 
@@ -27,22 +30,32 @@ namespace Toolbox.Client
             if (list == null)
                 throw new InvalidOperationException("The gap filling list could not be made.");
 
+            // the list's target endpoint is the endpoint's row, set as a category's target is
+            await SetTargetEndpointAsync(list, new DesignationOrderedWithRelevant(new DesignationOrdered(endpointPath, new Description(), Array.Empty<string>()), null), false);
+
+            // the descriptor's values come in its calculator's unit (no unit otherwise); the endpoint's data are taken as the calculation aggregates them
+            var unit = Calculators.FirstOrDefault(c => c.Caption == descriptor)?.Unit ?? NoUnit.UnknownDataType;
             var entry = new GFStateEntryOptions
             {
                 EndpointPath = endpointPath.ToList(),
                 XDescriptors = new List<Tuple<GfDataSourceOptions, DataUseOptions>>
                 {
-                    Tuple.Create((GfDataSourceOptions)new ClientDataSourceOptions(EnGfDataSourceType.Descriptor, descriptor, new GfDataOptions((RENDALOR.UoM.Interfaces.IUnitInfo)null)), DataUseOptions.Client)
+                    Tuple.Create((GfDataSourceOptions)new ClientDataSourceOptions(EnGfDataSourceType.Descriptor, descriptor, new GfDataOptions(unit)), DataUseOptions.Client)
                 },
                 YDataOptions = new ClientDataSourceOptions(EnGfDataSourceType.Descriptor, endpointPath.Last(), new GfDataOptions((RENDALOR.UoM.Interfaces.IUnitInfo)null))
             };
+            entry.YDataOptions.DataOptions.AggregationType = entry.CalcOptions.DataAggregationType;
             entry.PredictionOptions.approach = approach;
 
             var session = new GapFillingSession(this);
             var gapFillingList = new GapFillingStateList(list, new GfTargetChemical(target, GetSmiles(target)), entry, session);
             var result = await session.MakeStateAsync(gapFillingList, "Gap filling");
             if (!result.Success)
+            {
+                // a refused start leaves no list behind
+                await DeleteChemicalListAsync(list);
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
             return gapFillingList;
         }
 
