@@ -38,6 +38,11 @@ namespace ToolboxServer
             var missing = parameters.Descriptors.FirstOrDefault(d => DescriptorValues(d) == null);
             if (missing != null)
                 return Failed(new SessionGapFillingStateResult(), $"There is no descriptor {missing}.");
+            var units = parameters.Descriptors.Select((d, i) => parameters.DescriptorUnits.ElementAtOrDefault(i) ?? string.Empty).ToList();
+            var descriptorValues = parameters.Descriptors.Select((d, i) => DescriptorValues(d, units[i])).ToList();
+            var unconverted = descriptorValues.IndexOf(null);
+            if (unconverted >= 0)
+                return Failed(new SessionGapFillingStateResult(), $"{parameters.Descriptors[unconverted]} cannot be given in {units[unconverted]}.");
 
             var chemicals = list.Chemicals.Select(c => Store.Find(c.Id)).Where(c => c != null).ToList();
             if (parameters.DomainEndpointPath.Count > 0)
@@ -54,13 +59,13 @@ namespace ToolboxServer
 
             // One descriptor against another (intercorrelation): no endpoint
             if (parameters.EndpointPath.Count == 0)
-                return Intercorrelation(chemicals, target, parameters.Descriptors);
+                return Intercorrelation(chemicals, target, parameters.Descriptors, descriptorValues, units);
 
             var endpoint = Store.Endpoints.FirstOrDefault(e => e.Path.SequenceEqual(parameters.EndpointPath));
             if (endpoint == null)
                 return Failed(new SessionGapFillingStateResult(), $"There is no endpoint {string.Join("#", parameters.EndpointPath)}.");
 
-            var x = DescriptorValues(parameters.Descriptors[0]);
+            var x = descriptorValues[0];
             var points = new List<GfStateViewDataPoint>();
             foreach (var chemical in chemicals.Where(c => parameters.UseTargetData || c.Id != target.Id))
             {
@@ -84,8 +89,8 @@ namespace ToolboxServer
             var result = new SessionGapFillingStateResult
             {
                 RemainingDataIds = points.Select(p => p.CalcEntryId).ToList(),
-                XYCorrelation = parameters.Descriptors.ToDictionary(d => d, d => Correlation(points, DescriptorValues(d))),
-                SpearmanCorrelations = parameters.Descriptors.ToDictionary(d => d, d => Spearman(points, DescriptorValues(d)))
+                XYCorrelation = parameters.Descriptors.Select((d, i) => i).ToDictionary(i => parameters.Descriptors[i], i => Correlation(points, descriptorValues[i])),
+                SpearmanCorrelations = parameters.Descriptors.Select((d, i) => i).ToDictionary(i => parameters.Descriptors[i], i => Spearman(points, descriptorValues[i]))
             };
 
             if (parameters.Approach == ToolboxPredictionApproach.TrendAnalysis)
@@ -101,7 +106,7 @@ namespace ToolboxServer
             {
                 ViewType = EnGfStateViewTypes.Prediction,
                 Approach = parameters.Approach,
-                XAxis = new GfStateViewAxis { Variable = parameters.Descriptors[0] },
+                XAxis = new GfStateViewAxis { Variable = parameters.Descriptors[0], ScaleOrUnit = units[0] },
                 YAxis = new GfStateViewAxis { Variable = endpoint.Path.Last(), ScaleOrUnit = endpoint.Unit },
                 XMin = points.Min(p => p.X) is var xMin && xMin < targetX ? xMin : targetX,
                 XMax = points.Max(p => p.X) is var xMax && xMax > targetX ? xMax : targetX,
@@ -120,9 +125,10 @@ namespace ToolboxServer
         {
             if (!_documents.TryGetValue(parameters.DocumentId, out var document) || document.Lists.All(l => l.Id != parameters.ListId))
                 return Failed(new SessionDescriptorValuesResult(), $"There is no list {parameters.ListId}.");
-            var values = DescriptorValues(parameters.Descriptor);
+            var values = DescriptorValues(parameters.Descriptor, parameters.Unit);
             if (values == null)
-                return Failed(new SessionDescriptorValuesResult(), $"There is no descriptor {parameters.Descriptor}.");
+                return Failed(new SessionDescriptorValuesResult(), DescriptorValues(parameters.Descriptor) == null
+                    ? $"There is no descriptor {parameters.Descriptor}." : $"{parameters.Descriptor} cannot be given in {parameters.Unit}.");
             var list = document.Lists.First(l => l.Id == parameters.ListId);
             return new SessionDescriptorValuesResult
             {
@@ -243,12 +249,13 @@ namespace ToolboxServer
             return (regression.ModelInterceptValue(), regression.ModelParamValueForPredictor(0));
         }
 
-        private SessionGapFillingStateResult Intercorrelation(List<StoreChemical> chemicals, StoreChemical target, List<string> descriptors)
+        private static SessionGapFillingStateResult Intercorrelation(List<StoreChemical> chemicals, StoreChemical target, List<string> descriptors,
+            List<Dictionary<long, double>> values, List<string> units)
         {
             if (descriptors.Count < 2)
                 return Failed(new SessionGapFillingStateResult(), "An intercorrelation needs two descriptors.");
-            var x = DescriptorValues(descriptors[0]);
-            var y = DescriptorValues(descriptors[1]);
+            var x = values[0];
+            var y = values[1];
             var points = chemicals.Where(c => x.ContainsKey(c.Cas) && y.ContainsKey(c.Cas))
                 .Select(c => new GfStateViewDataPoint { X = x[c.Cas], Y = y[c.Cas], ChemId = c.Id, IsPredictedTarget = c.Id == target.Id })
                 .ToList();
@@ -257,8 +264,8 @@ namespace ToolboxServer
                 View = new GfStateViewDataPoints
                 {
                     ViewType = EnGfStateViewTypes.Intercorrelation,
-                    XAxis = new GfStateViewAxis { Variable = descriptors[0] },
-                    YAxis = new GfStateViewAxis { Variable = descriptors[1] },
+                    XAxis = new GfStateViewAxis { Variable = descriptors[0], ScaleOrUnit = units[0] },
+                    YAxis = new GfStateViewAxis { Variable = descriptors[1], ScaleOrUnit = units[1] },
                     DataSeries = { new GfStateViewDataPointsSerie { Caption = "Chemicals", ChemListType = EnGfStateViewChemListType.List, Points = points } }
                 }
             };
@@ -343,19 +350,38 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The values of a descriptor (CAS -> value): a descriptor of the store, or the first numeric data of the
-        /// chemicals on an endpoint given by its path joined by '#'; null when there is neither
+        /// The values of a descriptor (CAS -> value): a descriptor of the store, one of the store's other calculators
+        /// calculated for its chemicals, or the first numeric data of the chemicals on an endpoint given by its path
+        /// joined by '#'; null when there is none
         /// </summary>
         private Dictionary<long, double> DescriptorValues(string descriptor)
         {
             if (Descriptors.TryGetValue(descriptor, out var values))
                 return values;
+            if (Store.Calculators.Contains(descriptor))
+                return Store.Chemicals.ToDictionary(c => c.Cas, c => Calculated(descriptor, c));
             var endpoint = Store.Endpoints.FirstOrDefault(e => string.Join("#", e.Path) == descriptor);
             if (endpoint == null)
                 return null;
             return Store.Chemicals
                 .Where(c => c.Data.TryGetValue(endpoint.Key, out var data) && data.Any(v => v.Type is JTokenType.Float or JTokenType.Integer))
                 .ToDictionary(c => c.Cas, c => (double)c.Data[endpoint.Key].First(v => v.Type is JTokenType.Float or JTokenType.Integer));
+        }
+
+        /// <summary>
+        /// The values of a descriptor converted to the unit (empty: in its own unit, a calculator's or the endpoint's);
+        /// null when there is no such descriptor or its values cannot be given in the unit
+        /// </summary>
+        private Dictionary<long, double> DescriptorValues(string descriptor, string unit)
+        {
+            var values = DescriptorValues(descriptor);
+            if (values == null || string.IsNullOrEmpty(unit))
+                return values;
+            var endpoint = Store.Endpoints.FirstOrDefault(e => string.Join("#", e.Path) == descriptor);
+            var from = Store.Calculators.Contains(descriptor) ? CalculatorUnit(descriptor) : UnitOperations.FamilyGroup.Unit(endpoint?.Unit);
+            var to = UnitOperations.FamilyGroup.Unit(unit);
+            var converted = values.ToDictionary(v => v.Key, v => from.ConvertTo(v.Value, to, Store.Chemicals.First(c => c.Cas == v.Key).Smiles));
+            return converted.Values.Any(v => v == null) ? null : converted.ToDictionary(v => v.Key, v => v.Value.Value);
         }
 
         /// <summary>

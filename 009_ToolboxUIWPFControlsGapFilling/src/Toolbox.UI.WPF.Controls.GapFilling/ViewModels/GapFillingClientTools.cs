@@ -14,13 +14,20 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
     public static class GapFillingClientTools
     {
         /// <summary>
-        /// The source options of the descriptor: its own, else those the state has for it, else a calculated descriptor in its unit
+        /// The source options of the descriptor: its own, else those the state has for it, else a calculated descriptor;
+        /// in the unit chosen for the descriptor
         /// </summary>
         public static Task<GfDataSourceOptions> ClientDescriptorToClinetServerDescriptor(IExecuteOptionsService optionsService, IGapFillingStateList list, Descriptor descriptor)
         {
             var options = descriptor.Source
                           ?? list.StateEntryOption.XDescriptors.Select(x => x.Item1).FirstOrDefault(x => x.Name == descriptor.Name)
                           ?? new GfDataSourceOptions(EnGfDataSourceType.Descriptor, descriptor.Name, new GfDataOptions(descriptor.Units));
+            if (descriptor.Units != null && !Equals(descriptor.Units, options.Unit))
+            {
+                options = new GfDataSourceOptions(options);
+                options.DataOptions.Unit = descriptor.Units;
+            }
+
             return Task.FromResult(options);
         }
 

@@ -44,11 +44,15 @@ namespace Toolbox.Client
         /// </summary>
         public double? Q2 { get; private set; }
 
-        public Task<CreateStateResult> ChangeDescriptors(IGapFillingStateList list, IEnumerable<GfDataSourceOptions> descriptors)
+        public async Task<CreateStateResult> ChangeDescriptors(IGapFillingStateList list, IEnumerable<GfDataSourceOptions> descriptors)
         {
             var chosen = descriptors.ToList();
+            var previous = list.StateEntryOption.XDescriptors;
             list.StateEntryOption.XDescriptors = chosen.Select(d => Tuple.Create(d, DataUseOptions.Client)).ToList();
-            return MakeStateAsync(list, "Change descriptors");
+            var result = await MakeStateAsync(list, "Change descriptors");
+            if (!result.Success)
+                list.StateEntryOption.XDescriptors = previous;
+            return result;
         }
 
         public Task<CreateStateResult> BuildModel(IGapFillingStateList list, IEnumerable<GfDataSourceOptions> descriptors, bool restore = false,
@@ -73,6 +77,7 @@ namespace Toolbox.Client
         {
             var parameters = Parameters(list);
             parameters.Descriptors = new List<string> { x.Item1, y.Item1 };
+            parameters.DescriptorUnits = new List<string> { x.Item2?.Unit ?? string.Empty, y.Item2?.Unit ?? string.Empty };
             parameters.EndpointPath = new List<string>();
             var result = await _client.ExecuteSessionActionAsync<SessionGapFillingStateParameters, SessionGapFillingStateResult>(
                 "Intercorrelation", list.Document, list, parameters);
@@ -82,10 +87,14 @@ namespace Toolbox.Client
             return result.View;
         }
 
-        public Task<CreateStateResult> ChangeGapFillingApproach(IGapFillingStateList list, ToolboxPredictionApproach approach)
+        public async Task<CreateStateResult> ChangeGapFillingApproach(IGapFillingStateList list, ToolboxPredictionApproach approach)
         {
+            var previous = list.StateEntryOption.PredictionOptions.approach;
             list.StateEntryOption.PredictionOptions.approach = approach;
-            return MakeStateAsync(list, "Change approach");
+            var result = await MakeStateAsync(list, "Change approach");
+            if (!result.Success)
+                list.StateEntryOption.PredictionOptions.approach = previous;
+            return result;
         }
 
         public Task<CreateStateResult> ChangeUsageOfTargetData(IGapFillingStateList list)
@@ -188,7 +197,7 @@ namespace Toolbox.Client
         public async Task<IReadOnlyList<Guid>> GetPointsByDescriptorRange(IGapFillingStateList list, Tuple<string, IUnitInfo, string> descriptor, double minimum, double maximum)
         {
             var result = await _client.ExecuteSessionActionAsync<SessionDescriptorValuesParameters, SessionDescriptorValuesResult>(
-                "Descriptor values", list.Document, list, new SessionDescriptorValuesParameters(list.Document.Id, list.Id, descriptor.Item1));
+                "Descriptor values", list.Document, list, new SessionDescriptorValuesParameters(list.Document.Id, list.Id, descriptor.Item1) { Unit = descriptor.Item2?.Unit ?? string.Empty });
             if (!result.Success)
                 throw new InvalidOperationException(result.ErrorMessage);
             return result.Values.Where(v => v.Value >= minimum && v.Value <= maximum).Select(v => v.Key).ToList();
@@ -315,6 +324,7 @@ namespace Toolbox.Client
                 TargetId = list.TargetChemical.ChemRef.Id,
                 EndpointPath = entry.EndpointPath.ToList(),
                 Descriptors = entry.XDescriptors.Select(d => d.Item1.Name).ToList(),
+                DescriptorUnits = entry.XDescriptors.Select(d => d.Item1.Unit?.Unit ?? string.Empty).ToList(),
                 Approach = entry.PredictionOptions.approach,
                 Aggregation = entry.YDataOptions?.AggregationType ?? DataAggregationType.None,
                 DomainEndpointPath = entry.DomainEndpointPath.ToList(),

@@ -15,6 +15,11 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilli
         }
 
         public string Descriptor { get; }
+
+        /// <summary>
+        /// The unit the values are given in (empty: the descriptor's own unit)
+        /// </summary>
+        public string Unit { get; set; } = string.Empty;
     }
 
     /// <summary>

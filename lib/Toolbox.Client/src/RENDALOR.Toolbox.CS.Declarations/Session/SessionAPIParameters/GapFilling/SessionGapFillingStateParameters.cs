@@ -28,6 +28,11 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilli
         /// </summary>
         public List<string> Descriptors { get; set; } = new List<string>();
 
+        /// <summary>
+        /// The units the descriptors' values are given in, one for each descriptor (empty: the descriptor's own unit)
+        /// </summary>
+        public List<string> DescriptorUnits { get; set; } = new List<string>();
+
         public ToolboxPredictionApproach Approach { get; set; }
 
         /// <summary>
