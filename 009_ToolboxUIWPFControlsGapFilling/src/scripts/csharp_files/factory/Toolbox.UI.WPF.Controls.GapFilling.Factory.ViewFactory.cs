@@ -234,6 +234,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Factory
                                 break;
                             case EnGfStateViewSelectionNotation.Excluded:
                                 break;
+                            case EnGfStateViewSelectionNotation.Marked:
+                                point.AddState(PointState.Selected);
+                                break;
                             default:
                                 throw new ArgumentOutOfRangeException();
                         }
