@@ -176,7 +176,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             }
             else
             {
-                await Application.Current.Dispatcher.InvokeAsync(() => CreateBins(ViewModel.ChemicalList));
+                await ViewModel.StartSwitchCalculatorDescriptors(activeDescriptors.ToDictionary(k => k.Key, k => k.Value));
             }
         }
 
