@@ -15,7 +15,8 @@ namespace Toolbox.App.Services
 {
     /// <summary>
     /// Explains results: the results of a data matrix cell are listed in the Menus module's results dialog, and each
-    /// explanation is the session's, shown as a message.
+    /// explanation is the session's, shown as a message. A result about a list of chemicals (the training set of a gap
+    /// filling's model, its domain) is explained by the list's chemicals.
     /// </summary>
     [Export(typeof(IToolboxExplainerService))]
     public class ToolboxExplainerService : IToolboxExplainerService
@@ -58,6 +59,8 @@ namespace Toolbox.App.Services
         public Task ExplainExact(IExplainResult subject, string explainerId)
         {
             var result = subject as ExplainResult;
+            if (subject.ExplainList != null)
+                return ShowChemicals(subject.ExplainList);
             return ShowExplanation(explainerId, subject.ProducerObject, subject.ExplainChemical, subject.Smiles, result?.ResultProducer, result?.Caption);
         }
 
@@ -75,6 +78,16 @@ namespace Toolbox.App.Services
         {
             return ShowExplanation(explainerId, qsarId, uiState.ExplainChemical, uiState.Smiles, (uiState as ExplainResult)?.ResultProducer,
                 $"Applicability domain of {(qsarId as ToolboxObjectInfo)?.Caption}");
+        }
+
+        /// <summary>
+        /// Shows the chemicals of the list, each with its CAS number and SMILES
+        /// </summary>
+        private Task ShowChemicals(IChemicalList list)
+        {
+            var lines = Enumerable.Range(0, list.Count).Select(list.Chemical).Select(c => $"{c.Names.FirstOrDefault()} (CAS {c.Cas}, {list.Smiles(c.ChemRef)})");
+            DialogService.ShowMessage(string.Join(Environment.NewLine, new[] { $"{list.Caption}: {list.Count} chemicals" }.Concat(lines)), list.Caption);
+            return Task.CompletedTask;
         }
 
         private async Task ShowExplanation(string explainerId, IToolboxObjectId producerObject, IChemical chemical, string smiles, IResultProducer producer, string caption)
