@@ -12,10 +12,11 @@ namespace Toolbox.App.GapFilling
 {
     /// <summary>
     /// The Data Gap Filling tab: its button starts a gap filling session on the data matrix's selected cell, shown in the
-    /// gap filling region below the data matrix.
+    /// gap filling region below the data matrix. The tab comes after the Input and Report tabs, and the module after the
+    /// Input module, so that the program opens on the Input tab.
     /// </summary>
     [Module(ModuleName = "GapFillingModule")]
-    [ModuleExport(typeof(GapFillingModule), DependsOnModuleNames = new[] { "IntegrationModule" })]
+    [ModuleExport(typeof(GapFillingModule), DependsOnModuleNames = new[] { "IntegrationModule", "InputModule" })]
     public class GapFillingModule : ToolboxModule
     {
         [Import]
@@ -40,7 +41,8 @@ namespace Toolbox.App.GapFilling
             var host = (GapFillingHost)Manipulator;
             host.Region = ((ShellWindow)Shell).ToolboxDataGapFillingRegion;
 
-            var tab = ModuleIntegrationService.Ribbon.AddTab("Data Gap Filling", RibbonTabType.GapFilling);
+            // after the Input (100) and Report (95) tabs
+            var tab = ModuleIntegrationService.Ribbon.AddTab("Data Gap Filling", RibbonTabType.GapFilling, priority: 90);
             host.SetTab(tab);
             tab.AddGroup("Gap filling").AddButton(new RibbonItemDescriptor
             {
