@@ -1,11 +1,15 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.History;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.GapFilling;
 using Toolbox.Client.Declarations.Services;
@@ -17,6 +21,7 @@ using Toolbox.Infrastructure.Services;
 using Toolbox.UI.WPF.Controls.GapFilling;
 using Toolbox.UI.WPF.Controls.GapFilling.Custom_EventArgs;
 using Toolbox.UI.WPF.Controls.GapFilling.Models;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels;
 
 namespace Toolbox.App.GapFilling
 {
@@ -24,7 +29,8 @@ namespace Toolbox.App.GapFilling
     /// Shows a gap filling session in the gap filling region: makes the gap filling list of the selected cell's list for
     /// its chemical and endpoint, shows it in a <see cref="GapFillingSessionControl"/> with views made from the list's
     /// state, makes the views anew whenever the state is, and puts an accepted prediction into the data matrix through
-    /// the client.
+    /// the client. It answers the control's requests: the details of data points, marking the data above the water
+    /// solubility, and filtering the points.
     /// </summary>
     [Export(typeof(IGapFillingControlManipulator))]
     public class GapFillingHost : IGapFillingControlManipulator
@@ -100,13 +106,16 @@ namespace Toolbox.App.GapFilling
                 control.PredictionAccepted += OnPredictionAccepted;
                 control.ApproachChangeRequested += OnApproachChangeRequested;
                 control.SubcategorizeRequested += async (sender, e) => await GapFillingSubcategorize((IGapFillingStateList)e.ChemicalList);
+                control.DetailsWindowForPointRequested += OnDetailsWindowForPointRequested;
+                control.MarkByWsRequested += OnMarkByWsRequested;
+                control.FilterPointsRequested += OnFilterPointsRequested;
             }
 
             list.ActiveGapFillingSession.ViewControl = control;
             if (control.ViewModel != null)
                 control.ViewModel.InvalidateViews -= OnInvalidateViews;
             var calculators = new ConcurrentBag<Descriptor>(GapFillingViews.Calculators(ClientService.Client));
-            control.DataSource = new CoordinationControlSource(GapFillingViews.Build(list, ClientService.Client), list, calculators);
+            control.DataSource = new CoordinationControlSource(await GapFillingViews.BuildAsync(list, ClientService.Client), list, calculators);
             if (control.ViewModel != null)
             {
                 control.ViewModel.InvalidateViews -= OnInvalidateViews;
@@ -192,6 +201,108 @@ namespace Toolbox.App.GapFilling
             var result = await list.ActiveGapFillingSession.ChangeGapFillingApproach(list, e.NewApproach);
             if (!result.Success)
                 DialogService.ShowMessage(result.ErrorMessage, Caption, null, TextAlignment.Center);
+        }
+
+        /// <summary>
+        /// Shows the details of the points, a row for each chemical; choosing a row focuses its points
+        /// </summary>
+        private void OnDetailsWindowForPointRequested(object sender, ChemicalListSelectedPointsChangedEventArgs e)
+        {
+            var list = e.StateList;
+            var viewModel = new DetailsViewModel(ids => control.SelectPointsByDataId(ids)) { Client = ClientService.Client, DialogService = DialogService, StateList = list };
+            foreach (var points in e.Points.GroupBy(p => p.ChemId))
+            {
+                var chemical = list.GetChemicalById(points.Key);
+                if (chemical == null)
+                    continue;
+                var details = list.Chemical(list.IndexOfChem(chemical));
+                viewModel.Structures.Add(new DataPointStructure
+                {
+                    ChemId = points.Key,
+                    ChemIndex = list.IndexOfChem(chemical),
+                    Name = details.Names.FirstOrDefault(),
+                    CAS = details.Cas.ToString(),
+                    SMILES = list.Smiles(chemical),
+                    PointIds = points.Select(p => p.Id).ToList(),
+                    EndpointReferences = points.Select(p => new EndpointSource
+                    {
+                        Endpoint = string.Join(" / ", list.StateEntryOption.EndpointPath),
+                        Value = p.Y.ToString(CultureInfo.CurrentCulture),
+                        Units = list.StateEntryOption.YDataOptions.Unit?.Unit
+                    }).ToList()
+                });
+            }
+
+            var window = new DataPointDetailsWindow { DataContext = viewModel, Owner = Application.Current.MainWindow };
+            ((DataPointDetailsView)window.FindName("DataView")).DataSource = viewModel.Structures;
+            window.SetReady();
+            window.Show();
+        }
+
+        /// <summary>
+        /// Marks the data points whose endpoint value is above the chemical's water solubility (the calculator asked for,
+        /// else the client's water solubility calculator), in the endpoint's unit
+        /// </summary>
+        private async void OnMarkByWsRequested(object sender, MarkByWsEventArgs e)
+        {
+            var list = (IGapFillingStateList)e.ChemicalList;
+            var calculator = e.WsCalculators.FirstOrDefault()
+                             ?? ClientService.Client.Calculators.FirstOrDefault(c => c.Caption.IndexOf("solubility", StringComparison.OrdinalIgnoreCase) >= 0)?.Caption;
+            if (calculator == null)
+            {
+                DialogService.ShowMessage("There is no water solubility calculator.", Caption, null, TextAlignment.Center);
+                return;
+            }
+
+            var marked = new List<int>();
+            try
+            {
+                var ws = Tuple.Create(calculator, list.StateEntryOption.YDataOptions.Unit, (string)null);
+                foreach (var point in list.GfView.OfType<GfStateViewDataPoints>().SelectMany(v => v.DataSeries).SelectMany(s => s.Points).Where(p => p.Y.HasValue))
+                {
+                    if ((await list.ActiveGapFillingSession.GetPointsByDescriptorRange(list, ws, double.MinValue, point.Y.Value)).Contains(point.ChemId))
+                        marked.AddRange(point.DataIds);
+                }
+            }
+            catch (InvalidOperationException exception)
+            {
+                DialogService.ShowMessage(exception.Message, Caption, null, TextAlignment.Center);
+                return;
+            }
+
+            if (marked.Count == 0)
+                DialogService.ShowMessage($"No data point is above the {calculator} of its chemical.", Caption, null, TextAlignment.Center);
+            else
+                control.MarkNodesFromDataPointIds(marked, new GFStateFilterByParamValue(calculator));
+        }
+
+        /// <summary>
+        /// Lets the user choose the data points to keep (the state's data, each with its chemical and value, all taken under
+        /// the test conditions of the endpoint's data); the others are marked, to be removed
+        /// </summary>
+        private void OnFilterPointsRequested(object sender, ChemicalListDataPointEventArgs e)
+        {
+            var list = e.StateList;
+            var remaining = new HashSet<int>(e.DatapointIds);
+            var points = list.GfView.OfType<GfStateViewDataPoints>().SelectMany(v => v.DataSeries).SelectMany(s => s.Points)
+                .Where(p => p.DataIds.Any(remaining.Contains))
+                .Select(p => new FilteredPoint(p, $"{list.Chemical(list.IndexOfChemId(p.ChemId)).Names.FirstOrDefault()}: {p.Y} {list.StateEntryOption.YDataOptions.Unit?.Unit}"))
+                .ToList();
+            IEnumerable<object> kept = points;
+            if (!DialogService.SelectMany(Caption, "Data points to keep", points, ref kept))
+                return;
+
+            var marked = points.Except(kept.Cast<FilteredPoint>()).SelectMany(p => p.Point.DataIds).ToList();
+            if (marked.Count > 0)
+                control.MarkNodesFromDataPointIds(marked, new GFStateFilterByParamValue("Test conditions"));
+        }
+
+        /// <summary>
+        /// A data point offered to the filter, shown as its chemical and value
+        /// </summary>
+        private sealed record FilteredPoint(GfStateViewDataPoint Point, string Text)
+        {
+            public override string ToString() => Text;
         }
 
         /// <summary>

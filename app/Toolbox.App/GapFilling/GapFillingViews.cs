@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using RENDALOR.StructureMap2;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
 using RENDALOR.UI.WPF.Tools.Commands;
@@ -12,19 +14,23 @@ namespace Toolbox.App.GapFilling
 {
     /// <summary>
     /// The views of a gap filling list's state as the session control shows them: the descriptors (active and possible),
-    /// the endpoint against the descriptor with the prediction, and the statistics of the model.
+    /// the endpoint against the descriptor with the prediction, the statistics of the model, and the first descriptor
+    /// against another (the intercorrelation view, shown on asking).
     /// </summary>
     public static class GapFillingViews
     {
-        public static List<GapFillingView> Build(IGapFillingStateList list, IToolboxClient client)
+        public static async Task<List<GapFillingView>> BuildAsync(IGapFillingStateList list, IToolboxClient client)
         {
             var families = StructureMapContainer.Container.GetInstance<IFamilyGroup>();
             var state = list.GfView?.OfType<GfStateViewDataPoints>().FirstOrDefault();
             var approach = list.StateEntryOption.PredictionOptions.approach;
             var all = Calculators(client);
             var active = list.StateEntryOption.XDescriptors
-                .Select(x => all.FirstOrDefault(d => d.Name == x.Item1.Name) ?? new Descriptor(x.Item1.Name, null, x.Item1) { Units = x.Item1.Unit ?? NoUnit.UnknownDataType })
+                .Select(x => all.FirstOrDefault(d => d.Name == x.Item1.Name) ?? new Descriptor(x.Item1.Name, null, x.Item1))
                 .ToList();
+            // an active descriptor is shown in the unit the state takes it in
+            foreach (var (descriptor, x) in active.Zip(list.StateEntryOption.XDescriptors))
+                descriptor.Units = x.Item1.Unit ?? descriptor.Units ?? NoUnit.UnknownDataType;
             var possible = all.Where(d => active.All(a => a.Name != d.Name)).ToList();
 
             var views = new List<GapFillingView> { new DescriptorsView(approach, active, possible) { StateViews = EnGfStateViewTypes.Descriptors } };
@@ -40,6 +46,15 @@ namespace Toolbox.App.GapFilling
                 StateViews = EnGfStateViewTypes.Statistics,
                 Priority = 2
             });
+
+            var other = all.FirstOrDefault(d => d.Name != active.FirstOrDefault()?.Name);
+            if (active.Count > 0 && other != null)
+            {
+                var intercorrelation = (GfStateViewDataPoints)await list.ActiveGapFillingSession.GetIntercorrelationView(list,
+                    Tuple.Create(active[0].Name, active[0].Units), Tuple.Create(other.Name, other.Units), true);
+                views.Add(new CartesianPointView(intercorrelation, 3, intercorrelation, families, active, all));
+            }
+
             return views;
         }
 
@@ -47,6 +62,6 @@ namespace Toolbox.App.GapFilling
         /// The descriptors the client's calculators give
         /// </summary>
         public static List<Descriptor> Calculators(IToolboxClient client) =>
-            client.Calculators.Select(c => new Descriptor { Name = c.Caption, Calculator = c, Units = NoUnit.UnknownDataType }).ToList();
+            client.Calculators.Select(c => new Descriptor { Name = c.Caption, Calculator = c, Units = c.Unit ?? NoUnit.UnknownDataType }).ToList();
     }
 }
