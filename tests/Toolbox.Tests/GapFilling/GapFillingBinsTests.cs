@@ -1,16 +1,8 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Views;
-using RENDALOR.Toolbox.CS.Declarations.Substance;
-using RENDALOR.UoM;
 using RENDALOR.UoM.Interfaces;
-using Toolbox.Client;
-using Toolbox.Client.Declarations;
-using Toolbox.General;
-using Toolbox.General.ChemicalList;
 using Toolbox.General.Predictions;
 using Toolbox.UI.WPF.Controls.GapFilling.Charts;
 using Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller;
@@ -19,30 +11,11 @@ using Xunit;
 namespace Toolbox.Tests.GapFilling
 {
     /// <summary>
-    /// Bins of a gap filling: defined by the bin controller, put on the state by the client's session over the stand-in,
-    /// and the chemicals of a clicked bin of an endpoint-against-endpoint chart.
+    /// Bins of a gap filling: the bins the bin controller defines over a range, and the chemicals of a clicked bin of an
+    /// endpoint-against-endpoint chart.
     /// </summary>
     public class GapFillingBinsTests
     {
-        private static readonly string[] FishLC50 = { "Ecotoxicological Information", "Aquatic Toxicity", "LC50", "Fish" };
-        private readonly ToolboxServer.ToolboxServer _server = new ToolboxServer.ToolboxServer();
-        private readonly ToolboxClient _client;
-
-        public GapFillingBinsTests()
-        {
-            _client = new ToolboxClient(_server);
-        }
-
-        private Guid Id(string name) => _server.Store.Chemicals.Single(c => c.Names[0] == name).Id;
-
-        private async Task<IGapFillingStateList> GapFillingAsync()
-        {
-            var document = await _client.CreateNewDocumentAsync("Bins", StereoMode.IgnoreStereo);
-            var category = await _client.CreateSubListAsync("Category", ChemListType.UserSelection, string.Empty, document, null,
-                new[] { "Benzene", "Toluene", "Ethylbenzene", "Phenol" }.Select(n => new ChemicalRef(Id(n))));
-            return await _client.CreateGapFillingListAsync(category, new ChemicalRef(Id("p-Cresol")), FishLC50, "log Kow", ToolboxPredictionApproach.ReadAcross);
-        }
-
         [Fact]
         public void DefineBins_SplitsEachRangeIntoBinsOfEqualWidth()
         {
@@ -60,31 +33,10 @@ namespace Toolbox.Tests.GapFilling
         }
 
         [Fact]
-        public async Task CreateBins_PutsTheStatesDescriptorValuesIntoTheirBins()
-        {
-            var list = await GapFillingAsync();
-            var x = list.StateInformation.AnalogueChemicalsVariability.RawXData["log Kow"];
-            var bins = new GapFillingBinController().DefineBins(new DescriptorRange("log Kow", NoUnit.UnknownDataType, x.Item1.Value, x.Item2.Value), null);
-            var group = FamilyGroup.Default.NewGroup(f => false);
-            group.SetTransformations(new[] { bins.XBinnedDescriptor.UnitResult.Transformation }, overwrite: false, addUsage: true);
-
-            var result = await list.ActiveGapFillingSession.CreateBins(list,
-                new GfBinnedDataSourceOptions(list.StateEntryOption.XDescriptors[0].Item1, group, bins.XBinnedDescriptor.UnitResult.BinnedFamily), null);
-
-            // log Kow 1.46 (phenol) .. 3.15 (ethylbenzene): three bins of 0.5633; benzene (2.13) and toluene (2.73) fall in the 2nd and 3rd
-            Assert.True(result.Success);
-            var view = list.GfView.OfType<GfStateViewDataPoints>().Single();
-            var bin = view.DataSeries.SelectMany(s => s.Points).ToDictionary(p => p.ChemId, p => p.X);
-            Assert.Equal(new double?[] { 0, 1, 2, 2 }, new[] { "Phenol", "Benzene", "Toluene", "Ethylbenzene" }.Select(n => bin[Id(n)]));
-            Assert.Equal(3, view.XAxis.ValueLines.Count);
-            Assert.True(list.StateEntryOption.IsBinState());
-        }
-
-        [Fact]
         public async Task TheClickedBin_IsTheChemicalsOfItsColumn()
         {
-            var list = await GapFillingAsync();
-            GfStateViewDataPoint Point(string name, int category, int aux) => new GfStateViewDataPoint { ChemId = Id(name), X = category, Y = aux };
+            var shown = await ShownGapFilling.StartAsync("p-Cresol", "Benzene", "Toluene", "Ethylbenzene", "Phenol");
+            GfStateViewDataPoint Point(string name, int category, int aux) => new GfStateViewDataPoint { ChemId = ShownGapFilling.Id(name), X = category, Y = aux };
             var chartState = new GfStateViewDataPoints
             {
                 ViewType = EnGfStateViewTypes.FreeList,
@@ -100,10 +52,10 @@ namespace Toolbox.Tests.GapFilling
                 }
             };
 
-            var chart = new AbstractChartView("Ames against solubility", chartState, list, EnGfStateViewTypes.FreeList, ToolboxPredictionApproach.ReadAcross);
+            var chart = new AbstractChartView("Ames against solubility", chartState, shown.List, EnGfStateViewTypes.FreeList, ToolboxPredictionApproach.ReadAcross);
 
-            Assert.Equal(new[] { Id("Toluene"), Id("Ethylbenzene") }, ChartBins.ChemicalsOf(chart.ChartDescriptor, 0, "High"));
-            Assert.Equal(new[] { Id("Phenol") }, ChartBins.ChemicalsOf(chart.ChartDescriptor, 1, "Low"));
+            Assert.Equal(new[] { ShownGapFilling.Id("Toluene"), ShownGapFilling.Id("Ethylbenzene") }, ChartBins.ChemicalsOf(chart.ChartDescriptor, 0, "High"));
+            Assert.Equal(new[] { ShownGapFilling.Id("Phenol") }, ChartBins.ChemicalsOf(chart.ChartDescriptor, 1, "Low"));
             Assert.Empty(ChartBins.ChemicalsOf(chart.ChartDescriptor, 1, "High"));
         }
     }

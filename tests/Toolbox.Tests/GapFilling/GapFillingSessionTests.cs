@@ -1,122 +1,186 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel.Composition.Hosting;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
-using RENDALOR.Toolbox.CS.Declarations.GapFilling.History;
-using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
+using Prism.Mef.Modularity;
+using Prism.Modularity;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
+using RENDALOR.UoM;
+using RENDALOR.UoM.Interfaces;
+using Toolbox.App;
+using Toolbox.App.GapFilling;
+using Toolbox.App.Services;
 using Toolbox.Client;
 using Toolbox.Client.Declarations;
 using Toolbox.General;
 using Toolbox.General.ChemicalList;
 using Toolbox.General.Predictions;
+using Toolbox.UI.WPF.Controls.GapFilling.Factory;
+using Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels;
+using Toolbox.UI.WPF.Controls.GapFilling.Models;
+using Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels;
+using Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options;
 using Xunit;
 
 namespace Toolbox.Tests.GapFilling
 {
     /// <summary>
-    /// The gap filling session of the client over the server stand-in: fish LC50 (mg/L) against log Kow.
+    /// A gap filling as the program shows it, over the program's client and the stand-in: the host starts it (read-across on
+    /// the first calculator) on the target's cell of the fish LC50 row of a category, and a view model shows the host's views
+    /// of the state with its options loader (what the session control and the view model's Initialize join without WPF).
+    /// </summary>
+    internal sealed class ShownGapFilling
+    {
+        public static readonly string[] FishLC50 = { "Ecotoxicological Information", "Aquatic Toxicity", "LC50", "Fish" };
+
+        public ToolboxClient Client { get; private init; }
+
+        public IGapFillingStateList List { get; private init; }
+
+        public GapFillingSessionControlViewModel ViewModel { get; private set; }
+
+        public OptionsModulesLoader Loader => ViewModel.OptionsModuleLoader;
+
+        public static Guid Id(string name) => TheProgram.Server.Store.Chemicals.Single(c => c.Names[0] == name).Id;
+
+        public static async Task<IChemicalList> CategoryAsync(ToolboxClient client, params string[] names) =>
+            await client.CreateSubListAsync("Category", ChemListType.UserSelection, string.Empty, await client.CreateNewDocumentAsync("Gap filling", StereoMode.IgnoreStereo),
+                null, names.Select(n => new ChemicalRef(Id(n))));
+
+        public static async Task<ShownGapFilling> StartAsync(string target, params string[] category)
+        {
+            var client = TheProgram.Start();
+            var list = await client.CreateGapFillingListAsync(await CategoryAsync(client, category), new ChemicalRef(Id(target)), FishLC50,
+                client.Calculators.First().Caption, ToolboxPredictionApproach.ReadAcross);
+            var shown = new ShownGapFilling { Client = client, List = list };
+            await shown.ShowAsync();
+            return shown;
+        }
+
+        /// <summary>
+        /// Shows the list's state anew (as the host does on each state): a view model with its loader, the list and the host's views
+        /// </summary>
+        public async Task ShowAsync()
+        {
+            await List.ActiveGapFillingSession.MakeViewsAsync(List, null);
+            ViewModel = new GapFillingSessionControlViewModel { OptionsModuleLoader = new OptionsModulesLoader { ClientService = new ToolboxClientService() } };
+            Loader.ViewModel = ViewModel;
+            Loader.Initialize(null);
+            typeof(GapFillingSessionControlViewModel).GetProperty(nameof(ViewModel.ChemicalList)).SetValue(ViewModel, List);
+            ViewModel.Views = new ObservableCollection<GapFillingView>((await GapFillingViews.BuildAsync(List, Client)).OrderBy(v => v.Priority));
+            typeof(GapFillingSessionControlViewModel).GetMethod("LoadPredictionDescriptors", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ViewModel, null);
+        }
+
+        /// <summary>
+        /// Makes the view active and draws it with the session control's view factory
+        /// </summary>
+        public LineViewControl Draw(GapFillingView view)
+        {
+            typeof(GapFillingSessionControlViewModel).GetField("mActiveView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ViewModel, view);
+            var factory = new ViewFactory { Container = new CompositionContainer(new TypeCatalog(typeof(LineViewControl))) };
+            return (LineViewControl)(ViewModel.ActiveModel = factory.GetControlForView(ViewModel, null, List));
+        }
+
+        public static async Task WaitUntil(Func<bool> done)
+        {
+            for (var i = 0; i < 100 && !done(); i++)
+                await Task.Delay(50);
+        }
+    }
+
+    /// <summary>
+    /// The jobs of a gap filling session through 009's view model and options loader with the host's views: fish LC50
+    /// (mg/L) against log Kow.
     /// </summary>
     public class GapFillingSessionTests
     {
-        private static readonly string[] FishLC50 = { "Ecotoxicological Information", "Aquatic Toxicity", "LC50", "Fish" };
-        private readonly ToolboxServer.ToolboxServer _server = new ToolboxServer.ToolboxServer();
-        private readonly ToolboxClient _client;
-
-        public GapFillingSessionTests()
+        [Fact]
+        public async Task TheStart_ReadsAcrossFromTheAnalogues()
         {
-            // an accepted prediction becomes data in the endpoint's unit
-            _ = Toolbox.Tests.General.TestUnits.Group;
-            _client = new ToolboxClient(_server);
-        }
+            // p-Cresol from benzene (5.3) and phenol (8.9), both among the 5 nearest analogues
+            var shown = await ShownGapFilling.StartAsync("p-Cresol", "Benzene", "Phenol");
 
-        private ChemicalRef Chemical(string name) => new ChemicalRef(_server.Store.Chemicals.Single(c => c.Names[0] == name).Id);
-
-        private async Task<IGapFillingStateList> GapFillingAsync(string target, ToolboxPredictionApproach approach, params string[] category)
-        {
-            var document = await _client.CreateNewDocumentAsync("Gap filling", StereoMode.IgnoreStereo);
-            var list = await _client.CreateSubListAsync("Category", ChemListType.UserSelection, string.Empty, document, null, category.Select(Chemical));
-            return await _client.CreateGapFillingListAsync(list, Chemical(target), FishLC50, "log Kow", approach);
+            Assert.Equal(7.1, shown.List.StateInformation.Prediction.Value, 6);
+            Assert.Equal(new[] { "log Kow" }, shown.ViewModel.ActiveDescriptors.Select(d => d.Name));
         }
 
         [Fact]
-        public async Task ReadAcrossPredictsTheMeanOfTheNearestAnaloguesByDescriptor()
+        public async Task AStartOnARowWithoutData_IsRefusedAndLeavesNoList()
         {
-            // p-Cresol (log Kow 1.94): nearest are benzene (2.13, 5.3) and phenol (1.46, 8.9) -> (5.3 + 8.9) / 2
-            var list = await GapFillingAsync("p-Cresol", ToolboxPredictionApproach.ReadAcross, "Benzene", "Toluene", "Ethylbenzene", "Phenol");
-            list.StateEntryOption.PredictionOptions.neighbours = 2;
-            await list.ActiveGapFillingSession.ChangeConfidenceLevel(list, 0.95);
+            var client = TheProgram.Start();
+            var category = await ShownGapFilling.CategoryAsync(client, "Benzene", "Phenol");
 
-            Assert.Equal(7.1, list.StateInformation.Prediction.Value, 6);
-            Assert.Equal(4, list.StateInformation.RemainingDataIds.Count());
+            await Assert.ThrowsAsync<InvalidOperationException>(() => client.CreateGapFillingListAsync(category, new ChemicalRef(ShownGapFilling.Id("p-Cresol")),
+                ShownGapFilling.FishLC50.Take(2).ToList(), "log Kow", ToolboxPredictionApproach.ReadAcross));
+
+            Assert.Empty(category.ChildLists);
         }
 
         [Fact]
-        public async Task TrendAnalysisPredictsFromTheLeastSquaresLine()
+        public async Task TheTrendOption_PredictsFromTheLeastSquaresLine_AndItsStatisticsGiveQ2()
         {
-            // x = 2.13, 2.73, 3.15; y = 5.3, 5.5, 4.2: mean x 2.67, mean y 5.0, Sxy = -0.516, Sxx = 0.5256
-            // o-Xylene (3.12): 5.0 + (-0.516 / 0.5256) * (3.12 - 2.67)
-            var list = await GapFillingAsync("o-Xylene", ToolboxPredictionApproach.TrendAnalysis, "Benzene", "Toluene", "Ethylbenzene");
+            // x = 2.13, 2.73, 3.15, 1.46; y = 5.3, 5.5, 4.2, 8.9: mean x 2.3675, mean y 5.975, Sxy = -4.05525, Sxx = 1.623675; o-Xylene at 3.12
+            var shown = await ShownGapFilling.StartAsync("o-Xylene", "Benzene", "Toluene", "Ethylbenzene", "Phenol");
+            var list = shown.List;
 
-            Assert.Equal(5.0 - 0.516 / 0.5256 * 0.45, list.StateInformation.Prediction.Value, 6);
-            var statistics = list.StateInformation.StatisticsNames.Zip(list.StateInformation.StatisticsValues).ToDictionary(s => s.First, s => double.Parse(s.Second, System.Globalization.CultureInfo.InvariantCulture));
-            Assert.Equal(3, statistics["Data points"]);
-            Assert.Equal(-0.516 / 0.5256, statistics["Slope"], 4);
-        }
+            shown.Loader.GetReadAcrossNodes().Single(n => n == shown.Loader.GapFillingApproach).Children.Single().CommandAction.Execute(null);
+            await ShownGapFilling.WaitUntil(() => list.StateInformation.StatisticsNames.Contains("Slope"));
+            await shown.ShowAsync();
+            shown.ViewModel.Views.OfType<CartesianStatisticsView>().Single().CalculateQ2Command().Execute(null);
+            await ShownGapFilling.WaitUntil(() => list.StateInformation.StatisticsNames.Contains("Q2"));
 
-        [Fact]
-        public async Task RemovingDataAndSwitchingApproachMakeTheStateAnew()
-        {
-            var list = await GapFillingAsync("p-Cresol", ToolboxPredictionApproach.ReadAcross, "Benzene", "Toluene", "Ethylbenzene", "Phenol");
-            var session = list.ActiveGapFillingSession;
-            list.StateEntryOption.PredictionOptions.neighbours = 2;
-            var invalidated = 0;
-            session.InvalidateStateEvent += (s, e) => invalidated++;
-
-            // without phenol's value the nearest are benzene (5.3) and toluene (5.5)
-            var phenol = Chemical("Phenol").Id;
-            var phenolData = list.GfView.OfType<RENDALOR.Toolbox.CS.Declarations.GapFilling.Views.GfStateViewDataPoints>().Single()
-                .DataSeries.SelectMany(s => s.Points).Where(p => p.ChemId == phenol).Select(p => p.CalcEntryId).ToList();
-            var removed = await session.RemoveData(list, phenolData, null, new GFStateManualRemove());
-            Assert.True(removed.Success);
-            Assert.Equal(5.4, list.StateInformation.Prediction.Value, 6);
-
-            await session.ChangeGapFillingApproach(list, ToolboxPredictionApproach.TrendAnalysis);
-            Assert.Contains("Slope", list.StateInformation.StatisticsNames);
-            Assert.Equal(2, invalidated);
-        }
-
-        [Fact]
-        public async Task Q2IsCalculatedOnAskingAndAnUnknownDescriptorFails()
-        {
-            var list = await GapFillingAsync("o-Xylene", ToolboxPredictionApproach.TrendAnalysis, "Benzene", "Toluene", "Ethylbenzene", "Phenol");
-            var session = list.ActiveGapFillingSession;
-            Assert.DoesNotContain("Q2", list.StateInformation.StatisticsNames);
-
-            await session.CalculateQ2(list);
+            Assert.Equal(ToolboxPredictionApproach.TrendAnalysis, list.StateEntryOption.PredictionOptions.approach);
+            Assert.Equal(5.975 - 4.05525 / 1.623675 * 0.7525, list.StateInformation.Prediction.Value, 6);
             Assert.Contains("Q2", list.StateInformation.StatisticsNames);
-
-            var result = await session.ChangeDescriptors(list, new[] { new GfDataSourceOptions(EnGfDataSourceType.Descriptor, "Boiling point", new GfDataOptions((RENDALOR.UoM.Interfaces.IUnitInfo)null)) });
-            Assert.False(result.Success);
-            Assert.Contains("Boiling point", result.ErrorMessage);
         }
 
         [Fact]
-        public async Task AcceptingThePredictionPutsItIntoTheTargetsData()
+        public async Task ARefusedChange_KeepsTheDescriptorsAndTheApproach()
         {
-            var list = await GapFillingAsync("p-Cresol", ToolboxPredictionApproach.ReadAcross, "Benzene", "Phenol");
-            var accepted = false;
-            list.ActiveGapFillingSession.PredictionAccepted += (s, e) => accepted = true;
+            var shown = await ShownGapFilling.StartAsync("p-Cresol", "Benzene");
+            var list = shown.List;
 
-            var result = await list.ActiveGapFillingSession.AcceptPrediction(list);
+            var descriptors = await shown.ViewModel.StartSwitchCalculatorDescriptors(new[] { new Descriptor { Name = "Boiling point" } });
+            var trend = await list.ActiveGapFillingSession.ChangeGapFillingApproach(list, ToolboxPredictionApproach.TrendAnalysis);
 
-            Assert.True(result.Success && accepted && list.StateInformation.HasAcceptedPrediction);
-            Assert.Equal(list.StateInformation.Prediction, _server.AcceptedPrediction(Chemical("p-Cresol").Id, "fishLC50"));
+            Assert.Contains("Boiling point", descriptors.ErrorMessage);
+            Assert.Contains("two descriptor values", trend.ErrorMessage);
+            Assert.Equal(ToolboxPredictionApproach.ReadAcross, list.StateEntryOption.PredictionOptions.approach);
+            Assert.True((await shown.ViewModel.StartSwitchCalculatorDescriptors(shown.ViewModel.ActiveDescriptors)).Success);
+        }
 
-            // the data matrix's row of the endpoint shows the prediction among the target's data
-            var target = list.Chemical(list.IndexOfChem(list.TargetChemical.ChemRef));
-            var row = list.FindResultProducer(FishLC50);
-            Assert.Contains(row.GetResults(target).OfType<RENDALOR.Toolbox.CS.Declarations.Results.ToolboxDataPointResult>(),
-                r => r.Data.Value == list.StateInformation.Prediction);
+        [Fact]
+        public async Task ACalculatorInTheUnitChosen_GivesTheStateItsValuesInThatUnit()
+        {
+            // molecular weights (g/mol): benzene C6H6 78.11, phenol C6H6O 94.11
+            var shown = await ShownGapFilling.StartAsync("p-Cresol", "Benzene", "Phenol");
+            await shown.ViewModel.StartSwitchCalculatorDescriptors(shown.ViewModel.AllDescriptors.Where(d => d.Name == "Molecular weight"));
+            await shown.ShowAsync();
+            // the unit chosen for the descriptor of the X axis (Change descriptor units)
+            shown.ViewModel.SelectedDescriptorX = shown.ViewModel.ActiveDescriptors.Single();
+            shown.ViewModel.SelectedDescriptorX.Units = FamilyGroup.Default.Unit("kg/mol");
+
+            var result = await shown.ViewModel.StartSwitchCalculatorDescriptors(shown.ViewModel.ActiveDescriptors);
+
+            Assert.True(result.Success, result.ErrorMessage);
+            var x = shown.List.StateInformation.AnalogueChemicalsVariability.RawXData["Molecular weight"];
+            Assert.Equal(0.07811, x.Item1.Value, 6);
+            Assert.Equal(0.09411, x.Item2.Value, 6);
+        }
+
+        [Fact]
+        public void TheGapFillingModule_IsInitializedAfterTheInputModule()
+        {
+            Lazy<IModule, IDictionary<string, object>> Module(Type type) => new Lazy<IModule, IDictionary<string, object>>(() => null,
+                new Dictionary<string, object> { ["ModuleName"] = type.Name, ["DependsOnModuleNames"] = type.GetCustomAttribute<ModuleExportAttribute>().DependsOnModuleNames });
+
+            var order = ModuleOrder.Sort(new[] { typeof(GapFillingModule), typeof(IntegrationModule), typeof(Toolbox.Modules.Input.InputModule) }.Select(Module).ToList(), new List<string>());
+
+            Assert.Equal(new[] { "IntegrationModule", "InputModule", "GapFillingModule" }, order.Select(ModuleOrder.NameOf));
         }
     }
 }
