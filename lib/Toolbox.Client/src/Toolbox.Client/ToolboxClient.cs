@@ -139,7 +139,7 @@ namespace Toolbox.Client
             IChemicalList parent, IChemicalList source, IEnumerable<ChemicalRef> chemicals, ChemicalRef targetChemical = null)
         {
             var document = (parent ?? source).Document;
-            var parameters = new SessionCreateSubListParameters(caption, description, listType, parent is IDocument ? -1 : parent.Id,
+            var parameters = new SessionCreateSubListParameters(caption, description, listType, parent == null || parent is IDocument ? -1 : parent.Id,
                 document.Id, source?.Id ?? -1, chemicals.ToList(), targetChemical, false);
             var result = await ExecuteSessionActionAsync<SessionCreateSubListParameters, SessionCreateSubListResult>(caption, document, source, parameters);
             return document.FindListById(result.ResultListId);

@@ -76,7 +76,7 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
                 }
             }
 
-            ClientService.Client.CreateSubListAsync(caption, ChemListType.WorkList, null, list, Context.List, new[] { Context.Chemical.ChemRef });
+            ClientService.Client.CreateSubListAsync(caption, ChemListType.WorkList, null, list, Context.List, new[] { Context.Chemical.ChemRef }, Context.Chemical.ChemRef);
         }
 
         #endregion
