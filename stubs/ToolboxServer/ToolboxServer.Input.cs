@@ -143,7 +143,7 @@ namespace ToolboxServer
 
             var result = new SessionReadChemicalsResult { ChemicalList = Refs(found), ChemicalStatuses = statuses, NotFound = notFound };
             if (found.Count > 0)
-                result.ResultListId = AddList(document, document.Root.Id, parameters.Caption, ChemListType.UserSelection, result.ChemicalList).Id;
+                result.ResultListId = AddList(document, document.Root.Id, parameters.Caption, ChemListType.File, result.ChemicalList).Id;
             result.Message = $"{parameters.Caption}: {found.Count} chemical(s) found, {notFound.Count} record(s) not found.";
             return result;
         }
