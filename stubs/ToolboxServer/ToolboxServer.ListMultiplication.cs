@@ -1,5 +1,6 @@
 // Stands in for the Toolbox server: a list multiplied by metabolism or by decomposition into its components. Under the
-// list a parent list takes one child list for each chemical that gives products. The stand-in makes no tautomers.
+// list a parent list (of metabolites or of mixtures) holds the chemicals that give products and takes one child list for
+// each, its target that chemical and its chemicals the products. The stand-in makes no tautomers.
 using System.Collections.Generic;
 using System.Linq;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList;
@@ -27,10 +28,16 @@ namespace ToolboxServer
                 return new MultiplyStructureToListAPIResult();
 
             var document = _documents[parameters.DocumentId];
-            var kind = parameters.Options.Type == MultiplicationType.Metabolism ? "Metabolites" : "Components";
-            var parent = AddList(document, list.Id, $"{kind} of {list.Caption}", ChemListType.WorkList, products.SelectMany(p => p.Products).Distinct());
-            var children = products.Select(p => AddList(document, parent.Id, $"{kind} of {p.Chemical.Names.FirstOrDefault() ?? p.Chemical.Smiles}",
-                ChemListType.WorkList, p.Products).Id).ToList();
+            var metabolism = parameters.Options.Type == MultiplicationType.Metabolism;
+            var kind = metabolism ? "Metabolites" : "Components";
+            var parent = AddList(document, list.Id, $"{kind} of {list.Caption}", metabolism ? ChemListType.Metabolites : ChemListType.MixtureList,
+                products.Select(p => new ChemicalRef(p.Chemical.Id)));
+            var children = products.Select(p =>
+            {
+                var child = AddList(document, parent.Id, $"{kind} of {p.Chemical.Names.FirstOrDefault() ?? p.Chemical.Smiles}", ChemListType.WorkList, p.Products);
+                child.TargetChemical = new ChemicalRef(p.Chemical.Id);
+                return child.Id;
+            }).ToList();
             return new MultiplyStructureToListAPIResult { ResultListId = parent.Id, ChildListsIds = children };
         }
 

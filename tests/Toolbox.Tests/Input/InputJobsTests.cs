@@ -234,7 +234,7 @@ namespace Toolbox.Tests.Input
             var parent = document.FindListById(result.ResultListId);
             Assert.Same(alcohols, parent.Parent);
             Assert.Equal(result.ChildListsIds, parent.ChildLists.Select(l => l.Id));
-            Assert.Contains("CC=O", parent.Select(parent.Smiles));
+            Assert.Contains("CC=O", parent.ChildLists[0].Select(parent.Smiles));
         }
     }
 }
