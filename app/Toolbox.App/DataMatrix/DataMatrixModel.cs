@@ -2,7 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using RENDALOR.Toolbox.CS.Declarations.Declarations;
+using RENDALOR.Toolbox.CS.Declarations.Results;
 using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.DataStructures;
+using Toolbox.General.EndpointTree;
+using Toolbox.General.Objects;
 using Toolbox.Infrastructure;
 using Toolbox.Infrastructure.Declarations;
 using Toolbox.Modules.DataMatrix;
@@ -29,8 +34,52 @@ namespace Toolbox.App.DataMatrix
     }
 
     /// <summary>
+    /// A comment row that the user added to a list: a row under "Comment" with the name the user gave it; no part writes a
+    /// comment's text, so its cells are empty
+    /// </summary>
+    public class CommentRow : IResultProducer
+    {
+        public CommentRow(IResultProducer comment, string name)
+        {
+            Parent = comment;
+            Caption = name;
+            FullPath = comment.FullPath.Append(name).ToList();
+        }
+
+        /// <summary>
+        /// The session knows a comment row by the row "Comment" and its name
+        /// </summary>
+        public int Id => Parent.Id;
+
+        public int ParentId => Parent.Id;
+
+        public IResultProducer Parent { get; }
+
+        public string Caption { get; }
+
+        public IReadOnlyList<string> FullPath { get; }
+
+        public IReadOnlyList<string> PathCaptions => FullPath;
+
+        public IReadOnlyList<IResultProducer> ChildNodes => Array.Empty<IResultProducer>();
+
+        public IReadOnlyList<ITreeNode> ChildTreeNodes => Array.Empty<ITreeNode>();
+
+        public IEnumerable<IToolboxObjectInfo> DependOnObjects => Enumerable.Empty<IToolboxObjectInfo>();
+
+        public List<string> RelevantDataSources { get; set; }
+
+        public ResultFilterType ResultsFilter => ResultFilterType.Off;
+
+        public IEnumerable<ToolboxResult> GetResults(IChemical chemical, bool aggregatedData = false) => Enumerable.Empty<ToolboxResult>();
+
+        public NodeStatistic GetNodeStatistic(IChemicalList list) => new NodeStatistic(0);
+    }
+
+    /// <summary>
     /// What the data matrix shows of a list: its chemicals as columns (those locked at the beginning first) and the rows
-    /// of the endpoint tree that are neither hidden nor under a collapsed row, each cell's text read through the client.
+    /// of the endpoint tree that are neither hidden nor under a collapsed row (the list's comment rows under "Comment"), each
+    /// cell's text read through the client.
     /// </summary>
     public class DataMatrixModel : DataMatrixSource, IDataMatrixSource
     {
@@ -82,8 +131,18 @@ namespace Toolbox.App.DataMatrix
                 bool isCollapsed = this.collapsed.Contains(producer);
                 rows.Add(new DataMatrixRow(producer, depth, isCollapsed));
                 if (!isCollapsed)
-                    AddRows(producer.ChildNodes, depth + 1, rows);
+                    AddRows(producer.ChildNodes.Concat(CommentRows(producer)), depth + 1, rows);
             }
+        }
+
+        /// <summary>
+        /// The list's comment rows when the row is "Comment"
+        /// </summary>
+        private IEnumerable<IResultProducer> CommentRows(IResultProducer producer)
+        {
+            return producer.Caption == "Comment" && List is ChemicalList list
+                ? list.CommentRows.Select(name => new CommentRow(producer, name))
+                : Enumerable.Empty<IResultProducer>();
         }
 
         /// <summary>
@@ -97,6 +156,14 @@ namespace Toolbox.App.DataMatrix
         public DataMatrixCell Cell(IResultProducer producer, IChemical chemical, IReadOnlyList<IResultProducer> selectedProducers)
         {
             return new DataMatrixCell(false, List.Document, List, producer, chemical, selectedProducers);
+        }
+
+        /// <summary>
+        /// The cell of the chemical's depiction: its row is the list's SMILES, which the cell's Copy gives
+        /// </summary>
+        public DataMatrixCell DepictionCell(IChemical chemical)
+        {
+            return new DataMatrixCell(false, List.Document, List, List.SmilesProducer, chemical, new IResultProducer[0]);
         }
 
         public void ToggleCollapsed(IResultProducer producer)

@@ -173,7 +173,7 @@ namespace Toolbox.App.DataMatrix
             if (cell == null || CellAt(e.OriginalSource as DependencyObject) == null || (cell.ResultProducer == null && cell.Chemical == null))
                 return;
 
-            ContextMenu menu = cell.ResultProducer == null ? MenuService.GetContextMenu(new DM_DepictionCellContext(cell))
+            ContextMenu menu = cell.ResultProducer == null ? MenuService.GetContextMenu(new DM_DepictionCellContext(this.model.DepictionCell(cell.Chemical)))
                 : cell.Chemical == null ? MenuService.GetContextMenu(new DM_TreeCellContext(cell))
                 : MenuService.GetContextMenu(new DM_DataCellContext(cell));
             if (menu.Items.Count == 0)
