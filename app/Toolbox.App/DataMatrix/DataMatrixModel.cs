@@ -35,7 +35,7 @@ namespace Toolbox.App.DataMatrix
 
     /// <summary>
     /// A comment row that the user added to a list: a row under "Comment" with the name the user gave it; no part writes a
-    /// comment's text, so its cells are empty
+    /// comment's text, so its cells are empty.
     /// </summary>
     public class CommentRow : IResultProducer
     {
@@ -47,7 +47,7 @@ namespace Toolbox.App.DataMatrix
         }
 
         /// <summary>
-        /// The session knows a comment row by the row "Comment" and its name
+        /// Gets the id of the row "Comment": the session knows a comment row by that row and its name.
         /// </summary>
         public int Id => Parent.Id;
 
@@ -136,7 +136,7 @@ namespace Toolbox.App.DataMatrix
         }
 
         /// <summary>
-        /// The list's comment rows when the row is "Comment"
+        /// The list's comment rows when the row is "Comment".
         /// </summary>
         private IEnumerable<IResultProducer> CommentRows(IResultProducer producer)
         {
@@ -159,7 +159,7 @@ namespace Toolbox.App.DataMatrix
         }
 
         /// <summary>
-        /// The cell of the chemical's depiction: its row is the list's SMILES, which the cell's Copy gives
+        /// The cell of the chemical's depiction: its row is the list's SMILES, which the cell's Copy gives.
         /// </summary>
         public DataMatrixCell DepictionCell(IChemical chemical)
         {
