@@ -1,9 +1,12 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using CommonServiceLocator;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using RENDALOR.UI.WPF.Tools.Dialogs;
+using Toolbox.General.Objects;
 using Toolbox.General.Substance.QA;
+using Toolbox.Infrastructure.Services;
 
 namespace Toolbox.UI.WPF.Dialogs.SelectDataSource
 {
@@ -14,13 +17,14 @@ namespace Toolbox.UI.WPF.Dialogs.SelectDataSource
     {
         private readonly ListBox _sources = new ListBox { MinWidth = 320, MinHeight = 160, DisplayMemberPath = nameof(ToolboxObjectInfo.Caption) };
         private readonly ContextMenu _menu = new ContextMenu();
+        private bool _deleteOption = true;
 
         public SelectDataSourceDialog(SubstanceSourceType sourceType)
         {
             SourceType = sourceType;
             RequestConfirmOnExit = false;
-            _menu.Items.Add(new MenuItem { Header = "Delete", IsEnabled = false });
             _sources.ContextMenu = _menu;
+            _sources.ContextMenuOpening += OnContextMenuOpening;
             _sources.MouseDoubleClick += (s, e) => { if (SelectedDataSource != null) DialogResult = true; };
             Content = _sources;
         }
@@ -49,8 +53,21 @@ namespace Toolbox.UI.WPF.Dialogs.SelectDataSource
         /// </summary>
         public void RemoveDeleteOptionFromContextMenu()
         {
+            _deleteOption = false;
+        }
+
+        /// <summary>
+        /// The menu of the selected source: the delete option (unless removed) and the items the parts give for a toolbox object.
+        /// </summary>
+        private void OnContextMenuOpening(object sender, ContextMenuEventArgs e)
+        {
             _menu.Items.Clear();
-            _sources.ContextMenu = null;
+            if (_deleteOption)
+                _menu.Items.Add(new MenuItem { Header = "Delete", IsEnabled = false });
+            if (SelectedDataSource is IToolboxObjectInfo source)
+                foreach (var item in ServiceLocator.Current.GetInstance<IToolboxMenuService>().GetContextMenuItems(source))
+                    _menu.Items.Add(item);
+            e.Handled = _menu.Items.Count == 0;
         }
     }
 }

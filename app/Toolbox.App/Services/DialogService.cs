@@ -9,6 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
+using Toolbox.General.Objects;
 using Toolbox.Infrastructure.Generic;
 using Toolbox.Infrastructure.Services;
 
@@ -24,6 +25,9 @@ namespace Toolbox.App.Services
         private const string DefaultCaption = "Toolbox";
 
         public string LastOpenFileDir { get; set; }
+
+        [Import]
+        public IToolboxMenuService MenuService { get; set; }
 
         public void ShowMessage(string message, string caption = null, IEnumerable<KeyValuePair<string, string>> details = null,
             TextAlignment textAlignment = TextAlignment.Left)
@@ -105,7 +109,8 @@ namespace Toolbox.App.Services
             object selected = selectedItem;
             bool accepted = OnUiThread(() =>
             {
-                var list = new ListBox { ItemsSource = items.ToList(), SelectedItem = selected, MaxHeight = 400 };
+                var list = new ListBox { ItemsSource = items.ToList(), SelectedItem = selected, MaxHeight = 400, ContextMenu = new ContextMenu() };
+                list.ContextMenuOpening += (sender, e) => e.Handled = !FillObjectMenu(list);
                 bool ok = new DialogWindow(dialogTitle, list, options).WithButton("OK", true).WithButton("Cancel", null).Ask() == true;
                 selected = list.SelectedItem;
                 return ok;
@@ -113,6 +118,18 @@ namespace Toolbox.App.Services
             if (accepted)
                 selectedItem = selected;
             return accepted;
+        }
+
+        /// <summary>
+        /// Fills the list's context menu with the items the parts give for the selected toolbox object; false when there are none.
+        /// </summary>
+        private bool FillObjectMenu(ListBox list)
+        {
+            list.ContextMenu.Items.Clear();
+            if (list.SelectedItem is IToolboxObjectInfo selected)
+                foreach (var item in MenuService.GetContextMenuItems(selected))
+                    list.ContextMenu.Items.Add(item);
+            return list.ContextMenu.Items.Count > 0;
         }
 
         /// <summary>
