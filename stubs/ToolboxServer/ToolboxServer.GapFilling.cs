@@ -227,9 +227,9 @@ namespace ToolboxServer
             result.StatisticsNames = new List<string> { "Data points", "Intercept", "Slope", "R2" };
             result.StatisticsValues = new List<string> { Text(points.Count), Text(intercept), Text(slope), Text(total > 0 ? 1 - residual / total : 1) };
 
-            if (parameters.CalculateQ2 && points.Count > 2 && total > 0)
+            if (parameters.CalculateQ2 && points.Count > 3 && total > 0)
             {
-                // leave-one-out: each point predicted by the line through the others
+                // leave-one-out: each point predicted by the line through the others (a fit needs more points than its two parameters)
                 var press = points.Sum(p =>
                 {
                     var (a, b) = Fit(points.Where(o => o != p).ToList());
