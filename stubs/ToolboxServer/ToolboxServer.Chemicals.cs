@@ -54,7 +54,8 @@ namespace ToolboxServer
                     var aggregation = ToolboxGeneralDataTools.IsContinuousData(data[0].Unit) ? DataAggregationType.ArithmeticMean : DataAggregationType.HighestMode;
                     data = new List<IData> { new ToolboxData(ToolboxGeneralDataTools.AggregateData(data, aggregation, chemical.Smiles)) };
                 }
-                results.AddRange(data.Select(d => new ToolboxDataPointResult { Data = d }));
+                // each stored value by its own id (an aggregated value by that of the first value it aggregates)
+                results.AddRange(data.Select((d, i) => new ToolboxDataPointResult { Data = d, DataId = DataId(chemical, i), DataType = DataType.Measured }));
             }
             results.AddRange(PredictionsAt(chemical.Id, parameters.Path));
             return new SessionGetChemicalDataResult { Results = Filtered(parameters.Path, results) };

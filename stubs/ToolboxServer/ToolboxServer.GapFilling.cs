@@ -169,17 +169,18 @@ namespace ToolboxServer
                 return Failed(new SessionAcceptPredictionResult(), "The target or the endpoint is not known.");
             _acceptedPredictions[(parameters.TargetId, endpoint.Key)] = parameters.Value;
 
-            // the prediction becomes the target's data on the endpoint (the data matrix shows it)
+            // the prediction becomes the target's data on the endpoint (the data matrix shows it), of the approach's data type
             var data = new ToolboxData(parameters.Value, DataQualifier.None, UnitOperations.FamilyGroup.Unit(endpoint.Unit));
+            var dataType = parameters.Approach == ToolboxPredictionApproach.TrendAnalysis ? DataType.PredictionTrendAnalysis : DataType.PredictionReadAcross;
             _predictions.Add(new SessionPrediction
             {
                 Id = _nextPredictionId++,
                 ChemicalId = parameters.TargetId,
                 Endpoint = endpoint,
-                Data = new PredictedData(data, _nextPredictionId - 1),
+                Data = new PredictedData(data, _nextPredictionId - 1, dataType),
                 Text = "Gap filling"
             });
-            return new SessionAcceptPredictionResult();
+            return new SessionAcceptPredictionResult { PredictionId = _nextPredictionId - 1 };
         }
 
         /// <summary>
@@ -361,7 +362,7 @@ namespace ToolboxServer
         /// <summary>
         /// The id of a chemical's value on an endpoint: stable from one state to the next
         /// </summary>
-        private int DataId(StoreChemical chemical, int valueIndex) => Store.Chemicals.ToList().IndexOf(chemical) * 1000 + valueIndex;
+        private int DataId(StoreChemical chemical, int valueIndex) => (Store.Chemicals.ToList().IndexOf(chemical) + 1) * 1000 + valueIndex;
 
         private static string Text(double value) => value.ToString("G6", System.Globalization.CultureInfo.InvariantCulture);
 

@@ -179,7 +179,7 @@ namespace ToolboxServer
         private IEnumerable<ToolboxResult> PredictionsAt(Guid chemicalId, IReadOnlyList<string> path)
         {
             return _predictions.Where(p => p.ChemicalId == chemicalId && p.Endpoint.Path.Take(path.Count).SequenceEqual(path))
-                .Select(p => new ToolboxDataPointResult { Data = p.Data, DataId = p.Id });
+                .Select(p => new ToolboxDataPointResult { Data = p.Data, DataId = p.Id, DataType = ((PredictedData)p.Data).DataType });
         }
 
         /// <summary>
@@ -299,16 +299,17 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The value of a simple read-across prediction
+        /// The value of a prediction: a simple read-across, or of the approach of an accepted gap filling
         /// </summary>
         private class PredictedData : ToolboxPredictionData, IDefinedDataType
         {
-            public PredictedData(IData data, int id)
+            public PredictedData(IData data, int id, DataType dataType = DataType.PredictionSimpleReadAcross)
                 : base(data, id, null, default(TbDomainStatus), false, default(TestMaterialEquality))
             {
+                DataType = dataType;
             }
 
-            public DataType DataType => DataType.PredictionSimpleReadAcross;
+            public DataType DataType { get; }
         }
     }
 }

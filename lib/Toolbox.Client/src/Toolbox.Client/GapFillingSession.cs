@@ -115,11 +115,13 @@ namespace Toolbox.Client
 
             var result = await _client.ExecuteSessionActionAsync<SessionAcceptPredictionParameters, SessionAcceptPredictionResult>(
                 "Accept prediction", list.Document, list, new SessionAcceptPredictionParameters(list.Document.Id, list.Id,
-                    list.TargetChemical.ChemRef.Id, list.StateEntryOption.EndpointPath.ToList(), list.StateInformation.Prediction.Value));
+                    list.TargetChemical.ChemRef.Id, list.StateEntryOption.EndpointPath.ToList(), list.StateInformation.Prediction.Value)
+                { Approach = list.StateEntryOption.PredictionOptions.approach });
             if (!result.Success)
                 return new CreateStateResult { Success = false, ErrorMessage = result.ErrorMessage };
 
             list.StateInformation.HasAcceptedPrediction = true;
+            list.StateInformation.PredictionId = result.PredictionId;
             PredictionAccepted?.Invoke(this, new GapFillListEventArg(list));
             return new CreateStateResult { NewState = list, NewLoadOption = list.StateEntryOption };
         }

@@ -53,6 +53,11 @@ namespace Toolbox.Client
 
         public IGapFillingSession ActiveGapFillingSession { get; }
 
+        /// <summary>
+        /// Gets the document's list that the state list stands for in the document's tree.
+        /// </summary>
+        internal IChemicalList List => _list;
+
         public GfTargetChemical TargetChemical { get; }
 
         public GFStateEntryOptions StateEntryOption { get; }

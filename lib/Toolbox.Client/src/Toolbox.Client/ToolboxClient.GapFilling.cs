@@ -6,6 +6,7 @@ using RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions;
 using RENDALOR.Toolbox.CS.Declarations.GapFilling.Options;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
 using Toolbox.Client.Declarations;
+using Toolbox.Client.Declarations.DataStructures;
 using Toolbox.Client.Declarations.GapFilling;
 using Toolbox.General.ChemicalList;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
@@ -43,6 +44,8 @@ namespace Toolbox.Client
             var result = await session.MakeStateAsync(gapFillingList, "Gap filling");
             if (!result.Success)
                 throw new InvalidOperationException(result.ErrorMessage);
+            // the document's tree holds the state list (the report and the menus look the gap filling lists up there)
+            ((ChemicalList)list.Parent).ReplaceChild(list, gapFillingList);
             return gapFillingList;
         }
 

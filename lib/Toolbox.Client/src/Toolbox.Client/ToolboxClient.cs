@@ -240,7 +240,7 @@ namespace Toolbox.Client
             document.SetChemicals(state.Document.Chemicals);
             if (document.Caption != state.Document.Caption)
                 document.Caption = state.Document.Caption;
-            var known = document.AllLists.OfType<ChemicalList>().ToDictionary(l => l.Id);
+            var known = document.AllLists.Select(l => (l as GapFillingStateList)?.List ?? l).OfType<ChemicalList>().ToDictionary(l => l.Id);
             var current = new HashSet<int>(state.Lists.Select(l => l.Id)) { document.Id };
 
             foreach (var removed in known.Values.Where(l => !current.Contains(l.Id) && current.Contains(l.Parent.Id)).ToList())

@@ -123,7 +123,12 @@ namespace Toolbox.Client.Declarations.DataStructures
 
         internal void AddChild(IChemicalList list) => _childLists.Add(list);
 
-        internal void RemoveChild(IChemicalList list) => _childLists.Remove(list);
+        internal void RemoveChild(IChemicalList list) => _childLists.RemoveAll(child => child.Id == list.Id);
+
+        /// <summary>
+        /// Puts <paramref name="replacement"/> (the gap filling state list of a child list) in the place of the child list.
+        /// </summary>
+        internal void ReplaceChild(IChemicalList list, IChemicalList replacement) => _childLists[_childLists.IndexOf(list)] = replacement;
 
         internal void RaiseStateChanged(ListOperation operation) => StateChanged?.Invoke(this, new ListStateChangedEventArgs(this, operation));
     }

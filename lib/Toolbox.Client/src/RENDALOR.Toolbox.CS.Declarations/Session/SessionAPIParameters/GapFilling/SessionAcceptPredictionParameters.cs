@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Toolbox.General.Predictions;
 
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling
 {
@@ -21,5 +22,10 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilli
         public List<string> EndpointPath { get; }
 
         public double Value { get; }
+
+        /// <summary>
+        /// Gets or sets the approach that made the prediction.
+        /// </summary>
+        public ToolboxPredictionApproach Approach { get; set; }
     }
 }

@@ -5,5 +5,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilli
     /// </summary>
     public class SessionAcceptPredictionResult : SessionBasicResult
     {
+        /// <summary>
+        /// Gets or sets the data id of the accepted prediction.
+        /// </summary>
+        public int PredictionId { get; set; }
     }
 }
