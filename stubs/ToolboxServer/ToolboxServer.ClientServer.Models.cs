@@ -405,7 +405,7 @@ namespace ToolboxServer
             var qsar = Find(Store.Qsars, parameters.QsarGuid);
             if (qsar == null)
                 return Failed(new GetDefaultQmrfReportLayoutAPIResult(), $"There is no QSAR {parameters.QsarGuid}.");
-            return new GetDefaultQmrfReportLayoutAPIResult { ReportLayout = QmrfLayout(Qsar(qsar)), QmrfData = QmrfData(Qsar(qsar)) };
+            return new GetDefaultQmrfReportLayoutAPIResult { ReportLayout = QmrfLayout(Qsar(qsar), QmrfData(Qsar(qsar))), QmrfData = QmrfData(Qsar(qsar)) };
         }
 
         /// <summary>

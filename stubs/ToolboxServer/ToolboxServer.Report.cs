@@ -148,7 +148,8 @@ namespace ToolboxServer
             if (qsar == null)
                 return Failed(new GetDefaultQmrfReportLayoutResult(), $"There is no QSAR {parameters.QsarGuid}.");
 
-            return new GetDefaultQmrfReportLayoutResult { ReportLayout = QmrfLayout(qsar), QmrfData = QmrfData(qsar) };
+            var data = QmrfData(qsar);
+            return new GetDefaultQmrfReportLayoutResult { ReportLayout = QmrfLayout(qsar, data), QmrfData = data };
         }
 
         private UpdateJustificationDocReportLayoutAPIResult Answer(UpdateJustificationDocReportLayoutAPIParameters parameters)
@@ -195,19 +196,22 @@ namespace ToolboxServer
             return layout;
         }
 
-        private static QmrfReportLayout QmrfLayout(QsarToolboxObjectInfo qsar)
+        /// <summary>
+        /// The QMRF's layout, its texts those of the QMRF's data
+        /// </summary>
+        private static QmrfReportLayout QmrfLayout(QsarToolboxObjectInfo qsar, ToolboxQmrfData data)
         {
             var layout = new QmrfReportLayout { Caption = $"QMRF - {qsar.Caption}", Details = qsar.Caption };
             AddSection(layout, "QSAR identifier", "QMRF", "Qmrf.Identifier", true,
-                UserText("Software", nameof(ToolboxQmrfData.SoftwareNameVersion), null, 1));
+                UserText("Software", nameof(ToolboxQmrfData.SoftwareNameVersion), data.SoftwareNameVersion, 1));
             AddSection(layout, "Endpoint", "QMRF", "Qmrf.Endpoint", true,
-                UserText("Endpoint", nameof(ToolboxQmrfData.Endpoint), null, 1),
-                UserText("Endpoint units", nameof(ToolboxQmrfData.EndpointUnits), null, 1));
+                UserText("Endpoint", nameof(ToolboxQmrfData.Endpoint), data.Endpoint, 1),
+                UserText("Endpoint units", nameof(ToolboxQmrfData.EndpointUnits), data.EndpointUnits, 1));
             AddSection(layout, "Algorithm", "QMRF", "Qmrf.Algorithm", false,
-                UserText("Algorithm", nameof(ToolboxQmrfData.AlgorithmDescription), null, 3),
-                UserText("Descriptors", nameof(ToolboxQmrfData.Descriptors), null, 2));
+                UserText("Algorithm", nameof(ToolboxQmrfData.AlgorithmDescription), data.AlgorithmDescription, 3),
+                UserText("Descriptors", nameof(ToolboxQmrfData.Descriptors), data.Descriptors, 2));
             AddSection(layout, "Comments", "QMRF", "Qmrf.Comments", false,
-                UserText("Comments", nameof(ToolboxQmrfData.Comments), null, 3));
+                UserText("Comments", nameof(ToolboxQmrfData.Comments), data.Comments, 3));
             return layout;
         }
 
@@ -271,12 +275,7 @@ namespace ToolboxServer
             foreach (var chemical in list.Chemicals.Select(c => Store.Find(c.Id)).Where(c => c != null))
                 text.AppendLine(string.Join("\t", new[] { Cas(chemical), chemical.Names[0], chemical.Smiles }.Concat(endpoints.Select(e => Values(chemical, e)))));
 
-            var caption = $"Data matrix - {list.Caption}";
-            var content = new ReportContent();
-            content.Default().Caption = caption;
-            content.Default().SuppContent[ReportSuppContentType.ExportDataMatrix] = new SuppStreamContent(ReportSuppContentType.ExportDataMatrix,
-                ReportSuppFileType.Unknown, new MemoryStream(Encoding.UTF8.GetBytes(text.ToString())), caption, parameters.Layout.Details);
-            return new CreateDataMatrixReportAPIResult { FullContent = content };
+            return new CreateDataMatrixReportAPIResult { FullContent = TextContent($"Data matrix - {list.Caption}", text) };
         }
 
         private CreateChemicalCategoryReportAPIResult Answer(CreateChemicalCategoryReportAPIParameters parameters)
@@ -298,7 +297,7 @@ namespace ToolboxServer
             if (qsar == null)
                 return new CreateQmrfReportAPIResult { NoQmrfMsg = $"There is no QMRF for the QSAR {parameters.QsarGuid}: the server has no such QSAR." };
 
-            var layout = parameters.Layout ?? QmrfLayout(qsar);
+            var layout = parameters.Layout ?? QmrfLayout(qsar, QmrfData(qsar));
             var text = new StringBuilder();
             text.AppendLine($"{layout.Caption}, version {qsar.Version}");
             WriteSections(text, layout, parameters.QmrfData ?? QmrfData(qsar), null, null);

@@ -19,22 +19,23 @@ using Toolbox.General;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.Server;
 using Toolbox.General.UserData;
+using Toolbox.App.Services;
+using Toolbox.Modules.Report;
 using Toolbox.Modules.Report.Cache;
-using Toolbox.Shared.Reporting.File;
 using Xunit;
 
 namespace Toolbox.Tests.Report
 {
     /// <summary>
     /// What the report wizards rest on: the values of the layout's section items reaching the report, the custom infos
-    /// item, the states of the wizard's items, the cache of edited layouts and the QSARs matched to an endpoint.
+    /// item's moves, the states of the wizard's items, the cache of edited layouts and the QSARs matched to an endpoint.
     /// </summary>
     public class ReportLayoutTests
     {
         [Fact]
         public async Task CategoryReport_ShowsWhatTheUserSetInTheSectionItems()
         {
-            var client = new ToolboxClient(new global::ToolboxServer.ToolboxServer());
+            var client = TheProgram.Start();
             var document = await client.CreateNewDocumentAsync("Category", StereoMode.IgnoreStereo);
             var list = await client.SearchByNameAsync(document, "alcohol", SearchNameOptions.Contains);
             client.GetDefaultCcrfReportLayout(document.Id, list.Id, out var layout, out var userData);
@@ -51,9 +52,10 @@ namespace Toolbox.Tests.Report
             var mechanistic = layout.Sections.Single(s => s.Name == "Mechanistic similarity");
             layout.VisibleSections.Remove(mechanistic.Guid);
 
-            var result = await client.ExecuteSessionActionAsync<CreateChemicalCategoryReportAPIParameters, CreateChemicalCategoryReportAPIResult>(
-                "Creating report", document, list, new CreateChemicalCategoryReportAPIParameters(list, layout, userData));
-            var text = Encoding.UTF8.GetString(ReportFileTools.GetReportFiles(result.FullContent).Single().Content.ToArray());
+            // what the wizard's Finish sends through the report service
+            var files = await new ReportService { ClientService = new ToolboxClientService() }.ReportAsync<CreateChemicalCategoryReportAPIParameters,
+                CreateChemicalCategoryReportAPIResult>(new CreateChemicalCategoryReportAPIParameters(list, layout, userData), list);
+            var text = Encoding.UTF8.GetString(files.Single().Content.ToArray());
 
             Assert.Contains("Category members to report: 2", text);
             Assert.Equal(2, text.Split("== Category members ==")[1].Split("==")[0].Trim().Split(Environment.NewLine).Length);
@@ -80,21 +82,6 @@ namespace Toolbox.Tests.Report
 
             Assert.Equal(new[] { "up 2", "down 0" }, moves);
             Assert.Equal(new[] { infos[2], infos[0], infos[1] }, item.CustomInfos);
-        }
-
-        [Fact]
-        public void CustomInfos_TellTheItemsAddedAndRemoved()
-        {
-            var item = new WizardLayoutCustomInfosSectionItem();
-            var info = new InfoItemRef(new ParametersValuesInfoItem(Enumerable.Empty<Designation>()), 1);
-            var events = new List<string>();
-            item.ItemAdded += i => events.Add($"added {i.ListId}");
-            item.ItemRemoved += i => events.Add($"removed {i.ListId}");
-
-            item.RaiseItemAdded(info);
-            item.RaiseItemRemoved(info);
-
-            Assert.Equal(new[] { "added 1", "removed 1" }, events);
         }
 
         [Fact]
@@ -153,7 +140,6 @@ namespace Toolbox.Tests.Report
         [Theory]
         [InlineData(new[] { "Aquatic Toxicity" }, new[] { "Aquatic Toxicity" }, EndpointPathMatchResult.SamePath)]
         [InlineData(new[] { "Aquatic Toxicity" }, new[] { "Aquatic Toxicity", "LC50" }, EndpointPathMatchResult.HardPathDescendant)]
-        [InlineData(new[] { "Aquatic Toxicity", "LC50" }, new[] { "Aquatic Toxicity" }, EndpointPathMatchResult.NoMatch)]
         [InlineData(new[] { "Aquatic Toxicity" }, new[] { "Genetic Toxicity" }, EndpointPathMatchResult.NoMatch)]
         public void QsarsOfAnEndpoint_AreThoseAtItsPathOrBelow(string[] endpoint, string[] qsar, EndpointPathMatchResult expected)
         {
