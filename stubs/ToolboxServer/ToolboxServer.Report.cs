@@ -410,6 +410,9 @@ namespace ToolboxServer
                 case MechanisticSimilarityInfoItem similarity:
                     text.AppendLine($"  Profiler: {similarity.ProfilerId.Caption}; metabolism: {similarity.MetabolismId.Caption}");
                     break;
+                case UserTextInfoItem userText:
+                    text.AppendLine($"  {userText.Text}");
+                    break;
             }
         }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Threading.Tasks;
+using RENDALOR.Toolbox.CS.Declarations.Reporting.InfoItems;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.InfoItems;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Report;
@@ -45,9 +46,18 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// No part of the program exports an item producer (<see cref="AllInfoProducers"/> is empty), so none is offered to produce with
+        /// Asks the user for the text of a new item (the one producer, <see cref="UserTextInfoItemProducer"/>, makes text items) and
+        /// adds the item to the list; the item, or null when cancelled
         /// </summary>
-        public Task<IInformationItem> ProduceInfoItem(IToolboxInfoItemProducer producer, IChemicalList chemList) => Task.FromResult<IInformationItem>(null);
+        public async Task<IInformationItem> ProduceInfoItem(IToolboxInfoItemProducer producer, IChemicalList chemList)
+        {
+            if (!DialogService.RequestInput(producer.Caption, "Text", string.Empty, out string text))
+                return null;
+
+            var item = new UserTextInfoItem(producer.Domain, text);
+            await chemList.Document.OwnerClient.AddInfoItemAsync(chemList, item);
+            return item;
+        }
 
         public Task RemoveInfoItem(IChemicalList chemList, IInformationItem infoItem) => chemList.Document.OwnerClient.RemoveInfoItemAsync(chemList, infoItem);
     }
