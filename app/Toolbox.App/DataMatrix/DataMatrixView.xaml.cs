@@ -47,6 +47,12 @@ namespace Toolbox.App.DataMatrix
         public DataMatrixCell SelectedCell => this.model?.SelectedCell;
 
         /// <summary>
+        /// Gets the selected data cell (a chemical's cell in a row), or null when a row header, the structure row or nothing is
+        /// selected: the parts read the cell's chemical and row.
+        /// </summary>
+        DataMatrixCell IMainDataMatrix.SelectedCell => SelectedCell is { Chemical: not null, ResultProducer: not null } cell ? cell : null;
+
+        /// <summary>
         /// The model of the list shown; setting another model shows it
         /// </summary>
         public IDataMatrixSource DataSource
