@@ -70,7 +70,9 @@ namespace Toolbox.App
             shell.Show();
 
             if (problems.Count > 0)
+            {
                 Container.GetExportedValue<IDialogService>().ShowMessage(string.Join(Environment.NewLine, problems), "Toolbox");
+            }
         }
 
         /// <summary>

@@ -26,7 +26,10 @@ namespace Toolbox.App
             var ordered = new List<Lazy<IModule, IDictionary<string, object>>>();
 
             foreach (var module in catalogOrder)
+            {
                 Place(NameOf(module));
+            }
+
             return ordered;
 
             // true when the module is (now) in the order; a module met again while its dependencies are placed
@@ -34,7 +37,9 @@ namespace Toolbox.App
             bool Place(string name)
             {
                 if (placed.TryGetValue(name, out bool done))
+                {
                     return done;
+                }
 
                 placed[name] = false;
                 foreach (var dependency in DependenciesOf(byName[name]))

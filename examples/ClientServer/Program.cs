@@ -54,7 +54,9 @@ foreach (var arg in args)
         Console.WriteLine($"{(CasNumber)cas}: {string.Join("; ", toolbox.GetNames(chemical, null))}");
         Console.WriteLine($"  SMILES  {toolbox.GetSmiles(chemical)}");
         foreach (var point in toolbox.GetAllData(chemical, CancellationToken.None, null))
+        {
             Console.WriteLine($"  {string.Join(" / ", point.MetaData.RigidPath)}: {point.Data}");
+        }
     }
 }
 return notFound == 0 ? 0 : 1;

@@ -25,7 +25,10 @@ try
     var x = new double[predictors, count];
     for (int i = 0; i < count; i++)
     {
-        for (int j = 0; j < predictors; j++) x[j, i] = rows[i][j + 1];
+        for (int j = 0; j < predictors; j++)
+        {
+            x[j, i] = rows[i][j + 1];
+        }
     }
 
     var regression = new SimpleLinearRegression { UsesModelIntercept = true };

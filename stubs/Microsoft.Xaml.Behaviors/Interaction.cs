@@ -20,9 +20,15 @@ namespace Microsoft.Xaml.Behaviors
         protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
         {
             foreach (Behavior behavior in e.OldItems ?? new Behavior[0])
+            {
                 behavior.Detach();
+            }
+
             foreach (Behavior behavior in e.NewItems ?? new Behavior[0])
+            {
                 behavior.Attach(_owner);
+            }
+
             base.OnCollectionChanged(e);
         }
     }

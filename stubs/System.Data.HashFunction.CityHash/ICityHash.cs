@@ -19,7 +19,9 @@ namespace System.Data.HashFunction.CityHash
         public CityHash(int hashSizeInBits)
         {
             if (hashSizeInBits != 32 && hashSizeInBits != 64 && hashSizeInBits != 128)
+            {
                 throw new ArgumentOutOfRangeException(nameof(hashSizeInBits), hashSizeInBits, "Hash size must be 32, 64 or 128 bits.");
+            }
 
             _hashSizeInBits = hashSizeInBits;
         }

@@ -47,7 +47,9 @@ namespace ToolboxServer
         public static Molecule Parse(string smiles)
         {
             if (string.IsNullOrWhiteSpace(smiles))
+            {
                 throw new FormatException("The SMILES is empty.");
+            }
 
             var molecule = new Molecule(smiles);
             var branches = new Stack<Atom>();
@@ -60,7 +62,10 @@ namespace ToolboxServer
                 if (c == '(' || c == ')')
                 {
                     if (previous == null || (c == ')' && branches.Count == 0))
+                    {
                         throw Error(smiles, i, "a branch that does not follow an atom");
+                    }
+
                     previous = c == '(' ? Push(branches, previous) : branches.Pop();
                     i++;
                 }
@@ -78,14 +83,25 @@ namespace ToolboxServer
                 else if (char.IsDigit(c) || c == '%')
                 {
                     if (previous == null)
+                    {
                         throw Error(smiles, i, "a ring bond that does not follow an atom");
+                    }
+
                     int length = c == '%' ? 3 : 1;
                     if (i + length > smiles.Length || !int.TryParse(smiles.AsSpan(i + (c == '%' ? 1 : 0), c == '%' ? 2 : 1), out int ring))
+                    {
                         throw Error(smiles, i, "a wrong ring number");
+                    }
+
                     if (rings.Remove(ring, out var opening))
+                    {
                         AddBond(opening.atom, previous, order != 0 ? order : opening.order, -1);
+                    }
                     else
+                    {
                         rings.Add(ring, (previous, order));
+                    }
+
                     order = 0;
                     bondPosition = -1;
                     i += length;
@@ -95,7 +111,10 @@ namespace ToolboxServer
                     var atom = ReadAtom(smiles, ref i);
                     molecule.Atoms.Add(atom);
                     if (previous != null)
+                    {
                         AddBond(previous, atom, order, bondPosition >= 0 ? bondPosition : atom.Position);
+                    }
+
                     previous = atom;
                     order = 0;
                     bondPosition = -1;
@@ -103,11 +122,20 @@ namespace ToolboxServer
             }
 
             if (molecule.Atoms.Count == 0)
+            {
                 throw new FormatException($"The SMILES {smiles} has no atom.");
+            }
+
             if (branches.Count > 0 || rings.Count > 0)
+            {
                 throw new FormatException($"The SMILES {smiles} has a branch or a ring that is not closed.");
+            }
+
             foreach (var atom in molecule.Atoms.Where(a => a.Hydrogens < 0))
+            {
                 atom.Hydrogens = ImplicitHydrogens(atom);
+            }
+
             return molecule;
         }
 
@@ -124,13 +152,19 @@ namespace ToolboxServer
             {
                 int end = smiles.IndexOf(']', i);
                 if (end < 0)
+                {
                     throw Error(smiles, i, "a bracket atom that is not closed");
+                }
+
                 var inside = smiles.Substring(i + 1, end - i - 1).TrimStart("0123456789".ToCharArray());
                 int symbolLength = inside.Length > 1 && char.IsLower(inside[1]) && Masses.ContainsKey(inside.Substring(0, 2)) ? 2 : 1;
                 var symbol = inside.Length == 0 ? string.Empty : inside.Substring(0, symbolLength);
                 var element = Element(symbol);
                 if (element == null)
+                {
                     throw Error(smiles, i, $"an unknown element '{symbol}'");
+                }
+
                 int h = inside.IndexOf('H', symbolLength);
                 int hydrogens = h < 0 ? 0 : h + 1 < inside.Length && char.IsDigit(inside[h + 1]) ? inside[h + 1] - '0' : 1;
                 i = end + 1;
@@ -140,7 +174,10 @@ namespace ToolboxServer
             var twoLetters = i + 1 < smiles.Length ? smiles.Substring(i, 2) : null;
             var organic = twoLetters == "Cl" || twoLetters == "Br" ? twoLetters : smiles.Substring(i, 1);
             if (!Valences.ContainsKey(organic) && !"bcnops".Contains(organic))
+            {
                 throw Error(smiles, i, $"'{organic}'");
+            }
+
             i += organic.Length;
             return new Atom(Element(organic), char.IsLower(organic[0]), -1, start, EndOfAtom(smiles, i));
         }
@@ -151,14 +188,20 @@ namespace ToolboxServer
         private static int EndOfAtom(string smiles, int i)
         {
             while (i < smiles.Length && (char.IsDigit(smiles[i]) || smiles[i] == '%'))
+            {
                 i += smiles[i] == '%' ? 3 : 1;
+            }
+
             return Math.Min(i, smiles.Length);
         }
 
         private static string Element(string symbol)
         {
             if (symbol.Length == 0)
+            {
                 return null;
+            }
+
             var element = char.ToUpperInvariant(symbol[0]) + symbol.Substring(1);
             return Masses.ContainsKey(element) ? element : null;
         }
@@ -210,17 +253,25 @@ namespace ToolboxServer
         {
             var other = Elements.FirstOrDefault(e => e != "C" && e != "O");
             if (other != null)
+            {
                 throw new NotSupportedException($"There is no log Kow fragment value for {other} ({Smiles}).");
+            }
 
             double sum = 0.229;
             foreach (var atom in Atoms)
             {
                 if (atom.Element == "C")
+                {
                     sum += atom.IsAromatic ? 0.2940 : IsCarbonyl(atom) ? CarbonylFragment(atom) : new[] { 0.2676, 0.3614, 0.4911, 0.5473, 0.5473 }[atom.Hydrogens];
+                }
                 else if (atom.Hydrogens == 1)
+                {
                     sum += atom.Neighbours.First().IsAromatic ? -0.4802 : IsCarbonyl(atom.Neighbours.First()) ? 0 : -1.4086;
+                }
                 else if (atom.Bonds.All(b => b.Order == 1))
+                {
                     sum += atom.Neighbours.Any(n => n.IsAromatic) ? throw new NotSupportedException($"There is no log Kow fragment value for an aromatic ether ({Smiles}).") : -1.2566;
+                }
             }
             return Math.Round(sum, 2);
         }
@@ -228,7 +279,10 @@ namespace ToolboxServer
         private static double CarbonylFragment(Atom carbon)
         {
             if (HasHydroxyl(carbon))
+            {
                 return -0.6895;
+            }
+
             return carbon.Hydrogens > 0 ? -0.9422 : -1.5586;
         }
 
@@ -240,18 +294,36 @@ namespace ToolboxServer
             var groups = new List<string>();
             var carbonyls = Atoms.Where(a => a.Element == "C" && IsCarbonyl(a)).ToList();
             if (carbonyls.Any(HasHydroxyl))
+            {
                 groups.Add("Carboxylic acid");
+            }
+
             if (carbonyls.Any(c => !HasHydroxyl(c) && c.Hydrogens > 0))
+            {
                 groups.Add("Aldehyde");
+            }
+
             if (carbonyls.Any(c => !HasHydroxyl(c) && c.Neighbours.Count(n => n.Element == "C") == 2))
+            {
                 groups.Add("Ketone");
+            }
+
             var hydroxyls = Atoms.Where(IsHydroxyl).Select(o => o.Neighbours.First()).ToList();
             if (hydroxyls.Any(c => !c.IsAromatic && !IsCarbonyl(c)))
+            {
                 groups.Add("Alcohol");
+            }
+
             if (hydroxyls.Any(c => c.IsAromatic))
+            {
                 groups.Add("Phenol");
+            }
+
             if (Atoms.Any(a => a.IsAromatic))
+            {
                 groups.Add("Aryl");
+            }
+
             return groups;
         }
 
@@ -265,7 +337,10 @@ namespace ToolboxServer
                 var bond = oxygen.Bonds[0];
                 var carbon = bond.Other(oxygen);
                 if (carbon.IsAromatic || IsCarbonyl(carbon) || carbon.Hydrogens == 0 || bond.Position < 0)
+                {
                     continue;
+                }
+
                 yield return Smiles[bond.Position] == '-'
                     ? Smiles.Remove(bond.Position, 1).Insert(bond.Position, "=")
                     : Smiles.Insert(bond.Position, "=");
@@ -278,7 +353,9 @@ namespace ToolboxServer
         public IEnumerable<string> AldehydeOxidations()
         {
             foreach (var carbon in Atoms.Where(a => a.Element == "C" && IsCarbonyl(a) && a.Hydrogens > 0 && !HasHydroxyl(a)))
+            {
                 yield return Smiles.Insert(carbon.End, "(O)");
+            }
         }
 
         private static bool IsCarbonyl(Atom carbon) =>

@@ -23,7 +23,10 @@ namespace ToolboxServer
         {
             var chemical = FindChemical(parameters.Chemical.Id);
             if (chemical == null)
+            {
                 return Failed(new GetSmilesAPIResult(), $"There is no chemical {parameters.Chemical.Id}.");
+            }
+
             return new GetSmilesAPIResult { Smiles = chemical.Smiles };
         }
 
@@ -40,13 +43,17 @@ namespace ToolboxServer
         {
             var chemical = Store.Find(parameters.ChemicalId);
             if (chemical == null)
+            {
                 return Failed(new SessionGetChemicalDataResult(), $"There is no chemical {parameters.ChemicalId}.");
+            }
 
             var results = new List<ToolboxResult>();
             foreach (var endpoint in Store.Endpoints.Where(e => e.Path.Take(parameters.Path.Count).SequenceEqual(parameters.Path)))
             {
                 if (!chemical.Data.TryGetValue(endpoint.Key, out var values))
+                {
                     continue;
+                }
 
                 var data = values.Select(v => Data(endpoint.Unit, v)).ToList();
                 if (parameters.Aggregated && data.Count > 1)

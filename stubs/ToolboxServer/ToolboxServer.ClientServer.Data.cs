@@ -44,7 +44,10 @@ namespace ToolboxServer
         {
             var endpoints = EndpointsAt(parameters.Position, null);
             if (endpoints.Count == 0)
+            {
                 return Failed(new GetEndpointsAtPositionResult(), NoEndpoint(parameters.Position, null));
+            }
+
             return new GetEndpointsAtPositionResult { Endpoints = endpoints.Select(e => e.Path.Last()).Distinct().ToList() };
         }
 
@@ -52,7 +55,10 @@ namespace ToolboxServer
         {
             var endpoints = EndpointsAt(parameters.RigidPath, parameters.Endpoint);
             if (endpoints.Count == 0)
+            {
                 return Failed(new GetMetaDataLabelsApiResult(), NoEndpoint(parameters.RigidPath, parameters.Endpoint));
+            }
+
             return new GetMetaDataLabelsApiResult { MetaDataLabels = endpoints.SelectMany(e => e.Metadata.Keys).Distinct().OrderBy(l => l).ToList() };
         }
 
@@ -60,7 +66,10 @@ namespace ToolboxServer
         {
             var endpoints = EndpointsAt(parameters.RigidPath, parameters.Endpoint);
             if (endpoints.Count == 0)
+            {
                 return Failed(new GetMetaDataValuesApiResult(), NoEndpoint(parameters.RigidPath, parameters.Endpoint));
+            }
+
             var values = endpoints.Where(e => e.Metadata.ContainsKey(parameters.MetadataLabel)).Select(e => e.Metadata[parameters.MetadataLabel]);
             return new GetMetaDataValuesApiResult { MetaDataValues = values.Distinct().OrderBy(v => v).ToList() };
         }
@@ -72,7 +81,9 @@ namespace ToolboxServer
         {
             var endpoints = EndpointsAt(parameters.Position, parameters.Endpoint);
             if (endpoints.Count == 0)
+            {
                 return Failed(new GetDataUnitsForPathApiResult(), NoEndpoint(parameters.Position, parameters.Endpoint));
+            }
 
             var units = endpoints.SelectMany(e => Store.Chemicals.Where(c => c.Data.ContainsKey(e.Key)).SelectMany(c => c.Data[e.Key].Select(v => Data(e.Unit, v).Unit)));
             return new GetDataUnitsForPathApiResult { Units = units.GroupBy(u => u.FullString).Select(g => g.First()).ToList() };
@@ -85,7 +96,10 @@ namespace ToolboxServer
         {
             var endpoints = EndpointsAt(parameters.RigidPath, parameters.Endpoint);
             if (endpoints.Count == 0)
+            {
                 return Failed(new GetRelevantDatabasesAPIResult(), NoEndpoint(parameters.RigidPath, parameters.Endpoint));
+            }
+
             bool hasData = Store.Chemicals.Any(c => endpoints.Any(e => c.Data.ContainsKey(e.Key)));
             return new GetRelevantDatabasesAPIResult { Sources = hasData ? new List<string> { Store.Database } : new List<string>() };
         }
@@ -102,19 +116,30 @@ namespace ToolboxServer
         {
             var chemical = FindChemical(parameters.Chemical.Id);
             if (chemical == null)
+            {
                 return Failed(new GetDataApiResult(), NoChemical(parameters.Chemical.Id));
+            }
+
             var endpoints = EndpointsAt(parameters.Restrictions.RigidPath, null);
             if (endpoints.Count == 0)
+            {
                 return Failed(new GetDataApiResult(), NoEndpoint(parameters.Restrictions.RigidPath, null));
+            }
 
             var points = new List<IDataPoint>();
             foreach (var endpoint in endpoints.Where(e => chemical.Data.ContainsKey(e.Key)))
             {
                 var description = new Description();
                 foreach (var metadata in endpoint.Metadata)
+                {
                     description.AddStringMetaData(metadata.Key, metadata.Value);
+                }
+
                 if (!description.Contains(parameters.Restrictions.Description))
+                {
                     continue;
+                }
+
                 points.AddRange(chemical.Data[endpoint.Key].Select(v => new DataPoint(Data(endpoint.Unit, v), DataType.Measured, new Designation(endpoint.Path, description))));
             }
             return new GetDataApiResult { DataPoints = points };
@@ -134,7 +159,10 @@ namespace ToolboxServer
             {
                 var chemical = FindChemical(chem.Id);
                 if (chemical == null)
+                {
                     return Failed(new ExportSmiApiResult(), NoChemical(chem.Id));
+                }
+
                 text.Append(chemical.Smiles).Append('\t').Append((CasNumber)chemical.Cas).Append('\n');
             }
             return new ExportSmiApiResult { Bytes = Encoding.UTF8.GetBytes(text.ToString()) };
@@ -147,7 +175,10 @@ namespace ToolboxServer
         {
             var caption = ObjectCaptions().FirstOrDefault(c => GuidOf(c) == parameters.ObjectGuid);
             if (caption == null)
+            {
                 return Failed(new GetObjectHashResult(), $"There is no toolbox object {parameters.ObjectGuid}.");
+            }
+
             return new GetObjectHashResult { ObjectHash = BitConverter.ToInt32(SHA256.HashData(Encoding.UTF8.GetBytes(caption)), 0) };
         }
 
@@ -162,7 +193,10 @@ namespace ToolboxServer
         {
             _options = parameters.Options;
             if (!_options.GeneralOptions.UseCalculatorCache)
+            {
                 _calculated.Clear();
+            }
+
             return new SessionSetOptionsResult();
         }
 

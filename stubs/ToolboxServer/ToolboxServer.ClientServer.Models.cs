@@ -105,9 +105,14 @@ namespace ToolboxServer
             qsar.Position = endpoint == null ? new Designation() : new Designation(endpoint.Path, new Description());
             qsar.HasDomain = true;
             if (endpoint != null && UnitOperations.FamilyGroup.FamilyByName(endpoint.Unit) is IQualitativeFamily scale)
+            {
                 qsar.Scale = scale;
+            }
             else if (endpoint != null)
+            {
                 qsar.Unit = UnitOperations.FamilyGroup.Unit(endpoint.Unit);
+            }
+
             return qsar;
         }
 
@@ -152,10 +157,16 @@ namespace ToolboxServer
         private double Calculated(string calculator, StoreChemical chemical)
         {
             if (_calculated.TryGetValue((calculator, chemical.Id), out var value))
+            {
                 return value;
+            }
+
             value = Calculate(calculator, MoleculeOf(chemical));
             if (_options.GeneralOptions.UseCalculatorCache)
+            {
                 _calculated[(calculator, chemical.Id)] = value;
+            }
+
             return value;
         }
 
@@ -167,7 +178,10 @@ namespace ToolboxServer
             var calculator = Find(Store.Calculators, parameters.Calculator.Guid);
             var chemical = FindChemical(parameters.Chemical.Id);
             if (calculator == null || chemical == null)
+            {
                 return Failed(new CalculateAPIResult(), calculator == null ? $"There is no calculator {parameters.Calculator.Guid}." : NoChemical(parameters.Chemical.Id));
+            }
+
             try
             {
                 return new CalculateAPIResult { DataPoint = CalculatedPoint(calculator, Calculated(calculator, chemical), CalculatorUnit(calculator)) };
@@ -182,13 +196,18 @@ namespace ToolboxServer
         {
             var calculated = Answer(new CalculateAPIParameters(parameters.Calculator, parameters.Chemical, null));
             if (!calculated.Success)
+            {
                 return Failed(new CalcInUnitAPIResult(), calculated.ErrorMessage);
+            }
 
             var unit = parameters.Unit?.Unit;
             var calculator = Find(Store.Calculators, parameters.Calculator.Guid);
             var value = unit == null ? null : CalculatorUnit(calculator).ConvertTo(Calculated(calculator, FindChemical(parameters.Chemical.Id)), unit, null);
             if (value == null)
+            {
                 return Failed(new CalcInUnitAPIResult(), $"{calculator} cannot be given in {unit?.Unit ?? "no unit"}.");
+            }
+
             return new CalcInUnitAPIResult { DataPoint = CalculatedPoint(calculator, value.Value, unit) };
         }
 
@@ -206,14 +225,19 @@ namespace ToolboxServer
             var profiler = Find(Profiles.Keys.Intersect(Store.Profilers), parameters.Profiler.Guid);
             var chemical = FindChemical(parameters.Chemical.Id);
             if (profiler == null || chemical == null)
+            {
                 return Failed(new GetCategoriesForASingleChemicalStatelessAPIResult(), profiler == null ? $"There is no profiler {parameters.Profiler.Guid}." : NoChemical(parameters.Chemical.Id));
+            }
 
             var profiled = new List<StoreChemical> { chemical };
             if (parameters.Metabolism != null)
             {
                 var metabolites = Metabolites(parameters.Metabolism.Guid, chemical);
                 if (metabolites == null)
+                {
                     return Failed(new GetCategoriesForASingleChemicalStatelessAPIResult(), $"There is no metabolism simulator {parameters.Metabolism.Guid}.");
+                }
+
                 profiled.AddRange(metabolites);
             }
 
@@ -234,8 +258,10 @@ namespace ToolboxServer
             var target = FindChemical(parameters.TargetId);
             var sources = SourcesChemicals(parameters.Sources, out string unknown);
             if (profiler == null || target == null || unknown != null)
+            {
                 return Failed(new GroupApiResult(), profiler == null ? $"There is no profiler {parameters.ProfilerGuid}."
                     : target == null ? NoChemical(parameters.TargetId) : $"There is no source {unknown}.");
+            }
 
             var categories = Categories(profiler, target);
             var members = sources.Where(c => Categories(profiler, c).OrderBy(x => x).SequenceEqual(categories.OrderBy(x => x)));
@@ -257,7 +283,9 @@ namespace ToolboxServer
             var chemical = FindChemical(parameters.Chemical.Id);
             var metabolites = chemical == null ? null : Metabolites(parameters.Simulator.Guid, chemical);
             if (metabolites == null)
+            {
                 return Failed(new GetMetabolitesOfAPIResult(), chemical == null ? NoChemical(parameters.Chemical.Id) : $"There is no metabolism simulator {parameters.Simulator.Guid}.");
+            }
 
             var products = metabolites.ToDictionary(m => m.Id, m => m.Smiles);
             var remark = products.Count == 0 ? "No metabolite." : $"{products.Count} metabolite(s).";
@@ -314,7 +342,10 @@ namespace ToolboxServer
             var qsar = Find(Store.Qsars, parameters.QsarGuid);
             var chemical = FindChemical(parameters.Chemical.Id);
             if (qsar == null || chemical == null)
+            {
                 return Failed(new PredictByQsarApiResult(), qsar == null ? $"There is no QSAR {parameters.QsarGuid}." : NoChemical(parameters.Chemical.Id));
+            }
+
             try
             {
                 var (data, status) = Predict(qsar, chemical);
@@ -333,7 +364,10 @@ namespace ToolboxServer
         {
             var qsar = Find(Store.Qsars, parameters.QsarGuid);
             if (qsar == null)
+            {
                 return Failed(new CheckQsarDomainApiResult(), $"There is no QSAR {parameters.QsarGuid}.");
+            }
+
             return DomainStatus(qsar, parameters.Chemical.Id, new CheckQsarDomainApiResult(), (r, s) => r.DomainStatus = s);
         }
 
@@ -341,7 +375,10 @@ namespace ToolboxServer
         {
             var qsar = Store.Qsars.FirstOrDefault(q => GuidOf(DomainOf(q)) == parameters.DomainGuid);
             if (qsar == null)
+            {
                 return Failed(new CheckDomainApiResult(), $"There is no domain {parameters.DomainGuid}.");
+            }
+
             return DomainStatus(qsar, parameters.Chemical.Id, new CheckDomainApiResult(), (r, s) => r.DomainStatus = s);
         }
 
@@ -353,7 +390,10 @@ namespace ToolboxServer
         {
             var chemical = FindChemical(chemicalId);
             if (chemical == null)
+            {
                 return Failed(result, NoChemical(chemicalId));
+            }
+
             try
             {
                 setStatus(result, Predict(qsar, chemical).status);
@@ -377,7 +417,10 @@ namespace ToolboxServer
             {
                 var caption = Find(ObjectCaptions(), guid);
                 if (caption == null)
+                {
                     return Failed(new SessionGetRelevanciesResult(), $"There is no toolbox object {guid}.");
+                }
+
                 var endpoint = Store.Qsars.Contains(caption) ? QsarEndpoint(caption) : null;
                 relevancies[guid] = new DesignationRelevancy
                 {
@@ -407,10 +450,15 @@ namespace ToolboxServer
         private CreatePredictionAndReportAPIResult Answer(CreatePredictionAndReportAPIParameters parameters)
         {
             if (!parameters.IsQsar)
+            {
                 return Failed(new CreatePredictionAndReportAPIResult(), $"There is no workflow {parameters.ObjectGuid}.");
+            }
+
             var prediction = Answer(new PredictByQsarApiParameters(parameters.Chemical, parameters.ObjectGuid));
             if (!prediction.Success)
+            {
                 return Failed(new CreatePredictionAndReportAPIResult(), prediction.ErrorMessage);
+            }
 
             var qsar = Find(Store.Qsars, parameters.ObjectGuid);
             var chemical = FindChemical(parameters.Chemical.Id);
@@ -435,7 +483,10 @@ namespace ToolboxServer
         {
             var qsar = Find(Store.Qsars, parameters.QsarGuid);
             if (qsar == null)
+            {
                 return Failed(new GetDefaultQmrfReportLayoutAPIResult(), $"There is no QSAR {parameters.QsarGuid}.");
+            }
+
             return new GetDefaultQmrfReportLayoutAPIResult { ReportLayout = QmrfLayout(Qsar(qsar), QmrfData(Qsar(qsar))), QmrfData = QmrfData(Qsar(qsar)) };
         }
 

@@ -38,7 +38,10 @@ namespace ToolboxServer
         private Molecule MoleculeOf(StoreChemical chemical)
         {
             if (!_molecules.TryGetValue(chemical.Id, out var molecule))
+            {
                 _molecules[chemical.Id] = molecule = Molecule.Parse(chemical.Smiles);
+            }
+
             return molecule;
         }
 
@@ -49,7 +52,9 @@ namespace ToolboxServer
         {
             var known = Store.Chemicals.Concat(_createdChemicals.Values).FirstOrDefault(c => SameStructure(MoleculeOf(c), molecule));
             if (known != null)
+            {
                 return known;
+            }
 
             var created = new StoreChemical
             {
@@ -82,7 +87,9 @@ namespace ToolboxServer
         private static bool Map(Molecule molecule, Molecule query, int k, Molecule.Atom[] map)
         {
             if (k == query.Atoms.Count)
+            {
                 return true;
+            }
 
             var queryAtom = query.Atoms[k];
             foreach (var atom in molecule.Atoms.Where(a => a.Element == queryAtom.Element && a.IsAromatic == queryAtom.IsAromatic && !map.Contains(a)))
@@ -91,15 +98,24 @@ namespace ToolboxServer
                 {
                     int j = query.Atoms.IndexOf(queryBond.Other(queryAtom));
                     if (j >= k)
+                    {
                         return true;
+                    }
+
                     var bond = atom.Bonds.FirstOrDefault(b => b.Other(atom) == map[j]);
                     return bond != null && bond.Order == queryBond.Order && bond.IsAromatic == queryBond.IsAromatic;
                 });
                 if (!bondsMatch)
+                {
                     continue;
+                }
+
                 map[k] = atom;
                 if (Map(molecule, query, k + 1, map))
+                {
                     return true;
+                }
+
                 map[k] = null;
             }
             return false;
@@ -221,7 +237,9 @@ namespace ToolboxServer
         {
             var chemicals = SourcesChemicals(parameters.Parameters?.Sources, out string unknown);
             if (unknown != null)
+            {
                 return Failed(new IUCLIDSearchResult(), $"There is no source {unknown}.");
+            }
 
             return new IUCLIDSearchResult
             {
@@ -241,7 +259,10 @@ namespace ToolboxServer
         {
             var chemicals = SourceChemicals(parameters.SourceName);
             if (chemicals == null)
+            {
                 return Failed(new NonSessionSourceSubstancesIdsResult(), $"There is no source {parameters.SourceName}.");
+            }
+
             return new NonSessionSourceSubstancesIdsResult { ChemicalIds = Chems(chemicals) };
         }
 
@@ -260,7 +281,10 @@ namespace ToolboxServer
         {
             unknown = sourceNames?.FirstOrDefault(s => SourceChemicals(s) == null);
             if (sourceNames == null || !sourceNames.Any())
+            {
                 return Store.Chemicals;
+            }
+
             return Store.Chemicals.Where(c => sourceNames.Any(s => SourceChemicals(s)?.Contains(c) == true));
         }
 
@@ -284,9 +308,15 @@ namespace ToolboxServer
         {
             var chemical = FindChemical(parameters.Chemical.Id);
             if (chemical == null)
+            {
                 return Failed(new GetCasAPIResult(), NoChemical(parameters.Chemical.Id));
+            }
+
             if (chemical.Cas == 0)
+            {
                 return Failed(new GetCasAPIResult(), $"The chemical {chemical.Smiles} has no CAS number.");
+            }
+
             return new GetCasAPIResult { Cas = chemical.Cas };
         }
 
@@ -294,7 +324,10 @@ namespace ToolboxServer
         {
             var chemical = FindChemical(parameters.Chemical.Id);
             if (chemical == null)
+            {
                 return Failed(new GetChemicalNamesAPIResult(), NoChemical(parameters.Chemical.Id));
+            }
+
             return new GetChemicalNamesAPIResult { ChemNames = chemical.Names.ToList() };
         }
 
@@ -305,7 +338,10 @@ namespace ToolboxServer
         {
             var chemical = FindChemical(parameters.Chemical.Id);
             if (chemical == null)
+            {
                 return Failed(new GetCasSmilesRelationAPIResult(), NoChemical(parameters.Chemical.Id));
+            }
+
             return new GetCasSmilesRelationAPIResult { Relation = chemical.Cas != 0 ? RelationQuality.High : RelationQuality.None };
         }
 
@@ -313,7 +349,10 @@ namespace ToolboxServer
         {
             var chemical = FindChemical(parameters.Chemical.Id);
             if (chemical == null)
+            {
                 return Failed(new GetSubstanceTypeApiResult(), NoChemical(parameters.Chemical.Id));
+            }
+
             var type = MoleculeOf(chemical).Components == 1 ? SubstanceType.MonoConstituent : SubstanceType.MultiConstituent;
             return new GetSubstanceTypeApiResult { SubstanceType = type };
         }

@@ -20,14 +20,19 @@ namespace ToolboxServer
         private SessionCloseDocumentResult Answer(SessionCloseDocumentParameters parameters)
         {
             if (!_documents.Remove(parameters.DocumentId))
+            {
                 return Failed(new SessionCloseDocumentResult(), $"There is no document {parameters.DocumentId}.");
+            }
+
             return new SessionCloseDocumentResult();
         }
 
         private SessionGetDocumentResult Answer(SessionGetDocumentParameters parameters)
         {
             if (!_documents.TryGetValue(parameters.DocumentId, out var document))
+            {
                 return Failed(new SessionGetDocumentResult(), $"There is no document {parameters.DocumentId}.");
+            }
 
             return new SessionGetDocumentResult
             {
@@ -40,13 +45,20 @@ namespace ToolboxServer
         private SessionCreateSubListResult Answer(SessionCreateSubListParameters parameters)
         {
             if (!_documents.TryGetValue(parameters.DocumentId, out var document))
+            {
                 return Failed(new SessionCreateSubListResult(), $"There is no document {parameters.DocumentId}.");
+            }
 
             var parentId = parameters.ListId < 0 ? document.Root.Id : parameters.ListId;
             if (parentId != document.Root.Id && document.Lists.All(l => l.Id != parentId))
+            {
                 return Failed(new SessionCreateSubListResult(), $"The document has no list {parentId}.");
+            }
+
             if (parameters.IsTemporary)
+            {
                 return new SessionCreateSubListResult();
+            }
 
             var list = AddList(document, parentId, parameters.ListName, parameters.ListType, parameters.Chemicals);
             list.TargetChemical = parameters.TargetChemical;

@@ -27,20 +27,34 @@ namespace ToolboxServer
         private SessionGapFillingStateResult Answer(SessionGapFillingStateParameters parameters)
         {
             if (!_documents.TryGetValue(parameters.DocumentId, out var document))
+            {
                 return Failed(new SessionGapFillingStateResult(), $"There is no document {parameters.DocumentId}.");
+            }
+
             var list = document.Lists.FirstOrDefault(l => l.Id == parameters.ListId);
             if (list == null)
+            {
                 return Failed(new SessionGapFillingStateResult(), $"The document has no list {parameters.ListId}.");
+            }
+
             if (parameters.Descriptors.Count == 0)
+            {
                 return Failed(new SessionGapFillingStateResult(), "The gap filling has no descriptor.");
+            }
+
             var missing = parameters.Descriptors.FirstOrDefault(d => DescriptorValues(d) == null);
             if (missing != null)
+            {
                 return Failed(new SessionGapFillingStateResult(), $"There is no descriptor {missing}.");
+            }
+
             var units = parameters.Descriptors.Select((d, i) => parameters.DescriptorUnits.ElementAtOrDefault(i) ?? string.Empty).ToList();
             var descriptorValues = parameters.Descriptors.Select((d, i) => DescriptorValues(d, units[i])).ToList();
             var unconverted = descriptorValues.IndexOf(null);
             if (unconverted >= 0)
+            {
                 return Failed(new SessionGapFillingStateResult(), $"{parameters.Descriptors[unconverted]} cannot be given in {units[unconverted]}.");
+            }
 
             var chemicals = list.Chemicals.Select(c => Store.Find(c.Id)).Where(c => c != null).ToList();
             if (parameters.DomainEndpointPath.Count > 0)
@@ -48,41 +62,61 @@ namespace ToolboxServer
                 // the applicability domain: the chemicals that have data on the domain's endpoint
                 var domain = Store.Endpoints.FirstOrDefault(e => e.Path.SequenceEqual(parameters.DomainEndpointPath));
                 if (domain == null)
+                {
                     return Failed(new SessionGapFillingStateResult(), $"There is no endpoint {string.Join("#", parameters.DomainEndpointPath)}.");
+                }
+
                 chemicals = chemicals.Where(c => c.Data.ContainsKey(domain.Key)).ToList();
             }
             var target = Store.Find(parameters.TargetId);
             if (target == null)
+            {
                 return Failed(new SessionGapFillingStateResult(), "The target chemical is not known.");
+            }
 
             // One descriptor against another (intercorrelation): no endpoint
             if (parameters.EndpointPath.Count == 0)
+            {
                 return Intercorrelation(chemicals, target, parameters.Descriptors, descriptorValues, units);
+            }
 
             var endpoint = Store.Endpoints.FirstOrDefault(e => e.Path.SequenceEqual(parameters.EndpointPath));
             if (endpoint == null)
+            {
                 return Failed(new SessionGapFillingStateResult(), $"There is no endpoint {string.Join("#", parameters.EndpointPath)}.");
+            }
 
             var x = descriptorValues[0];
             var points = new List<GfStateViewDataPoint>();
             foreach (var chemical in chemicals.Where(c => parameters.UseTargetData || c.Id != target.Id))
             {
                 if (!x.TryGetValue(chemical.Cas, out var xValue) || !chemical.Data.TryGetValue(endpoint.Key, out var values))
+                {
                     continue;
+                }
+
                 for (var i = 0; i < values.Count; i++)
                 {
                     var dataId = DataId(chemical, i);
                     if (values[i].Type is not (JTokenType.Float or JTokenType.Integer) || parameters.RemovedDataIds.Contains(dataId))
+                    {
                         continue;
+                    }
+
                     points.Add(new GfStateViewDataPoint { X = xValue, Y = (double)values[i], ChemId = chemical.Id, CalcEntryId = dataId, DataIds = new List<int> { dataId } });
                 }
             }
 
             points = Aggregated(points, parameters.Aggregation);
             if (points.Count == 0)
+            {
                 return Failed(new SessionGapFillingStateResult(), "The chemicals of the list have no data on the endpoint.");
+            }
+
             if (!x.TryGetValue(target.Cas, out var targetX))
+            {
                 return Failed(new SessionGapFillingStateResult(), $"The target has no value of {parameters.Descriptors[0]}.");
+            }
 
             var result = new SessionGapFillingStateResult
             {
@@ -92,11 +126,19 @@ namespace ToolboxServer
             };
 
             if (parameters.Approach == ToolboxPredictionApproach.TrendAnalysis)
+            {
                 TrendAnalysis(points, targetX, parameters, result);
+            }
             else
+            {
                 ReadAcross(points, targetX, parameters.Neighbours, result);
+            }
+
             if (!result.Success)
+            {
                 return result;
+            }
+
             result.ModelChemicalIds = points.Where(p => parameters.Approach == ToolboxPredictionApproach.TrendAnalysis || p.IsPredictedAnalogue)
                 .Select(p => p.ChemId).Distinct().ToList();
 
@@ -122,11 +164,17 @@ namespace ToolboxServer
         private SessionDescriptorValuesResult Answer(SessionDescriptorValuesParameters parameters)
         {
             if (!_documents.TryGetValue(parameters.DocumentId, out var document) || document.Lists.All(l => l.Id != parameters.ListId))
+            {
                 return Failed(new SessionDescriptorValuesResult(), $"There is no list {parameters.ListId}.");
+            }
+
             var values = DescriptorValues(parameters.Descriptor, parameters.Unit);
             if (values == null)
+            {
                 return Failed(new SessionDescriptorValuesResult(), DescriptorValues(parameters.Descriptor) == null
                     ? $"There is no descriptor {parameters.Descriptor}." : $"{parameters.Descriptor} cannot be given in {parameters.Unit}.");
+            }
+
             var list = document.Lists.First(l => l.Id == parameters.ListId);
             return new SessionDescriptorValuesResult
             {
@@ -140,12 +188,21 @@ namespace ToolboxServer
         private SessionSaveQsarResult Answer(SessionSaveQsarParameters parameters)
         {
             if (string.IsNullOrWhiteSpace(parameters.Caption))
+            {
                 return Failed(new SessionSaveQsarResult(), "A QSAR needs a caption.");
+            }
+
             if (Store.Qsars.Contains(parameters.Caption) || _savedQsars.ContainsKey(parameters.Caption))
+            {
                 return Failed(new SessionSaveQsarResult(), $"There is a QSAR {parameters.Caption} already.");
+            }
+
             var state = Answer(parameters.State);
             if (!state.Success || !state.Prediction.HasValue)
+            {
                 return Failed(new SessionSaveQsarResult(), state.Success ? "The state has no prediction." : state.ErrorMessage);
+            }
+
             _savedQsars[parameters.Caption] = parameters.State;
             return new SessionSaveQsarResult();
         }
@@ -162,10 +219,16 @@ namespace ToolboxServer
         {
             var profiler = Find(Profiles.Keys.Intersect(Store.Profilers), parameters.ProfilerId);
             if (profiler == null)
+            {
                 return Failed(new SessionGetCategoryOfResult(), "There is no such profiler.");
+            }
+
             var unknown = parameters.ChemicalIds.FirstOrDefault(id => FindChemical(id) == null);
             if (unknown != Guid.Empty)
+            {
                 return Failed(new SessionGetCategoryOfResult(), NoChemical(unknown));
+            }
+
             return new SessionGetCategoryOfResult { Categories = parameters.ChemicalIds.SelectMany(id => Categories(profiler, FindChemical(id))).Distinct().ToList() };
         }
 
@@ -173,7 +236,10 @@ namespace ToolboxServer
         {
             var endpoint = Store.Endpoints.FirstOrDefault(e => e.Path.SequenceEqual(parameters.EndpointPath));
             if (endpoint == null || Store.Find(parameters.TargetId) == null)
+            {
                 return Failed(new SessionAcceptPredictionResult(), "The target or the endpoint is not known.");
+            }
+
             _acceptedPredictions[(parameters.TargetId, endpoint.Key)] = parameters.Value;
 
             // the prediction becomes the target's data on the endpoint (the data matrix shows it), of the approach's data type
@@ -203,7 +269,10 @@ namespace ToolboxServer
         {
             var nearest = points.OrderBy(p => Math.Abs(p.X.Value - targetX)).Take(Math.Max(1, neighbours)).ToList();
             foreach (var point in nearest)
+            {
                 point.IsPredictedAnalogue = true;
+            }
+
             result.Prediction = nearest.Average(p => p.Y.Value);
             result.StatisticsNames = new List<string> { "Data points", "Analogues", "Minimum", "Maximum" };
             result.StatisticsValues = new List<string> { Text(points.Count), Text(nearest.Count), Text(nearest.Min(p => p.Y.Value)), Text(nearest.Max(p => p.Y.Value)) };
@@ -246,7 +315,10 @@ namespace ToolboxServer
             var regression = new SimpleLinearRegression();
             var x = new double[1, points.Count];
             for (var i = 0; i < points.Count; i++)
+            {
                 x[0, i] = points[i].X.Value;
+            }
+
             regression.Reset(points.Select(p => p.Y.Value).ToArray(), x);
             return (regression.ModelInterceptValue(), regression.ModelParamValueForPredictor(0));
         }
@@ -255,7 +327,10 @@ namespace ToolboxServer
             List<Dictionary<long, double>> values, List<string> units)
         {
             if (descriptors.Count < 2)
+            {
                 return Failed(new SessionGapFillingStateResult(), "An intercorrelation needs two descriptors.");
+            }
+
             var x = values[0];
             var y = values[1];
             var points = chemicals.Where(c => x.ContainsKey(c.Cas) && y.ContainsKey(c.Cas))
@@ -282,7 +357,10 @@ namespace ToolboxServer
                 .Where(p => descriptor.ContainsKey(p.Chemical.Cas))
                 .Select(p => (X: descriptor[p.Chemical.Cas], Y: p.Value)).ToList();
             if (pairs.Count < 2)
+            {
                 return Tuple.Create(pairs.Count, (double?)null);
+            }
+
             double mx = pairs.Average(p => p.X), my = pairs.Average(p => p.Y);
             var sxy = pairs.Sum(p => (p.X - mx) * (p.Y - my));
             var sxx = pairs.Sum(p => (p.X - mx) * (p.X - mx));
@@ -298,7 +376,10 @@ namespace ToolboxServer
             var pairs = points.Select(p => (Chemical: Store.Find(p.ChemId), Y: p.Y.Value))
                 .Where(p => descriptor.ContainsKey(p.Chemical.Cas)).Select(p => (X: descriptor[p.Chemical.Cas], p.Y)).ToList();
             if (pairs.Count < 2)
+            {
                 return null;
+            }
+
             var xRanks = Ranks(pairs.Select(p => p.X).ToList());
             var yRanks = Ranks(pairs.Select(p => p.Y).ToList());
             double mx = xRanks.Average(), my = yRanks.Average();
@@ -319,9 +400,15 @@ namespace ToolboxServer
             {
                 var j = i;
                 while (j + 1 < order.Count && order[j + 1].Value == order[i].Value)
+                {
                     j++;
+                }
+
                 for (var k = i; k <= j; k++)
+                {
                     ranks[order[k].Index] = (i + j) / 2.0 + 1;
+                }
+
                 i = j + 1;
             }
 
@@ -334,7 +421,10 @@ namespace ToolboxServer
         private static List<GfStateViewDataPoint> Aggregated(List<GfStateViewDataPoint> points, DataAggregationType aggregation)
         {
             if (aggregation == DataAggregationType.None)
+            {
                 return points;
+            }
+
             return points.GroupBy(p => p.ChemId).Select(g =>
             {
                 var ys = g.Select(p => p.Y.Value).OrderBy(v => v).ToList();
@@ -359,12 +449,21 @@ namespace ToolboxServer
         private Dictionary<long, double> DescriptorValues(string descriptor)
         {
             if (Descriptors.TryGetValue(descriptor, out var values))
+            {
                 return values;
+            }
+
             if (Store.Calculators.Contains(descriptor))
+            {
                 return Store.Chemicals.ToDictionary(c => c.Cas, c => Calculated(descriptor, c));
+            }
+
             var endpoint = Store.Endpoints.FirstOrDefault(e => string.Join("#", e.Path) == descriptor);
             if (endpoint == null)
+            {
                 return null;
+            }
+
             return Store.Chemicals
                 .Where(c => c.Data.TryGetValue(endpoint.Key, out var data) && data.Any(v => v.Type is JTokenType.Float or JTokenType.Integer))
                 .ToDictionary(c => c.Cas, c => (double)c.Data[endpoint.Key].First(v => v.Type is JTokenType.Float or JTokenType.Integer));
@@ -378,7 +477,10 @@ namespace ToolboxServer
         {
             var values = DescriptorValues(descriptor);
             if (values == null || string.IsNullOrEmpty(unit))
+            {
                 return values;
+            }
+
             var endpoint = Store.Endpoints.FirstOrDefault(e => string.Join("#", e.Path) == descriptor);
             var from = Store.Calculators.Contains(descriptor) ? CalculatorUnit(descriptor) : UnitOperations.FamilyGroup.Unit(endpoint?.Unit);
             var to = UnitOperations.FamilyGroup.Unit(unit);

@@ -35,7 +35,9 @@ namespace ToolboxServer
         private SessionSmilesSearchResult Answer(SessionSmilesSearchParameters parameters)
         {
             if (!_documents.ContainsKey(parameters.DocumentId))
+            {
                 return Failed(new SessionSmilesSearchResult(), $"There is no document {parameters.DocumentId}.");
+            }
 
             // a text that is not a SMILES fails the call, saying what is wrong in it
             var searched = Molecule.Parse(parameters.Smiles.Trim());
@@ -52,7 +54,9 @@ namespace ToolboxServer
         private SessionSmartsSearchResult Answer(SessionSmartsSearchRequest parameters)
         {
             if (!_documents.ContainsKey(parameters.DocumentId))
+            {
                 return Failed(new SessionSmartsSearchResult(), $"There is no document {parameters.DocumentId}.");
+            }
 
             var query = Molecule.Parse(parameters.Smarts.Trim());
             var found = Store.Chemicals.Where(c => Holds(MoleculeOf(c), query)).ToList();
@@ -87,11 +91,16 @@ namespace ToolboxServer
         private SessionInputSubstanceSearchResult Answer(SessionInputSubstanceSearchParameter parameters)
         {
             if (!_documents.ContainsKey(parameters.DocumentId))
+            {
                 return Failed(new SessionInputSubstanceSearchResult(), $"There is no document {parameters.DocumentId}.");
+            }
 
             var substances = new List<BaseSubstance> { parameters.Substance };
             if (parameters.Substance.Composition != null)
+            {
                 substances.AddRange(parameters.Substance.Composition.AllComponents.Select(c => (BaseSubstance)c.Component));
+            }
+
             var found = Store.Chemicals.Where(c => substances.Any(s => IsSubstance(c, s))).ToList();
             return new SessionInputSubstanceSearchResult { ChemicalList = Refs(found) };
         }
@@ -112,13 +121,21 @@ namespace ToolboxServer
             {
                 var name = component.Component.StructureAsSmiles;
                 if (component.Min > component.Max)
+                {
                     report.Add($"{name}: the minimum {component.Min} is above the maximum {component.Max}.");
+                }
+
                 if (component.TypicalValue < component.Min || component.TypicalValue > component.Max)
+                {
                     report.Add($"{name}: the typical value {component.TypicalValue} is out of the range {component.Min} - {component.Max}.");
+                }
             }
             var typicalPercent = components.Where(c => c.UnitTypical == "%").Sum(c => c.TypicalValue ?? 0);
             if (typicalPercent > 100)
+            {
                 report.Add($"The typical percentages add up to {typicalPercent.ToString(CultureInfo.InvariantCulture)} %.");
+            }
+
             return new ValidateInputSubstanceQuantitiesAPIResult { Report = string.Join(Environment.NewLine, report) };
         }
 
@@ -128,7 +145,9 @@ namespace ToolboxServer
         private SessionReadChemicalsResult Answer(SessionReadChemicalsParameters parameters)
         {
             if (!_documents.TryGetValue(parameters.DocumentId, out var document))
+            {
                 return Failed(new SessionReadChemicalsResult(), $"There is no document {parameters.DocumentId}.");
+            }
 
             var found = new List<StoreChemical>();
             var statuses = new List<ChemicalStatus>();
@@ -138,7 +157,10 @@ namespace ToolboxServer
                 var record = parameters.Records[i];
                 var matches = Store.Chemicals.Where(c => RecordMatches(c, record)).ToList();
                 if (matches.Count == 0)
+                {
                     notFound.Add(record);
+                }
+
                 foreach (var match in matches)
                 {
                     statuses.Add(new ChemicalStatus { IndexInFile = i, IndexInChemList = found.Count, DiscoverMethod = ChemicalDiscoverMethod.Read });
@@ -148,7 +170,10 @@ namespace ToolboxServer
 
             var result = new SessionReadChemicalsResult { ChemicalList = Refs(found), ChemicalStatuses = statuses, NotFound = notFound };
             if (found.Count > 0)
+            {
                 result.ResultListId = AddList(document, document.Root.Id, parameters.Caption, ChemListType.File, result.ChemicalList).Id;
+            }
+
             result.Message = $"{parameters.Caption}: {found.Count} chemical(s) found, {notFound.Count} record(s) not found.";
             return result;
         }
@@ -166,14 +191,19 @@ namespace ToolboxServer
         private SessionQuerySearchResult Answer(SessionQuerySearchParameters parameters)
         {
             if (!_documents.TryGetValue(parameters.DocumentId, out var document))
+            {
                 return Failed(new SessionQuerySearchResult(), $"There is no document {parameters.DocumentId}.");
+            }
 
             IEnumerable<StoreChemical> searched = Store.Chemicals;
             if (parameters.ListId >= 0)
             {
                 var list = document.Lists.FirstOrDefault(l => l.Id == parameters.ListId);
                 if (list == null)
+                {
                     return Failed(new SessionQuerySearchResult(), $"The document has no list {parameters.ListId}.");
+                }
+
                 searched = list.Chemicals.Select(c => Store.Find(c.Id)).Where(c => c != null);
             }
 
@@ -239,20 +269,35 @@ namespace ToolboxServer
         {
             var chemicals = SourceChemicals(parameters.SourceName, parameters.SourceType);
             if (chemicals == null)
+            {
                 return Failed(new SessionSearchResult(), $"There is no {parameters.SourceType} {parameters.SourceName}.");
+            }
+
             if (!parameters.AddToDocument)
+            {
                 return new SessionSearchResult { ChemicalList = Refs(chemicals), Message = parameters.SourceName };
+            }
+
             return SearchResult(parameters.DocumentId, parameters.SourceName, ChemListType.UserSelection, chemicals);
         }
 
         private IReadOnlyList<StoreChemical> SourceChemicals(string sourceName, SubstanceSourceType sourceType)
         {
             if (sourceType == SubstanceSourceType.Database && sourceName == Store.Database)
+            {
                 return Store.Chemicals;
+            }
+
             if (sourceType == SubstanceSourceType.Inventory && sourceName == Store.Inventory)
+            {
                 return Store.Chemicals.Where(c => Store.InventoryCas.Contains(c.Cas)).ToList();
+            }
+
             if (sourceType == SubstanceSourceType.MetaboliteDatabase && sourceName == Store.MetaboliteDatabase)
+            {
                 return Store.Chemicals.Where(c => Store.MetaboliteDatabaseCas.Contains(c.Cas)).ToList();
+            }
+
             return null;
         }
 
@@ -272,7 +317,10 @@ namespace ToolboxServer
         {
             var chemical = Store.Find(parameters.Chemical.Id);
             if (chemical == null)
+            {
                 return Failed(new GetChemicalSourcesResult(), $"There is no chemical {parameters.Chemical.Id}.");
+            }
+
             return new GetChemicalSourcesResult { Sources = SourcesOf(chemical) };
         }
 
@@ -289,7 +337,10 @@ namespace ToolboxServer
         {
             var chemical = Store.Find(parameters.ChemicalId);
             if (chemical == null)
+            {
                 return Failed(new GetChemicalIdentityResult(), $"There is no chemical {parameters.ChemicalId}.");
+            }
+
             return new GetChemicalIdentityResult
             {
                 Values = parameters.Kind switch
@@ -311,7 +362,10 @@ namespace ToolboxServer
         private SessionDeleteListResult Answer(SessionDeleteListParameters parameters)
         {
             if (!_documents.TryGetValue(parameters.DocumentId, out var document))
+            {
                 return Failed(new SessionDeleteListResult(), $"There is no document {parameters.DocumentId}.");
+            }
+
             var removed = new HashSet<int> { parameters.ListId };
             foreach (var list in document.Lists.ToList())
             {
@@ -327,10 +381,16 @@ namespace ToolboxServer
         private SessionRenameListResult Answer(SessionRenameListParameters parameters)
         {
             if (!_documents.TryGetValue(parameters.DocumentId, out var document))
+            {
                 return Failed(new SessionRenameListResult(), $"There is no document {parameters.DocumentId}.");
+            }
+
             var list = parameters.ListId < 0 || parameters.ListId == document.Root.Id ? document.Root : document.Lists.FirstOrDefault(l => l.Id == parameters.ListId);
             if (list == null)
+            {
                 return Failed(new SessionRenameListResult(), $"The document has no list {parameters.ListId}.");
+            }
+
             list.Caption = parameters.Caption;
             return new SessionRenameListResult();
         }
@@ -338,10 +398,16 @@ namespace ToolboxServer
         private SessionAddToListResult Answer(SessionAddToListParameters parameters)
         {
             if (!_documents.TryGetValue(parameters.DocumentId, out var document))
+            {
                 return Failed(new SessionAddToListResult(), $"There is no document {parameters.DocumentId}.");
+            }
+
             var list = document.Lists.FirstOrDefault(l => l.Id == parameters.ListId);
             if (list == null)
+            {
                 return Failed(new SessionAddToListResult(), $"The document has no list {parameters.ListId}.");
+            }
+
             list.Chemicals = list.Chemicals.Concat(parameters.Chemicals.Where(c => !list.Chemicals.Contains(c))).ToList();
             return new SessionAddToListResult();
         }
@@ -352,14 +418,19 @@ namespace ToolboxServer
         private SessionRestoreDocumentResult Answer(SessionRestoreDocumentParameters parameters)
         {
             if (!_documents.TryGetValue(parameters.DocumentId, out var document))
+            {
                 return Failed(new SessionRestoreDocumentResult(), $"There is no document {parameters.DocumentId}.");
+            }
 
             var messages = new List<string>();
             List<ChemicalRef> Known(SessionListInfo list)
             {
                 var unknown = list.Chemicals.Where(c => Store.Find(c.Id) == null).ToList();
                 if (unknown.Count > 0)
+                {
                     messages.Add($"{list.Caption}: {unknown.Count} chemical(s) not known by the server were left out.");
+                }
+
                 return list.Chemicals.Except(unknown).ToList();
             }
 
@@ -385,11 +456,17 @@ namespace ToolboxServer
                 var restored = AddList(document, parentId, list.Caption, list.ListType, Known(list));
                 KeepTargets(list, restored);
                 if (parameters.KeepIds)
+                {
                     restored.Id = list.Id;
+                }
+
                 ids[list.Id] = restored.Id;
             }
             if (parameters.KeepIds)
+            {
                 _nextId = Math.Max(_nextId, ids.Values.DefaultIfEmpty(0).Max() + 1);
+            }
+
             return new SessionRestoreDocumentResult { Messages = messages };
         }
 

@@ -23,7 +23,10 @@ namespace ToolboxServer
         {
             var chemicals = ListChemicals(parameters.DocumentId, parameters.ListId);
             if (chemicals == null)
+            {
                 return Failed(new GetSubstanceInfosResult(), $"There is no list {parameters.ListId} in document {parameters.DocumentId}.");
+            }
+
             return new GetSubstanceInfosResult { Substances = chemicals.Select(c => Store.Find(c) is StoreChemical s ? Info(s) : null).ToList() };
         }
 
@@ -34,7 +37,10 @@ namespace ToolboxServer
         {
             var chemicals = ListChemicals(parameters.DocumentId, parameters.ListId);
             if (chemicals == null)
+            {
                 return Failed(new GetNonRestrictedChemicalsResult(), $"There is no list {parameters.ListId} in document {parameters.DocumentId}.");
+            }
+
             return new GetNonRestrictedChemicalsResult { Chemicals = chemicals.Where(c => Store.Find(c) != null).ToList() };
         }
 
@@ -42,7 +48,10 @@ namespace ToolboxServer
         {
             var chemical = Store.Find(parameters.Chemical.Id);
             if (chemical == null)
+            {
                 return Failed(new GetSubstanceInfoResult(), $"There is no chemical {parameters.Chemical.Id}.");
+            }
+
             return new GetSubstanceInfoResult { SubstanceInfo = Info(chemical) };
         }
 
@@ -58,13 +67,22 @@ namespace ToolboxServer
                 var answer = new QueryItemResult();
                 var endpoints = item.Paths == null ? new List<StoreEndpoint>() : EndpointsOn(item.Paths);
                 if (item.What == QueryWhat.EndpointStructure)
+                {
                     answer.EndpointTree = EndpointTree(Store.Endpoints.Select(e => e.Path));
+                }
                 else if (item.What == QueryWhat.TextMetadata)
+                {
                     answer.Values = endpoints.SelectMany(e => e.Metadata.Keys).Distinct().OrderBy(l => l).ToList();
+                }
                 else if (item.What == QueryWhat.TextMetadataValues)
+                {
                     answer.Values = endpoints.Where(e => e.Metadata.ContainsKey(item.Key)).Select(e => e.Metadata[item.Key]).Distinct().OrderBy(v => v).ToList();
+                }
                 else if (item.What == QueryWhat.UnitFamilies)
+                {
                     answer.Values = endpoints.Select(e => UnitOperations.FamilyGroup.Unit(e.Unit).Family.InvCode).Distinct().ToList();
+                }
+
                 result.QueryResults.Add(answer);
             }
             return result;
@@ -112,10 +130,15 @@ namespace ToolboxServer
                 MetadaLabelsAndValues = new MetaDataCollection(Enumerable.Empty<MetaDataTextValues>(), Enumerable.Empty<MetaDataNumericalValues>())
             };
             if (parameters.Path == null)
+            {
                 return Failed(result, $"{Store.Database} holds no taxonomy: there are no values of the rank {parameters.TaxonomyRank}.");
+            }
+
             var endpoints = EndpointsAt(parameters.Path, null);
             if (endpoints.Count == 0)
+            {
                 return Failed(result, NoEndpoint(parameters.Path, null));
+            }
 
             var labels = endpoints.SelectMany(e => e.Metadata.Keys).Distinct().OrderBy(l => l).ToList();
             var defined = parameters.DefinedMetadata?.Text.Where(d => d.Values.Count > 0).ToList() ?? new List<MetaDataTextValues>();
@@ -131,7 +154,10 @@ namespace ToolboxServer
         private IReadOnlyList<System.Guid> ListChemicals(int documentId, int listId)
         {
             if (!_documents.TryGetValue(documentId, out var document))
+            {
                 return null;
+            }
+
             var list = listId < 0 || listId == document.Root.Id ? document.Root : document.Lists.FirstOrDefault(l => l.Id == listId);
             return list?.Chemicals.Select(c => c.Id).ToList();
         }

@@ -15,17 +15,27 @@ namespace ToolboxServer
         {
             var list = FindList(parameters.DocumentId, parameters.ListId);
             if (list == null)
+            {
                 return Failed(new MultiplyStructureToListAPIResult(), $"There is no list {parameters.ListId}.");
+            }
+
             if (parameters.Options.Type == MultiplicationType.Tautomerism)
+            {
                 return Failed(new MultiplyStructureToListAPIResult(), "The Toolbox server stand-in makes no tautomers.");
+            }
+
             if (parameters.Options.Type == MultiplicationType.Metabolism && Metabolites(parameters.Options.Simulator, Store.Chemicals[0]) == null)
+            {
                 return Failed(new MultiplyStructureToListAPIResult(), $"There is no metabolism simulator {parameters.Options.Simulator}.");
+            }
 
             var products = list.Chemicals.Select(c => FindChemical(c.Id)).Where(c => c != null)
                 .Select(c => (Chemical: c, Products: Products(c, parameters.Options)))
                 .Where(p => p.Products.Count > 0).ToList();
             if (products.Count == 0)
+            {
                 return new MultiplyStructureToListAPIResult();
+            }
 
             var document = _documents[parameters.DocumentId];
             var metabolism = parameters.Options.Type == MultiplicationType.Metabolism;

@@ -25,11 +25,15 @@ namespace ToolboxServer
         {
             var profiler = parameters.ObjectGuid == null ? null : Find(Profiles.Keys.Intersect(Store.Profilers), parameters.ObjectGuid.Value);
             if (profiler != null && !string.IsNullOrEmpty(parameters.Smiles))
+            {
                 return ProfilingExplanation(profiler, parameters.Smiles);
+            }
 
             var chemical = parameters.ChemicalId == null ? null : Store.Find(parameters.ChemicalId.Value);
             if (chemical == null || parameters.Path == null)
+            {
                 return Failed(new ExplainResultAPIResult(), $"The Toolbox server has no explanation of \"{parameters.Caption}\" ({parameters.ExplainerId}) outside a chemical's data.");
+            }
 
             var path = parameters.Path;
             var measured = Store.Endpoints.Where(e => e.Path.Take(path.Count).SequenceEqual(path) && chemical.Data.ContainsKey(e.Key))
@@ -38,7 +42,9 @@ namespace ToolboxServer
                 .Select(p => $"{string.Join(" / ", p.Endpoint.Path)}: {p.Text}");
             var lines = measured.Concat(predicted).ToList();
             if (lines.Count == 0)
+            {
                 return Failed(new ExplainResultAPIResult(), $"{chemical.Names[0]} has no data in the row {string.Join(" / ", path)}.");
+            }
 
             lines.Insert(0, $"{chemical.Names[0]} (CAS {chemical.Cas}, {chemical.Smiles})");
             return new ExplainResultAPIResult { Explanation = lines };
@@ -76,7 +82,10 @@ namespace ToolboxServer
         {
             var options = ObjectOptions(parameters.ObjectGuid);
             if (options == null)
+            {
                 return Failed(new GetToolboxObjectOptionsAPIResult(), $"The toolbox object {parameters.ObjectGuid} has no options.");
+            }
+
             return new GetToolboxObjectOptionsAPIResult { Options = new Dictionary<string, string>(options) };
         }
 
@@ -87,13 +96,21 @@ namespace ToolboxServer
         {
             var options = ObjectOptions(parameters.ObjectGuid);
             if (options == null)
+            {
                 return Failed(new SetToolboxObjectOptionsAPIResult(), $"The toolbox object {parameters.ObjectGuid} has no options.");
+            }
+
             var unknown = parameters.Options.Keys.FirstOrDefault(name => !options.ContainsKey(name));
             if (unknown != null)
+            {
                 return Failed(new SetToolboxObjectOptionsAPIResult(), $"The toolbox object has no option \"{unknown}\".");
+            }
 
             foreach (var option in parameters.Options)
+            {
                 options[option.Key] = option.Value;
+            }
+
             return new SetToolboxObjectOptionsAPIResult();
         }
 
@@ -103,11 +120,16 @@ namespace ToolboxServer
         private Dictionary<string, string> ObjectOptions(Guid objectGuid)
         {
             if (_objectOptions.TryGetValue(objectGuid, out var options))
+            {
                 return options;
+            }
 
             var stored = ((JObject)Store.Source["options"])?.Properties().FirstOrDefault(p => ObjectInfo<ToolboxObjectInfo>(p.Name).Guid == objectGuid);
             if (stored == null)
+            {
                 return null;
+            }
+
             return _objectOptions[objectGuid] = ((JObject)stored.Value).Properties().ToDictionary(o => o.Name, o => (string)o.Value);
         }
 
@@ -119,8 +141,11 @@ namespace ToolboxServer
             info.HasOptions = Store.Source["options"]?[info.Caption] != null;
             var about = Store.Source["about"]?[info.Caption];
             if (about != null)
+            {
                 info.ObjectAbout = new ToolboxObjectAbout((string)about["description"], (string)about["donator"], null, (string)about["authors"],
                     (string)about["url"], info.Caption, null);
+            }
+
             return info;
         }
     }

@@ -31,7 +31,10 @@ namespace ToolboxServer
         {
             var chemical = Store.Find(parameters.Chemical.Id);
             if (chemical == null)
+            {
                 return Failed(new GetChemicalIdentityAPIResult(), $"There is no chemical {parameters.Chemical.Id}.");
+            }
+
             return new GetChemicalIdentityAPIResult { Cas = chemical.Cas, Names = chemical.Names };
         }
 
@@ -44,7 +47,9 @@ namespace ToolboxServer
             var list = FindList(parameters.DocumentId, parameters.ListId);
             var path = ProducerPath(parameters.ProducerId);
             if (list == null || path == null)
+            {
                 return Failed(new SortListResult(), $"There is no list {parameters.ListId} or row {parameters.ProducerId}.");
+            }
 
             var values = list.Chemicals.Select(c => (Chemical: c, Values: StoreValues(c.Id, path))).ToList();
             if (parameters.SortType == null)
@@ -68,7 +73,9 @@ namespace ToolboxServer
             var list = FindList(parameters.DocumentId, parameters.ListId);
             var path = ProducerPath(parameters.ProducerId);
             if (list == null || path == null)
+            {
                 return Failed(new DeleteChemWithoutDataResult(), $"There is no list {parameters.ListId} or row {parameters.ProducerId}.");
+            }
 
             var kept = list.Chemicals.Where(c => StoreValues(c.Id, path).Any() || PredictionsAt(c.Id, path).Any()).ToList();
             var removed = list.Chemicals.Count - kept.Count;
@@ -84,9 +91,14 @@ namespace ToolboxServer
             var list = FindList(parameters.DocumentId, parameters.ListId);
             var path = ProducerPath(parameters.ProducerId);
             if (list == null || path == null || path.Last() != "Comment")
+            {
                 return Failed(new AddCommentRowResult(), $"There is no list {parameters.ListId} or comment row {parameters.ProducerId}.");
+            }
+
             if (string.IsNullOrWhiteSpace(parameters.RowName) || (list.CommentRows ?? new List<string>()).Contains(parameters.RowName))
+            {
                 return Failed(new AddCommentRowResult(), $"The list has a comment row \"{parameters.RowName}\" already, or the name is empty.");
+            }
 
             list.CommentRows = (list.CommentRows ?? new List<string>()).Append(parameters.RowName).ToList();
             return new AddCommentRowResult();
@@ -96,15 +108,22 @@ namespace ToolboxServer
         {
             var list = FindList(parameters.DocumentId, parameters.ListId);
             if (list == null)
+            {
                 return Failed(new SessionSetTargetEndpointResult(), $"There is no list {parameters.ListId}.");
+            }
+
             if (parameters.Endpoint != null && !ProducerPaths().Any(p => p.SequenceEqual(parameters.Endpoint.TargetEndpoint.RigidPath)))
+            {
                 return Failed(new SessionSetTargetEndpointResult(), $"The endpoint tree has no row {string.Join("#", parameters.Endpoint.TargetEndpoint.RigidPath)}.");
+            }
 
             list.TargetEndpoint = parameters.Endpoint;
             if (parameters.ApplyToChildren)
             {
                 foreach (var child in _documents[parameters.DocumentId].Lists.Where(l => IsBelow(l, list.Id, parameters.DocumentId)))
+                {
                     child.TargetEndpoint = parameters.Endpoint;
+                }
             }
             return new SessionSetTargetEndpointResult();
         }
@@ -113,7 +132,10 @@ namespace ToolboxServer
         {
             var path = ProducerPath(parameters.ProducerId);
             if (path == null)
+            {
                 return Failed(new SessionFilterResultsResult(), $"There is no row {parameters.ProducerId}.");
+            }
+
             _resultFilters[string.Join("#", path)] = parameters.FilterType;
             return new SessionFilterResultsResult();
         }
@@ -127,17 +149,24 @@ namespace ToolboxServer
             var list = FindList(parameters.DocumentId, parameters.ListId);
             var path = ProducerPath(parameters.ProducerId);
             if (list == null || path == null)
+            {
                 return Failed(new MakeSimpleReadAcrossAPIResult(), $"There is no list {parameters.ListId} or row {parameters.ProducerId}.");
+            }
+
             var target = list.TargetChemical == null ? null : Store.Find(list.TargetChemical.Id);
             if (target == null)
+            {
                 return Failed(new MakeSimpleReadAcrossAPIResult(), "The list has no target chemical.");
+            }
 
             var kept = parameters.Options?.DataFilter?.RemainingChemicalIds;
             var neighbours = (kept != null && kept.Count > 0 ? kept : new[] { parameters.ChemicalId }).Where(id => id != target.Id).ToList();
             var endpoint = Store.Endpoints.FirstOrDefault(e => e.Path.Take(path.Count).SequenceEqual(path)
                                                                && neighbours.Any(n => Store.Find(n)?.Data.ContainsKey(e.Key) == true));
             if (endpoint == null)
+            {
                 return Failed(new MakeSimpleReadAcrossAPIResult(), "The chemicals chosen have no data in the row.");
+            }
 
             var data = neighbours.Select(Store.Find).Where(c => c != null && c.Data.ContainsKey(endpoint.Key))
                 .SelectMany(c => c.Data[endpoint.Key].Select(v => Data(endpoint.Unit, v))).ToList();
@@ -162,7 +191,10 @@ namespace ToolboxServer
         {
             var texts = parameters.PredictionIds.Select(id => _predictions.FirstOrDefault(p => p.Id == id)).ToList();
             if (texts.Any(p => p == null))
+            {
                 return Failed(new GetPredictionsTextsAPIResult(), "A prediction asked for does not exist.");
+            }
+
             return new GetPredictionsTextsAPIResult { PredictionTexts = texts.Select(p => $"{p.Text}: {p.Data.DataPointText(new ToolboxFormatOptions(), Store.Find(p.ChemicalId)?.Smiles, out _)}").ToList() };
         }
 
@@ -188,7 +220,9 @@ namespace ToolboxServer
         private List<ToolboxResult> Filtered(IReadOnlyList<string> path, List<ToolboxResult> results)
         {
             if (!_resultFilters.TryGetValue(string.Join("#", path), out var filter) || filter == ResultFilterType.Off)
+            {
                 return results;
+            }
 
             var aggregation = filter switch
             {
@@ -209,7 +243,10 @@ namespace ToolboxServer
         {
             var chemical = Store.Find(chemicalId);
             if (chemical == null)
+            {
                 return Array.Empty<(string, Newtonsoft.Json.Linq.JToken)>();
+            }
+
             return Store.Endpoints.Where(e => e.Path.Take(path.Count).SequenceEqual(path) && chemical.Data.ContainsKey(e.Key))
                 .SelectMany(e => chemical.Data[e.Key].Select(v => (e.Unit, v))).ToList();
         }
@@ -228,9 +265,15 @@ namespace ToolboxServer
         private static IComparable SortKey(IReadOnlyList<(string Unit, Newtonsoft.Json.Linq.JToken Value)> values)
         {
             if (values.Count == 0)
+            {
                 return null;
+            }
+
             if (values[0].Value.Type == Newtonsoft.Json.Linq.JTokenType.String)
+            {
                 return (string)values[0].Value;
+            }
+
             return values.Average(v => (double)v.Value);
         }
 
@@ -242,7 +285,9 @@ namespace ToolboxServer
             for (var parent = list.ParentId; parent >= 0; parent = FindList(documentId, parent)?.ParentId ?? -1)
             {
                 if (parent == ancestorId)
+                {
                     return true;
+                }
             }
             return false;
         }
@@ -253,7 +298,10 @@ namespace ToolboxServer
         private SessionListInfo FindList(int documentId, int listId)
         {
             if (!_documents.TryGetValue(documentId, out var document))
+            {
                 return null;
+            }
+
             return listId < 0 || listId == document.Root.Id ? document.Root : document.Lists.FirstOrDefault(l => l.Id == listId);
         }
 
@@ -270,7 +318,9 @@ namespace ToolboxServer
                 {
                     var prefix = endpoint.Path.Take(length).ToList();
                     if (!paths.Any(p => p.SequenceEqual(prefix)))
+                    {
                         paths.Add(prefix);
+                    }
                 }
             }
             return paths;

@@ -49,7 +49,9 @@ namespace ToolboxServer
             var list = FindList(parameters.DocumentId, parameters.ListId);
             var chemical = Store.Find(parameters.Chemical.ChemId);
             if (list == null || chemical == null || !list.Chemicals.Contains(new ChemicalRef(chemical.Id)))
+            {
                 return Failed(new GetDefaultPredictionReportLayoutResult(), $"The list {parameters.ListId} has no chemical {parameters.Chemical.ChemId}.");
+            }
 
             return new GetDefaultPredictionReportLayoutResult
             {
@@ -63,14 +65,18 @@ namespace ToolboxServer
         {
             var list = FindList(parameters.DocumentId, parameters.ListId);
             if (list == null)
+            {
                 return Failed(new GetDefaultDataMatrixReportLayoutResult(), $"There is no list {parameters.ListId}.");
+            }
 
             var layout = new DataMatrixReportLayout { Caption = $"Data matrix - {list.Caption}", Details = list.Caption };
             // One section for each endpoint of which the list's chemicals have measured data (the store holds no predictions)
             if (parameters.IncludeMeasuredData)
             {
                 foreach (var endpoint in Store.Endpoints.Where(e => list.Chemicals.Any(c => Store.Find(c.Id)?.Data.ContainsKey(e.Key) == true)))
+                {
                     AddSection(layout, string.Join(" / ", endpoint.Path), "Endpoints", ChemicalsDataSection, false);
+                }
             }
             return new GetDefaultDataMatrixReportLayoutResult { ReportLayout = layout };
         }
@@ -79,7 +85,9 @@ namespace ToolboxServer
         {
             var list = FindList(parameters.DocumentId, parameters.ListId);
             if (list == null)
+            {
                 return Failed(new GetDefaultCcrfReportLayoutResult(), $"There is no list {parameters.ListId}.");
+            }
 
             var profilers = Store.Profilers.Select(ObjectInfo<ProfilerToolboxObjectInfo>).ToList();
             var calculators = Store.Calculators.Select(ObjectInfo<CalculatorToolboxObjectInfo>).ToList();
@@ -146,7 +154,9 @@ namespace ToolboxServer
         {
             var qsar = Store.Qsars.Select(Qsar).FirstOrDefault(q => q.Guid == parameters.QsarGuid);
             if (qsar == null)
+            {
                 return Failed(new GetDefaultQmrfReportLayoutResult(), $"There is no QSAR {parameters.QsarGuid}.");
+            }
 
             var data = QmrfData(qsar);
             return new GetDefaultQmrfReportLayoutResult { ReportLayout = QmrfLayout(qsar, data), QmrfData = data };
@@ -166,9 +176,11 @@ namespace ToolboxServer
                 AddSection(layout, "Justification of the prediction", "Justification", ReportLayoutEnumerationsTools.JustificationSectionPrefix + "Hypothesis", false,
                     UserText("Hypothesis", nameof(PredictionUserDataTB4.MechanisticInterpretation), "", 4));
                 if (parameters.JustificationType.IsReadAcrossJustification())
+                {
                     AddSection(layout, $"Read-across assessment ({parameters.JustificationType})", "Justification",
                         ReportLayoutEnumerationsTools.JustificationSectionPrefix + "Raaf", false,
                         UserText("Adequacy of the read-across", nameof(PredictionUserDataTB4.AdequacyOfPrediction), "", 4));
+                }
             }
             return new UpdateJustificationDocReportLayoutAPIResult { ResultLayout = layout };
         }
@@ -240,7 +252,9 @@ namespace ToolboxServer
             var list = FindList(parameters.DocumentId, parameters.ListId);
             var chemical = Store.Find(parameters.ChemicalId);
             if (list == null || chemical == null)
+            {
                 return Failed(new CreatePredictionPdfReportAPIResult(), $"The list {parameters.ListId} has no chemical {parameters.ChemicalId}.");
+            }
 
             var layouts = parameters.Layout?.SingleLayouts.OfType<SingleReportLayout>().GroupBy(l => l.ObjectId).Select(g => g.First()).ToList()
                 ?? new List<SingleReportLayout> { PredictionLayout(parameters.DataId, null) };
@@ -264,7 +278,9 @@ namespace ToolboxServer
         {
             var list = FindList(parameters.DocumentId, parameters.ListId);
             if (list == null)
+            {
                 return Failed(new CreateDataMatrixReportAPIResult(), $"There is no list {parameters.ListId}.");
+            }
 
             var endpoints = parameters.Layout.GetVisibleSections()
                 .Select(s => Store.Endpoints.FirstOrDefault(e => string.Join(" / ", e.Path) == s.Name))
@@ -273,7 +289,9 @@ namespace ToolboxServer
             var text = new StringBuilder();
             text.AppendLine(string.Join("\t", new[] { "CAS", "Name", "SMILES" }.Concat(endpoints.Select(e => $"{string.Join(" / ", e.Path)} [{e.Unit}]"))));
             foreach (var chemical in list.Chemicals.Select(c => Store.Find(c.Id)).Where(c => c != null))
+            {
                 text.AppendLine(string.Join("\t", new[] { Cas(chemical), chemical.Names[0], chemical.Smiles }.Concat(endpoints.Select(e => Values(chemical, e)))));
+            }
 
             return new CreateDataMatrixReportAPIResult { FullContent = TextContent($"Data matrix - {list.Caption}", text) };
         }
@@ -282,7 +300,9 @@ namespace ToolboxServer
         {
             var list = FindList(parameters.DocumentId, parameters.ListId);
             if (list == null)
+            {
                 return Failed(new CreateChemicalCategoryReportAPIResult(), $"There is no list {parameters.ListId}.");
+            }
 
             var text = new StringBuilder();
             text.AppendLine($"{parameters.Layout.Caption}: {list.Chemicals.Count} category members");
@@ -295,7 +315,9 @@ namespace ToolboxServer
         {
             var qsar = Store.Qsars.Select(Qsar).FirstOrDefault(q => q.Guid == parameters.QsarGuid);
             if (qsar == null)
+            {
                 return new CreateQmrfReportAPIResult { NoQmrfMsg = $"There is no QMRF for the QSAR {parameters.QsarGuid}: the server has no such QSAR." };
+            }
 
             var layout = parameters.Layout ?? QmrfLayout(qsar, QmrfData(qsar));
             var text = new StringBuilder();
@@ -308,11 +330,16 @@ namespace ToolboxServer
         {
             var list = FindList(parameters.DocumentId, parameters.ListId);
             if (list == null)
+            {
                 return Failed(new CreateInformationItemReportAPIResult(), $"There is no list {parameters.ListId}.");
+            }
 
             var text = new StringBuilder();
             foreach (var item in parameters.InfoItems)
+            {
                 WriteInfoItem(text, item.InfoItem, list, parameters.ChemicalsToUse);
+            }
+
             return new CreateInformationItemReportAPIResult { PdfMemoryStream = new MemoryStream(Encoding.UTF8.GetBytes(text.ToString())) };
         }
 
@@ -326,11 +353,18 @@ namespace ToolboxServer
             {
                 text.AppendLine().AppendLine($"== {section.Name} ==");
                 if (section.Type == "Prediction.Substance" && chemical != null)
+                {
                     text.AppendLine($"CAS {Cas(chemical)}, {string.Join(", ", chemical.Names)}, SMILES {chemical.Smiles}");
+                }
                 else if (section.Type == "Prediction.Result" && chemical != null)
+                {
                     text.AppendLine($"Predicted endpoint: {((SingleReportLayout)layout).Details}");
+                }
                 else if (section.Type == ChemicalsDataSection && list != null)
+                {
                     WriteChemicals(text, list, section, chemical == null ? limit : (section.SectionItems.OfType<WizardLayoutCountSectionItem>().FirstOrDefault()?.OptionValue));
+                }
+
                 WriteItems(text, section, userData, list);
             }
         }
@@ -339,7 +373,9 @@ namespace ToolboxServer
         {
             var endpoint = Store.Endpoints.FirstOrDefault(e => string.Join(" / ", e.Path) == section.Name);
             foreach (var member in list.Chemicals.Select(c => Store.Find(c.Id)).Where(c => c != null).Take(limit ?? int.MaxValue))
+            {
                 text.AppendLine($"{Cas(member)}\t{member.Names[0]}\t{member.Smiles}" + (endpoint == null ? "" : $"\t{Values(member, endpoint)} {endpoint.Unit}"));
+            }
         }
 
         /// <summary>
@@ -375,7 +411,10 @@ namespace ToolboxServer
                         break;
                     case ReportLayoutCategorySummaryTextSectionItem summary:
                         foreach (var paragraph in summary.TextParagraphs)
+                        {
                             text.AppendLine(paragraph.Text);
+                        }
+
                         break;
                 }
             }
@@ -384,7 +423,9 @@ namespace ToolboxServer
         private void WriteCustomInfos(StringBuilder text, WizardLayoutCustomInfosSectionItem customInfos, SessionListInfo list)
         {
             foreach (var item in customInfos?.CustomInfos ?? Enumerable.Empty<InfoItemRef>())
+            {
                 WriteInfoItem(text, item.InfoItem, list, int.MaxValue);
+            }
         }
 
         /// <summary>
@@ -398,8 +439,13 @@ namespace ToolboxServer
             {
                 case ParametersValuesInfoItem parameters:
                     foreach (var endpoint in Store.Endpoints.Where(e => parameters.SelectedHangPaths.Any(p => p.RigidPath.SequenceEqual(e.Path))))
+                    {
                         foreach (var member in members)
+                        {
                             text.AppendLine($"  {member.Names[0]}\t{string.Join(" / ", endpoint.Path)}\t{Values(member, endpoint)} {endpoint.Unit}");
+                        }
+                    }
+
                     break;
                 case CalculatorsValuesInfoItem calculators:
                     text.AppendLine($"  Parameters: {string.Join(", ", calculators.Calculators.Select(c => c.Caption))}");
@@ -434,7 +480,10 @@ namespace ToolboxServer
         {
             var section = new WizardLayoutBaseSection { Name = name, GroupName = group, Type = type, IsRequired = isRequired, SectionItems = items.ToList() };
             foreach (var item in items)
+            {
                 item.ObjectId = layout.ObjectId;
+            }
+
             layout.Sections.Add(section);
             layout.VisibleSections.Add(section.Guid);
             return section;

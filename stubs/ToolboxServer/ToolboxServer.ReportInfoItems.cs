@@ -18,20 +18,30 @@ namespace ToolboxServer
         {
             var list = FindList(parameters.DocumentId, parameters.ListId);
             if (list == null)
+            {
                 return Failed(new GetInfoItemsResult(), $"There is no list {parameters.ListId}.");
+            }
 
             var items = new List<IInformationItem>();
             if (parameters.IncludeAvailable)
+            {
                 items.AddRange(AvailableInfoItems(parameters.DocumentId, parameters.ListId));
+            }
+
             if (parameters.IncludeListItems)
+            {
                 items.AddRange(ListInfoItems(parameters.DocumentId, parameters.ListId));
+            }
+
             return new GetInfoItemsResult { InfoItems = items.Select(i => new InfoItemRef(i, list.Id)).ToList() };
         }
 
         private InfoItemResult Answer(AddInfoItemParameters parameters)
         {
             if (FindList(parameters.DocumentId, parameters.ListId) == null)
+            {
                 return Failed(new InfoItemResult(), $"There is no list {parameters.ListId}.");
+            }
 
             var items = ListInfoItems(parameters.DocumentId, parameters.ListId);
             items.RemoveAll(i => i.Id == parameters.InfoItem.Id);
@@ -42,7 +52,9 @@ namespace ToolboxServer
         private InfoItemResult Answer(UpdateInfoItemParameters parameters)
         {
             if (FindList(parameters.DocumentId, parameters.ListId) == null)
+            {
                 return Failed(new InfoItemResult(), $"There is no list {parameters.ListId}.");
+            }
 
             foreach (var items in new[] { ListInfoItems(parameters.DocumentId, parameters.ListId), AvailableInfoItems(parameters.DocumentId, parameters.ListId) })
             {
@@ -60,14 +72,20 @@ namespace ToolboxServer
         private InfoItemResult Answer(RemoveInfoItemParameters parameters)
         {
             if (ListInfoItems(parameters.DocumentId, parameters.ListId).RemoveAll(i => i.Id == parameters.InfoItem.Id) == 0)
+            {
                 return Failed(new InfoItemResult(), $"The list {parameters.ListId} has no information item {parameters.InfoItem.Id}.");
+            }
+
             return new InfoItemResult();
         }
 
         private List<IInformationItem> ListInfoItems(int documentId, int listId)
         {
             if (!_listInfoItems.TryGetValue((documentId, listId), out var items))
+            {
                 _listInfoItems[(documentId, listId)] = items = new List<IInformationItem>();
+            }
+
             return items;
         }
 

@@ -37,11 +37,15 @@ namespace ToolboxServer
         private SessionSearchResult SearchResult(int documentId, string caption, ChemListType listType, IEnumerable<StoreChemical> found)
         {
             if (!_documents.TryGetValue(documentId, out var document))
+            {
                 return Failed(new SessionSearchResult(), $"There is no document {documentId}.");
+            }
 
             var chemicals = found.Select(c => new ChemicalRef(c.Id)).ToList();
             if (chemicals.Count == 0)
+            {
                 return new SessionSearchResult { ChemicalList = chemicals, Message = $"{caption}: no chemical found in {Store.Database}." };
+            }
 
             var list = AddList(document, document.Root.Id, caption, listType, chemicals);
             return new SessionSearchResult { ResultListId = list.Id, ChemicalList = chemicals, Message = $"{caption}: {chemicals.Count} chemical(s) found." };

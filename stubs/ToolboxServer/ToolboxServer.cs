@@ -50,12 +50,16 @@ namespace ToolboxServer
         {
             var answer = GetType().GetMethod("Answer", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(TParameters) }, null);
             if (answer == null || !typeof(TResult).IsAssignableFrom(answer.ReturnType))
+            {
                 return Failed<TResult>($"The Toolbox server does not handle the session call {typeof(TParameters).Name}.");
+            }
 
             try
             {
                 lock (_sessionLock)
+                {
                     return (TResult)answer.Invoke(this, new object[] { parameters });
+                }
             }
             catch (TargetInvocationException e)
             {
@@ -70,7 +74,9 @@ namespace ToolboxServer
         {
             var result = Activator.CreateInstance(typeof(TResult), true);
             if (result is not SessionBasicResult basicResult)
+            {
                 throw new NotSupportedException(message);
+            }
 
             basicResult.Success = false;
             basicResult.ErrorMessage = message;

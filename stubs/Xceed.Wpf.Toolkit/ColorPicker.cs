@@ -60,7 +60,9 @@ namespace Xceed.Wpf.Toolkit
         {
             base.OnSelectionChanged(e);
             if (SelectedItem is ComboBoxItem { Tag: Color color })
+            {
                 SelectedColor = color;
+            }
         }
 
         private static void OnSelectedColorChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -69,7 +71,10 @@ namespace Xceed.Wpf.Toolkit
             var color = (Color?)e.NewValue;
             var item = picker.Items.OfType<ComboBoxItem>().FirstOrDefault(i => color != null && (Color)i.Tag == color.Value);
             if (item != null)
+            {
                 picker.SelectedItem = item;
+            }
+
             picker.RaiseEvent(new RoutedPropertyChangedEventArgs<Color?>((Color?)e.OldValue, color, SelectedColorChangedEvent));
         }
     }

@@ -19,7 +19,9 @@ namespace RENDALOR.MolGraph.SMILES
         internal static void Check(string text, string bonds, bool smarts)
         {
             if (string.IsNullOrWhiteSpace(text))
+            {
                 throw new FormatException("The structure is empty.");
+            }
 
             var branches = 0;
             var rings = new HashSet<string>();
@@ -30,33 +32,51 @@ namespace RENDALOR.MolGraph.SMILES
                 {
                     var end = text.IndexOf(']', i);
                     if (end < 0)
+                    {
                         throw new FormatException($"The bracket at {i + 1} is not closed.");
+                    }
+
                     i = end;
                 }
                 else if (c == '(')
+                {
                     branches++;
+                }
                 else if (c == ')')
                 {
                     if (--branches < 0)
+                    {
                         throw new FormatException($"The branch closed at {i + 1} was not opened.");
+                    }
                 }
                 else if (char.IsDigit(c) || c == '%')
                 {
                     var ring = c == '%' && i + 2 < text.Length ? text.Substring(i, 3) : c.ToString();
                     i += ring.Length - 1;
                     if (!rings.Remove(ring))
+                    {
                         rings.Add(ring);
+                    }
                 }
                 else if (c == 'C' && i + 1 < text.Length && text[i + 1] == 'l' || c == 'B' && i + 1 < text.Length && text[i + 1] == 'r')
+                {
                     i++;
+                }
                 else if (Organic.IndexOf(c) < 0 && bonds.IndexOf(c) < 0 && !(smarts && "*~@!&,;aA".IndexOf(c) >= 0))
+                {
                     throw new FormatException($"'{c}' at {i + 1} is not part of the SMILES alphabet.");
+                }
             }
 
             if (branches != 0)
+            {
                 throw new FormatException("A branch is not closed.");
+            }
+
             if (rings.Count != 0)
+            {
                 throw new FormatException("A ring is not closed.");
+            }
         }
     }
 }

@@ -23,9 +23,15 @@ namespace RENDALOR.Toolbox.CS.Declarations.Tools
             foreach (var substance in substances)
             {
                 if (token.IsCancellationRequested)
+                {
                     break;
+                }
+
                 if (substance == null || !existing.Contains(substance.UniqueId))
+                {
                     continue;
+                }
+
                 var cas = (long)substance.Cas == 0 ? "" : CasNumber.ToCasString((long)substance.Cas, casAddDashes);
                 writer.WriteLine(string.Join(listSeparator, substance.Smiles, cas, string.Join("; ", substance.AllNames)));
                 reportProgress?.Invoke(++processed);

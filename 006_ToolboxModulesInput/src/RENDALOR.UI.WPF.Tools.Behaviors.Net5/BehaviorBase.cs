@@ -50,7 +50,10 @@ namespace RENDALOR.UI.WPF.Tools.Behaviors.Net5
         private void Hook()
         {
             if (_hooked)
+            {
                 return;
+            }
+
             _hooked = true;
             OnHookEvents();
         }
@@ -58,7 +61,10 @@ namespace RENDALOR.UI.WPF.Tools.Behaviors.Net5
         private void Unhook()
         {
             if (!_hooked)
+            {
                 return;
+            }
+
             _hooked = false;
             OnUnHookEvents();
         }

@@ -36,7 +36,10 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
             foreach (var button in new[] { DialogButtons.Yes, DialogButtons.No, DialogButtons.YesToAll, DialogButtons.NoToAll, DialogButtons.OK, DialogButtons.Cancel })
             {
                 if (!buttons.HasFlag(button))
+                {
                     continue;
+                }
+
                 var chosen = button;
                 var control = new Button { Content = button.ToString(), MinWidth = 75, Margin = new Thickness(4), IsDefault = button == defaultButton };
                 control.Click += (s, e) =>

@@ -41,7 +41,10 @@ namespace Toolbox.Controls.IUCLID.Search
         {
             RequestConfirmOnExit = false;
             foreach (var database in databases)
+            {
                 _databases.Items.Add(new CheckBox { Content = database, IsChecked = checkedDatabases == null || checkedDatabases.Count == 0 || checkedDatabases.Contains(database) });
+            }
+
             Panel.Children.Add(new Label { Content = "Databases" });
             Panel.Children.Add(_databases);
             Content = Panel;
@@ -57,7 +60,9 @@ namespace Toolbox.Controls.IUCLID.Search
         {
             var used = databases.ToHashSet();
             foreach (var box in _databases.Items.OfType<CheckBox>())
+            {
                 box.IsChecked = used.Contains((string)box.Content);
+            }
         }
 
         protected TextBox AddField(string label, string text = null)
@@ -91,7 +96,7 @@ namespace Toolbox.Controls.IUCLID.Search.Simple
             _ec = AddField("EC number", model.ECNumber);
             _name = AddField("Chemical name", model.ChemicalName);
             _structure = AddField("Structure (SMILES)", model.StructureQuery);
-            Closing += (s, e) => { if (DialogResult == true) Apply(); };
+            Closing += (s, e) => { if (DialogResult == true) { Apply(); } };
         }
 
         public SimpleSearchModel SimpleSearchModel { get; }
@@ -150,7 +155,7 @@ namespace Toolbox.Controls.IUCLID.Search.Advanced
             buttons.Children.Add(load);
             buttons.Children.Add(save);
             Panel.Children.Add(buttons);
-            Closing += (s, e) => { if (DialogResult == true) Apply(); };
+            Closing += (s, e) => { if (DialogResult == true) { Apply(); } };
         }
 
         /// <summary>The user asks to load a saved search into the dialog</summary>

@@ -83,9 +83,14 @@ namespace Toolbox.Controls.IUCLID.Search.Simple
             {
                 AllOptions.Clear();
                 if (!value)
+                {
                     return;
+                }
+
                 foreach (var name in new[] { "Dataset", "Dossier", "RepresentativeSubstance", "Constituent", "Impurity", "Additive", "TestMaterial", "AnySubstanceType" })
+                {
                     AllOptions.Add(new SimpleSearchOption("SimpleSearchModel.OptionName_" + name, true));
+                }
             }
         }
 
@@ -158,11 +163,20 @@ namespace Toolbox.Controls.IUCLID.Search.Declarations.ToQuery
         {
             var identifiers = new StructuralIdentifiers();
             if (substance.Cas > 0)
+            {
                 identifiers.Identifiers.Add(new CasIdentifier { Cas = substance.Cas });
+            }
+
             if (substance.Names.Count > 0)
+            {
                 identifiers.Identifiers.Add(new NamesIdentifier { Names = substance.Names.ToList() });
+            }
+
             if (!string.IsNullOrWhiteSpace(substance.Smiles))
+            {
                 identifiers.Identifiers.Add(new SmilesIdentifier { Smiles = substance.Smiles, IsSubfragmentSearch = substance.IsFragment });
+            }
+
             return new SearchQueryIUCLID(new SearchSubstance(true) { SubstanceIdentifiers = identifiers, Databases = databases.ToList() });
         }
 

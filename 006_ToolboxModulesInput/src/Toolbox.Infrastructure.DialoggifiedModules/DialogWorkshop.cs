@@ -94,16 +94,26 @@ namespace Toolbox.Infrastructure.DialoggifiedModules
         {
             list ??= DocumentTree.SelectedChemicalList;
             if (list == null || (predicate != null && !predicate(list)))
+            {
                 return false;
+            }
+
             if (messageBoxYesNo && !DialogService.Confirm(title, section))
+            {
                 return false;
+            }
 
             var window = EndpointSelection.CreateLatest();
             window.ApplyTreeHierarchyOnActiveList = applyTreeHierarchy;
             if (list.TargetEndpoint?.Producer is ITreeNodeEndpoint current)
+            {
                 window.SelectedEndpoint = new DesignationOrdered(current.RigidPath, current.Description, current.FlexPathNames);
+            }
+
             if (!DialogService.ShowDialog(window as Window))
+            {
                 return false;
+            }
 
             _ = ClientService.Client.SetTargetEndpointAsync(list, new DesignationOrderedWithRelevant(window.SelectedEndpoint, null), applyToChildren);
             status.isSuccess = true;

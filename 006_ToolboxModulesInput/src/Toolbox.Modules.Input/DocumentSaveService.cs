@@ -28,7 +28,10 @@ namespace Toolbox.Modules.Input
         {
             string fileName = null;
             if (!_dialogService.SaveFile(document.Caption, ".tb4", out fileName, ApplicationArguments.DOCUMENT_FILE_EXTENSION_FILTER))
+            {
                 return false;
+            }
+
             return await SaveDocumentOverNewFileAsync(document.Id, fileName, true, false, false, null);
         }
 
@@ -40,13 +43,21 @@ namespace Toolbox.Modules.Input
             var client = _clientService.Client;
             var document = client.Documents.FirstOrDefault(d => d.Id == documentId);
             if (document == null || (!overwrite && File.Exists(fileName)))
+            {
                 return false;
+            }
 
             using (var stream = await client.SaveDocumentAsync(document))
             using (var file = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+            {
                 stream.WriteTo(file);
+            }
+
             if (notify)
+            {
                 _dialogService.ShowMessage($"{document.Caption} was saved to {fileName}.", "Save");
+            }
+
             postAction?.Invoke();
             return true;
         }

@@ -15,7 +15,9 @@ namespace Toolbox.Modules.Input
         public void ReportProgress(int percent)
         {
             if (Progress != null)
+            {
                 Progress.Value = percent;
+            }
         }
 
         /// <summary>
@@ -24,7 +26,9 @@ namespace Toolbox.Modules.Input
         public void Complete()
         {
             if (Progress != null)
+            {
                 Progress.Value = Progress.MaxValue;
+            }
         }
     }
 }

@@ -70,7 +70,10 @@ namespace Toolbox.UI.WPF.Controls.ChemicalListView
             set
             {
                 if (_isChecked == value)
+                {
                     return;
+                }
+
                 _isChecked = value;
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(IsChecked)));
                 CheckedChanged?.Invoke(this, EventArgs.Empty);
@@ -108,7 +111,10 @@ namespace Toolbox.UI.WPF.Controls.ChemicalListView
         private string Value(SubstanceIdType type)
         {
             if (!_values.TryGetValue(type, out var value))
+            {
                 _values[type] = value = GetValueOnDemand?.Invoke(Chemical, type) ?? string.Empty;
+            }
+
             return value;
         }
     }

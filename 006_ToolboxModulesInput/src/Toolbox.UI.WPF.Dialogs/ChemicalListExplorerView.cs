@@ -54,7 +54,9 @@ namespace Toolbox.UI.WPF.Dialogs.ChemicalListExplorer
             Closing += (s, e) =>
             {
                 if (DataContext is ChemicalListExplorerViewModel model)
+                {
                     model.SelectedIndexes = _view.Items.OfType<IChemicalListViewItem>().Where(i => i.IsCheckable && i.IsChecked).Select(i => i.ItemIndex - 1).ToList();
+                }
             };
         }
 
@@ -66,7 +68,10 @@ namespace Toolbox.UI.WPF.Dialogs.ChemicalListExplorer
         private void Load(ChemicalListExplorerViewModel model)
         {
             if (model?.List == null)
+            {
                 return;
+            }
+
             _view._searchResultChemicalList = model.List;
             SearchByDialogBaseViewModel.LoadChemicalList(model.List, _view.Items, Dispatcher, ServiceLocator.Current.GetInstance<IToolboxClientService>(),
                 null, model.ChemStatuses, model.IsAutoSelected);

@@ -79,11 +79,19 @@ namespace Toolbox.UI.WPF.Dialogs.QueryTool
         {
             var identifiers = new StructuralIdentifiers();
             if (CasNumber.TryParse(_cas.Text, out var cas))
+            {
                 identifiers.Identifiers.Add(new CasIdentifier { Cas = cas });
+            }
+
             if (!string.IsNullOrWhiteSpace(_name.Text))
+            {
                 identifiers.Identifiers.Add(new NamesIdentifier { Names = new List<string> { _name.Text.Trim() } });
+            }
+
             if (!string.IsNullOrWhiteSpace(_smiles.Text))
+            {
                 identifiers.Identifiers.Add(new SmilesIdentifier { Smiles = _smiles.Text.Trim(), IsSubfragmentSearch = _fragment.IsChecked == true });
+            }
 
             var substance = identifiers.Identifiers.Count == 0 ? null
                 : new SearchQueryIUCLID(new SearchSubstance(true) { SubstanceIdentifiers = identifiers });
@@ -97,9 +105,14 @@ namespace Toolbox.UI.WPF.Dialogs.QueryTool
                 {
                     var node = new EndpointPathTreeNode(step);
                     if (parent == null)
+                    {
                         data.DataPath.Add(node);
+                    }
                     else
+                    {
                         parent.AddChild(node);
+                    }
+
                     parent = node;
                 }
             }

@@ -25,7 +25,7 @@ namespace Toolbox.UI.WPF.Dialogs.SelectDataSource
             RequestConfirmOnExit = false;
             _sources.ContextMenu = _menu;
             _sources.ContextMenuOpening += OnContextMenuOpening;
-            _sources.MouseDoubleClick += (s, e) => { if (SelectedDataSource != null) DialogResult = true; };
+            _sources.MouseDoubleClick += (s, e) => { if (SelectedDataSource != null) { DialogResult = true; } };
             Content = _sources;
         }
 
@@ -63,10 +63,18 @@ namespace Toolbox.UI.WPF.Dialogs.SelectDataSource
         {
             _menu.Items.Clear();
             if (_deleteOption)
+            {
                 _menu.Items.Add(new MenuItem { Header = "Delete", IsEnabled = false });
+            }
+
             if (SelectedDataSource is IToolboxObjectInfo source)
+            {
                 foreach (var item in ServiceLocator.Current.GetInstance<IToolboxMenuService>().GetContextMenuItems(source))
+                {
                     _menu.Items.Add(item);
+                }
+            }
+
             e.Handled = _menu.Items.Count == 0;
         }
     }

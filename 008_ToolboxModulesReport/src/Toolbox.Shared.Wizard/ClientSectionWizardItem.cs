@@ -26,7 +26,9 @@ namespace Toolbox.Shared.Wizard
         public void FillUserDataFromItems(UserData userData)
         {
             foreach (var item in Section.SectionItems.OfType<WizardLayoutUserTextSectionItem>())
+            {
                 item.WriteTo(userData);
+            }
         }
     }
 }

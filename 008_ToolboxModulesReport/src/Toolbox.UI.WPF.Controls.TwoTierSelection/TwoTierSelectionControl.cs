@@ -26,7 +26,9 @@ namespace Toolbox.UI.WPF.Controls.TwoTierSelection
             _tree.SelectedItemChanged += (s, e) =>
             {
                 if (Model != null)
+                {
                     Model.SelectedItem = (e.NewValue as TreeViewItem)?.Tag as TwoTierSelectionExtendedItem;
+                }
             };
         }
 
@@ -45,7 +47,9 @@ namespace Toolbox.UI.WPF.Controls.TwoTierSelection
         {
             _tree.Items.Clear();
             if (Model == null)
+            {
                 return;
+            }
 
             var grouping = Model.MasterViewState?.CurrentGroupingOption;
             var groups = Model.GetItems()
@@ -56,7 +60,10 @@ namespace Toolbox.UI.WPF.Controls.TwoTierSelection
             {
                 var node = new TreeViewItem { Header = group.Key, IsExpanded = true };
                 foreach (var item in group)
+                {
                     node.Items.Add(ItemNode(item));
+                }
+
                 _tree.Items.Add(node);
             }
         }
@@ -77,7 +84,10 @@ namespace Toolbox.UI.WPF.Controls.TwoTierSelection
                 var menuItems = GetContextMenuItemsByItemFunc?.Invoke(item);
                 node.ContextMenu.Items.Clear();
                 foreach (var menuItem in menuItems ?? new List<MenuItem>())
+                {
                     node.ContextMenu.Items.Add(menuItem);
+                }
+
                 e.Handled = node.ContextMenu.Items.Count == 0;
             };
             return node;

@@ -50,7 +50,9 @@ namespace RENDALOR.Controls.UoM.Selection
                 rootXmlResource = value;
                 SelectedItem.SelectedUnitKinds.Clear();
                 foreach (var quantity in value?.Descendants("Quantity") ?? Enumerable.Empty<XElement>())
+                {
                     SelectedItem.SelectedUnitKinds[(string)quantity.Attribute("Type") ?? string.Empty] = (string)quantity.Attribute("Unit") ?? string.Empty;
+                }
             }
         }
 

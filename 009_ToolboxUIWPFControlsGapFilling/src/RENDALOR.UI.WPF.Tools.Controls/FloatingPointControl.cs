@@ -32,15 +32,22 @@ namespace RENDALOR.UI.WPF.Tools.Controls
         {
             base.OnTextChanged(e);
             if (double.TryParse(Text, NumberStyles.Float, CultureInfo.CurrentCulture, out var value) && value >= _minimum && value <= _maximum)
+            {
                 CurrentValue = value;
+            }
         }
 
         private void Check()
         {
             if (_allowEmpty && string.IsNullOrEmpty(Text))
+            {
                 return;
+            }
+
             if (!double.TryParse(Text, NumberStyles.Float, CultureInfo.CurrentCulture, out var value) || value < _minimum || value > _maximum)
+            {
                 InputErrorCaught(this, EventArgs.Empty);
+            }
         }
     }
 }

@@ -72,7 +72,10 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
         {
             var property = ViewModel.Choice?.GetType().GetProperty("Unit");
             if (property?.GetValue(ViewModel.Choice) is not IUnitInfo unit)
+            {
                 return;
+            }
+
             var window = new SelectDefaultUnitWindow(unit, unit) { Owner = this };
             if (window.ShowDialog() == true && window.SelectedToUnit != null && property.CanWrite)
             {

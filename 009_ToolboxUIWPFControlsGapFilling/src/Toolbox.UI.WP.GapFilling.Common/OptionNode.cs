@@ -82,7 +82,9 @@ namespace Toolbox.UI.WP.GapFilling.Common
         {
             OnPropertyChanged(nameof(IsEnabled));
             foreach (var child in Children)
+            {
                 child.Refresh();
+            }
         }
 
         public override string ToString() => Name;

@@ -29,7 +29,10 @@ namespace Toolbox.UI.WPF.Controls.Chart
         public IAbstractChart Load(IChartDescriptor descriptor)
         {
             if (_chart != null)
+            {
                 _chart.SelectionChanged -= OnSelectionChanged;
+            }
+
             _chart = new StackedColumnChart((StackedColumnChartDescriptor)descriptor);
             _chart.Build();
             _chart.SelectionChanged += OnSelectionChanged;
@@ -73,7 +76,10 @@ namespace Toolbox.UI.WPF.Controls.Chart
                         ? OxyColor.FromArgb(chosen.A, chosen.R, chosen.G, chosen.B)
                         : OxyPlotHelper.DefaultCategoryColors.TryGetValue(key, out var original) ? OxyColor.FromArgb(original.A, original.R, original.G, original.B) : model.DefaultColors[aux % model.DefaultColors.Count];
                     if (!OxyPlotHelper.DefaultCategoryColors.ContainsKey(key))
+                    {
                         OxyPlotHelper.DefaultCategoryColors[key] = color.ToColor();
+                    }
+
                     var series = new BarSeries { Title = key, IsStacked = true, FillColor = color };
                     var items = new List<ColumnContextItem>();
                     for (var stack = 0; stack < _descriptor.Columns.Count; stack++)
@@ -81,7 +87,10 @@ namespace Toolbox.UI.WPF.Controls.Chart
                         var column = _descriptor.Columns[stack].FirstOrDefault(c => c.CategoryId == aux);
                         var item = new ColumnContextItem(column?.GetCount() ?? 0, key, series, color) { CategoryIndex = stack };
                         if (column != null)
+                        {
                             _columns[item] = column;
+                        }
+
                         items.Add(item);
                     }
 
@@ -93,7 +102,9 @@ namespace Toolbox.UI.WPF.Controls.Chart
                 model.MouseDown += (s, e) =>
                 {
                     if (e.ChangedButton == OxyMouseButton.Left && e.HitTestResult?.Item is ColumnContextItem item && _columns.TryGetValue(item, out var column))
+                    {
                         SelectionChanged(this, new ChartSelectionChangedEventArgs(column.ContextId));
+                    }
                 };
 #pragma warning restore CS0618
                 _view.Model = model;
@@ -117,7 +128,10 @@ namespace Toolbox.UI.WPF.Controls.Chart
             {
                 var selected = new HashSet<int>(indices);
                 foreach (var pair in _columns)
+                {
                     pair.Key.Color = selected.Contains(pair.Value.ContextId) ? OxyColors.Black : pair.Key.OrigColor;
+                }
+
                 _view.Model?.InvalidatePlot(false);
             }
 

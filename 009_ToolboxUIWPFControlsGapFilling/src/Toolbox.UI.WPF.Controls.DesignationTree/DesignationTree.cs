@@ -25,21 +25,32 @@ namespace Toolbox.UI.WPF.Controls.DesignationTree
             {
                 var node = Build(producer, list, includeInList, seen);
                 if (node != null)
+                {
                     Root.Children.Add(node);
+                }
             }
         }
 
         private DesignationTreeNode Build(IResultProducer producer, IChemicalList list, bool includeInList, ISet<IResultProducer> seen)
         {
             if (!seen.Add(producer))
+            {
                 return null;
+            }
+
             var children = (producer.ChildNodes ?? Array.Empty<IResultProducer>()).Select(c => Build(c, list, includeInList, seen)).Where(c => c != null).ToList();
             var count = producer.GetNodeStatistic(list)?.ChemicalsWithValue ?? 0;
             if (includeInList && count == 0 && children.Count == 0)
+            {
                 return null;
+            }
+
             var node = typeof(T) == typeof(DesignationTreeStatisticsNode) ? new DesignationTreeStatisticsNode(producer, count) : new DesignationTreeNode(producer);
             foreach (var child in children)
+            {
                 node.Children.Add(child);
+            }
+
             return node;
         }
     }

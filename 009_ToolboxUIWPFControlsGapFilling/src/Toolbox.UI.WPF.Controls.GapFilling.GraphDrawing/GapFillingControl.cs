@@ -52,7 +52,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing
             var stream = new MemoryStream();
             var model = DataSource?.PlotModel;
             if (model == null)
+            {
                 return stream;
+            }
 
             var width = ActualWidth > 0 ? ActualWidth : 800;
             var height = ActualHeight > 0 ? ActualHeight : 600;
@@ -85,7 +87,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing
         {
             var axis = FindAxis(position);
             if (axis == null)
+            {
                 return;
+            }
+
             set(axis);
             axis.Reset();
             DataSource.PlotModel.InvalidatePlot(false);
@@ -94,10 +99,18 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing
         private Axis FindAxis(AxisPosition position)
         {
             if (DataSource == null)
+            {
                 return null;
+            }
+
             foreach (var axis in DataSource.PlotModel.Axes)
+            {
                 if (axis.Position == position)
+                {
                     return axis;
+                }
+            }
+
             return null;
         }
     }

@@ -71,8 +71,13 @@ namespace Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller
         public int BinOf(double value)
         {
             for (var i = 0; i + 1 < Limits.Count; i++)
+            {
                 if (value >= Limits[i] && (value < Limits[i + 1] || (i + 2 == Limits.Count && value <= Limits[i + 1])))
+                {
                     return i;
+                }
+            }
+
             return -1;
         }
 

@@ -23,7 +23,9 @@ namespace Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller
         private BinnedDescriptor Bins(DescriptorRange range)
         {
             if (range == null || BinCount < 1 || !(range.Maximum > range.Minimum))
+            {
                 return null;
+            }
 
             var width = (range.Maximum - range.Minimum) / BinCount;
             var limits = Enumerable.Range(0, BinCount + 1).Select(i => i == BinCount ? range.Maximum : range.Minimum + i * width).ToList();

@@ -43,7 +43,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         {
             var result = new List<DataAggregationType>();
             if (withAll)
+            {
                 result.Add(DataAggregationType.None);
+            }
+
             switch (valueType)
             {
                 case DataValueType.FuzzySet:

@@ -33,7 +33,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             Chemicals.Clear();
             var list = _list();
             if (list != null)
+            {
                 Chemicals.AddRange(list.Select(c => c.Id));
+            }
+
             Selected.IntersectWith(Chemicals);
             return Task.CompletedTask;
         }

@@ -28,9 +28,15 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         {
             var messages = new List<string>();
             for (var e = exception; e != null; e = e.InnerException)
+            {
                 messages.Add(e.Message);
+            }
+
             if (exception is AggregateException aggregate)
+            {
                 messages.AddRange(aggregate.InnerExceptions.Skip(1).Select(e => e.Message));
+            }
+
             return string.Join(Environment.NewLine, messages.Distinct());
         }
 
@@ -44,7 +50,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         public static void RemoveAll<T>(this ObservableCollection<T> collection, Func<T, bool> match)
         {
             foreach (var item in collection.Where(match).ToList())
+            {
                 collection.Remove(item);
+            }
         }
 
         public static void Sort<T>(this ObservableCollection<T> collection, IComparer<T> comparer)
@@ -54,7 +62,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             {
                 var at = collection.IndexOf(sorted[i]);
                 if (at != i)
+                {
                     collection.Move(at, i);
+                }
             }
         }
 
@@ -65,7 +75,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         {
             dialog.WindowStartupLocation = location;
             if (dialog.Owner == null && Application.Current?.MainWindow != dialog)
+            {
                 dialog.Owner = Application.Current?.MainWindow;
+            }
+
             dialog.Show();
         }
 
@@ -87,14 +100,19 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             var lists = descriptors.Select(d => d.Source?.DataOptions?.Option?.ChemicalParameterList).Where(l => l != null).Distinct().Cast<object>().ToList();
             object selected = option.ChemicalParameterList;
             if (lists.Count > 0 && dialogService.SelectOne("Parameter list", "ChemicalParameterList", lists, ref selected))
+            {
                 option.ChemicalParameterList = selected as ChemicalParameterList;
+            }
         }
 
         private static bool? ChooseValues(IDialogService dialogService, DataFactorBehavior behavior, string title)
         {
             IEnumerable<object> selected = behavior.KeptValues.Cast<object>().ToList();
             if (!dialogService.SelectMany(title, "DataFactor", behavior.KeptValues.Cast<object>().ToList(), ref selected))
+            {
                 return false;
+            }
+
             var kept = selected.Cast<string>().ToList();
             behavior.KeptValues.Clear();
             behavior.KeptValues.AddRange(kept);

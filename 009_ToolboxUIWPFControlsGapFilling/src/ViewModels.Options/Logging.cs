@@ -29,7 +29,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         public static void LogToAll(string message, string source, EnLogMessageType type, EnLogEvent logEvent, EnLogTarget target)
         {
             if (!string.IsNullOrEmpty(message))
+            {
                 Trace.WriteLine($"{type} [{logEvent}/{target}] {source}: {message}");
+            }
         }
     }
 

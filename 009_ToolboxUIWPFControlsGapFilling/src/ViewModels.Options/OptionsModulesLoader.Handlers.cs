@@ -20,25 +20,33 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private void DescriptorsDataRequest()
         {
             if (ValidateDescriptorViewActivation())
+            {
                 ToggleSubtree(DescriptorsData);
+            }
         }
 
         private void FilterDataRequest()
         {
             if (ValidateFilterDataViewActivation())
+            {
                 ToggleSubtree(SelectFilterData);
+            }
         }
 
         private void ModelQSARRequest()
         {
             if (ValidateModelQsarViewActivation())
+            {
                 ToggleSubtree(ModelQSAR);
+            }
         }
 
         private void GapFillingApproachRequest()
         {
             if (ValidateGapFillingViewActivation())
+            {
                 ToggleSubtree(GapFillingApproach);
+            }
         }
 
         private void MiscellaneousRequest() => ToggleSubtree(Miscellaneous);
@@ -156,11 +164,15 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             if (!DialogService.RequestInput(Lang.ResourceManager.Translate("PredictionApproachOptionsLabel"),
                     Lang.ResourceManager.Translate("PredictionApproachOptions.Description"), neighbours, out int chosen)
                 || chosen < 1 || chosen == neighbours)
+            {
                 return;
+            }
 
             var result = await list.ActiveGapFillingSession.ChangeNumberOfAnalogues(list, chosen);
             if (!result.Success)
+            {
                 DialogService.ShowMessage(result.ErrorMessage, Lang.ResourceManager.Translate("Message.Title"), null, TextAlignment.Center);
+            }
         }
 
         private bool PredictionApproachEnabled() =>

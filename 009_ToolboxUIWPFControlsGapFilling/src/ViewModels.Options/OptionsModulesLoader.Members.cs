@@ -73,7 +73,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private async Task UpdateModelForChoice(object choice)
         {
             if (choice is ToolboxPredictionApproach approach)
+            {
                 await ViewModel.ChangePredictionOption(approach, ViewModel.ChemicalList);
+            }
         }
 
         /// <summary>
@@ -101,7 +103,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             }
 
             if (changed && !activated && !string.IsNullOrEmpty(message))
+            {
                 DialogService.ShowMessage(message, Lang.ResourceManager.Translate("Message.Title"), null, TextAlignment.Center);
+            }
         }
 
         /// <summary>
@@ -110,7 +114,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private void ApplyUnitConversions()
         {
             if (ViewModel.ActiveModel?.XViewAxis != null && ViewModel.SelectedDescriptorX?.Units != null)
+            {
                 ViewModel.ActiveModel.XViewAxis.Units = ViewModel.SelectedDescriptorX.Units;
+            }
+
             ViewModel.ActiveModel?.PlotModel.InvalidatePlot(false);
         }
 
@@ -141,12 +148,16 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             var list = ViewModel.ChemicalList;
             if (!DialogService.RequestInput(Lang.ResourceManager.Translate("SaveDomainAsCategory"), Lang.ResourceManager.Translate("SaveDomainAsCategory.Description"),
                     Lang.ResourceManager.Translate("DomainTrainingSet.Caption"), out string caption) || string.IsNullOrWhiteSpace(caption))
+            {
                 return;
+            }
 
             var chemicals = list.StateInformation.ModelChemicalGuids.Select(list.GetChemicalById).Where(c => c != null).ToList();
             var category = await ClientService.Client.CreateSubListAsync(caption, ChemListType.UserSelection, string.Empty, list.Document, list, chemicals);
             if (category == null)
+            {
                 DialogService.ShowMessage(Lang.ResourceManager.Translate("OptionsModules.ModelNotSaved"), Lang.ResourceManager.Translate("Message.Information"), null, TextAlignment.Center);
+            }
         }
 
         /// <summary>
@@ -177,7 +188,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         {
             var source = e.Descriptor.Item1;
             if (ActiveDescriptors.All(d => d.Name != source.Caption))
+            {
                 ActiveDescriptors.Add(new Descriptor(source.Caption, null, source));
+            }
         }
 
         /// <summary>

@@ -25,7 +25,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             {
                 var name = System.Enum.GetNames(typeof(T)).FirstOrDefault(n => n.StartsWith(caption.Key, System.StringComparison.OrdinalIgnoreCase));
                 if (name != null)
+                {
                     Value = (T)System.Enum.Parse(typeof(T), name);
+                }
             }
         }
 

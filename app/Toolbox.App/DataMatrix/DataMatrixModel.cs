@@ -131,7 +131,9 @@ namespace Toolbox.App.DataMatrix
                 bool isCollapsed = this.collapsed.Contains(producer);
                 rows.Add(new DataMatrixRow(producer, depth, isCollapsed));
                 if (!isCollapsed)
+                {
                     AddRows(producer.ChildNodes.Concat(CommentRows(producer)), depth + 1, rows);
+                }
             }
         }
 
@@ -169,7 +171,10 @@ namespace Toolbox.App.DataMatrix
         public void ToggleCollapsed(IResultProducer producer)
         {
             if (!this.collapsed.Remove(producer))
+            {
                 this.collapsed.Add(producer);
+            }
+
             Invalidate();
         }
 
@@ -205,7 +210,10 @@ namespace Toolbox.App.DataMatrix
         {
             var producer = Find(producerId);
             if (producer != null)
+            {
                 List.HiddenNodes.Add(producer);
+            }
+
             Invalidate();
         }
 
@@ -233,7 +241,9 @@ namespace Toolbox.App.DataMatrix
         {
             var producer = List.FindResultProducer(path.Split('#'));
             if (producer == null)
+            {
                 return false;
+            }
 
             Reveal(producer);
             SelectedCell = Cell(producer, null, new[] { producer });
@@ -249,7 +259,9 @@ namespace Toolbox.App.DataMatrix
             var producer = Find(producerId);
             var chemical = Chemicals.FirstOrDefault(c => c.Id == chemId);
             if (producer == null || chemical == null)
+            {
                 return;
+            }
 
             Reveal(producer);
             SelectedCell = Cell(producer, chemical, new[] { producer });
@@ -272,7 +284,10 @@ namespace Toolbox.App.DataMatrix
         public void LockFromBeginning(IChemical chem)
         {
             if (!this.locked.Contains(chem))
+            {
                 this.locked.Add(chem);
+            }
+
             Invalidate();
         }
 
@@ -299,7 +314,9 @@ namespace Toolbox.App.DataMatrix
             {
                 List.HiddenNodes.Remove(node);
                 if (node != producer)
+                {
                     this.collapsed.Remove(node);
+                }
             }
         }
 

@@ -71,7 +71,9 @@ namespace Toolbox.App.DataMatrix
             client.CurrentTaskChanged += (sender, e) =>
             {
                 if (client.CurrentTask == null)
+                {
                     Dispatcher.InvokeAsync(Build);
+                }
             };
             EventAggregator.GetEvent<DocumentTreeSelectedChemicalListChangedEvent>()
                 .Subscribe(list => Show(list == null ? null : new DataMatrixModel(list)), ThreadOption.UIThread);
@@ -82,26 +84,41 @@ namespace Toolbox.App.DataMatrix
         private void OnListChanged(ListStateChangedEventArgs e)
         {
             if (this.model == null || e.ChemicalList != this.model.List)
+            {
                 return;
+            }
+
             if (e.Operation == ListOperation.Remove)
+            {
                 Show(null);
+            }
             else
+            {
                 Build();
+            }
         }
 
         private void OnDocumentsChanged(NotifyCollectionChangedEventArgs e)
         {
             if (this.model != null && !ClientService.Client.Documents.Contains(this.model.List.Document))
+            {
                 Show(null);
+            }
         }
 
         private void Show(DataMatrixModel shown)
         {
             if (this.model != null)
+            {
                 this.model.Changed -= OnModelChanged;
+            }
+
             this.model = shown;
             if (this.model != null)
+            {
                 this.model.Changed += OnModelChanged;
+            }
+
             Build();
         }
 
@@ -117,12 +134,16 @@ namespace Toolbox.App.DataMatrix
             Grid.ItemsSource = null;
             ListCaption.Text = this.model?.List.Caption;
             if (this.model == null)
+            {
                 return;
+            }
 
             var chemicals = this.model.Chemicals;
             Grid.Columns.Add(new DataGridTextColumn { Header = "Endpoint", Binding = new Binding(nameof(MatrixRow.Header)) });
             for (var i = 0; i < chemicals.Count; i++)
+            {
                 Grid.Columns.Add(new DataGridTextColumn { Header = (i + 1).ToString(), Binding = new Binding($"{nameof(MatrixRow.Cells)}[{i}]"), MaxWidth = 250 });
+            }
 
             var depiction = new MatrixRow(null, "Structure", chemicals.Select(c => $"{c.Names.FirstOrDefault()}\n{c.Cas}\n{c.RSmiles}").ToArray());
             var rows = new[] { depiction }.Concat(this.model.Rows.Select(r => new MatrixRow(r.Producer,
@@ -148,7 +169,9 @@ namespace Toolbox.App.DataMatrix
             var current = Grid.CurrentCell;
             int index = Grid.Columns.IndexOf(current.Column);
             if (this.model == null || current.Item is not MatrixRow row || index < 0)
+            {
                 return;
+            }
 
             var chemical = index == 0 ? null : this.model.Chemicals[index - 1];
             var selectedRows = Grid.SelectedCells.Select(c => (c.Item as MatrixRow)?.Producer).Where(p => p != null).Distinct().ToList();
@@ -163,7 +186,9 @@ namespace Toolbox.App.DataMatrix
         {
             var cell = CellAt(e.OriginalSource as DependencyObject);
             if (cell == null)
+            {
                 return;
+            }
 
             Grid.SelectedCells.Clear();
             Grid.CurrentCell = new DataGridCellInfo(cell);
@@ -177,13 +202,17 @@ namespace Toolbox.App.DataMatrix
         {
             var cell = SelectedCell;
             if (cell == null || CellAt(e.OriginalSource as DependencyObject) == null || (cell.ResultProducer == null && cell.Chemical == null))
+            {
                 return;
+            }
 
             ContextMenu menu = cell.ResultProducer == null ? MenuService.GetContextMenu(new DM_DepictionCellContext(this.model.DepictionCell(cell.Chemical)))
                 : cell.Chemical == null ? MenuService.GetContextMenu(new DM_TreeCellContext(cell))
                 : MenuService.GetContextMenu(new DM_DataCellContext(cell));
             if (menu.Items.Count == 0)
+            {
                 return;
+            }
 
             menu.PlacementTarget = Grid;
             menu.IsOpen = true;
@@ -197,13 +226,18 @@ namespace Toolbox.App.DataMatrix
         {
             var cell = CellAt(e.OriginalSource as DependencyObject);
             if (cell?.DataContext is MatrixRow { Producer: not null } row && Grid.Columns.IndexOf(cell.Column) == 0 && row.Producer.ChildNodes.Count > 0)
+            {
                 this.model.ToggleCollapsed(row.Producer);
+            }
         }
 
         private static DataGridCell CellAt(DependencyObject element)
         {
             while (element != null && element is not DataGridCell)
+            {
                 element = element is Visual ? VisualTreeHelper.GetParent(element) : LogicalTreeHelper.GetParent(element);
+            }
+
             return (DataGridCell)element;
         }
 

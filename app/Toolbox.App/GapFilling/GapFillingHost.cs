@@ -113,7 +113,10 @@ namespace Toolbox.App.GapFilling
 
             list.ActiveGapFillingSession.ViewControl = control;
             if (control.ViewModel != null)
+            {
                 control.ViewModel.InvalidateViews -= OnInvalidateViews;
+            }
+
             var calculators = new ConcurrentBag<Descriptor>(GapFillingViews.Calculators(ClientService.Client));
             control.DataSource = new CoordinationControlSource(await GapFillingViews.BuildAsync(list, ClientService.Client), list, calculators);
             if (control.ViewModel != null)
@@ -123,14 +126,18 @@ namespace Toolbox.App.GapFilling
             }
 
             if (Region != null)
+            {
                 Region.Content = control;
+            }
         }
 
         public void ClearState(IGapFillingStateList list)
         {
             list?.ActiveGapFillingSession.EmptyStates(list);
             if (Region != null)
+            {
                 Region.Content = null;
+            }
         }
 
         /// <summary>
@@ -148,13 +155,17 @@ namespace Toolbox.App.GapFilling
         public async Task GapFillingSubcategorize(IGapFillingStateList gfList)
         {
             if (!DialogService.RequestInput(Caption, "Subcategory", $"{gfList.Caption} (subcategory)", out string name) || string.IsNullOrWhiteSpace(name))
+            {
                 return;
+            }
 
             var client = ClientService.Client;
             var view = gfList.GfView?.OfType<RENDALOR.Toolbox.CS.Declarations.GapFilling.Views.GfStateViewDataPoints>().FirstOrDefault();
             var left = view?.DataSeries.SelectMany(s => s.Points).Select(p => p.ChemId).Distinct().Select(gfList.GetChemicalById).Where(c => c != null).ToList();
             if (left == null || left.Count == 0)
+            {
                 return;
+            }
 
             var category = await client.CreateSubListAsync(name, ChemListType.UserSelection, string.Empty, gfList.Document, gfList, left);
             var entry = gfList.StateEntryOption;
@@ -192,7 +203,9 @@ namespace Toolbox.App.GapFilling
             }
 
             if (onPredictionAccepted != null)
+            {
                 await onPredictionAccepted();
+            }
         }
 
         private async void OnApproachChangeRequested(object sender, GapFillingApproachEventArgs e)
@@ -200,7 +213,9 @@ namespace Toolbox.App.GapFilling
             var list = (IGapFillingStateList)e.ChemicalList;
             var result = await list.ActiveGapFillingSession.ChangeGapFillingApproach(list, e.NewApproach);
             if (!result.Success)
+            {
                 DialogService.ShowMessage(result.ErrorMessage, Caption, null, TextAlignment.Center);
+            }
         }
 
         /// <summary>
@@ -214,7 +229,10 @@ namespace Toolbox.App.GapFilling
             {
                 var chemical = list.GetChemicalById(points.Key);
                 if (chemical == null)
+                {
                     continue;
+                }
+
                 var details = list.Chemical(list.IndexOfChem(chemical));
                 viewModel.Structures.Add(new DataPointStructure
                 {
@@ -261,7 +279,9 @@ namespace Toolbox.App.GapFilling
                 foreach (var point in list.GfView.OfType<GfStateViewDataPoints>().SelectMany(v => v.DataSeries).SelectMany(s => s.Points).Where(p => p.Y.HasValue))
                 {
                     if ((await list.ActiveGapFillingSession.GetPointsByDescriptorRange(list, ws, double.MinValue, point.Y.Value)).Contains(point.ChemId))
+                    {
                         marked.AddRange(point.DataIds);
+                    }
                 }
             }
             catch (InvalidOperationException exception)
@@ -271,9 +291,13 @@ namespace Toolbox.App.GapFilling
             }
 
             if (marked.Count == 0)
+            {
                 DialogService.ShowMessage($"No data point is above the {calculator} of its chemical.", Caption, null, TextAlignment.Center);
+            }
             else
+            {
                 control.MarkNodesFromDataPointIds(marked, new GFStateFilterByParamValue(calculator));
+            }
         }
 
         /// <summary>
@@ -290,11 +314,15 @@ namespace Toolbox.App.GapFilling
                 .ToList();
             IEnumerable<object> kept = points;
             if (!DialogService.SelectMany(Caption, "Data points to keep", points, ref kept))
+            {
                 return;
+            }
 
             var marked = points.Except(kept.Cast<FilteredPoint>()).SelectMany(p => p.Point.DataIds).ToList();
             if (marked.Count > 0)
+            {
                 control.MarkNodesFromDataPointIds(marked, new GFStateFilterByParamValue("Test conditions"));
+            }
         }
 
         /// <summary>

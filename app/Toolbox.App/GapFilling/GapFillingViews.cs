@@ -30,12 +30,17 @@ namespace Toolbox.App.GapFilling
                 .ToList();
             // an active descriptor is shown in the unit the state takes it in
             foreach (var (descriptor, x) in active.Zip(list.StateEntryOption.XDescriptors))
+            {
                 descriptor.Units = x.Item1.Unit ?? descriptor.Units ?? NoUnit.UnknownDataType;
+            }
+
             var possible = all.Where(d => active.All(a => a.Name != d.Name)).ToList();
 
             var views = new List<GapFillingView> { new DescriptorsView(approach, active, possible) { StateViews = EnGfStateViewTypes.Descriptors } };
             if (state == null)
+            {
                 return views;
+            }
 
             views.Add(new CartesianPointView(state, 1, state, families, active, all));
             var statistics = new GfStateView { ViewType = EnGfStateViewTypes.Statistics, Approach = approach, Caption = "Statistics" };

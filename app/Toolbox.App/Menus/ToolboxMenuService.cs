@@ -24,7 +24,10 @@ namespace Toolbox.App.Menus
         {
             var menu = new ContextMenu();
             foreach (var item in GetContextMenuItems(context))
+            {
                 menu.Items.Add(item);
+            }
+
             return menu;
         }
 
@@ -36,7 +39,9 @@ namespace Toolbox.App.Menus
         {
             var providers = Container.GetExports<IMenuItemsProvider<TContext>>().Select(export => export.Value).ToList();
             foreach (var provider in providers)
+            {
                 provider.Context = context;
+            }
 
             return providers.OrderBy(provider => provider.Order)
                 .SelectMany(provider => provider.MenuItems ?? Enumerable.Empty<object>())
@@ -59,10 +64,17 @@ namespace Toolbox.App.Menus
             {
                 var engineItem = new MenuItem { Header = engine.Name };
                 if (queries.Count == 1)
+                {
                     engineItem.Command = new DelegateCommand(() => engine.Search(queries[0], domain));
+                }
                 else
+                {
                     foreach (var query in queries)
+                    {
                         engineItem.Items.Add(new MenuItem { Header = query, Command = new DelegateCommand(() => engine.Search(query, domain)) });
+                    }
+                }
+
                 item.Items.Add(engineItem);
             }
 
@@ -78,7 +90,9 @@ namespace Toolbox.App.Menus
             var item = Find(GetContextMenuItems(context).OfType<MenuItem>(), MenuActionNames.HeaderOf(action));
             var command = item?.Command;
             if (command != null && command.CanExecute(item.CommandParameter))
+            {
                 command.Execute(item.CommandParameter);
+            }
         }
 
         private static MenuItem Find(IEnumerable<MenuItem> items, string header)
@@ -86,10 +100,15 @@ namespace Toolbox.App.Menus
             foreach (var item in items)
             {
                 if (Equals(item.Header, header))
+                {
                     return item;
+                }
+
                 var found = Find(item.Items.OfType<MenuItem>(), header);
                 if (found != null)
+                {
                     return found;
+                }
             }
             return null;
         }

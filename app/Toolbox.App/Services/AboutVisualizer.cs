@@ -23,7 +23,9 @@ namespace Toolbox.App.Services
         {
             var about = objectInfo?.ObjectAbout;
             if (about == null)
+            {
                 return false;
+            }
 
             var details = new[] { ("Donator", about.Donator), ("Authors", about.Authors), ("Disclaimer", about.Disclaimer), ("Address", about.Url) }
                 .Concat((about.AdditionalInfo ?? new List<AboutTextPair>()).Select(pair => (pair.Label, pair.Value)))

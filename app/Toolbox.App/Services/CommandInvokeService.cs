@@ -19,7 +19,9 @@ namespace Toolbox.App.Services
         public bool Invoke(string actionName, object parameter = null)
         {
             if (!this.commands.TryGetValue(actionName, out ICommand command) || !command.CanExecute(parameter))
+            {
                 return false;
+            }
 
             command.Execute(parameter);
             return true;

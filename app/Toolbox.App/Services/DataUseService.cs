@@ -42,12 +42,16 @@ namespace Toolbox.App.Services
             var units = points.GroupBy(p => p.Result.Data.Unit?.FullString).OrderByDescending(g => g.Count()).Select(g => new UnitChoice(g)).ToList<object>();
             object unit = units.FirstOrDefault();
             if (singleUnit && showDialog && units.Count > 1 && !DialogService.SelectOne(caption, "SingleSelection_List", units, ref unit))
+            {
                 return Task.FromResult<DataDistributionResult>(null);
+            }
 
             var inUnit = singleUnit ? (unit as UnitChoice)?.Points ?? new List<DataPoint>() : points;
             IEnumerable<object> chosen = inUnit.Where(p => initialFilter == null || initialFilter.RemainingDataIds.Contains(p.Result.DataId)).ToList();
             if (showDialog && inUnit.Count > 0 && !DialogService.SelectMany(caption, "MultipleSelection_List", inUnit, ref chosen))
+            {
                 return Task.FromResult<DataDistributionResult>(null);
+            }
 
             var kept = chosen.Cast<DataPoint>().ToList();
             var options = new DataFilterOptions(kept.FirstOrDefault()?.Result.Data.Unit, kept.Select(p => p.Chemical.Id).Distinct(), kept.Select(p => p.Result.DataId));

@@ -36,7 +36,10 @@ namespace Toolbox.App.Services
             {
                 var content = new StackPanel { Children = { Text(message, textAlignment) } };
                 foreach (var detail in details ?? Enumerable.Empty<KeyValuePair<string, string>>())
+                {
                     content.Children.Add(Text($"{detail.Key}: {detail.Value}", TextAlignment.Left));
+                }
+
                 return new DialogWindow(caption ?? DefaultCaption, content).WithButton("OK", true).Ask();
             });
         }
@@ -59,7 +62,10 @@ namespace Toolbox.App.Services
                     new DialogOptions { Width = width, Height = height, CanResize = false });
                 window.WithButton("Yes", true).WithButton("No", false);
                 if (showCancel)
+                {
                     window.WithButton("Cancel", null);
+                }
+
                 return window.Ask();
             });
             result = answer == true;
@@ -116,7 +122,10 @@ namespace Toolbox.App.Services
                 return ok;
             });
             if (accepted)
+            {
                 selectedItem = selected;
+            }
+
             return accepted;
         }
 
@@ -127,8 +136,13 @@ namespace Toolbox.App.Services
         {
             list.ContextMenu.Items.Clear();
             if (list.SelectedItem is IToolboxObjectInfo selected)
+            {
                 foreach (var item in MenuService.GetContextMenuItems(selected))
+                {
                     list.ContextMenu.Items.Add(item);
+                }
+            }
+
             return list.ContextMenu.Items.Count > 0;
         }
 
@@ -144,14 +158,20 @@ namespace Toolbox.App.Services
             {
                 var list = new ListBox { MaxHeight = 400 };
                 foreach (var model in models)
+                {
                     list.Items.Add(new TextBlock { Text = model.Name, Tag = model, FontWeight = model.IsHighlighted ? FontWeights.Bold : FontWeights.Normal });
+                }
+
                 list.SelectedItem = list.Items.Cast<TextBlock>().FirstOrDefault(t => t.Tag == selected);
                 bool ok = new DialogWindow(dialogTitle, list, options).WithButton("OK", true).WithButton("Cancel", null).Ask() == true;
                 selected = ((list.SelectedItem as TextBlock)?.Tag as HighlightedItemModel)?.Obj;
                 return ok;
             });
             if (accepted)
+            {
                 selectedItem = selected;
+            }
+
             return accepted;
         }
 
@@ -167,7 +187,10 @@ namespace Toolbox.App.Services
                 return ok;
             });
             if (accepted)
+            {
                 selectedItems = selected;
+            }
+
             return accepted;
         }
 
@@ -191,12 +214,17 @@ namespace Toolbox.App.Services
             dialog.Filter = filters ?? string.Empty;
             dialog.InitialDirectory = LastOpenFileDir ?? string.Empty;
             if (dialogTitle != null)
+            {
                 dialog.Title = dialogTitle;
+            }
 
             bool accepted = OnUiThread(() => dialog.ShowDialog(Application.Current.MainWindow) == true);
             fileName = accepted ? dialog.FileName : null;
             if (accepted)
+            {
                 LastOpenFileDir = System.IO.Path.GetDirectoryName(fileName);
+            }
+
             return accepted;
         }
 
@@ -229,7 +257,10 @@ namespace Toolbox.App.Services
             OnUiThread(() =>
             {
                 foreach (Window window in Application.Current.Windows)
+                {
                     window.InvalidateVisual();
+                }
+
                 return true;
             });
         }

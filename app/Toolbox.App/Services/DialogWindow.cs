@@ -22,7 +22,10 @@ namespace Toolbox.App.Services
             {
                 ResizeMode = options.CanResize ? ResizeMode.CanResize : ResizeMode.NoResize;
                 if (options.Width.HasValue || options.Height.HasValue)
+                {
                     SizeToContent = SizeToContent.Manual;
+                }
+
                 Width = options.Width ?? Width;
                 Height = options.Height ?? Height;
             }
@@ -80,13 +83,17 @@ namespace Toolbox.App.Services
         {
             var main = Application.Current?.MainWindow;
             if (main != null && main != dialog && main.IsVisible && dialog.Owner == null)
+            {
                 dialog.Owner = main;
+            }
         }
 
         private static void AddCaption(DockPanel layout, string caption, Dock dock)
         {
             if (string.IsNullOrEmpty(caption))
+            {
                 return;
+            }
 
             var text = new TextBlock { Text = caption, TextWrapping = TextWrapping.Wrap, Margin = new Thickness(0, 4, 0, 4) };
             DockPanel.SetDock(text, dock);

@@ -62,7 +62,10 @@ namespace Toolbox.App.Services
         {
             var names = new HashSet<string>(dataSources.Select(s => s.sourceId));
             foreach (var item in AllModels.SelectMany(m => m.GetItems()))
+            {
                 item.IsSelected = names.Contains(item.Name);
+            }
+
             return true;
         }
 
@@ -75,7 +78,9 @@ namespace Toolbox.App.Services
         {
             var selected = _pushedSources.Pop();
             foreach (var item in AllModels.SelectMany(m => m.GetItems()))
+            {
                 item.IsSelected = selected.Any(s => s.Name == item.Name);
+            }
         }
 
         private IEnumerable<ITwoTierSelection> AllModels => new[] { DatabasesModel, MetaboliteDatabasesModel, InventoriesModel };

@@ -38,15 +38,21 @@ namespace Toolbox.App.Services
             var lines = current.Options.Select(o => $"{o.Key}: {o.Value}").ToList<object>();
             object chosen = lines.FirstOrDefault();
             if (!DialogService.SelectOne(caption, "SingleSelection_List", lines, ref chosen) || chosen == null)
+            {
                 return;
+            }
 
             var name = current.Options.Keys.ElementAt(lines.IndexOf(chosen));
             if (!DialogService.RequestInput(caption, name, current.Options[name], out string value))
+            {
                 return;
+            }
 
             var set = await ClientService.Client.SetToolboxObjectOptionsAsync(toolboxObject, new Dictionary<string, string> { [name] = value });
             if (!set.Success)
+            {
                 DialogService.ShowMessage(set.ErrorMessage, caption);
+            }
         }
 
         /// <summary>
@@ -55,7 +61,10 @@ namespace Toolbox.App.Services
         public async Task<string> GetOptions(ToolboxUiState uiState, IToolboxObjectInfo toolboxObject)
         {
             if (!toolboxObject.HasOptions)
+            {
                 return null;
+            }
+
             var result = await ClientService.Client.GetToolboxObjectOptionsAsync(toolboxObject);
             return result.Success ? string.Join("; ", result.Options.Select(o => $"{o.Key}={o.Value}")) : null;
         }

@@ -27,7 +27,9 @@ namespace Toolbox.App.Services
             var result = await ClientService.Client.ExecuteSessionActionAsync<ExecuteExtraActionParameters, ExecuteExtraActionResult>(
                 action.Caption, state.Document, state.List, new ExecuteExtraActionParameters(args.Producer?.Id, chemical, action, 0, null), true);
             if (!result.Success)
+            {
                 DialogService.ShowMessage(result.ErrorMessage, action.Caption);
+            }
         }
     }
 }

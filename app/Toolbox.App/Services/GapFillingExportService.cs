@@ -32,7 +32,10 @@ namespace Toolbox.App.Services
                 new PngExporter().Export(Plot(view), picture);
                 picture.Position = 0;
                 if (!images.TryGetValue(view.ViewType, out var byCaption))
+                {
                     images[view.ViewType] = byCaption = new Dictionary<string, MemoryStream>();
+                }
+
                 byCaption[view.Caption ?? view.ViewType.ToString()] = picture;
             }
             return Task.FromResult(images);
@@ -44,9 +47,15 @@ namespace Toolbox.App.Services
             model.Axes.Add(new LinearAxis { Position = AxisPosition.Bottom, Title = Title(view.XAxis), Minimum = view.XMin ?? double.NaN, Maximum = view.XMax ?? double.NaN });
             model.Axes.Add(new LinearAxis { Position = AxisPosition.Left, Title = Title(view.YAxis), Minimum = view.YMin ?? double.NaN, Maximum = view.YMax ?? double.NaN });
             foreach (var serie in view.DataSeries)
+            {
                 model.Series.Add(Scatter(serie.Caption, serie.Points, MarkerType.Circle));
+            }
+
             if (view.Prediction?.X != null && view.Prediction.Y != null)
+            {
                 model.Series.Add(Scatter("Prediction", new[] { view.Prediction }, MarkerType.Diamond));
+            }
+
             return model;
         }
 

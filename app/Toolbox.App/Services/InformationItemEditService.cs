@@ -37,7 +37,9 @@ namespace Toolbox.App.Services
         public async Task<InfoItemRef> EditInformationItem(IChemicalList chemList, InfoItemRef infoItemRef)
         {
             if (!DialogService.RequestInput(infoItemRef.InfoItem.Domain, "Caption", infoItemRef.InfoItem.Caption, out string caption))
+            {
                 return null;
+            }
 
             var edited = infoItemRef.InfoItem.DeepClone();
             edited.Caption = caption;
@@ -52,7 +54,9 @@ namespace Toolbox.App.Services
         public async Task<IInformationItem> ProduceInfoItem(IToolboxInfoItemProducer producer, IChemicalList chemList)
         {
             if (!DialogService.RequestInput(producer.Caption, "Text", string.Empty, out string text))
+            {
                 return null;
+            }
 
             var item = new UserTextInfoItem(producer.Domain, text);
             await chemList.Document.OwnerClient.AddInfoItemAsync(chemList, item);

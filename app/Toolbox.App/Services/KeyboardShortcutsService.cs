@@ -32,9 +32,14 @@ namespace Toolbox.App.Services
             // set one by one, the key and modifiers make a gesture without the check that refuses a letter without modifier
             var binding = new KeyBinding { Command = command, Key = key, Modifiers = modifiers };
             if (ribbonTab != null)
+            {
                 this.tabShortcuts.Add((binding, ribbonTab));
+            }
+
             if (ribbonTab == null || ribbonTab == this.selectedTab)
+            {
                 this.shell.RegisterKeyboardShortcut(binding);
+            }
         }
 
         private void OnSelectedTabChanged(IRibbonTab tab)
@@ -42,9 +47,14 @@ namespace Toolbox.App.Services
             foreach (var (binding, shortcutTab) in this.tabShortcuts)
             {
                 if (shortcutTab == this.selectedTab)
+                {
                     this.shell.UnregisterKeyboardShortcut(binding);
+                }
+
                 if (shortcutTab == tab)
+                {
                     this.shell.RegisterKeyboardShortcut(binding);
+                }
             }
             this.selectedTab = tab;
         }

@@ -26,11 +26,19 @@ namespace Toolbox.App.Services
                 new KeyValuePair<string, string>("Kind", toolboxObject.GetType().Name.Replace("ToolboxObjectInfo", string.Empty))
             };
             if (!string.IsNullOrEmpty(toolboxObject.ObjectAbout?.Description))
+            {
                 details.Add(new KeyValuePair<string, string>("Description", toolboxObject.ObjectAbout.Description));
+            }
+
             if (state?.Chemical != null)
+            {
                 details.Add(new KeyValuePair<string, string>("Chemical", state.Chemical.Names.FirstOrDefault() ?? state.Chemical.RSmiles));
+            }
+
             if (state?.ResultProducer != null)
+            {
                 details.Add(new KeyValuePair<string, string>("Row", string.Join(" / ", state.ResultProducer.FullPath)));
+            }
 
             var caption = (toolboxObject as ToolboxObjectInfo)?.Caption ?? toolboxObject.ToString();
             DialogService.ShowMessage(caption, caption, details);

@@ -68,7 +68,9 @@ namespace Toolbox.App.Services
             this.client.InterruptCurrentTask();
             var progress = this.progresses.LastOrDefault();
             if (progress == null)
+            {
                 return;
+            }
 
             progress.Cancel();
             TaskInterrupted?.Invoke(this, progress);

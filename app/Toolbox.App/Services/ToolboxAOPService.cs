@@ -46,9 +46,14 @@ namespace Toolbox.App.Services
             var aops = ClientService.Client.GetEndpointAOPs(producer);
             object chosen = aops.FirstOrDefault();
             if (aops.Count > 1 && !DialogService.SelectOne("Adverse outcome pathway", "SingleSelection_List", aops, ref chosen))
+            {
                 return;
+            }
+
             if (chosen == null)
+            {
                 return;
+            }
 
             ActiveAOP = (AOPInfo)chosen;
             Target = targetChemical;

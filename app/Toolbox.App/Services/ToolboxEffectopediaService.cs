@@ -30,9 +30,14 @@ namespace Toolbox.App.Services
 
             object chosen = aops.First();
             if (aops.Count > 1 && !DialogService.SelectOne("Effectopedia", "SingleSelection_List", aops, ref chosen))
+            {
                 return;
+            }
+
             if (chosen is AOPInfo aop)
+            {
                 Process.Start(new ProcessStartInfo(aop.Url) { UseShellExecute = true });
+            }
         }
     }
 }

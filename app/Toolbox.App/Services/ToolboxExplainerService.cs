@@ -60,7 +60,10 @@ namespace Toolbox.App.Services
         {
             var result = subject as ExplainResult;
             if (subject.ExplainList != null)
+            {
                 return ShowChemicals(subject.ExplainList);
+            }
+
             return ShowExplanation(explainerId, subject.ProducerObject, subject.ExplainChemical, subject.Smiles, result?.ResultProducer, result?.Caption);
         }
 

@@ -35,7 +35,10 @@ namespace Toolbox.App.Services
         public T GetValue<T>(string key)
         {
             if (_values.TryGetValue(key, out var value))
+            {
                 return value.ToObject<T>();
+            }
+
             return typeof(T).GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance<T>() : default;
         }
 

@@ -38,7 +38,10 @@ namespace Toolbox.App.Shell
             var item = new PaneItem(caption, view, isExpanded);
             this.items.Add(item);
             if (this.sidePanel.IsShown(this))
+            {
                 this.sidePanel.Refresh();
+            }
+
             return item;
         }
     }

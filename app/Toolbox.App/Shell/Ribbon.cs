@@ -32,7 +32,9 @@ namespace Toolbox.App.Shell
             this.tabControl.SelectionChanged += (sender, e) =>
             {
                 if (e.OriginalSource == this.tabControl)
+                {
                     eventAggregator.GetEvent<RibbonSelectedTabChangedEvent>().Publish(SelectedTab);
+                }
             };
         }
 
@@ -78,7 +80,9 @@ namespace Toolbox.App.Shell
             var selected = this.tabControl.SelectedItem;
             var ordered = Tabs().Cast<RibbonTab>().Select(t => t.View).ToList();
             if (this.tabControl.Items.Cast<TabItem>().SequenceEqual(ordered))
+            {
                 return;
+            }
 
             this.tabControl.Items.Clear();
             ordered.ForEach(item => this.tabControl.Items.Add(item));

@@ -76,7 +76,10 @@ namespace Toolbox.App.Shell
         {
             ICommand command = descriptor.Command;
             if (!string.IsNullOrEmpty(descriptor.InvokeName))
+            {
                 this.commandInvokeService.Register(descriptor.InvokeName, command);
+            }
+
             descriptor.RegisterKeyboardShortcuts(RibbonTab);
             return command;
         }

@@ -63,7 +63,9 @@ namespace Toolbox.App.Shell
         public bool Push(IRibbonGroupState groupState)
         {
             if (IsInStack(groupState))
+            {
                 return false;
+            }
 
             this.states.Add(groupState);
             ShowGroups();
@@ -73,7 +75,9 @@ namespace Toolbox.App.Shell
         public bool TryPop()
         {
             if (this.states.Count == 0)
+            {
                 return false;
+            }
 
             this.states.RemoveAt(this.states.Count - 1);
             ShowGroups();
@@ -96,7 +100,10 @@ namespace Toolbox.App.Shell
             {
                 var buttons = new StackPanel { Orientation = Orientation.Horizontal };
                 foreach (var item in stateGroup.Children)
+                {
                     buttons.Children.Add(new Button { Content = item.Caption?.DisplayText, Command = item.Action, Margin = RibbonGroup.ItemMargin });
+                }
+
                 this.groupsPanel.Children.Add(new GroupBox { Header = stateGroup.Caption?.DisplayText, Content = buttons });
             }
         }

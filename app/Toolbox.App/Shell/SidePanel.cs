@@ -35,7 +35,10 @@ namespace Toolbox.App.Shell
             var pane = new Pane(this, tab);
             this.panes.Add(pane);
             if (tab != null && tab == this.shownTab)
+            {
                 ShowPane(pane);
+            }
+
             return pane;
         }
 
@@ -66,7 +69,9 @@ namespace Toolbox.App.Shell
             View.Children.Clear();
             var paneItems = this.shownPane?.Items ?? Enumerable.Empty<PaneItem>();
             foreach (var item in this.sharedItems.Cast<PaneItem>().Concat(paneItems.Except(this.sharedItems.Cast<PaneItem>())))
+            {
                 View.Children.Add(item.View);
+            }
         }
 
         internal bool IsShown(Pane pane) => pane == this.shownPane;

@@ -45,12 +45,18 @@ namespace Prism.Commands
         {
             EventHandler handler = CanExecuteChanged;
             if (handler == null)
+            {
                 return;
+            }
 
             if (this.synchronizationContext != null && this.synchronizationContext != SynchronizationContext.Current)
+            {
                 this.synchronizationContext.Post(_ => handler(this, EventArgs.Empty), null);
+            }
             else
+            {
                 handler(this, EventArgs.Empty);
+            }
         }
 
         void ICommand.Execute(object parameter)

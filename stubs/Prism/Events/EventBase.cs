@@ -25,7 +25,9 @@ namespace Prism.Events
         protected void InternalSubscribe(Delegate action, ThreadOption threadOption, Action<Delegate, object[]> invoke)
         {
             lock (this.subscriptions)
+            {
                 this.subscriptions.Add(new Subscription(action, threadOption, invoke));
+            }
         }
 
         /// <summary>
@@ -40,9 +42,13 @@ namespace Prism.Events
                 {
                     Delegate action = this.subscriptions[i].GetTarget();
                     if (action == null)
+                    {
                         this.subscriptions.RemoveAt(i);
+                    }
                     else
+                    {
                         targets.Insert(0, (this.subscriptions[i], action));
+                    }
                 }
             }
 
@@ -50,9 +56,13 @@ namespace Prism.Events
             foreach (var (subscription, action) in targets)
             {
                 if (subscription.ThreadOption == ThreadOption.UIThread && context != null && context != SynchronizationContext.Current)
+                {
                     context.Post(_ => subscription.Invoke(action, arguments), null);
+                }
                 else
+                {
                     subscription.Invoke(action, arguments);
+                }
             }
         }
 
@@ -66,7 +76,9 @@ namespace Prism.Events
             public Subscription(Delegate action, ThreadOption threadOption, Action<Delegate, object[]> invoke)
             {
                 if (action.Target == null)
+                {
                     this.strongAction = action;
+                }
                 else
                 {
                     this.weakTarget = new WeakReference(action.Target);
@@ -85,7 +97,9 @@ namespace Prism.Events
             public Delegate GetTarget()
             {
                 if (this.strongAction != null)
+                {
                     return this.strongAction;
+                }
 
                 object target = this.weakTarget.Target;
                 return target == null ? null : this.method.CreateDelegate(this.delegateType, target);

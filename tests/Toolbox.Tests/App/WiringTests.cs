@@ -87,13 +87,17 @@ namespace Toolbox.Tests.App
             if (type.IsClass && !type.IsAbstract)
             {
                 foreach (var export in Attributes(type, "ExportAttribute"))
+                {
                     yield return Contract(export, type);
+                }
             }
 
             foreach (var (member, memberType) in Members(type))
             {
                 foreach (var export in Attributes(member, "ExportAttribute"))
+                {
                     yield return Contract(export, memberType);
+                }
             }
         }
 
@@ -115,7 +119,9 @@ namespace Toolbox.Tests.App
                 bool optional = import != null && import.NamedArguments.Any(n => n.MemberName == "AllowDefault" && (bool)n.TypedValue.Value);
                 bool many = attributes.Any(a => a.AttributeType.FullName == Mef + "ImportManyAttribute");
                 if ((import != null || imported) && !optional && !many)
+                {
                     yield return (where, import == null ? Name(Unwrapped(importType)) : Contract(import, Unwrapped(importType)));
+                }
             }
         }
 

@@ -88,7 +88,9 @@ namespace Toolbox.Tests.GapFilling
         public static async Task WaitUntil(Func<bool> done)
         {
             for (var i = 0; i < 100 && !done(); i++)
+            {
                 await Task.Delay(50);
+            }
         }
     }
 

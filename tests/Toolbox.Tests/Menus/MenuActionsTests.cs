@@ -76,7 +76,10 @@ namespace Toolbox.Tests.Menus
             }
 
             for (int i = 0; i < 1000 && (context.Running > 0 || _client.CurrentTask != null); i++)
+            {
                 await Task.Delay(10);
+            }
+
             Assert.Null(context.Error);
         }
 

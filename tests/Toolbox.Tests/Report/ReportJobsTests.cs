@@ -77,7 +77,10 @@ namespace Toolbox.Tests.Report
 
             // Finish writes each text box of the wizard into the QMRF's data
             foreach (var item in layout.Sections.SelectMany(s => s.SectionItems).OfType<WizardLayoutUserTextSectionItem>())
+            {
                 item.WriteTo(data);
+            }
+
             var file = Assert.Single(await _service.ReportAsync<CreateQmrfReportAPIParameters, CreateQmrfReportAPIResult>(
                 new CreateQmrfReportAPIParameters(-1, qsar.Guid, data, layout), null));
 

@@ -41,11 +41,16 @@ namespace Toolbox.Modules.Input.EndpointSelection
             Title = "Define target endpoint";
             RequestConfirmOnExit = false;
             foreach (var root in dataProvider.GetPredefinedTree())
+            {
                 _tree.Items.Add(Item(root));
+            }
+
             _tree.SelectedItemChanged += (s, e) =>
             {
                 if ((e.NewValue as TreeViewItem)?.Tag is ITreeNodeEndpoint node)
+                {
                     _selectedEndpoint = new DesignationOrdered(node.RigidPath, node.Description, node.FlexPathNames);
+                }
             };
             var panel = new StackPanel();
             panel.Children.Add(_tree);
@@ -78,7 +83,9 @@ namespace Toolbox.Modules.Input.EndpointSelection
             {
                 _selectedEndpoint = value;
                 if (value != null)
+                {
                     Select(_tree.Items, value.RigidPath);
+                }
             }
         }
 
@@ -101,7 +108,10 @@ namespace Toolbox.Modules.Input.EndpointSelection
         {
             var item = new TreeViewItem { Header = node.ToString(), Tag = node };
             foreach (var child in node.ChildTreeNodes)
+            {
                 item.Items.Add(Item(child));
+            }
+
             return item;
         }
 
@@ -113,9 +123,14 @@ namespace Toolbox.Modules.Input.EndpointSelection
                 {
                     item.IsExpanded = true;
                     if (node.RigidPath.Count == path.Count)
+                    {
                         item.IsSelected = true;
+                    }
                     else
+                    {
                         Select(item.Items, path);
+                    }
+
                     return;
                 }
             }

@@ -30,11 +30,15 @@ namespace Toolbox.UI.WPF.Controls.TwoTierSelection.Model
                 return true;
             };
             foreach (var item in _items)
+            {
                 item.PropertyChanged += (s, e) =>
                 {
                     if (e.PropertyName == nameof(TwoTierSelectionExtendedItem.IsSelected))
+                    {
                         CheckStateChanged?.Invoke(this, new CheckStateChangedEventArgs(GetSelectedItems()));
+                    }
                 };
+            }
         }
 
         public string Caption { get; set; }
@@ -96,7 +100,9 @@ namespace Toolbox.UI.WPF.Controls.TwoTierSelection.Model
         {
             var names = new HashSet<string>(encodedNames);
             foreach (var item in _items)
+            {
                 item.IsSelected = names.Contains($"{item.Category}/{item.Name}");
+            }
         }
 
         public void RaiseSelectedItemChanged(TwoTierSelectionExtendedItem item)

@@ -21,7 +21,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models
         public void Update(LineViewControl view, Dictionary<PointState, IEnumerable<int>> states)
         {
             foreach (var state in states)
+            {
                 StateMap[state.Key] = state.Value.Distinct().ToList();
+            }
 
             var drawn = new HashSet<int>(view.ActivePoints.SelectMany(p => p.DataIds));
             StateMap[PointState.RemainedOriginalMarked] = StateMap[PointState.Selected].Where(drawn.Contains).ToList();

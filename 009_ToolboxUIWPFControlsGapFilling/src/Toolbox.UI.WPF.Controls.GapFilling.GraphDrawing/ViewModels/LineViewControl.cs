@@ -152,14 +152,20 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
             foreach (var point in _points)
             {
                 if (focused.Contains(point))
+                {
                     point.AddState(PointState.IsChemicalListSelection);
+                }
                 else
+                {
                     point.RemoveState(PointState.IsChemicalListSelection);
+                }
             }
 
             Redraw();
             if (raiseEvent)
+            {
                 FocusedPointsChanged(this, new PointEventArgs(GetFocusedPoints()) { AutoScroll = autoScroll });
+            }
         }
 
         /// <summary>
@@ -177,9 +183,13 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
             foreach (var point in _points)
             {
                 if (point.DataIds.Any(marked.Contains))
+                {
                     point.AddState(PointState.Selected);
+                }
                 else
+                {
                     point.RemoveState(PointState.Selected);
+                }
             }
 
             Redraw();
@@ -209,13 +219,18 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         public int MarkOutliers()
         {
             if (_points.Count < 3)
+            {
                 return 0;
+            }
 
             var mean = _points.Average(p => p.Y);
             var deviation = Math.Sqrt(_points.Sum(p => (p.Y - mean) * (p.Y - mean)) / (_points.Count - 1));
             var outliers = _points.Where(p => Math.Abs(p.Y - mean) > 2 * deviation).ToList();
             if (outliers.Count > 0)
+            {
                 MarkPoints(GetMarkedPoints().Concat(outliers), new GFStateManualRemove());
+            }
+
             return outliers.Count;
         }
 
@@ -265,7 +280,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         private void Redraw()
         {
             foreach (var scatter in PlotModel.Series.Where(s => s is ScatterSeries || "Range".Equals(s.Tag)).ToList())
+            {
                 PlotModel.Series.Remove(scatter);
+            }
+
             DrawPoints();
             PlotModel.InvalidatePlot(true);
         }

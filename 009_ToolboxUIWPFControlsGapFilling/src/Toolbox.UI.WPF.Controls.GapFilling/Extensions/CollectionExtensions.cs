@@ -12,13 +12,17 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
         public static void AddRange<T>(this ICollection<T> collection, IEnumerable<T> items)
         {
             foreach (var item in items.ToList())
+            {
                 collection.Add(item);
+            }
         }
 
         public static void Foreach<T>(this IEnumerable<T> items, Action<T> action)
         {
             foreach (var item in items.ToList())
+            {
                 action(item);
+            }
         }
     }
 }

@@ -36,7 +36,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         {
             var result = new List<GfDataSourceOptions>();
             foreach (var descriptor in descriptors.ToList())
+            {
                 result.Add(await ClientDescriptorToClinetServerDescriptor(optionsService, list, descriptor));
+            }
+
             return result;
         }
     }

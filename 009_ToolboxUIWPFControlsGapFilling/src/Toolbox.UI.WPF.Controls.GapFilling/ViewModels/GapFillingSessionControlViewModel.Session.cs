@@ -77,7 +77,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
                 ? await session.ChangeGapFillingApproach(list, approach.Value)
                 : await session.CreateCopyFrom(list, resetApproach: approach);
             if (!result.Success)
+            {
                 ShowError(result.ErrorMessage);
+            }
+
             return result;
         }
 
@@ -93,7 +96,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
                 list.StateEntryOption.BinState = bins != null && bins.Count > 0;
                 var result = await list.ActiveGapFillingSession.CreateCopyFrom(list);
                 if (!result.Success)
+                {
                     ShowError(result.ErrorMessage);
+                }
             }
         }
 
@@ -114,7 +119,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         {
             var result = await ChemicalList.ActiveGapFillingSession.RemoveData(ChemicalList, point.DataIds.ToList(), null, LastGfHistoryItem);
             if (!result.Success)
+            {
                 ShowError(result.ErrorMessage);
+            }
         }
 
         /// <summary>
@@ -123,7 +130,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         public void ShowPredictionDetails()
         {
             if (ActiveModel is LineViewControl lineView)
+            {
                 Contract?.RequestPointDetails(lineView.ActivePoints.Where(p => p.HasState(PointState.IsPredictedTarget)), ChemicalList);
+            }
         }
 
         public Task SwitchActiveSubCategoryItem(SubcategorizationOptionsItem item)
@@ -159,7 +168,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         public void ExecuteReinterpolateOverPlotCommand()
         {
             if (ActiveModel == null)
+            {
                 return;
+            }
+
             ActiveModel.PlotModel.ResetAllAxes();
             ActiveModel.PlotModel.InvalidatePlot(true);
         }
@@ -167,9 +179,14 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         private void ShowError(string message)
         {
             if (string.IsNullOrEmpty(message))
+            {
                 return;
+            }
+
             if (Application.Current?.Dispatcher != null)
+            {
                 Application.Current.Dispatcher.Invoke(() => DialogService.ShowMessage(message, Lang.ResourceManager.Translate("Message.Title"), null, TextAlignment.Center));
+            }
         }
     }
 

@@ -19,7 +19,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
         public static IReadOnlyList<Guid> ChemicalsOf(ChartDescriptor chart, int categoryIndex, string auxCategory)
         {
             if (chart is not StackedColumnChartDescriptor stacked || categoryIndex < 0 || categoryIndex >= stacked.Columns.Count)
+            {
                 return new List<Guid>();
+            }
+
             var auxIndex = stacked.GetAuxCategories()?.IndexOf(auxCategory) ?? -1;
             var column = stacked.Columns[categoryIndex].FirstOrDefault(c => c.CategoryId == auxIndex) as EE_Column;
             return column?.Points.Select(p => p.ChemId).Distinct().ToList() ?? new List<Guid>();

@@ -32,7 +32,10 @@ namespace Toolbox.General.Metadata
         public virtual bool Equals(IStringMetaData other)
         {
             if (other == null)
+            {
                 return false;
+            }
+
             return Name.Equals(other.Name, StringComparison.InvariantCultureIgnoreCase) &&
                    Value.Equals(other.Value, StringComparison.InvariantCultureIgnoreCase);
         }
@@ -52,10 +55,16 @@ namespace Toolbox.General.Metadata
             //Sorting: first the type, then the name, then the value
             var mdCompare = TypeOrder.CompareTo(other.TypeOrder);
             if (mdCompare != 0)
+            {
                 return mdCompare;
+            }
+
             mdCompare = String.Compare(Name, other.Name, StringComparison.Ordinal);
             if (mdCompare != 0 || !(other is IStringMetaData otherStr))
+            {
                 return mdCompare;
+            }
+
             return String.Compare(Value, otherStr.Value, StringComparison.Ordinal);
         }
 
@@ -63,7 +72,10 @@ namespace Toolbox.General.Metadata
         public static MetaDText GetNewTextMetaData(IStringMetaData stringMd)
         {
             if (stringMd is IMultiValueStringMetaData multiValue)
+            {
                 return new MultiValueStringMetaData(multiValue);
+            }
+
             return new MetaDText(stringMd.Name, stringMd.Value);
         }
 

@@ -47,7 +47,9 @@ namespace RENDALOR.UI.WPF.Wizard
         public void SetState(int index, WizardItemState state)
         {
             if (_states[index] == state)
+            {
                 return;
+            }
 
             _states[index] = state;
             StateChanged?.Invoke(this, new WizardItemStateChangedEventArgs(index, state));
@@ -60,10 +62,14 @@ namespace RENDALOR.UI.WPF.Wizard
         public bool MoveTo(int index)
         {
             if (index < 0 || index >= Count || _states[index] == WizardItemState.Ignored)
+            {
                 return false;
+            }
 
             if (Current >= 0 && Current != index && _states[Current] != WizardItemState.Ignored)
+            {
                 SetState(Current, WizardItemState.CompletedButIsCurrentlyNotVisited);
+            }
 
             Current = index;
             SetState(index, WizardItemState.CompletedAndIsCurrentlyVisited);
@@ -75,7 +81,9 @@ namespace RENDALOR.UI.WPF.Wizard
             for (var i = from; i >= 0 && i < Count; i += step)
             {
                 if (_states[i] != WizardItemState.Ignored)
+                {
                     return i;
+                }
             }
 
             return -1;

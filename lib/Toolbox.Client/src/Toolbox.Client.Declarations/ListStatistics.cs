@@ -44,15 +44,24 @@ namespace Toolbox.Client.Declarations
                 var chemical = list.Chemical(i);
                 var points = list.RootProducers.SelectMany(p => p.GetResults(chemical, false)).OfType<ToolboxDataPointResult>().ToList();
                 if (points.Count > 0)
+                {
                     statistics.ChemicalsWithDataCount++;
+                }
+
                 statistics.PredictionsCount += points.Count(p => p.IsPredictionResult());
                 statistics.MeasuredDataCount += points.Count(p => !p.IsPredictionResult());
 
                 if (target == null)
+                {
                     continue;
+                }
+
                 var targetPoints = target.GetResults(chemical, false).OfType<ToolboxDataPointResult>().ToList();
                 if (targetPoints.Count > 0)
+                {
                     statistics.ChemicalsWithDataForTargetEndpointCount++;
+                }
+
                 statistics.MeasuredDataForTargetEndpointCount += targetPoints.Count(p => !p.IsPredictionResult());
             }
             return statistics;
@@ -65,7 +74,10 @@ namespace Toolbox.Client.Declarations
         {
             yield return string.Format(culture, "Chemicals: {0}", ChemicalsCount);
             if (SubListsCount > 0)
+            {
                 yield return string.Format(culture, "Lists: {0}", SubListsCount);
+            }
+
             yield return string.Format(culture, "Chemicals with data: {0}", ChemicalsWithDataCount);
             yield return string.Format(culture, "Measured data: {0}", MeasuredDataCount);
             yield return string.Format(culture, "Predictions: {0}", PredictionsCount);

@@ -33,7 +33,9 @@ namespace Toolbox.Client
         public void Cancel()
         {
             if (Cancelable)
+            {
                 _cancellationSource.Cancel();
+            }
         }
     }
 }

@@ -59,7 +59,10 @@ namespace Toolbox.Client
         {
             var all = new Dictionary<string, object>(values);
             if (parameterPath != null)
+            {
                 all[parameterPath] = parameterValue;
+            }
+
             LastStateRequest = Tuple.Create(destination, all);
         }
 

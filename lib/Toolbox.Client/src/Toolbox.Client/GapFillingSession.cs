@@ -51,7 +51,10 @@ namespace Toolbox.Client
             list.StateEntryOption.XDescriptors = chosen.Select(d => Tuple.Create(d, DataUseOptions.Client)).ToList();
             var result = await MakeStateAsync(list, "Change descriptors");
             if (!result.Success)
+            {
                 list.StateEntryOption.XDescriptors = previous;
+            }
+
             return result;
         }
 
@@ -59,11 +62,20 @@ namespace Toolbox.Client
             DataAggregationType? aggregation = null)
         {
             if (aggregation.HasValue)
+            {
                 SetYAggregation(list, aggregation.Value);
+            }
+
             if (descriptors != null)
+            {
                 list.StateEntryOption.XDescriptors = descriptors.Select(d => Tuple.Create(d, DataUseOptions.Client)).ToList();
+            }
+
             if (restore)
+            {
                 _removedDataIds.Clear();
+            }
+
             return MakeStateAsync(list, "Build model");
         }
 
@@ -82,7 +94,10 @@ namespace Toolbox.Client
             var result = await _client.ExecuteSessionActionAsync<SessionGapFillingStateParameters, SessionGapFillingStateResult>(
                 "Intercorrelation", list.Document, list, parameters);
             if (!result.Success)
+            {
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
+
             result.View.ViewType = EnGfStateViewTypes.Intercorrelation;
             return result.View;
         }
@@ -93,7 +108,10 @@ namespace Toolbox.Client
             list.StateEntryOption.PredictionOptions.approach = approach;
             var result = await MakeStateAsync(list, "Change approach");
             if (!result.Success)
+            {
                 list.StateEntryOption.PredictionOptions.approach = previous;
+            }
+
             return result;
         }
 
@@ -113,21 +131,28 @@ namespace Toolbox.Client
         {
             var result = await MakeStateAsync(list, "Calculate Q2", true);
             if (!result.Success)
+            {
                 return result.ErrorMessage;
+            }
+
             return list.StateInformation.StatisticsNames.Contains("Q2") ? null : "Q2 is calculated for a trend of three data points at least.";
         }
 
         public async Task<CreateStateResult> AcceptPrediction(IGapFillingStateList list)
         {
             if (!list.StateInformation.HasPrediction)
+            {
                 return new CreateStateResult { Success = false, ErrorMessage = "The state has no prediction." };
+            }
 
             var result = await _client.ExecuteSessionActionAsync<SessionAcceptPredictionParameters, SessionAcceptPredictionResult>(
                 "Accept prediction", list.Document, list, new SessionAcceptPredictionParameters(list.Document.Id, list.Id,
                     list.TargetChemical.ChemRef.Id, list.StateEntryOption.EndpointPath.ToList(), list.StateInformation.Prediction.Value)
                 { Approach = list.StateEntryOption.PredictionOptions.approach });
             if (!result.Success)
+            {
                 return new CreateStateResult { Success = false, ErrorMessage = result.ErrorMessage };
+            }
 
             list.StateInformation.HasAcceptedPrediction = true;
             list.StateInformation.PredictionId = result.PredictionId;
@@ -151,7 +176,10 @@ namespace Toolbox.Client
         {
             list.StateInformation.EquationOption.useRecalcEquation = useRecalcEquation;
             if (list.StateEntryOption.PredictionOptions.approachOptions is GFExternalQsarOptions external)
+            {
                 external.UseOriginalEquation = !useRecalcEquation;
+            }
+
             return MakeStateAsync(list, "QSAR equation");
         }
 
@@ -165,15 +193,23 @@ namespace Toolbox.Client
         {
             var result = await MakeStateAsync(list, "Create bins");
             if (!result.Success)
+            {
                 return result;
+            }
 
             list.StateEntryOption.BinState = true;
             _bins = view =>
             {
                 if (xBins != null)
+                {
                     Bin(view.XAxis, view.DataSeries.SelectMany(s => s.Points), xBins.FamilyGroup, xBins.BinnedFamily, xBins.Unit, p => p.X, (p, v) => p.X = v);
+                }
+
                 if (yBins != null)
+                {
                     Bin(view.YAxis, view.DataSeries.SelectMany(s => s.Points), yBins.FamilyGroup, yBins.BinnedFamily, yBins.Unit, p => p.Y, (p, v) => p.Y = v);
+                }
+
                 view.Prediction = null;
             };
             var binned = list.GfView?.OfType<GfStateViewDataPoints>().FirstOrDefault();
@@ -190,7 +226,10 @@ namespace Toolbox.Client
         public Task<CreateStateResult> CreateCopyFrom(IGapFillingStateList list, bool simulateNextSelectionStep = false, ToolboxPredictionApproach? resetApproach = null)
         {
             if (resetApproach.HasValue)
+            {
                 list.StateEntryOption.PredictionOptions.approach = resetApproach.Value;
+            }
+
             return MakeStateAsync(list, "Copy of the state");
         }
 
@@ -201,7 +240,10 @@ namespace Toolbox.Client
             var result = await _client.ExecuteSessionActionAsync<SessionDescriptorValuesParameters, SessionDescriptorValuesResult>(
                 "Descriptor values", list.Document, list, new SessionDescriptorValuesParameters(list.Document.Id, list.Id, descriptor.Item1) { Unit = descriptor.Item2?.Unit ?? string.Empty });
             if (!result.Success)
+            {
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
+
             return result.Values.Where(v => v.Value >= minimum && v.Value <= maximum).Select(v => v.Key).ToList();
         }
 
@@ -245,14 +287,23 @@ namespace Toolbox.Client
         public async Task<IReadOnlyList<GfStateView>> MakeViewsAsync(IGapFillingStateList list, GfViewsOptions options)
         {
             if (list.GfView != null)
+            {
                 return list.GfView;
+            }
+
             var result = await _client.ExecuteSessionActionAsync<SessionGapFillingStateParameters, SessionGapFillingStateResult>(
                 "Views", list.Document, list, Parameters(list));
             if (!result.Success)
+            {
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
+
             var view = result.View;
             if (list.StateEntryOption.BinState && _bins != null)
+            {
                 _bins(view);
+            }
+
             list.GfView = new List<GfStateView> { view };
             return list.GfView;
         }
@@ -280,7 +331,10 @@ namespace Toolbox.Client
             var transformation = (group as CustomFamilyGroup)?.Transformations.FirstOrDefault(t => t.To == family);
             var labels = (family as IQualitativeFamily)?.Units.ToList();
             if (transformation == null || labels == null)
+            {
                 return;
+            }
+
             foreach (var point in points.ToList())
             {
                 var value = get(point);
@@ -306,7 +360,9 @@ namespace Toolbox.Client
                 var result = await _client.ExecuteSessionActionAsync<SessionGapFillingStateParameters, SessionGapFillingStateResult>(
                     caption, list.Document, list, parameters);
                 if (!result.Success)
+                {
                     return new CreateStateResult { Success = false, ErrorMessage = result.ErrorMessage };
+                }
 
                 stateList.Apply(result);
                 InvalidateStateEvent?.Invoke(this, new GapFillListEventArg(list));

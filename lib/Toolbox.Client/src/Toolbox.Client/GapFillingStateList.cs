@@ -184,10 +184,15 @@ namespace Toolbox.Client
         {
             var descriptors = _states.FirstOrDefault()?.Descriptors.DescriptorMetaDataImplementations;
             if (descriptors == null || descriptorIndex < 0 || descriptorIndex >= descriptors.Count)
+            {
                 return;
+            }
+
             var units = descriptors[descriptorIndex].XmlNode.Elements(PredefinedXmlNodes.UNIT).ToList();
             if (unitIndex >= 0 && unitIndex < units.Count)
+            {
                 descriptors[descriptorIndex].XmlNode.SetElementValue(PredefinedXmlNodes.UNIT, units[unitIndex].Value);
+            }
         }
 
         public Task<Tuple<IReadOnlyList<SubcategorizationOptionsItem>, SubcategorizationOptionsItem>> GFPGetSubCategorisationsAsync()
@@ -219,7 +224,10 @@ namespace Toolbox.Client
             StateInformation.StatisticsNames = state.StatisticsNames;
             StateInformation.StatisticsValues = state.StatisticsValues;
             if (StateEntryOption.YDataOptions?.DataOptions != null && StateEntryOption.YDataOptions.Unit == null && !string.IsNullOrEmpty(state.View?.YAxis.ScaleOrUnit))
+            {
                 StateEntryOption.YDataOptions.DataOptions.Unit = RENDALOR.UoM.FamilyGroup.Default.Unit(state.View.YAxis.ScaleOrUnit);
+            }
+
             StateInformation.SpearmanCorrelations = state.SpearmanCorrelations;
             StateInformation.ModelChemicalGuids = state.ModelChemicalIds;
             StateInformation.AnalogueChemicalsVariability = Variability(state);
@@ -232,9 +240,12 @@ namespace Toolbox.Client
             UserStatistics.Descriptors.Add(points.Select(p => p.X.Value).ToList());
             var stateData = new GfStateData();
             foreach (var descriptor in StateEntryOption.XDescriptors)
+            {
                 stateData.Descriptors.DescriptorMetaDataImplementations.Add(new DescriptorMetaData(
                     new XElement("Descriptor", new XElement(PredefinedXmlNodes.NAME, descriptor.Item1.Name),
                         new XElement(PredefinedXmlNodes.UNIT, descriptor.Item1.Unit?.Unit ?? string.Empty)), "<Quantities />"));
+            }
+
             stateData.Structures.ChemicalIdentifiers.AddRange(points.Select(p => p.ChemId).Distinct().Select(id => new CompoundIdentity(id.ToString())));
             _states.Insert(0, stateData);
             GfView = new List<GfStateView> { state.View };
@@ -248,10 +259,16 @@ namespace Toolbox.Client
             var points = state.View?.DataSeries.SelectMany(s => s.Points).ToList() ?? new List<GfStateViewDataPoint>();
             var result = new AnalogueChemicalsVariability();
             if (points.Count == 0)
+            {
                 return result;
+            }
+
             var x = Tuple.Create(points.Min(p => p.X), points.Max(p => p.X));
             foreach (var descriptor in StateEntryOption.XDescriptors.Take(1))
+            {
                 result.RawXData[descriptor.Item1.Name] = x;
+            }
+
             result.RawYData = Tuple.Create(points.Min(p => p.Y), points.Max(p => p.Y));
             return result;
         }

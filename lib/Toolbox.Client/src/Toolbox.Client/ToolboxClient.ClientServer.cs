@@ -31,7 +31,9 @@ namespace Toolbox.Client
         {
             var result = _sessionApi.ExecuteSessionMethod<SessionSetOptionsParameters, SessionSetOptionsResult>(new SessionSetOptionsParameters(ClientOptions));
             if (!result.Success)
+            {
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
         }
     }
 }

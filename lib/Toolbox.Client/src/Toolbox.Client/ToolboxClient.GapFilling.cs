@@ -29,7 +29,9 @@ namespace Toolbox.Client
             var list = await CreateSubListAsync($"Gap filling: {string.Join(" / ", endpointPath)}", ChemListType.GapFilling, string.Empty,
                 category, category, chemicals, target);
             if (list == null)
+            {
                 throw new InvalidOperationException("The gap filling list could not be made.");
+            }
 
             // the list's target endpoint is the endpoint's row, set as a category's target is
             await SetTargetEndpointAsync(list, new DesignationOrderedWithRelevant(new DesignationOrdered(endpointPath, new Description(), Array.Empty<string>()), null), false);
@@ -72,7 +74,10 @@ namespace Toolbox.Client
                 profiler.Caption, list.Document, list,
                 new SessionGetCategoryOfParameters(list.Document.Id, list.Id, profiler.Guid, chemicals.Select(c => c.Id).ToList()));
             if (!result.Success)
+            {
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
+
             return result.Categories;
         }
     }

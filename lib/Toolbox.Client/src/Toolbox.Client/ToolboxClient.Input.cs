@@ -90,7 +90,10 @@ namespace Toolbox.Client
         public async Task<IDocument> NewDocumentAsync()
         {
             if (UIDocumentNameDefine == null || !UIDocumentNameDefine(out var name, out var mode))
+            {
                 return null;
+            }
+
             return await CreateNewDocumentAsync(name, mode);
         }
 
@@ -129,7 +132,9 @@ namespace Toolbox.Client
             }
             // the open document job shows the messages of a failed open
             if (file?.Lists == null)
+            {
                 return new Tuple<IDocument, List<string>>(null, new List<string> { $"{name} is not a Toolbox document." });
+            }
 
             var document = await CreateNewDocumentAsync(file.Caption ?? name, file.StereoMode);
             var root = new SessionListInfo { Id = file.Id, ParentId = -1, Caption = document.Caption, ListType = document.ListType, Chemicals = Refs(file.Chemicals) };
@@ -137,7 +142,9 @@ namespace Toolbox.Client
             var result = await _sessionApi.ExecuteSessionMethodAsync<SessionRestoreDocumentParameters, SessionRestoreDocumentResult>(
                 new SessionRestoreDocumentParameters(document.Id, root, lists) { KeepIds = false });
             if (!result.Success)
+            {
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
 
             await SynchronizeAsync((Document)document);
             History(document).Restart();
@@ -164,13 +171,17 @@ namespace Toolbox.Client
         public async Task UnDoAsync(IDocument document)
         {
             if (CanUnDo(document))
+            {
                 await RestoreAsync(document, --History(document).Index, "Undo");
+            }
         }
 
         public async Task ReDoAsync(IDocument document)
         {
             if (CanReDo(document))
+            {
                 await RestoreAsync(document, ++History(document).Index, "Redo");
+            }
         }
 
         private async Task RestoreAsync(IDocument document, int index, string caption)
@@ -183,7 +194,10 @@ namespace Toolbox.Client
         private DocumentHistory History(IDocument document)
         {
             if (!_histories.TryGetValue(document.Id, out var history))
+            {
                 _histories.Add(document.Id, history = new DocumentHistory());
+            }
+
             return history;
         }
 
@@ -196,7 +210,9 @@ namespace Toolbox.Client
             var history = History(document);
             var key = StateKey(state);
             if (history.Index >= 0 && StateKey(history.Current) == key)
+            {
                 return;
+            }
 
             history.States.RemoveRange(history.Index + 1, history.States.Count - history.Index - 1);
             history.States.Add(state);
@@ -214,7 +230,10 @@ namespace Toolbox.Client
             var state = await _sessionApi.ExecuteSessionMethodAsync<SessionGetDocumentParameters, SessionGetDocumentResult>(
                 new SessionGetDocumentParameters(document.Id));
             if (!state.Success)
+            {
                 throw new InvalidOperationException(state.ErrorMessage);
+            }
+
             return state;
         }
 
@@ -228,17 +247,24 @@ namespace Toolbox.Client
         {
             var chemicals = result?.SelectedChemicals;
             if (chemicals == null || chemicals.Count == 0)
+            {
                 return null;
+            }
 
             RememberLastUsed(chemicals);
             var found = result.ChemList;
             var inDocument = found.Parent != null && found.Document == document;
             if (inDocument && chemicals.Count == found.Count)
+            {
                 return found;
+            }
 
             var list = await CreateSubListAsync(result.Caption ?? found.Caption, ChemListType.UserSelection, null, document, null, chemicals);
             if (inDocument)
+            {
                 await DeleteChemicalListAsync(found);
+            }
+
             return list;
         }
 
@@ -246,7 +272,9 @@ namespace Toolbox.Client
         {
             var chemicals = result?.SelectedChemicals;
             if (chemicals == null || chemicals.Count == 0)
+            {
                 return;
+            }
 
             RememberLastUsed(chemicals);
             await ExecuteSessionActionAsync<SessionAddToListParameters, SessionAddToListResult>(
@@ -287,18 +315,26 @@ namespace Toolbox.Client
         private async Task<IChemicalList> SearchWithDialogAsync(IDocument document, Func<IDocument, Task<UISearchResult>> dialog)
         {
             if (document == null || dialog == null)
+            {
                 return null;
+            }
+
             return await AddSearchResultAsync(document, await dialog(document));
         }
 
         public async Task<IChemicalList> UIOpenSourceAsync(IDocument document, SubstanceSourceType sourceType, string sourceName, string subSource)
         {
             if (document == null)
+            {
                 return null;
+            }
+
             if (sourceName == null)
             {
                 if (UiSelectDataSource == null || !UiSelectDataSource(out sourceName, out subSource, sourceType))
+                {
                     return null;
+                }
             }
 
             _mostRecentSource = d => OpenSourceAsync(d, sourceName, sourceType, true, subSource);
@@ -310,7 +346,10 @@ namespace Toolbox.Client
             var result = await ExecuteSessionActionAsync<SessionOpenSourceParameters, SessionSearchResult>(
                 $"Open {sourceName}", document, null, new SessionOpenSourceParameters(document.Id, sourceName, sourceType, addToDocument), true);
             if (!result.Success)
+            {
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
+
             return addToDocument
                 ? document.FindListById(result.ResultListId)
                 : new ChemicalList(document, null, false, result.ChemicalList) { Caption = sourceName };
@@ -320,13 +359,18 @@ namespace Toolbox.Client
         {
             var result = await _sessionApi.ExecuteSessionMethodAsync<SessionOpenDatabaseParameters, SessionOpenDatabaseResult>(new SessionOpenDatabaseParameters(directory));
             if (!result.Success)
+            {
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
         }
 
         public async Task<IChemicalList> UISelectFromSourceAsync(IDocument document, SubstanceSourceType? sourceType = null)
         {
             if (document == null)
+            {
                 return null;
+            }
+
             if (sourceType == null)
             {
                 var read = await UIOpenFileAsyncAsync(document, null, CancellationToken.None, null, null, true);
@@ -335,16 +379,24 @@ namespace Toolbox.Client
 
             var source = UiSelectFromDataSource == null ? null : await UiSelectFromDataSource(document, sourceType.Value);
             if (source?.ChemList == null)
+            {
                 return null;
+            }
+
             if (source.MustSelect && UISelectChemicals != null)
+            {
                 source = await UISelectChemicals(source.LoadedDataSourceName ?? source.Caption, document, source.ChemList, null, false);
+            }
+
             return await AddSearchResultAsync(document, source);
         }
 
         public async Task<IChemicalList> UISelectFromLastUsedChemicalsAsync(IDocument document)
         {
             if (document == null || _lastUsedChemicals.Count == 0 || UISelectChemicals == null)
+            {
                 return null;
+            }
 
             var lastUsed = new ChemicalList(document, null, false, _lastUsedChemicals) { Caption = "Last used chemicals" };
             return await AddSearchResultAsync(document, await UISelectChemicals(lastUsed.Caption, document, lastUsed, null, false));
@@ -359,7 +411,9 @@ namespace Toolbox.Client
             Action<int> reportProgress, Action complete, bool loadOnlySelectedChems)
         {
             if (string.IsNullOrEmpty(fileName) && (UiShowFileOpenDialog == null || !UiShowFileOpenDialog(out fileName)))
+            {
                 return new OpenFileResult { UserCanceled = true };
+            }
 
             var records = new List<string>();
             var lines = await File.ReadAllLinesAsync(fileName, token);
@@ -368,7 +422,10 @@ namespace Toolbox.Client
                 token.ThrowIfCancellationRequested();
                 var record = lines[i].Split('\t', ',', ';')[0].Trim();
                 if (record.Length > 0)
+                {
                     records.Add(record);
+                }
+
                 reportProgress?.Invoke((i + 1) * 100 / lines.Length);
             }
 
@@ -377,13 +434,19 @@ namespace Toolbox.Client
                 $"Read {caption}", document, null, new SessionReadChemicalsParameters(document.Id, caption, records), true, CancellationTokenSource.CreateLinkedTokenSource(token));
             complete?.Invoke();
             if (!result.Success)
+            {
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
 
             IChemicalList list = document.FindListById(result.ResultListId);
             if (list != null && loadOnlySelectedChems && UISelectChemicals != null)
+            {
                 list = await AddSearchResultAsync(document, await UISelectChemicals(caption, document, list, result.ChemicalStatuses, true));
+            }
             else if (list != null)
+            {
                 RememberLastUsed(list);
+            }
 
             _mostRecentSource = d => UIOpenFileAsyncAsync(d, fileName, CancellationToken.None, null, null, false).ContinueWith(t => t.Result.OpenedList);
             return new OpenFileResult { FileName = fileName, OpenedList = list, NotFound = result.NotFound.ToList() };
@@ -394,7 +457,9 @@ namespace Toolbox.Client
         {
             document ??= initialList?.Document;
             if (document == null || search == null)
+            {
                 return null;
+            }
 
             var inList = initialList != null && !(initialList is IDocument) ? initialList.Id : -1;
             var result = await ExecuteSessionActionAsync<SessionQuerySearchParameters, SessionQuerySearchResult>(
@@ -423,14 +488,19 @@ namespace Toolbox.Client
         private void RememberLastUsed(IEnumerable<ChemicalRef> chemicals)
         {
             if (chemicals == null)
+            {
                 return;
+            }
+
             foreach (var chemical in chemicals.Reverse().ToList())
             {
                 _lastUsedChemicals.Remove(chemical);
                 _lastUsedChemicals.Insert(0, chemical);
             }
             if (_lastUsedChemicals.Count > LastUsedChemicalsCount)
+            {
                 _lastUsedChemicals.RemoveRange(LastUsedChemicalsCount, _lastUsedChemicals.Count - LastUsedChemicalsCount);
+            }
         }
 
         #endregion
@@ -442,7 +512,10 @@ namespace Toolbox.Client
             var result = await _sessionApi.ExecuteSessionMethodAsync<GetNonRestrictedChemicalsParameters, GetNonRestrictedChemicalsResult>(
                 new GetNonRestrictedChemicalsParameters(document.Id, list.Id));
             if (!result.Success)
+            {
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
+
             return result.Chemicals;
         }
 
@@ -451,7 +524,10 @@ namespace Toolbox.Client
             var result = await _sessionApi.ExecuteSessionMethodAsync<GetSubstanceInfosParameters, GetSubstanceInfosResult>(
                 new GetSubstanceInfosParameters(list.Document.Id, list.Id));
             if (!result.Success)
+            {
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
+
             return result.Substances;
         }
 

@@ -42,7 +42,9 @@ namespace Toolbox.Client
             var result = await ExecuteSessionActionAsync<SessionSetTargetEndpointParameters, SessionSetTargetEndpointResult>(
                 "Setting target endpoint", list.Document, list, new SessionSetTargetEndpointParameters(list.Document.Id, list.Id, endpoint?.TargetEndpoint == null ? null : endpoint, applyToChildren));
             if (!result.Success)
+            {
                 throw new System.InvalidOperationException(result.ErrorMessage);
+            }
         }
 
         public Task<DeletePredictionsAPIResult> DeletePredictionAsync(IChemical chemical, IResultProducer producer, IEnumerable<ToolboxDataPointResult> predictions)
@@ -85,10 +87,15 @@ namespace Toolbox.Client
             foreach (var producer in producers)
             {
                 if (producer.Id == id)
+                {
                     return producer;
+                }
+
                 var found = FindProducer(producer.ChildNodes, id);
                 if (found != null)
+                {
                     return found;
+                }
             }
             return null;
         }

@@ -31,7 +31,9 @@ namespace Toolbox.Client
             var result = _sessionApi.ExecuteSessionMethod<GetDefaultQmrfReportLayoutParameters, GetDefaultQmrfReportLayoutResult>(
                 new GetDefaultQmrfReportLayoutParameters(qsarGuid));
             if (!result.Success)
+            {
                 return;
+            }
 
             layout = result.ReportLayout;
             qmrfData = result.QmrfData;
@@ -79,7 +81,10 @@ namespace Toolbox.Client
         private static T Checked<T>(T result) where T : SessionBasicResult
         {
             if (!result.Success)
+            {
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
+
             return result;
         }
     }

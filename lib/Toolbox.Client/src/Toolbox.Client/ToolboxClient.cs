@@ -115,7 +115,9 @@ namespace Toolbox.Client
             var result = await _sessionApi.ExecuteSessionMethodAsync<SessionCreateDocumentParameters, SessionCreateDocumentResult>(
                 new SessionCreateDocumentParameters(caption, stereoMode));
             if (!result.Success)
+            {
                 throw new InvalidOperationException(result.ErrorMessage);
+            }
 
             var document = new Document(this, result.DocumentId, caption, stereoMode);
             _documents.Add(document);
@@ -133,7 +135,10 @@ namespace Toolbox.Client
                 new SessionCloseDocumentParameters(document.Id));
             var index = _documents.IndexOf((Document)document);
             if (index < 0)
+            {
                 return;
+            }
+
             _documents.RemoveAt(index);
             DocumentCollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, document, index));
         }
@@ -177,7 +182,9 @@ namespace Toolbox.Client
         private static IChemicalList SearchResultList(IDocument document, SessionSearchResult result)
         {
             if (result.Success && result.ResultListId >= 0)
+            {
                 return document.FindListById(result.ResultListId);
+            }
 
             return new ChemicalList(document, null, false, Enumerable.Empty<ChemicalRef>()) { Caption = result.Message ?? result.ErrorMessage };
         }
@@ -204,7 +211,10 @@ namespace Toolbox.Client
             var runningList = list as ChemicalList ?? document as ChemicalList;
             CurrentTask = new ClientTask(caption, document, list, cancelable, source);
             if (runningList != null)
+            {
                 runningList.IsTaskRunning = true;
+            }
+
             try
             {
                 var result = await _sessionApi.ExecuteSessionMethodAsync(parameters, new SessionApiCallBack<TParameters, TResult>(parameters, source.Token));
@@ -213,13 +223,19 @@ namespace Toolbox.Client
 
                 var changedDocument = parameters is SessionListParameters listParameters ? FindDocument(listParameters.DocumentId) : null;
                 foreach (var changed in new[] { changedDocument, document }.OfType<Document>().Distinct())
+                {
                     await SynchronizeAsync(changed);
+                }
+
                 return result;
             }
             finally
             {
                 if (runningList != null)
+                {
                     runningList.IsTaskRunning = false;
+                }
+
                 CurrentTask = null;
             }
         }
@@ -237,12 +253,17 @@ namespace Toolbox.Client
             var state = await _sessionApi.ExecuteSessionMethodAsync<SessionGetDocumentParameters, SessionGetDocumentResult>(
                 new SessionGetDocumentParameters(document.Id));
             if (!state.Success)
+            {
                 return;
+            }
 
             RecordState(document, state);
             document.SetChemicals(state.Document.Chemicals);
             if (document.Caption != state.Document.Caption)
+            {
                 document.Caption = state.Document.Caption;
+            }
+
             var known = document.AllLists.Select(l => (l as GapFillingStateList)?.List ?? l).OfType<ChemicalList>().ToDictionary(l => l.Id);
             var current = new HashSet<int>(state.Lists.Select(l => l.Id)) { document.Id };
 
@@ -264,7 +285,10 @@ namespace Toolbox.Client
                         list.SetChemicals(info.Chemicals);
                         // a new target endpoint is told as such, and as a change of the list's statistics (the document tree's)
                         if (list.TargetEndpoint.Producer != targetEndpoint)
+                        {
                             RaiseListStateChanged(list, ListOperation.TargetEndpointChanged);
+                        }
+
                         RaiseListStateChanged(list, operation);
                     }
                     continue;

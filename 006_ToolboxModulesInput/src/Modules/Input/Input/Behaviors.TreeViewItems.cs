@@ -13,7 +13,9 @@ namespace Toolbox.Modules.Input
             for (int i = 0; i < treeViewItem.Items.Count; i++)
             {
                 if (treeViewItem.ItemContainerGenerator.ContainerFromIndex(i) is TreeViewItem child)
+                {
                     yield return child;
+                }
             }
         }
     }

@@ -50,7 +50,9 @@ namespace RENDALOR.UI.WPF.Tools.Behaviors.Net5
             var args = new ContextMenuCreationArgs(element?.DataContext);
             CreateContextMenu?.Invoke(AssociatedObject, args);
             if (args.ContextMenu == null)
+            {
                 return;
+            }
 
             args.ContextMenu.PlacementTarget = element;
             args.ContextMenu.IsOpen = true;

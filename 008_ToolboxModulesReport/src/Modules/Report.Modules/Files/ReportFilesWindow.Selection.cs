@@ -10,7 +10,9 @@ namespace Toolbox.Modules.Report.Files
         private void OnFilesTreeSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
             if (_viewModel is ReportFilesTreeViewModel treeViewModel)
+            {
                 treeViewModel.SelectedTreeItem = e.NewValue as TreeReportFileWrapper;
+            }
         }
     }
 }

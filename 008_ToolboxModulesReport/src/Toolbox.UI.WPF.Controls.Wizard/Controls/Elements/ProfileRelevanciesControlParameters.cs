@@ -34,9 +34,14 @@ namespace Toolbox.UI.WPF.Controls.Wizard.Controls.Elements
             check.IsCheckedChanged += () =>
             {
                 if (check.IsChecked)
+                {
                     selected.Add(caption);
+                }
                 else
+                {
                     selected.Remove(caption);
+                }
+
                 selectionChanged?.Invoke(this, EventArgs.Empty);
             };
             return check;

@@ -119,11 +119,17 @@ namespace RENDALOR.Math.Matrices
             var keptCols = new List<int>();
             for (int i = 0; i < a.GetLength(0); i++)
             {
-                if (!rows.Contains(i)) keptRows.Add(i);
+                if (!rows.Contains(i))
+                {
+                    keptRows.Add(i);
+                }
             }
             for (int j = 0; j < a.GetLength(1); j++)
             {
-                if (!cols.Contains(j)) keptCols.Add(j);
+                if (!cols.Contains(j))
+                {
+                    keptCols.Add(j);
+                }
             }
             result = new double?[keptRows.Count, keptCols.Count];
             for (int i = 0; i < keptRows.Count; i++)
@@ -170,7 +176,10 @@ namespace RENDALOR.Math.Matrices
                 int pivot = c;
                 for (int i = c + 1; i < n; i++)
                 {
-                    if (System.Math.Abs(work[i, c]) > System.Math.Abs(work[pivot, c])) pivot = i;
+                    if (System.Math.Abs(work[i, c]) > System.Math.Abs(work[pivot, c]))
+                    {
+                        pivot = i;
+                    }
                 }
                 if (System.Math.Abs(work[pivot, c]) <= Tolerance * scale)
                 {
@@ -187,7 +196,11 @@ namespace RENDALOR.Math.Matrices
                 }
                 for (int i = 0; i < n; i++)
                 {
-                    if (i == c || work[i, c] == 0.0) continue;
+                    if (i == c || work[i, c] == 0.0)
+                    {
+                        continue;
+                    }
+
                     double f = work[i, c];
                     for (int j = 0; j < 2 * n; j++)
                     {

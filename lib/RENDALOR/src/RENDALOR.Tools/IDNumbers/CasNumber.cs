@@ -34,12 +34,16 @@ namespace RENDALOR.Tools.IDNumbers
         public static bool Validate(long cas)
         {
             if (cas < 10000 || cas > 9999999999)
+            {
                 return false;
+            }
 
             long digits = cas / 10;
             long sum = 0;
             for (int position = 1; digits > 0; position++, digits /= 10)
+            {
                 sum += position * (digits % 10);
+            }
 
             return sum % 10 == cas % 10;
         }
@@ -48,7 +52,9 @@ namespace RENDALOR.Tools.IDNumbers
         public static string ToCasString(long cas, bool addDashes)
         {
             if (!addDashes)
+            {
                 return cas.ToString(CultureInfo.InvariantCulture);
+            }
 
             string digits = cas.ToString("D4", CultureInfo.InvariantCulture);
             int length = digits.Length;
@@ -63,13 +69,17 @@ namespace RENDALOR.Tools.IDNumbers
         {
             cas = 0;
             if (string.IsNullOrWhiteSpace(text))
+            {
                 return false;
+            }
 
             string[] parts = text.Trim().Split('-');
             if (parts.Length == 3)
             {
                 if (parts[0].Length < 1 || parts[0].Length > 7 || parts[1].Length != 2 || parts[2].Length != 1)
+                {
                     return false;
+                }
             }
             else if (parts.Length != 1)
             {

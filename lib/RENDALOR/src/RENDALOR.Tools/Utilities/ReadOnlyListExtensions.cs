@@ -10,7 +10,9 @@ namespace RENDALOR.Tools.Utilities
             for (int i = 0; i < list.Count; i++)
             {
                 if (comparer.Equals(list[i], item))
+                {
                     return i;
+                }
             }
 
             return -1;

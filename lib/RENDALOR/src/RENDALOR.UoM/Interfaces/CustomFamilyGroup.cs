@@ -31,8 +31,13 @@ namespace RENDALOR.UoM.Interfaces
         public IUnitInfo Unit(string unit)
         {
             foreach (var family in _customFamilies)
+            {
                 if (family.Unit(unit, out var info))
+                {
                     return info;
+                }
+            }
+
             return _baseGroup.Unit(unit);
         }
 
@@ -51,7 +56,9 @@ namespace RENDALOR.UoM.Interfaces
         public void AddCustomFamilies(IEnumerable<ICustomFamily> families)
         {
             foreach (var family in families.Where(f => f != null && !_customFamilies.Contains(f)))
+            {
                 _customFamilies.Add(family);
+            }
         }
 
         public bool RemoveCustomFamily(ICustomFamily family) => _customFamilies.Remove(family);
@@ -62,10 +69,15 @@ namespace RENDALOR.UoM.Interfaces
             foreach (var transformation in transformations.Where(t => t != null))
             {
                 if (overwrite)
+                {
                     _transformations.RemoveAll(t => t.From == transformation.From && t.To == transformation.To);
+                }
+
                 _transformations.Add(transformation);
                 if (addUsage)
+                {
                     AddCustomFamilies(new[] { transformation.To });
+                }
             }
         }
 

@@ -26,7 +26,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.Charts
         {
             var id = 0;
             foreach (var contextObject in this)
+            {
                 contextObject.ContextId = id++;
+            }
         }
 
         public abstract IEnumerator<IChartContextObject> GetEnumerator();

@@ -31,7 +31,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session
                 var parts = line.Split('\t');
                 var steps = parts[0].Split('#');
                 if (steps.Length <= path.Count && path.Take(steps.Length).SequenceEqual(steps))
+                {
                     settings.Add(parts.Skip(1).ToList());
+                }
             }
             return settings;
         }

@@ -37,12 +37,16 @@ namespace RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata
         public int IndexOfCategory(string category)
         {
             if (AllCategories == null)
+            {
                 return -1;
+            }
 
             for (int i = 0; i < AllCategories.Count; i++)
             {
                 if (AllCategories[i] == category)
+                {
                     return i;
+                }
             }
             return -1;
         }

@@ -22,7 +22,10 @@ namespace RENDALOR.Toolbox.CS.Services.Symbols
         public int GfStateInfoParameterValues(string name)
         {
             if (!_values.TryGetValue(name, out var value))
+            {
                 _values[name] = value = _values.Count + 1;
+            }
+
             return value;
         }
     }

@@ -21,7 +21,10 @@ namespace RENDALOR.Toolbox.CS.Wizard.ItemViews
 
             var panel = new StackPanel();
             foreach (var control in item.Controls)
+            {
                 panel.Children.Add(control);
+            }
+
             Content = new ScrollViewer { VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Content = panel };
         }
 

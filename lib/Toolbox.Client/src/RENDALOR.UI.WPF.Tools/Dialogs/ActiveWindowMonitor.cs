@@ -15,7 +15,10 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
         {
             var application = Application.Current;
             if (application == null)
+            {
                 return null;
+            }
+
             return application.Windows.OfType<Window>().FirstOrDefault(w => w.IsActive) ?? application.MainWindow;
         }
 
@@ -25,7 +28,10 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
         public static void EnsureOwnership(this Window dialog)
         {
             if (dialog.Owner != null)
+            {
                 return;
+            }
+
             var owner = GetActiveWindow();
             if (owner != null && owner != dialog)
             {

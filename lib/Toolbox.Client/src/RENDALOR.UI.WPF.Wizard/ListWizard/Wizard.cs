@@ -54,7 +54,9 @@ namespace RENDALOR.UI.WPF.Wizard.ListWizard
             {
                 var error = item.FillWizardResult(Result);
                 if (!string.IsNullOrEmpty(error))
+                {
                     return new SetResultErrorReport(item, error);
+                }
             }
 
             return null;
@@ -64,10 +66,15 @@ namespace RENDALOR.UI.WPF.Wizard.ListWizard
         {
             var error = SetResult();
             if (error != null)
+            {
                 return error;
+            }
 
             if (_onFinishAction != null)
+            {
                 await _onFinishAction(Result, this);
+            }
+
             return null;
         }
 

@@ -15,7 +15,9 @@ namespace RENDALOR.UI.WPF.Wizard.Registry
         public static void RegisterWizard(string wizardName, Type wizardType)
         {
             lock (Lock)
+            {
                 Wizards[wizardName] = wizardType;
+            }
         }
 
         /// <summary>
@@ -26,7 +28,10 @@ namespace RENDALOR.UI.WPF.Wizard.Registry
             lock (Lock)
             {
                 if (!ItemViews.TryGetValue(wizardName, out var views))
+                {
                     ItemViews[wizardName] = views = new Dictionary<Type, Type>();
+                }
+
                 views[itemType] = itemViewType;
             }
         }
@@ -43,7 +48,9 @@ namespace RENDALOR.UI.WPF.Wizard.Registry
                     for (var type = itemType; type != null; type = type.BaseType)
                     {
                         if (views.TryGetValue(type, out var viewType))
+                        {
                             return viewType;
+                        }
                     }
                 }
             }

@@ -40,7 +40,9 @@ namespace Toolbox.Client.Declarations.DataStructures
             for (var parent = Parent; parent != null; parent = parent.Parent)
             {
                 if (parent == list)
+                {
                     return true;
+                }
             }
             return false;
         }
@@ -55,7 +57,9 @@ namespace Toolbox.Client.Declarations.DataStructures
             var select = Document?.OwnerClient.UISelectChemicals;
             var result = select?.Invoke(Caption, Document, this, null, false).GetAwaiter().GetResult();
             if (result == null || !result.Success || result.ChemList == null)
+            {
                 return false;
+            }
 
             chemicals = result.SelectedChemicals;
             return true;

@@ -26,7 +26,9 @@ namespace Toolbox.Client.Declarations.GapFilling
         public void ThrowIfFialed()
         {
             if (!Success)
+            {
                 throw new System.InvalidOperationException(ErrorMessage);
+            }
         }
     }
 }

@@ -22,7 +22,9 @@ namespace Toolbox.Client.Declarations.GapFilling
             {
                 var descriptor = Descriptors.DescriptorMetaDataImplementations.FirstOrDefault(d => d.Name == (string)change.NewValue.Element(PredefinedXmlNodes.NAME));
                 if (descriptor != null)
+                {
                     descriptor.XmlNode = change.NewValue;
+                }
             }
         }
     }
@@ -106,7 +108,10 @@ namespace Toolbox.Client.Declarations.GapFilling
             {
                 var node = new XElement(all[i].XmlNode);
                 if (i < units.Count && units[i].Units.Length > 0)
+                {
                     node.SetElementValue(PredefinedXmlNodes.UNIT, units[i].Units[0]);
+                }
+
                 result.Add(new DescriptorMetaData(node, all[i].QuantitySelectionNode));
             }
 

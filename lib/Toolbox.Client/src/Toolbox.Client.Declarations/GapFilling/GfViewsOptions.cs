@@ -19,7 +19,10 @@ namespace Toolbox.Client.Declarations.GapFilling
         {
             var options = new GfViewsOptions();
             foreach (var type in System.Enum.GetValues(typeof(EnGfStateViewTypes)).Cast<EnGfStateViewTypes>().Distinct())
+            {
                 options.Views[type] = new GfViewOptions();
+            }
+
             return options;
         }
     }

@@ -15,7 +15,10 @@ namespace Toolbox.Client.Declarations.Helpers
         {
             var lists = list.ChildLists.SelectMany(child => AllListInTree(child, true)).ToList();
             if (includeList)
+            {
                 lists.Insert(0, list);
+            }
+
             return lists;
         }
 

@@ -16,7 +16,9 @@ namespace Toolbox.UI.WPF.Controls.Wizard.LayoutCache
         public void Cache(BaseLayoutCacheResult item)
         {
             lock (_items)
+            {
                 _items[item.Key] = item;
+            }
         }
 
         /// <summary>
@@ -25,7 +27,9 @@ namespace Toolbox.UI.WPF.Controls.Wizard.LayoutCache
         public BaseLayoutCacheResult GetFromCache(string key)
         {
             lock (_items)
+            {
                 return _items.TryGetValue(key, out var item) ? item : null;
+            }
         }
     }
 }

@@ -23,7 +23,9 @@ namespace Toolbox.UI.WPF.Dialogs.ChemicalListExplorer
             ChemicalsList.SelectionChanged += (s, e) => ((ActionCommand)OkCommand).CheckCanExecute();
             DataContext = this;
             if (Chemicals.Count > 0)
+            {
                 ChemicalsList.SelectedIndex = 0;
+            }
         }
 
         /// <summary>
@@ -65,15 +67,24 @@ namespace Toolbox.UI.WPF.Dialogs.ChemicalListExplorer
         public ICommand FinCommand(string caption, Window owner)
         {
             if (Options != ExplorerOptions.Print)
+            {
                 return null;
+            }
+
             return new ActionCommand(() =>
             {
                 var printDialog = new PrintDialog();
                 if (printDialog.ShowDialog() != true)
+                {
                     return;
+                }
+
                 var document = new FlowDocument(new Paragraph(new Run(Title)) { FontWeight = FontWeights.Bold });
                 foreach (var chemical in Chemicals)
+                {
                     document.Blocks.Add(new Paragraph(new Run(chemical)));
+                }
+
                 printDialog.PrintDocument(((IDocumentPaginatorSource)document).DocumentPaginator, caption);
             });
         }

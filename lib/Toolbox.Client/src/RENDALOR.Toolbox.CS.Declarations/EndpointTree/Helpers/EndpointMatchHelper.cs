@@ -29,7 +29,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.EndpointTree.Helpers
             }
 
             if (endpoint?.RigidPath == null || designation?.RigidPath == null || !endpoint.RigidPath.Equals(designation.RigidPath))
+            {
                 return EndpointPathMatchResult.NoMatch;
+            }
 
             IDescription nodeDescription = endpoint.Description ?? Description.EmptyDescription;
             IDescription description = designation.Description ?? Description.EmptyDescription;
@@ -37,7 +39,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.EndpointTree.Helpers
             matchLength = endpoint.RigidPath.Count;
 
             if (nodeDescription.IsEmpty() && description.IsEmpty())
+            {
                 return EndpointPathMatchResult.SamePath;
+            }
 
             if (nodeDescription.Equals(description))
             {
@@ -66,9 +70,15 @@ namespace RENDALOR.Toolbox.CS.Declarations.EndpointTree.Helpers
         public static EndpointPathMatchResult HardPathsMatch(IRigidPath path, IRigidPath position)
         {
             if (path == null || position == null)
+            {
                 return EndpointPathMatchResult.NoMatch;
+            }
+
             if (path.Equals(position))
+            {
                 return EndpointPathMatchResult.SamePath;
+            }
+
             return position.Count > path.Count && position.Contains(path) ? EndpointPathMatchResult.HardPathDescendant : EndpointPathMatchResult.NoMatch;
         }
 
@@ -85,7 +95,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.EndpointTree.Helpers
                 var result = Match(endpoint, designation, out int length);
                 int rank = Rank(result);
                 if (rank >= 0)
+                {
                     matches.Add((endpoint, rank, length));
+                }
             }
 
             return matches.OrderBy(m => m.rank).ThenByDescending(m => m.length).Select(m => m.endpoint).ToList();

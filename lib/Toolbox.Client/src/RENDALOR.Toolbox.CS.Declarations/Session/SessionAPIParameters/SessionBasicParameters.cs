@@ -14,7 +14,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters
             foreach (var ending in new[] { "APIParameters", "Parameters" })
             {
                 if (name.EndsWith(ending))
+                {
                     return name.Substring(0, name.Length - ending.Length);
+                }
             }
             return name;
         }

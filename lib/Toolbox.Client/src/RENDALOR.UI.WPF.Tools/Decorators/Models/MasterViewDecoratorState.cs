@@ -92,7 +92,9 @@ namespace RENDALOR.UI.WPF.Tools.Decorators.Models
         private void SetField<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
         {
             if (Equals(field, value))
+            {
                 return;
+            }
 
             field = value;
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));

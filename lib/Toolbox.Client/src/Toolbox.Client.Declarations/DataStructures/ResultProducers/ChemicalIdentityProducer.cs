@@ -73,9 +73,14 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
             var result = _sessionApi.ExecuteSessionMethod<GetChemicalIdentityParameters, GetChemicalIdentityResult>(
                 new GetChemicalIdentityParameters(chemical.Id, _kind.ToString()));
             if (!result.Success)
+            {
                 yield break;
+            }
+
             foreach (var text in result.Values)
+            {
                 yield return new ToolboxTextResult { Text = text };
+            }
         }
 
         public NodeStatistic GetNodeStatistic(IChemicalList list) => new NodeStatistic(list.Count);

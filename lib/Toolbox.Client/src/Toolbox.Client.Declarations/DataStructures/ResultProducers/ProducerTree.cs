@@ -26,7 +26,9 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
                     {
                         node = new Data.ResultProducerRigidPathData(sessionApi, nextId++, parent, caption);
                         if (parent == null)
+                        {
                             _rootProducers.Add(node);
+                        }
                     }
                     parent = node;
                 }
@@ -46,7 +48,10 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
             {
                 node = nodes.FirstOrDefault(n => n.Caption == caption);
                 if (node == null)
+                {
                     return null;
+                }
+
                 nodes = node.ChildNodes;
             }
             return node;

@@ -17,14 +17,21 @@ namespace Toolbox.Shared.Reporting.File
         {
             var files = new List<ReportFile>();
             if (content == null)
+            {
                 return files;
+            }
 
             foreach (var report in content.Content)
             {
                 if (report.MainContent != null)
+                {
                     files.Add(ToFile(report.MainContent, report.Caption));
+                }
+
                 foreach (var supplement in report.SuppContent.Values)
+                {
                     files.Add(ToFile(supplement, report.Caption));
+                }
             }
 
             return files;

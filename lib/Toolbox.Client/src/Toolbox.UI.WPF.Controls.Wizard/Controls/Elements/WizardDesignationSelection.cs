@@ -26,7 +26,9 @@ namespace Toolbox.UI.WPF.Controls.Wizard.Controls.Elements
             set
             {
                 if (_designation.IsSelected == value)
+                {
                     return;
+                }
 
                 _designation.IsSelected = value;
                 IsSelectedChanged?.Invoke();

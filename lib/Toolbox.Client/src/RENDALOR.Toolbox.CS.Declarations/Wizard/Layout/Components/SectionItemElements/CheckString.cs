@@ -17,7 +17,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItemE
             set
             {
                 if (_isChecked == value)
+                {
                     return;
+                }
 
                 _isChecked = value;
                 IsCheckedChanged?.Invoke();

@@ -32,9 +32,14 @@ namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItemE
         {
             yield return ImmutableText;
             if (ChoiceString != null)
+            {
                 yield return ChoiceString.PickedChoice ?? $"[{ChoiceString}]";
+            }
+
             if (FreeText != null)
+            {
                 yield return string.IsNullOrEmpty(FreeText.FreeText) ? $"[{FreeText.DefaultText}]" : FreeText.FreeText;
+            }
         }
     }
 }

@@ -41,7 +41,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems
         {
             var index = CustomInfos.IndexOf(item);
             if (index <= 0)
+            {
                 return;
+            }
 
             CustomInfos.RemoveAt(index);
             CustomInfos.Insert(index - 1, item);
@@ -55,7 +57,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems
         {
             var index = CustomInfos.IndexOf(item);
             if (index < 0 || index >= CustomInfos.Count - 1)
+            {
                 return;
+            }
 
             CustomInfos.RemoveAt(index);
             CustomInfos.Insert(index + 1, item);

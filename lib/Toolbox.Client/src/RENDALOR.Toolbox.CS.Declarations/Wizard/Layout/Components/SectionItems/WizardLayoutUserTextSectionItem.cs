@@ -25,7 +25,9 @@ namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems
         {
             var member = string.IsNullOrEmpty(UserDataMember) ? null : userData?.GetType().GetProperty(UserDataMember);
             if (member != null && member.CanWrite && member.PropertyType == typeof(string))
+            {
                 member.SetValue(userData, Text);
+            }
         }
     }
 }

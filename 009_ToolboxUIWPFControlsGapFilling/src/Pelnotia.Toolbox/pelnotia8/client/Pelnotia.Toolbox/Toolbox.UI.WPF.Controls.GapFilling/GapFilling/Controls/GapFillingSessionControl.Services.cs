@@ -42,7 +42,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
         {
             var result = new DataSetRequestResult();
             if (!DialogService.RequestInput(caption, Lang.ResourceManager.Translate("CreateBins.Description"), initialText ?? string.Empty, out string text))
+            {
                 return Task.FromResult(result);
+            }
 
             var rows = (text ?? string.Empty).Split(new[] { '\n', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(r => r.Trim().Split('®')).ToList();
             var dataSet = new DataSetResult();
@@ -117,7 +119,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
         {
             var result = await making;
             if (!result.Success)
+            {
                 DialogService.ShowMessage(result.ErrorMessage, Lang.ResourceManager.Translate("Message.Title"), null, TextAlignment.Center);
+            }
         }
     }
 }
