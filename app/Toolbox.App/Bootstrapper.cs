@@ -48,7 +48,7 @@ namespace Toolbox.App
         public CompositionContainer Container { get; private set; }
 
         /// <summary>
-        /// The assemblies of the MEF catalog: the app, the shared libraries and the modules
+        /// Gets the assemblies of the MEF catalog: the app, the shared libraries and the modules.
         /// </summary>
         public static IEnumerable<Assembly> CatalogAssemblies =>
             new[] { typeof(Bootstrapper).Assembly, typeof(ToolboxModule).Assembly, typeof(ToolboxClient).Assembly }.Concat(ModuleAssemblies);
@@ -76,7 +76,7 @@ namespace Toolbox.App
         }
 
         /// <summary>
-        /// The server stand-in, the one client of its session and the unit families, in the program's IoC container
+        /// The server stand-in, the one client of its session and the unit families, in the program's IoC container.
         /// </summary>
         public static void RegisterClient()
         {
@@ -91,7 +91,7 @@ namespace Toolbox.App
 
         /// <summary>
         /// The MEF container of the app, the shared libraries and the modules; it exports itself, and
-        /// <c>ServiceLocator.Current</c> answers from it
+        /// <c>ServiceLocator.Current</c> answers from it.
         /// </summary>
         private void Compose()
         {

@@ -19,7 +19,7 @@ namespace Toolbox.App
         }
 
         /// <summary>
-        /// The one export of the contract (the base class reports none or several as an ActivationException)
+        /// The one export of the contract (the base class reports none or several as an ActivationException).
         /// </summary>
         protected override object DoGetInstance(Type serviceType, string key)
         {

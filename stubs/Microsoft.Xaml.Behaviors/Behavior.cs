@@ -8,7 +8,7 @@ using System.Windows.Markup;
 namespace Microsoft.Xaml.Behaviors
 {
     /// <summary>
-    /// Adds behaviour to the element it is attached to (<see cref="Interaction.GetBehaviors"/>)
+    /// Adds behaviour to the element it is attached to (<see cref="Interaction.GetBehaviors"/>).
     /// </summary>
     public abstract class Behavior : DependencyObject
     {
@@ -36,7 +36,7 @@ namespace Microsoft.Xaml.Behaviors
     }
 
     /// <summary>
-    /// A behavior for elements of type <typeparamref name="T"/>
+    /// A behavior for elements of type <typeparamref name="T"/>.
     /// </summary>
     public abstract class Behavior<T> : Behavior where T : DependencyObject
     {

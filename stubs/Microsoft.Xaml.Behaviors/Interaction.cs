@@ -6,7 +6,7 @@ using System.Windows;
 namespace Microsoft.Xaml.Behaviors
 {
     /// <summary>
-    /// The behaviors of an element: each one is attached to it when added and detached when removed
+    /// The behaviors of an element: each one is attached to it when added and detached when removed.
     /// </summary>
     public class BehaviorCollection : ObservableCollection<Behavior>
     {
@@ -34,7 +34,7 @@ namespace Microsoft.Xaml.Behaviors
     }
 
     /// <summary>
-    /// The attached property <c>Interaction.Behaviors</c>
+    /// The attached property <c>Interaction.Behaviors</c>.
     /// </summary>
     public static class Interaction
     {

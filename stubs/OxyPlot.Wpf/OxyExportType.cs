@@ -2,7 +2,7 @@
 namespace OxyPlot
 {
     /// <summary>
-    /// The format a plot is exported to
+    /// The format a plot is exported to.
     /// </summary>
     public enum OxyExportType
     {

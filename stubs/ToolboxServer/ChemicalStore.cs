@@ -9,7 +9,7 @@ using Newtonsoft.Json.Linq;
 namespace ToolboxServer
 {
     /// <summary>
-    /// A chemical of the store with its measured data (endpoint key -> values)
+    /// A chemical of the store with its measured data (endpoint key -> values).
     /// </summary>
     public class StoreChemical
     {
@@ -22,7 +22,7 @@ namespace ToolboxServer
         public string Smiles { get; set; }
 
         /// <summary>
-        /// The EC number without its dashes (200-001-8 is 2000018), 0 for none
+        /// Gets or sets the EC number without its dashes (200-001-8 is 2000018), 0 for none.
         /// </summary>
         public long Ec { get; set; }
 
@@ -30,7 +30,7 @@ namespace ToolboxServer
     }
 
     /// <summary>
-    /// An endpoint of the store: its path in the endpoint tree and the unit of its values
+    /// An endpoint of the store: its path in the endpoint tree and the unit of its values.
     /// </summary>
     public class StoreEndpoint
     {
@@ -41,13 +41,13 @@ namespace ToolboxServer
         public string Unit { get; set; }
 
         /// <summary>
-        /// The metadata of the endpoint's values (label -> value)
+        /// Gets or sets the metadata of the endpoint's values (label -> value).
         /// </summary>
         public IReadOnlyDictionary<string, string> Metadata { get; set; }
     }
 
     /// <summary>
-    /// The chemicals, endpoints, sources and toolbox object names of the stand-in
+    /// The chemicals, endpoints, sources and toolbox object names of the stand-in.
     /// </summary>
     public class ChemicalStore
     {
@@ -87,19 +87,19 @@ namespace ToolboxServer
 
         public string MetaboliteDatabase { get; }
 
-        /// <summary>The IUCLID server the database was imported from</summary>
+        /// <summary>Gets the IUCLID server the database was imported from.</summary>
         public string IuclidServer { get; }
 
-        /// <summary>CAS numbers of the chemicals of the inventory (the database holds all chemicals)</summary>
+        /// <summary>Gets the CAS numbers of the chemicals of the inventory (the database holds all chemicals).</summary>
         public IReadOnlyList<long> InventoryCas { get; }
 
-        /// <summary>CAS numbers of the chemicals of the metabolite database</summary>
+        /// <summary>Gets the CAS numbers of the chemicals of the metabolite database.</summary>
         public IReadOnlyList<long> MetaboliteDatabaseCas { get; }
 
-        /// <summary>Further identifiers of the chemicals: identifier name -> CAS number -> value</summary>
+        /// <summary>Gets the further identifiers of the chemicals: identifier name -> CAS number -> value.</summary>
         public IReadOnlyDictionary<string, IReadOnlyDictionary<long, string>> Identifiers { get; }
 
-        /// <summary>IUCLID ids of the chemicals: IUCLID entity type -> CAS number -> id</summary>
+        /// <summary>Gets the IUCLID ids of the chemicals: IUCLID entity type -> CAS number -> id.</summary>
         public IReadOnlyDictionary<string, IReadOnlyDictionary<long, string>> IuclidIds { get; }
 
         public IReadOnlyList<string> Profilers { get; }
@@ -111,7 +111,7 @@ namespace ToolboxServer
         public IReadOnlyList<string> Qsars { get; }
 
         /// <summary>
-        /// The endpoint (key) each QSAR predicts
+        /// Gets the endpoint (key) each QSAR predicts.
         /// </summary>
         public IReadOnlyDictionary<string, string> QsarEndpoints { get; }
 
@@ -120,12 +120,12 @@ namespace ToolboxServer
         public IReadOnlyList<StoreChemical> Chemicals { get; }
 
         /// <summary>
-        /// The store as read, for the sections that only one group of calls reads (about, options, aops, descriptors).
+        /// Gets the store as read, for the sections that only one group of calls reads (about, options, aops, descriptors).
         /// </summary>
         public JObject Source { get; }
 
         /// <summary>
-        /// The store shipped with the stand-in
+        /// The store shipped with the stand-in.
         /// </summary>
         public static ChemicalStore Load()
         {
@@ -137,7 +137,7 @@ namespace ToolboxServer
         public StoreChemical Find(Guid id) => Chemicals.FirstOrDefault(c => c.Id == id);
 
         /// <summary>
-        /// The id of the store's chemical at <paramref name="index"/>: stable from one run to the next
+        /// The id of the store's chemical at <paramref name="index"/>: stable from one run to the next.
         /// </summary>
         private static Guid IdOf(int index) => new Guid(index + 1, 0x7b0c, 0x5e55, new byte[8]);
 

@@ -9,7 +9,7 @@ using System.Linq;
 namespace ToolboxServer
 {
     /// <summary>
-    /// A structure read from a SMILES: its atoms (with their hydrogens) and bonds, and where each stands in the text
+    /// A structure read from a SMILES: its atoms (with their hydrogens) and bonds, and where each stands in the text.
     /// </summary>
     public class Molecule
     {
@@ -35,14 +35,14 @@ namespace ToolboxServer
         public List<Atom> Atoms { get; } = new List<Atom>();
 
         /// <summary>
-        /// Number of dot-separated parts (1 for a mono-constituent structure)
+        /// Gets the number of dot-separated parts (1 for a mono-constituent structure).
         /// </summary>
         public int Components { get; private set; } = 1;
 
-        #region Reading
+        #region Reading Methods
 
         /// <summary>
-        /// Reads a SMILES; a text that is not one gives a <see cref="FormatException"/> saying what is wrong
+        /// Reads a SMILES; a text that is not one gives a <see cref="FormatException"/> saying what is wrong.
         /// </summary>
         public static Molecule Parse(string smiles)
         {
@@ -183,7 +183,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// Where the text of an atom ends: after its symbol and its ring bond numbers
+        /// Where the text of an atom ends: after its symbol and its ring bond numbers.
         /// </summary>
         private static int EndOfAtom(string smiles, int i)
         {
@@ -216,7 +216,7 @@ namespace ToolboxServer
 
         /// <summary>
         /// The hydrogens of an atom of the organic subset: its lowest usual valence that its bonds leave room in
-        /// (an aromatic atom uses one more for its ring)
+        /// (an aromatic atom uses one more for its ring).
         /// </summary>
         private static int ImplicitHydrogens(Atom atom)
         {
@@ -232,22 +232,22 @@ namespace ToolboxServer
 
         #endregion
 
-        #region What the stand-in works out
+        #region Calculated Properties and Methods
 
         /// <summary>
-        /// Molecular weight (g/mol)
+        /// Gets the molecular weight (g/mol).
         /// </summary>
         public double MolecularWeight => Atoms.Sum(a => Masses[a.Element] + a.Hydrogens * Masses["H"]);
 
         /// <summary>
-        /// The elements of the structure (hydrogen left out)
+        /// Gets the elements of the structure (hydrogen left out).
         /// </summary>
         public IEnumerable<string> Elements => Atoms.Select(a => a.Element).Distinct();
 
         /// <summary>
         /// log Kow as a sum of fragment values in the manner of KOWWIN (aliphatic carbons by their hydrogens,
         /// aromatic carbons, hydroxyl and carbonyl groups, plus a constant); structures of other atoms than C and O
-        /// give a <see cref="NotSupportedException"/>
+        /// give a <see cref="NotSupportedException"/>.
         /// </summary>
         public double LogKow()
         {
@@ -287,7 +287,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The functional groups found: Carboxylic acid, Aldehyde, Ketone, Alcohol, Phenol, Aryl
+        /// The functional groups found: Carboxylic acid, Aldehyde, Ketone, Alcohol, Phenol, Aryl.
         /// </summary>
         public IReadOnlyList<string> FunctionalGroups()
         {
@@ -328,7 +328,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The SMILES of the aldehydes and ketones of the structure's primary and secondary alcohols: the C-O bond made double
+        /// The SMILES of the aldehydes and ketones of the structure's primary and secondary alcohols: the C-O bond made double.
         /// </summary>
         public IEnumerable<string> AlcoholOxidations()
         {
@@ -348,7 +348,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The SMILES of the carboxylic acids of the structure's aldehydes: a hydroxyl added on the carbonyl carbon
+        /// The SMILES of the carboxylic acids of the structure's aldehydes: a hydroxyl added on the carbonyl carbon.
         /// </summary>
         public IEnumerable<string> AldehydeOxidations()
         {
@@ -371,7 +371,7 @@ namespace ToolboxServer
         public override string ToString() => Smiles;
 
         /// <summary>
-        /// An atom: element, aromatic or not, hydrogens, and where its text starts and ends in the SMILES
+        /// An atom: element, aromatic or not, hydrogens, and where its text starts and ends in the SMILES.
         /// </summary>
         public class Atom
         {
@@ -402,7 +402,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// A bond: its order (1 for aromatic) and where it is written in the SMILES (-1 for a ring bond)
+        /// A bond: its order (1 for aromatic) and where it is written in the SMILES (-1 for a ring bond).
         /// </summary>
         public class Bond
         {

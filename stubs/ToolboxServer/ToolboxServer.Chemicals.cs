@@ -37,7 +37,7 @@ namespace ToolboxServer
 
         /// <summary>
         /// The chemical's values of each endpoint at or below the path; aggregated, one value an endpoint
-        /// (the arithmetic mean, or the most frequent label)
+        /// (the arithmetic mean, or the most frequent label).
         /// </summary>
         private SessionGetChemicalDataResult Answer(SessionGetChemicalDataParameters parameters)
         {
@@ -86,7 +86,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// A value of the store: a number in the endpoint's unit, or a label of its qualitative family
+        /// A value of the store: a number in the endpoint's unit, or a label of its qualitative family.
         /// </summary>
         private static IData Data(string unit, Newtonsoft.Json.Linq.JToken value)
         {
@@ -97,7 +97,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The description of a toolbox object of the store, its guid made from its name
+        /// The description of a toolbox object of the store, its guid made from its name.
         /// </summary>
         private T ObjectInfo<T>(string caption) where T : ToolboxObjectInfo, new()
         {

@@ -25,10 +25,10 @@ namespace ToolboxServer
     {
         private ClientOptions _options = new ClientOptions();
 
-        #region Endpoint tree
+        #region Endpoint Tree Methods
 
         /// <summary>
-        /// The store's endpoints at the position and below it; those of the endpoint's name (its last node or key) when one is given
+        /// The store's endpoints at the position and below it; those of the endpoint's name (its last node or key) when one is given.
         /// </summary>
         private List<StoreEndpoint> EndpointsAt(IEnumerable<string> position, string endpoint)
         {
@@ -75,7 +75,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The units of the store's values at the position
+        /// The units of the store's values at the position.
         /// </summary>
         private GetDataUnitsForPathApiResult Answer(GetDataUnitsForPathApiParameters parameters)
         {
@@ -90,7 +90,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The databases with data at the position: the store's database when one of its chemicals has some
+        /// The databases with data at the position: the store's database when one of its chemicals has some.
         /// </summary>
         private GetRelevantDatabasesAPIResult Answer(GetRelevantDatabasesAPIParameters parameters)
         {
@@ -106,11 +106,11 @@ namespace ToolboxServer
 
         #endregion
 
-        #region Data
+        #region Data Methods
 
         /// <summary>
         /// The measured values of the chemical at the position of the restrictions and below it, each with its endpoint
-        /// and metadata; only those holding the restrictions' metadata
+        /// and metadata; only those holding the restrictions' metadata.
         /// </summary>
         private GetDataApiResult Answer(GetDataApiParameters parameters)
         {
@@ -147,10 +147,10 @@ namespace ToolboxServer
 
         #endregion
 
-        #region Export, hashes and options
+        #region Export Methods
 
         /// <summary>
-        /// A SMILES file: one line a chemical, its SMILES then its CAS number
+        /// A SMILES file: one line a chemical, its SMILES then its CAS number.
         /// </summary>
         private ExportSmiApiResult Answer(ExportSmiApiParameters parameters)
         {
@@ -169,7 +169,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The hash of a toolbox object of the store, made from its caption (the store's objects do not change)
+        /// The hash of a toolbox object of the store, made from its caption (the store's objects do not change).
         /// </summary>
         private GetObjectHashResult Answer(GetObjectHashParameters parameters)
         {
@@ -187,7 +187,7 @@ namespace ToolboxServer
                 .Append(Store.Database).Append(Store.Inventory);
 
         /// <summary>
-        /// The session takes the client's options: the calculators keep their values while the calculator cache is on
+        /// The session takes the client's options: the calculators keep their values while the calculator cache is on.
         /// </summary>
         private SessionSetOptionsResult Answer(SessionSetOptionsParameters parameters)
         {

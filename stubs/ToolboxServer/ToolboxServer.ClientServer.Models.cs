@@ -40,7 +40,7 @@ namespace ToolboxServer
     public partial class ToolboxServer
     {
         /// <summary>
-        /// The store's profilers: their categories, and the categories of a structure from its functional groups
+        /// The store's profilers: their categories, and the categories of a structure from its functional groups.
         /// </summary>
         private static readonly Dictionary<string, (string[] All, Func<IReadOnlyList<string>, IReadOnlyList<string>> Of)> Profiles =
             new Dictionary<string, (string[], Func<IReadOnlyList<string>, IReadOnlyList<string>>)>
@@ -54,7 +54,7 @@ namespace ToolboxServer
             };
 
         /// <summary>
-        /// The store's metabolism simulators: the SMILES of the metabolites of a structure
+        /// The store's metabolism simulators: the SMILES of the metabolites of a structure.
         /// </summary>
         private static readonly Dictionary<string, Func<Molecule, IEnumerable<string>>> Simulators = new Dictionary<string, Func<Molecule, IEnumerable<string>>>
         {
@@ -65,7 +65,7 @@ namespace ToolboxServer
         private readonly Dictionary<(string calculator, Guid chemical), double> _calculated = new Dictionary<(string, Guid), double>();
         private int _nextPredictionId = 1;
 
-        #region Toolbox objects of the store
+        #region Toolbox Object Methods
 
         /// <summary>
         /// A profiler of the store; one that categorises by the rules on functional groups has a knowledge base and a list
@@ -80,7 +80,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// A source of chemicals; a database read from an IUCLID server names it in its about text
+        /// A source of chemicals; a database read from an IUCLID server names it in its about text.
         /// </summary>
         private DatabaseToolboxObjectInfo Source(string caption, SubstanceSourceType type, string iuclidServer = null)
         {
@@ -120,7 +120,7 @@ namespace ToolboxServer
             Store.QsarEndpoints.TryGetValue(qsar, out var key) ? Store.Endpoints.FirstOrDefault(e => e.Key == key) : null;
 
         /// <summary>
-        /// Each QSAR of the store has its applicability domain, a toolbox object of its own
+        /// Each QSAR of the store has its applicability domain, a toolbox object of its own.
         /// </summary>
         private static string DomainOf(string qsar) => $"{qsar} domain";
 
@@ -128,7 +128,7 @@ namespace ToolboxServer
 
         #endregion
 
-        #region Calculators
+        #region Calculator Methods
 
         private static IUnitInfo CalculatorUnit(string caption) => caption switch
         {
@@ -139,7 +139,7 @@ namespace ToolboxServer
 
         /// <summary>
         /// The value of a calculator for a structure; water solubility from log Kow and molecular weight by the
-        /// WSKOWWIN equation without melting point: log S (mol/L) = 0.796 - 0.854 log Kow - 0.00728 MW
+        /// WSKOWWIN equation without melting point: log S (mol/L) = 0.796 - 0.854 log Kow - 0.00728 MW.
         /// </summary>
         private static double Calculate(string caption, Molecule molecule) => caption switch
         {
@@ -152,7 +152,7 @@ namespace ToolboxServer
         private static double Significant(double value) => value == 0 ? 0 : Math.Round(value, Math.Max(0, 2 - (int)Math.Floor(Math.Log10(Math.Abs(value)))));
 
         /// <summary>
-        /// The calculator's value for the chemical, kept while the session's calculator cache is on
+        /// The calculator's value for the chemical, kept while the session's calculator cache is on.
         /// </summary>
         private double Calculated(string calculator, StoreChemical chemical)
         {
@@ -213,12 +213,12 @@ namespace ToolboxServer
 
         #endregion
 
-        #region Profiling, grouping and metabolism
+        #region Profiling Methods
 
         private IReadOnlyList<string> Categories(string profiler, StoreChemical chemical) => Profiles[profiler].Of(MoleculeOf(chemical).FunctionalGroups());
 
         /// <summary>
-        /// The categories of the chemical and, when a simulator is given, of each of its metabolites
+        /// The categories of the chemical and, when a simulator is given, of each of its metabolites.
         /// </summary>
         private GetCategoriesForASingleChemicalStatelessAPIResult Answer(GetCategoriesForASingleChemicalStatelessAPIParameters parameters)
         {
@@ -250,7 +250,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The chemicals of the sources (all when none is named) that the profiler puts into the same categories as the target
+        /// The chemicals of the sources (all when none is named) that the profiler puts into the same categories as the target.
         /// </summary>
         private GroupApiResult Answer(GroupApiParameters parameters)
         {
@@ -270,7 +270,7 @@ namespace ToolboxServer
 
         /// <summary>
         /// The metabolites the simulator makes of the chemical (those not in the store are made chemicals of the session);
-        /// null for an unknown simulator
+        /// null for an unknown simulator.
         /// </summary>
         private List<StoreChemical> Metabolites(Guid simulatorGuid, StoreChemical chemical)
         {
@@ -294,11 +294,11 @@ namespace ToolboxServer
 
         #endregion
 
-        #region QSARs, domains and workflows
+        #region QSAR Methods
 
         /// <summary>
         /// The QSAR's prediction for the chemical and the chemical's status in the QSAR's domain; a structure the QSAR
-        /// cannot handle gives a <see cref="NotSupportedException"/>
+        /// cannot handle gives a <see cref="NotSupportedException"/>.
         /// </summary>
         private (IData data, TbDomainStatus status) Predict(string qsar, StoreChemical chemical)
         {
@@ -319,7 +319,7 @@ namespace ToolboxServer
 
         /// <summary>
         /// log LC50 (mmol/L) = a + b log Kow, fitted on the store's narcotic chemicals with measured values;
-        /// in the domain: a narcotic chemical whose log Kow is within those of the fit
+        /// in the domain: a narcotic chemical whose log Kow is within those of the fit.
         /// </summary>
         private (IData data, TbDomainStatus status) FishLC50(StoreEndpoint endpoint, Molecule molecule)
         {
@@ -383,7 +383,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The chemical's status in the QSAR's domain: not applicable when the QSAR cannot handle its structure
+        /// The chemical's status in the QSAR's domain: not applicable when the QSAR cannot handle its structure.
         /// </summary>
         private TResult DomainStatus<TResult>(string qsar, Guid chemicalId, TResult result, Action<TResult, TbDomainStatus> setStatus)
             where TResult : RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.SessionBasicResult
@@ -433,7 +433,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The store holds no workflow
+        /// The store holds no workflow.
         /// </summary>
         private ExecuteWorkflowForOneChemApiResult Answer(ExecuteWorkflowForOneChemApiParameters parameters)
         {
@@ -442,10 +442,10 @@ namespace ToolboxServer
 
         #endregion
 
-        #region Reports and extra actions
+        #region Report Methods
 
         /// <summary>
-        /// The report of a QSAR's prediction: a text with the chemical, the prediction, the domain and the user's comment
+        /// The report of a QSAR's prediction: a text with the chemical, the prediction, the domain and the user's comment.
         /// </summary>
         private CreatePredictionAndReportAPIResult Answer(CreatePredictionAndReportAPIParameters parameters)
         {
@@ -491,7 +491,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The store's toolbox objects have no extra actions
+        /// The store's toolbox objects have no extra actions.
         /// </summary>
         private ExecuteExtraActionResult Answer(ExecuteExtraActionParameters parameters)
         {

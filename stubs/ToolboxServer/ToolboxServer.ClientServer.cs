@@ -25,10 +25,10 @@ namespace ToolboxServer
         private readonly Dictionary<Guid, StoreChemical> _createdChemicals = new Dictionary<Guid, StoreChemical>();
         private readonly Dictionary<Guid, Molecule> _molecules = new Dictionary<Guid, Molecule>();
 
-        #region Chemicals of the store and of the session
+        #region Chemical Methods
 
         /// <summary>
-        /// The chemical of the store, or one the session made from a SMILES; null if none has the id
+        /// The chemical of the store, or one the session made from a SMILES; null if none has the id.
         /// </summary>
         private StoreChemical FindChemical(Guid id)
         {
@@ -46,7 +46,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The store's chemical of the structure, else the session's chemical made from the SMILES (made now if new)
+        /// The store's chemical of the structure, else the session's chemical made from the SMILES (made now if new).
         /// </summary>
         private StoreChemical ChemicalOf(Molecule molecule)
         {
@@ -68,7 +68,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// Same structure: as many atoms and bonds, and one found in the other
+        /// Same structure: as many atoms and bonds, and one found in the other.
         /// </summary>
         private static bool SameStructure(Molecule a, Molecule b)
         {
@@ -77,7 +77,7 @@ namespace ToolboxServer
 
         /// <summary>
         /// True when <paramref name="query"/> (a SMILES or a SMARTS written as one: elements, aromaticity and bond orders;
-        /// hydrogens are not compared) is found in <paramref name="molecule"/>
+        /// hydrogens are not compared) is found in <paramref name="molecule"/>.
         /// </summary>
         private static bool Holds(Molecule molecule, Molecule query)
         {
@@ -129,13 +129,13 @@ namespace ToolboxServer
         private static string NoChemical(Guid id) => $"There is no chemical {id}.";
 
         /// <summary>
-        /// The guid of the store's toolbox object of this caption (as the toolbox objects call gives it)
+        /// The guid of the store's toolbox object of this caption (as the toolbox objects call gives it).
         /// </summary>
         private static Guid GuidOf(string caption) => new Guid(MD5.HashData(Encoding.UTF8.GetBytes(caption)));
 
         #endregion
 
-        #region Searches
+        #region Search Methods
 
         private SearchBySmartsAPIResult Answer(SearchBySmartsAPIParameters parameters)
         {
@@ -198,8 +198,9 @@ namespace ToolboxServer
 
         #endregion
 
-        #region IUCLID searches: by identity in the sources; the store holds no IUCLID data sets, dossiers or compositions
+        #region IUCLID Search Methods
 
+        // by identity in the sources: the store holds no IUCLID data sets, dossiers or compositions
         private IUCLIDSearchResult Answer(IUCLIDSearchCasParameters parameters) => IUCLIDResult(parameters, c => c.Cas == parameters.Cas);
 
         private IUCLIDSearchResult Answer(IUCLIDSearchECParameters parameters) => IUCLIDResult(parameters, c => c.Ec != 0 && c.Ec == parameters.EC);
@@ -231,7 +232,7 @@ namespace ToolboxServer
             Failed(new IUCLIDSearchResult(), $"{Store.Database} holds no IUCLID data sets, dossiers or compositions to search.");
 
         /// <summary>
-        /// The chemicals of the sources named by the search (all when it names none) that match
+        /// The chemicals of the sources named by the search (all when it names none) that match.
         /// </summary>
         private IUCLIDSearchResult IUCLIDResult(IUCLIDSearchParametersData parameters, Func<StoreChemical, bool> matches)
         {
@@ -249,7 +250,7 @@ namespace ToolboxServer
 
         #endregion
 
-        #region Sources
+        #region Source Methods
 
         /// <summary>
         /// The chemicals of a source: the database holds all the store's chemicals, the inventory and the metabolite
@@ -290,7 +291,7 @@ namespace ToolboxServer
 
         #endregion
 
-        #region Identity of a chemical
+        #region Identity Methods
 
         private CreateChemicalAPIResult Answer(CreateChemicalAPIParameters parameters)
         {
@@ -332,7 +333,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The store's chemicals come with their CAS number and structure paired; one made from a SMILES has no CAS number
+        /// The store's chemicals come with their CAS number and structure paired; one made from a SMILES has no CAS number.
         /// </summary>
         private GetCasSmilesRelationAPIResult Answer(GetCasSmilesRelationAPIParameters parameters)
         {

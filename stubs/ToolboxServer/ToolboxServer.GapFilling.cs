@@ -20,7 +20,7 @@ namespace ToolboxServer
         private Dictionary<string, Dictionary<long, double>> _descriptors;
 
         /// <summary>
-        /// The accepted predictions: (chemical, endpoint key) -> value
+        /// The accepted predictions: (chemical, endpoint key) -> value.
         /// </summary>
         private readonly Dictionary<(Guid, string), double> _acceptedPredictions = new Dictionary<(Guid, string), double>();
 
@@ -159,7 +159,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The values of a descriptor for the chemicals of a list
+        /// The values of a descriptor for the chemicals of a list.
         /// </summary>
         private SessionDescriptorValuesResult Answer(SessionDescriptorValuesParameters parameters)
         {
@@ -183,7 +183,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// Saves the model of a state as a QSAR under its caption: the state must predict
+        /// Saves the model of a state as a QSAR under its caption: the state must predict.
         /// </summary>
         private SessionSaveQsarResult Answer(SessionSaveQsarParameters parameters)
         {
@@ -208,7 +208,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The QSARs saved from gap filling states: caption -> the state they were made from
+        /// The QSARs saved from gap filling states: caption -> the state they were made from.
         /// </summary>
         private readonly Dictionary<string, SessionGapFillingStateParameters> _savedQsars = new Dictionary<string, SessionGapFillingStateParameters>();
 
@@ -257,13 +257,13 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The accepted prediction of the chemical on the endpoint, or null
+        /// The accepted prediction of the chemical on the endpoint, or null.
         /// </summary>
         public double? AcceptedPrediction(Guid chemicalId, string endpointKey) =>
             _acceptedPredictions.TryGetValue((chemicalId, endpointKey), out var value) ? value : null;
 
         /// <summary>
-        /// The mean of the endpoint values of the k points nearest to the target by the descriptor
+        /// The mean of the endpoint values of the k points nearest to the target by the descriptor.
         /// </summary>
         private static void ReadAcross(List<GfStateViewDataPoint> points, double targetX, int neighbours, SessionGapFillingStateResult result)
         {
@@ -279,7 +279,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The value of the least-squares line at the target, with the line's statistics (and Q2 when asked)
+        /// The value of the least-squares line at the target, with the line's statistics (and Q2 when asked).
         /// </summary>
         private static void TrendAnalysis(List<GfStateViewDataPoint> points, double targetX, SessionGapFillingStateParameters parameters, SessionGapFillingStateResult result)
         {
@@ -349,7 +349,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The number of points that have a value of the descriptor, and the Pearson correlation of those values with the endpoint's
+        /// The number of points that have a value of the descriptor, and the Pearson correlation of those values with the endpoint's.
         /// </summary>
         private Tuple<int, double?> Correlation(List<GfStateViewDataPoint> points, Dictionary<long, double> descriptor)
         {
@@ -369,7 +369,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The Spearman rank correlation of the descriptor's values with the endpoint's (the Pearson correlation of their ranks)
+        /// The Spearman rank correlation of the descriptor's values with the endpoint's (the Pearson correlation of their ranks).
         /// </summary>
         private double? Spearman(List<GfStateViewDataPoint> points, Dictionary<long, double> descriptor)
         {
@@ -390,7 +390,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The ranks of the values (1 for the lowest; tied values get the mean of their ranks)
+        /// The ranks of the values (1 for the lowest; tied values get the mean of their ranks).
         /// </summary>
         private static List<double> Ranks(List<double> values)
         {
@@ -416,7 +416,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The points of each chemical put together into one by the aggregation (None: each value stays a point)
+        /// The points of each chemical put together into one by the aggregation (None: each value stays a point).
         /// </summary>
         private static List<GfStateViewDataPoint> Aggregated(List<GfStateViewDataPoint> points, DataAggregationType aggregation)
         {
@@ -444,7 +444,7 @@ namespace ToolboxServer
         /// <summary>
         /// The values of a descriptor (CAS -> value): a descriptor of the store, one of the store's other calculators
         /// calculated for its chemicals, or the first numeric data of the chemicals on an endpoint given by its path
-        /// joined by '#'; null when there is none
+        /// joined by '#'; null when there is none.
         /// </summary>
         private Dictionary<long, double> DescriptorValues(string descriptor)
         {
@@ -471,7 +471,7 @@ namespace ToolboxServer
 
         /// <summary>
         /// The values of a descriptor converted to the unit (empty: in its own unit, a calculator's or the endpoint's);
-        /// null when there is no such descriptor or its values cannot be given in the unit
+        /// null when there is no such descriptor or its values cannot be given in the unit.
         /// </summary>
         private Dictionary<long, double> DescriptorValues(string descriptor, string unit)
         {
@@ -489,14 +489,14 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The id of a chemical's value on an endpoint: stable from one state to the next
+        /// The id of a chemical's value on an endpoint: stable from one state to the next.
         /// </summary>
         private int DataId(StoreChemical chemical, int valueIndex) => (Store.Chemicals.ToList().IndexOf(chemical) + 1) * 1000 + valueIndex;
 
         private static string Text(double value) => value.ToString("G6", System.Globalization.CultureInfo.InvariantCulture);
 
         /// <summary>
-        /// The descriptor values of the store: descriptor name -> (CAS -> value)
+        /// Gets the descriptor values of the store: descriptor name -> (CAS -> value).
         /// </summary>
         private Dictionary<string, Dictionary<long, double>> Descriptors => _descriptors ??= LoadDescriptors();
 

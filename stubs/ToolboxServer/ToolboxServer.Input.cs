@@ -27,7 +27,7 @@ namespace ToolboxServer
 {
     public partial class ToolboxServer
     {
-        #region Searches
+        #region Search Methods
 
         /// <summary>
         /// The chemicals of the structure searched; when stereo is accounted for, their stereo marks (@, /, \) must also be the searched SMILES's.
@@ -69,7 +69,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The chemicals having the identifier (an identifier of the store, or an IUCLID id of the type, or of any type)
+        /// The chemicals having the identifier (an identifier of the store, or an IUCLID id of the type, or of any type).
         /// </summary>
         private SessionSearchResult Answer(SessionCustomIdSearchParameters parameters)
         {
@@ -86,7 +86,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The chemicals that are the substance: its own CAS number or SMILES, or those of its constituents
+        /// The chemicals that are the substance: its own CAS number or SMILES, or those of its constituents.
         /// </summary>
         private SessionInputSubstanceSearchResult Answer(SessionInputSubstanceSearchParameter parameters)
         {
@@ -111,7 +111,7 @@ namespace ToolboxServer
 
         /// <summary>
         /// What is wrong with the quantities of the composition: a minimum above its maximum, a typical value out of its range,
-        /// or typical percentages adding up to more than 100
+        /// or typical percentages adding up to more than 100.
         /// </summary>
         private ValidateInputSubstanceQuantitiesAPIResult Answer(ValidateInputSubstanceQuantitiesAPIParameters parameters)
         {
@@ -140,7 +140,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// Matches each record (a CAS number, a name or a SMILES) with the store's chemicals; the chemicals found go into a list
+        /// Matches each record (a CAS number, a name or a SMILES) with the store's chemicals; the chemicals found go into a list.
         /// </summary>
         private SessionReadChemicalsResult Answer(SessionReadChemicalsParameters parameters)
         {
@@ -186,7 +186,7 @@ namespace ToolboxServer
         /// <summary>
         /// Runs the query graph over the store's chemicals (or over the chemicals of a list): a substance query matches its
         /// identifiers, a data query the chemicals having data at its endpoint paths, an "and" node what all its parents found;
-        /// a query of IUCLID endpoint study records matches none (the store holds no study records), an empty query all
+        /// a query of IUCLID endpoint study records matches none (the store holds no study records), an empty query all.
         /// </summary>
         private SessionQuerySearchResult Answer(SessionQuerySearchParameters parameters)
         {
@@ -248,7 +248,7 @@ namespace ToolboxServer
         };
 
         /// <summary>
-        /// The paths from the roots of the path tree to its leaves
+        /// The paths from the roots of the path tree to its leaves.
         /// </summary>
         private static IEnumerable<IReadOnlyList<string>> Paths(IEnumerable<PathTreeNode> nodes, List<string> prefix) =>
             nodes.SelectMany(n => n.Children.Count == 0
@@ -260,10 +260,10 @@ namespace ToolboxServer
 
         #endregion
 
-        #region Data sources
+        #region Data Source Methods
 
         /// <summary>
-        /// All chemicals of the database (the whole store), of the inventory or of the metabolite database
+        /// All chemicals of the database (the whole store), of the inventory or of the metabolite database.
         /// </summary>
         private SessionSearchResult Answer(SessionOpenSourceParameters parameters)
         {
@@ -302,7 +302,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// A database directory is known when its name is one of the store's sources
+        /// A database directory is known when its name is one of the store's sources.
         /// </summary>
         private SessionOpenDatabaseResult Answer(SessionOpenDatabaseParameters parameters)
         {
@@ -331,7 +331,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The CAS number, names, SMILES or sources of a chemical; the CAS-SMILES relation is "High" for the store's own pairs
+        /// The CAS number, names, SMILES or sources of a chemical; the CAS-SMILES relation is "High" for the store's own pairs.
         /// </summary>
         private GetChemicalIdentityResult Answer(GetChemicalIdentityParameters parameters)
         {
@@ -357,7 +357,7 @@ namespace ToolboxServer
 
         #endregion
 
-        #region Lists of a document
+        #region List Methods
 
         private SessionDeleteListResult Answer(SessionDeleteListParameters parameters)
         {
@@ -471,13 +471,13 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The target endpoint must be a path of the endpoint tree (an endpoint or a folder above endpoints)
+        /// The target endpoint must be a path of the endpoint tree (an endpoint or a folder above endpoints).
         /// </summary>
 
         #endregion
 
         /// <summary>
-        /// A data source of the store; one imported from an IUCLID server says so in its about information
+        /// A data source of the store; one imported from an IUCLID server says so in its about information.
         /// </summary>
         private static List<ChemicalRef> Refs(IEnumerable<StoreChemical> chemicals) => chemicals.Select(c => new ChemicalRef(c.Id)).ToList();
     }

@@ -17,7 +17,7 @@ namespace ToolboxServer
     public partial class ToolboxServer
     {
         /// <summary>
-        /// The CAS number, names and SMILES of the chemicals of a list, in its order
+        /// The CAS number, names and SMILES of the chemicals of a list, in its order.
         /// </summary>
         private GetSubstanceInfosResult Answer(GetSubstanceInfosParameters parameters)
         {
@@ -31,7 +31,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The store's data may all be exported: the chemicals of the list that the store knows
+        /// The store's data may all be exported: the chemicals of the list that the store knows.
         /// </summary>
         private GetNonRestrictedChemicalsResult Answer(GetNonRestrictedChemicalsParameters parameters)
         {
@@ -98,7 +98,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The endpoint tree of the data of the sources named; the store's endpoints hold data of its database only
+        /// The endpoint tree of the data of the sources named; the store's endpoints hold data of its database only.
         /// </summary>
         private GetEndpointPathTreeForGivenDataSourcesResult Answer(GetEndpointPathTreeForGivenDataSourcesParameters parameters)
         {
@@ -170,7 +170,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The tree of the paths: a folder node a step, an endpoint node the last step
+        /// The tree of the paths: a folder node a step, an endpoint node the last step.
         /// </summary>
         private static List<PathTreeNode> EndpointTree(IEnumerable<IReadOnlyList<string>> paths)
         {
@@ -193,7 +193,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The paths from the roots of the path tree to its leaves
+        /// The paths from the roots of the path tree to its leaves.
         /// </summary>
         private static IEnumerable<IReadOnlyList<string>> PathsOf(IEnumerable<PathTreeNode> nodes) => Paths(nodes, new List<string>());
     }

@@ -52,7 +52,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The chemicals the simulator makes of the chemical, or the components of a chemical written as a mixture (SMILES parts)
+        /// The chemicals the simulator makes of the chemical, or the components of a chemical written as a mixture (SMILES parts).
         /// </summary>
         private List<ChemicalRef> Products(StoreChemical chemical, ListMultiplicationOptions options)
         {

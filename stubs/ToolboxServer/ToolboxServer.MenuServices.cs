@@ -67,7 +67,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The pathways of the store that lead to an endpoint at or below the row
+        /// The pathways of the store that lead to an endpoint at or below the row.
         /// </summary>
         private GetEndpointAOPsAPIResult Answer(GetEndpointAOPsAPIParameters parameters)
         {
@@ -90,7 +90,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// Keeps the values for the rest of the session; an option the object does not have is refused
+        /// Keeps the values for the rest of the session; an option the object does not have is refused.
         /// </summary>
         private SetToolboxObjectOptionsAPIResult Answer(SetToolboxObjectOptionsAPIParameters parameters)
         {
@@ -115,7 +115,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The session's options of the object (at first the store's), or null when it has none
+        /// The session's options of the object (at first the store's), or null when it has none.
         /// </summary>
         private Dictionary<string, string> ObjectOptions(Guid objectGuid)
         {
@@ -134,7 +134,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The object with what the store says about it and whether it has options
+        /// The object with what the store says about it and whether it has options.
         /// </summary>
         private T Described<T>(T info) where T : ToolboxObjectInfo
         {

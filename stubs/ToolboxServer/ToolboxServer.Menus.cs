@@ -40,7 +40,7 @@ namespace ToolboxServer
 
         /// <summary>
         /// Without a sort type, the units of the row's values among the list's chemicals; with one, the list's chemicals
-        /// ordered by their mean value (or first label) in the unit chosen, those without such a value last
+        /// ordered by their mean value (or first label) in the unit chosen, those without such a value last.
         /// </summary>
         private SortListResult Answer(SortListParameters parameters)
         {
@@ -84,7 +84,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// Keeps the comment row with the list, under the row "Comment"
+        /// Keeps the comment row with the list, under the row "Comment".
         /// </summary>
         private AddCommentRowResult Answer(AddCommentRowParameters parameters)
         {
@@ -142,7 +142,7 @@ namespace ToolboxServer
 
         /// <summary>
         /// Predicts the value of the list's target chemical in the row: the values of the chemicals kept (the neighbours)
-        /// aggregated as the read-across options say (by default their arithmetic mean, or their most frequent label)
+        /// aggregated as the read-across options say (by default their arithmetic mean, or their most frequent label).
         /// </summary>
         private MakeSimpleReadAcrossAPIResult Answer(MakeSimpleReadAcrossAPIParameters parameters)
         {
@@ -206,7 +206,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The predictions of the chemical at or below the path, as data matrix results
+        /// The predictions of the chemical at or below the path, as data matrix results.
         /// </summary>
         private IEnumerable<ToolboxResult> PredictionsAt(Guid chemicalId, IReadOnlyList<string> path)
         {
@@ -215,7 +215,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The results of a row as its filter asks: all of them, or for each unit their mean, lowest or highest value
+        /// The results of a row as its filter asks: all of them, or for each unit their mean, lowest or highest value.
         /// </summary>
         private List<ToolboxResult> Filtered(IReadOnlyList<string> path, List<ToolboxResult> results)
         {
@@ -237,7 +237,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The store's values of the chemical at or below the path, with the unit (or scale) of each
+        /// The store's values of the chemical at or below the path, with the unit (or scale) of each.
         /// </summary>
         private IReadOnlyList<(string Unit, Newtonsoft.Json.Linq.JToken Value)> StoreValues(Guid chemicalId, IReadOnlyList<string> path)
         {
@@ -260,7 +260,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The mean of the numbers, or the first label; null when there is no value
+        /// The mean of the numbers, or the first label; null when there is no value.
         /// </summary>
         private static IComparable SortKey(IReadOnlyList<(string Unit, Newtonsoft.Json.Linq.JToken Value)> values)
         {
@@ -278,7 +278,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// True when <paramref name="list"/> stands below the list <paramref name="ancestorId"/> of the document
+        /// True when <paramref name="list"/> stands below the list <paramref name="ancestorId"/> of the document.
         /// </summary>
         private bool IsBelow(SessionListInfo list, int ancestorId, int documentId)
         {
@@ -293,7 +293,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The list (or document) of the session, or null
+        /// The list (or document) of the session, or null.
         /// </summary>
         private SessionListInfo FindList(int documentId, int listId)
         {
@@ -307,7 +307,7 @@ namespace ToolboxServer
 
         /// <summary>
         /// The rows of the endpoint tree that the stand-in sends, in the order in which the client numbers them (from 1):
-        /// every path of the store's endpoints and each path above them, in the order they first come
+        /// every path of the store's endpoints and each path above them, in the order they first come.
         /// </summary>
         private IReadOnlyList<IReadOnlyList<string>> ProducerPaths()
         {
@@ -333,7 +333,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// A prediction made in the session for a chemical at an endpoint
+        /// A prediction made in the session for a chemical at an endpoint.
         /// </summary>
         private class SessionPrediction
         {
@@ -349,7 +349,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The value of a prediction: a simple read-across, or of the approach of an accepted gap filling
+        /// The value of a prediction: a simple read-across, or of the approach of an accepted gap filling.
         /// </summary>
         private class PredictedData : ToolboxPredictionData, IDefinedDataType
         {

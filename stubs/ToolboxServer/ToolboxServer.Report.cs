@@ -38,11 +38,11 @@ namespace ToolboxServer
     public partial class ToolboxServer
     {
         /// <summary>
-        /// Section type of the chemicals of the list with their data (the data matrix)
+        /// Section type of the chemicals of the list with their data (the data matrix).
         /// </summary>
         private const string ChemicalsDataSection = "DataMatrix.ChemicalsData";
 
-        #region Default layouts
+        #region Default Layout Methods
 
         private GetDefaultPredictionReportLayoutResult Answer(GetDefaultPredictionReportLayoutParameters parameters)
         {
@@ -209,7 +209,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The QMRF's layout, its texts those of the QMRF's data
+        /// The QMRF's layout, its texts those of the QMRF's data.
         /// </summary>
         private static QmrfReportLayout QmrfLayout(QsarToolboxObjectInfo qsar, ToolboxQmrfData data)
         {
@@ -245,7 +245,7 @@ namespace ToolboxServer
 
         #endregion
 
-        #region Reports
+        #region Report Methods
 
         private CreatePredictionPdfReportAPIResult Answer(CreatePredictionPdfReportAPIParameters parameters)
         {
@@ -344,7 +344,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The shown sections of the layout, in order, each with what it reports
+        /// The shown sections of the layout, in order, each with what it reports.
         /// </summary>
         private void WriteSections(StringBuilder text, SingleWizardLayout layout, object userData, SessionListInfo list, StoreChemical chemical)
         {
@@ -379,7 +379,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// What the user set in the section's items
+        /// What the user set in the section's items.
         /// </summary>
         private void WriteItems(StringBuilder text, WizardLayoutBaseSection section, object userData, SessionListInfo list)
         {
@@ -429,7 +429,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// An information item: its caption, and the store's data it stands for
+        /// An information item: its caption, and the store's data it stands for.
         /// </summary>
         private void WriteInfoItem(StringBuilder text, IInformationItem item, SessionListInfo list, int chemicalsToUse)
         {
@@ -473,7 +473,7 @@ namespace ToolboxServer
 
         #endregion
 
-        #region Layout building
+        #region Layout Methods
 
         private static WizardLayoutBaseSection AddSection(SingleWizardLayout layout, string name, string group, string type, bool isRequired,
             params WizardLayoutSectionItem[] items)
@@ -515,7 +515,7 @@ namespace ToolboxServer
 
         #endregion
 
-        #region Store
+        #region Store Methods
 
         private static Designation Designation(StoreEndpoint endpoint) => new Designation(endpoint.Path, new Description());
 
@@ -525,7 +525,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The CAS number written with its hyphens (e.g. 50-00-0)
+        /// The CAS number written with its hyphens (e.g. 50-00-0).
         /// </summary>
         private static string Cas(StoreChemical chemical)
         {

@@ -32,7 +32,7 @@ namespace ToolboxServer
         };
 
         /// <summary>
-        /// Puts the chemicals found into a new list of the document; when none is found, the message says so and no list is made
+        /// Puts the chemicals found into a new list of the document; when none is found, the message says so and no list is made.
         /// </summary>
         private SessionSearchResult SearchResult(int documentId, string caption, ChemListType listType, IEnumerable<StoreChemical> found)
         {

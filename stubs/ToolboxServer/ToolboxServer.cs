@@ -68,7 +68,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// A failed result of the call, with its message
+        /// A failed result of the call, with its message.
         /// </summary>
         private static TResult Failed<TResult>(string message)
         {
@@ -91,7 +91,7 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// A document of the session: its own list record and its lists, parents before children
+        /// A document of the session: its own list record and its lists, parents before children.
         /// </summary>
         private class SessionDocument
         {

@@ -12,7 +12,7 @@ using System.Windows.Shapes;
 namespace Xceed.Wpf.Toolkit
 {
     /// <summary>
-    /// Lets the user choose a colour among the named colours (<see cref="Colors"/>); <see cref="SelectedColor"/> is the colour chosen
+    /// Lets the user choose a colour among the named colours (<see cref="Colors"/>); <see cref="SelectedColor"/> is the colour chosen.
     /// </summary>
     public class ColorPicker : ComboBox
     {

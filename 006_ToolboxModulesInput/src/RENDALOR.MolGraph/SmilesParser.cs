@@ -5,14 +5,14 @@ namespace RENDALOR.MolGraph.SMILES
 {
     /// <summary>
     /// Checks that a text is written as SMILES: atoms and bonds of the SMILES alphabet, closed brackets and branches,
-    /// and ring closures that come in pairs
+    /// and ring closures that come in pairs.
     /// </summary>
     public class SmilesParser
     {
         private const string Organic = "BCNOPSFIbcnops";
 
         /// <summary>
-        /// Throws a <see cref="FormatException"/> when <paramref name="smiles"/> is not SMILES
+        /// Throws a <see cref="FormatException"/> when <paramref name="smiles"/> is not SMILES.
         /// </summary>
         public void Parse(string smiles) => Check(smiles, "-=#$:/\\.", false);
 
@@ -84,7 +84,7 @@ namespace RENDALOR.MolGraph.SMILES
 namespace RENDALOR.MolGraph.Smart
 {
     /// <summary>
-    /// A substructure written as SMARTS; the constructor throws a <see cref="FormatException"/> when the text is not SMARTS
+    /// A substructure written as SMARTS; the constructor throws a <see cref="FormatException"/> when the text is not SMARTS.
     /// </summary>
     public class RSmart
     {

@@ -8,13 +8,13 @@ using Toolbox.General.Substance;
 namespace RENDALOR.Toolbox.CS.Declarations.Tools
 {
     /// <summary>
-    /// Writes chemicals to files
+    /// Writes chemicals to files.
     /// </summary>
     public static class ExportTools
     {
         /// <summary>
         /// Writes a SMILES file: one chemical a line, its SMILES, CAS number and names separated by <paramref name="listSeparator"/>;
-        /// chemicals not in <paramref name="existing"/> are left out; <paramref name="processed"/> counts the chemicals written
+        /// chemicals not in <paramref name="existing"/> are left out; <paramref name="processed"/> counts the chemicals written.
         /// </summary>
         public static void ExportSmi(Stream stream, IEnumerable<SubstanceInfo> substances, HashSet<Guid> existing, bool casAddDashes,
             string listSeparator, CancellationToken token, ref int processed, Action<int> reportProgress)

@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace RENDALOR.UI.WPF.Controls.Common
 {
     /// <summary>
-    /// A text offered for editing (a recent search), with the colour it is shown in (null: the default)
+    /// A text offered for editing (a recent search), with the colour it is shown in (null: the default).
     /// </summary>
     public class EditableString
     {
@@ -21,7 +21,7 @@ namespace RENDALOR.UI.WPF.Controls.Common
     }
 
     /// <summary>
-    /// The identities of a chemical that a chemical list view shows
+    /// The identities of a chemical that a chemical list view shows.
     /// </summary>
     public enum SubstanceIdType
     {
@@ -35,7 +35,7 @@ namespace RENDALOR.UI.WPF.Controls.Common
     }
 
     /// <summary>
-    /// How well the CAS number and the structure of a chemical agree, from worst to best
+    /// How well the CAS number and the structure of a chemical agree, from worst to best.
     /// </summary>
     public enum RelationQuality
     {

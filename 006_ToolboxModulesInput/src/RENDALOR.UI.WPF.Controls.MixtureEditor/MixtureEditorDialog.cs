@@ -7,16 +7,16 @@ using RENDALOR.UI.WPF.Tools.Dialogs;
 namespace RENDALOR.UI.WPF.Controls.MixtureEditor
 {
     /// <summary>
-    /// What the mixture editor is opened for
+    /// What the mixture editor is opened for.
     /// </summary>
     public enum MixtureEditorMode
     {
-        /// <summary>Define a substance (composition) to search</summary>
+        /// <summary>Define a substance (composition) to search.</summary>
         InputMixture
     }
 
     /// <summary>
-    /// Edits a <see cref="Mixture"/>: its name, CAS number, SMILES and type, and its constituents with their quantities
+    /// Edits a <see cref="Mixture"/>: its name, CAS number, SMILES and type, and its constituents with their quantities.
     /// </summary>
     public class MixtureEditorDialog : OkCancelDialog
     {

@@ -5,7 +5,7 @@ namespace RENDALOR.UI.WPF.Tools.Behaviors.Net5
 {
     /// <summary>
     /// A behaviour whose events (hooked when it is attached) are unhooked when its element is unloaded or it is detached,
-    /// and hooked again when the element is loaded again
+    /// and hooked again when the element is loaded again.
     /// </summary>
     public abstract class BehaviorBase<T> : Behavior<T> where T : FrameworkElement
     {
@@ -26,12 +26,12 @@ namespace RENDALOR.UI.WPF.Tools.Behaviors.Net5
         }
 
         /// <summary>
-        /// Hooks the behaviour's events to the element
+        /// Hooks the behaviour's events to the element.
         /// </summary>
         protected abstract void OnHookEvents();
 
         /// <summary>
-        /// Unhooks the behaviour's events from the element
+        /// Unhooks the behaviour's events from the element.
         /// </summary>
         protected abstract void OnUnHookEvents();
 

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace RENDALOR.UI.WPF.Tools.Controls
 {
     /// <summary>
-    /// The kind of value an input box takes
+    /// The kind of value an input box takes.
     /// </summary>
     public enum InputTypes
     {
@@ -13,14 +13,14 @@ namespace RENDALOR.UI.WPF.Tools.Controls
     }
 
     /// <summary>
-    /// A text box whose text may be a number (a CAS number written with or without dashes)
+    /// A text box whose text may be a number (a CAS number written with or without dashes).
     /// </summary>
     public class InputBox : TextBox
     {
         public InputTypes InputType { get; set; }
 
         /// <summary>
-        /// The digits of the text as a number, 0 when it has none
+        /// Gets the digits of the text as a number, 0 when it has none.
         /// </summary>
         public long IntegerValue => long.TryParse(new string((Text ?? "").Where(char.IsDigit).ToArray()), out var value) ? value : 0;
     }

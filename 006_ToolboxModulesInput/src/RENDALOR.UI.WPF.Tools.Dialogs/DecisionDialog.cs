@@ -5,7 +5,7 @@ using System.Windows.Controls;
 namespace RENDALOR.UI.WPF.Tools.Dialogs
 {
     /// <summary>
-    /// The buttons a <see cref="DecisionDialog"/> offers, and the one chosen
+    /// The buttons a <see cref="DecisionDialog"/> offers, and the one chosen.
     /// </summary>
     [Flags]
     public enum DialogButtons
@@ -21,7 +21,7 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
     }
 
     /// <summary>
-    /// Asks the user to decide with one of the buttons given; <see cref="Result"/> is the button chosen, None when closed
+    /// Asks the user to decide with one of the buttons given; <see cref="Result"/> is the button chosen, None when closed.
     /// </summary>
     public class DecisionDialog : Window
     {

@@ -10,7 +10,7 @@ using Toolbox.Controls.IUCLID.Search.Declarations;
 namespace Toolbox.Controls.IUCLID.Search.Declarations
 {
     /// <summary>
-    /// A dialog defining an IUCLID search: the databases chosen and the search
+    /// A dialog defining an IUCLID search: the databases chosen and the search.
     /// </summary>
     public interface ISubstanceCompositionSearchDialog
     {
@@ -20,7 +20,7 @@ namespace Toolbox.Controls.IUCLID.Search.Declarations
     }
 
     /// <summary>
-    /// The advanced IUCLID search dialog, whose databases can be set from a loaded query
+    /// The advanced IUCLID search dialog, whose databases can be set from a loaded query.
     /// </summary>
     public interface IAdvancedSubstanceCompositionSearchDialog : ISubstanceCompositionSearchDialog
     {
@@ -31,7 +31,7 @@ namespace Toolbox.Controls.IUCLID.Search.Declarations
 namespace Toolbox.Controls.IUCLID.Search
 {
     /// <summary>
-    /// Shows the databases to choose from, checked when in <paramref name="checkedDatabases"/> (all when null)
+    /// Shows the databases to choose from, checked when in <paramref name="checkedDatabases"/> (all when null).
     /// </summary>
     public abstract class IUCLIDSearchDialogBase : OkCancelDialog, ISubstanceCompositionSearchDialog
     {
@@ -78,7 +78,7 @@ namespace Toolbox.Controls.IUCLID.Search
 namespace Toolbox.Controls.IUCLID.Search.Simple
 {
     /// <summary>
-    /// The simple IUCLID search: a CAS number, EC number, name or structure
+    /// The simple IUCLID search: a CAS number, EC number, name or structure.
     /// </summary>
     public class SimpleSearchDialog : IUCLIDSearchDialogBase
     {
@@ -102,7 +102,7 @@ namespace Toolbox.Controls.IUCLID.Search.Simple
         public SimpleSearchModel SimpleSearchModel { get; }
 
         /// <summary>
-        /// True when an identifier was given
+        /// Gets a value indicating whether an identifier was given.
         /// </summary>
         public bool IsDefined { get; private set; }
 
@@ -125,7 +125,7 @@ namespace Toolbox.Controls.IUCLID.Search.Simple
 namespace Toolbox.Controls.IUCLID.Search.Advanced
 {
     /// <summary>
-    /// The advanced IUCLID search: the substance described by several identifiers; a search can be saved and loaded
+    /// The advanced IUCLID search: the substance described by several identifiers; a search can be saved and loaded.
     /// </summary>
     public class AdvancedSearchDialog : IUCLIDSearchDialogBase, IAdvancedSubstanceCompositionSearchDialog
     {
@@ -158,10 +158,10 @@ namespace Toolbox.Controls.IUCLID.Search.Advanced
             Closing += (s, e) => { if (DialogResult == true) { Apply(); } };
         }
 
-        /// <summary>The user asks to load a saved search into the dialog</summary>
+        /// <summary>The user asks to load a saved search into the dialog.</summary>
         public event Action<ISubstanceCompositionSearchDialog> LoadQuery;
 
-        /// <summary>The user asks to save the search and its databases</summary>
+        /// <summary>The user asks to save the search and its databases.</summary>
         public event Action<SubstanceAndDataQuery, IEnumerable<string>> SaveQuery;
 
         private void Apply()

@@ -10,7 +10,7 @@ using Toolbox.Controls.IUCLID.Search.Declarations;
 namespace Toolbox.Controls.IUCLID.Search.Simple
 {
     /// <summary>
-    /// What a simple IUCLID search looks for
+    /// What a simple IUCLID search looks for.
     /// </summary>
     public enum SimpleSearchType
     {
@@ -21,7 +21,7 @@ namespace Toolbox.Controls.IUCLID.Search.Simple
     }
 
     /// <summary>
-    /// An option of a simple IUCLID search (the entities, roles and substance types searched)
+    /// An option of a simple IUCLID search (the entities, roles and substance types searched).
     /// </summary>
     public class SimpleSearchOption
     {
@@ -37,7 +37,7 @@ namespace Toolbox.Controls.IUCLID.Search.Simple
     }
 
     /// <summary>
-    /// An endpoint of the IUCLID section tree that a simple search may ask data for
+    /// An endpoint of the IUCLID section tree that a simple search may ask data for.
     /// </summary>
     public class SimpleSearchEndpoint
     {
@@ -55,14 +55,14 @@ namespace Toolbox.Controls.IUCLID.Search.Simple
     }
 
     /// <summary>
-    /// The input of a simple IUCLID search: one identifier of the substance, the options, and the data asked for
+    /// The input of a simple IUCLID search: one identifier of the substance, the options, and the data asked for.
     /// </summary>
     public class SimpleSearchModel
     {
-        /// <summary>The choice that does not restrict a field</summary>
+        /// <summary>The choice that does not restrict a field.</summary>
         public const string AnyChoice = "Any";
 
-        /// <summary>The choice that restricts a field to several values (the ..Combo lists)</summary>
+        /// <summary>The choice that restricts a field to several values (the ..Combo lists).</summary>
         public const string MultipleSelectionChoice = "Multiple";
 
         public SimpleSearchModel(IuclidSectionTree endpointTree)
@@ -74,7 +74,7 @@ namespace Toolbox.Controls.IUCLID.Search.Simple
         public IuclidSectionTree EndpointTree { get; }
 
         /// <summary>
-        /// True to check the usual options: data sets and dossiers, the substance in any role, any substance type
+        /// Gets or sets a value indicating whether to check the usual options: data sets and dossiers, the substance in any role, any substance type.
         /// </summary>
         public bool ApplyDefaultSettings
         {
@@ -104,7 +104,7 @@ namespace Toolbox.Controls.IUCLID.Search.Simple
 
         public string StructureQuery { get; set; }
 
-        /// <summary>True to search the structure as a fragment</summary>
+        /// <summary>Gets or sets a value indicating whether to search the structure as a fragment.</summary>
         public bool IsFragment { get; set; }
 
         public string ChemicalName { get; set; }
@@ -128,7 +128,7 @@ namespace Toolbox.Controls.IUCLID.Search.Simple
 namespace Toolbox.Controls.IUCLID.Search.Declarations
 {
     /// <summary>
-    /// The substance an advanced IUCLID search describes
+    /// The substance an advanced IUCLID search describes.
     /// </summary>
     public class Substance
     {
@@ -142,7 +142,7 @@ namespace Toolbox.Controls.IUCLID.Search.Declarations
     }
 
     /// <summary>
-    /// An advanced IUCLID search: the substance, and the data it must have (null: none asked)
+    /// An advanced IUCLID search: the substance, and the data it must have (null: none asked).
     /// </summary>
     public class SubstanceAndDataQuery
     {
@@ -155,7 +155,7 @@ namespace Toolbox.Controls.IUCLID.Search.Declarations
 namespace Toolbox.Controls.IUCLID.Search.Declarations.ToQuery
 {
     /// <summary>
-    /// Turns the substance of an advanced search into the IUCLID query and back
+    /// Turns the substance of an advanced search into the IUCLID query and back.
     /// </summary>
     public class SubstanceToCompositionQuery
     {

@@ -13,7 +13,7 @@ using Toolbox.Infrastructure.Views.MF;
 namespace Toolbox.Infrastructure.DialoggifiedModules
 {
     /// <summary>
-    /// Whether a target endpoint was defined
+    /// Whether a target endpoint was defined.
     /// </summary>
     public class SelectTargetEndpointStatus
     {
@@ -21,33 +21,33 @@ namespace Toolbox.Infrastructure.DialoggifiedModules
     }
 
     /// <summary>
-    /// What a module asks when it wants the target endpoint of a list defined
+    /// What a module asks when it wants the target endpoint of a list defined.
     /// </summary>
     public class SelectTargetEndpointArgs
     {
-        /// <summary>A list below the one defined that is kept (not deleted) when the endpoint changes</summary>
+        /// <summary>Gets or sets a list below the one defined that is kept (not deleted) when the endpoint changes.</summary>
         public IChemicalList ChildListNotToBeDeleted { get; set; }
 
-        /// <summary>True to ask Yes/No before the endpoint is changed</summary>
+        /// <summary>Gets or sets a value indicating whether to ask Yes/No before the endpoint is changed.</summary>
         public bool MessageBoxYesNo { get; set; }
 
-        /// <summary>The list whose target endpoint is defined (null: the selected list)</summary>
+        /// <summary>Gets or sets the list whose target endpoint is defined (null: the selected list).</summary>
         public IChemicalList ResolveEndpointLabelForSubstanceList { get; set; }
 
-        /// <summary>True when the data matrix column chosen was made by the user</summary>
+        /// <summary>Gets or sets a value indicating whether the data matrix column chosen was made by the user.</summary>
         public bool SubSelectionColumUserCreated { get; set; }
 
         public SelectTargetEndpointStatus Status { get; set; } = new SelectTargetEndpointStatus();
     }
 
     /// <summary>
-    /// Shows the dialogs that several jobs share: the CAS search, the query tool window and the target endpoint selection
+    /// Shows the dialogs that several jobs share: the CAS search, the query tool window and the target endpoint selection.
     /// </summary>
     [Export]
     public class DialogWorkshop
     {
         /// <summary>
-        /// The workshop of the program (its imports satisfied by the caller)
+        /// Gets the workshop of the program (its imports satisfied by the caller).
         /// </summary>
         public static DialogWorkshop Instance { get; } = new DialogWorkshop();
 
@@ -64,7 +64,7 @@ namespace Toolbox.Infrastructure.DialoggifiedModules
         public IFactoryEndpointSelection EndpointSelection { get; set; }
 
         /// <summary>
-        /// Searches by CAS number into the selected document
+        /// Searches by CAS number into the selected document.
         /// </summary>
         public async void SelectCasToolboxSearchAndContinue(IToolboxClientService clientService)
         {
@@ -73,7 +73,7 @@ namespace Toolbox.Infrastructure.DialoggifiedModules
 
         /// <summary>
         /// Searches the selected document's chemicals by the value of a property: a further identifier, or an IUCLID id when the
-        /// properties are IUCLID entity types; the list found goes to <see cref="QueryToolMF.SearchCompletedCallback"/>
+        /// properties are IUCLID entity types; the list found goes to <see cref="QueryToolMF.SearchCompletedCallback"/>.
         /// </summary>
         public async void DisplayQueryToolSearchWindow(QueryToolMF model)
         {
@@ -86,7 +86,7 @@ namespace Toolbox.Infrastructure.DialoggifiedModules
         }
 
         /// <summary>
-        /// Lets the user choose the target endpoint of the list (the selected one when none is given) and starts setting it; false when cancelled
+        /// Lets the user choose the target endpoint of the list (the selected one when none is given) and starts setting it; false when cancelled.
         /// </summary>
         public bool SelectTargetEndpointWindowAndContinue(IChemicalList childListNotToBeDeleted, bool messageBoxYesNo, IChemicalList list,
             string section, string title, bool subSelectionColumnUserCreated, bool applyTreeHierarchy, SelectTargetEndpointStatus status,

@@ -5,7 +5,7 @@ using Toolbox.Client.Declarations;
 namespace Toolbox.Infrastructure.Views.MF
 {
     /// <summary>
-    /// What the query tool window is opened for: its mode, the properties searched by value, and what to do with the list found
+    /// What the query tool window is opened for: its mode, the properties searched by value, and what to do with the list found.
     /// </summary>
     public class QueryToolMF
     {
@@ -17,12 +17,12 @@ namespace Toolbox.Infrastructure.Views.MF
         public QueryToolMode Mode { get; }
 
         /// <summary>
-        /// The ids of the properties (identifiers) searched by value
+        /// Gets or sets the ids of the properties (identifiers) searched by value.
         /// </summary>
         public List<string> PropertyIds { get; set; } = new List<string>();
 
         /// <summary>
-        /// Called with the list found (null when none)
+        /// Gets or sets the call made with the list found (null when none)..
         /// </summary>
         public Action<IChemicalList> SearchCompletedCallback { get; set; }
     }

@@ -5,17 +5,17 @@ using Toolbox.Infrastructure.Services;
 namespace Toolbox.Modules.Input
 {
     /// <summary>
-    /// What the program was set up with: the document files it opens and the IUCLID data it reads
+    /// What the program was set up with: the document files it opens and the IUCLID data it reads.
     /// </summary>
     public static class ApplicationArguments
     {
         /// <summary>
-        /// The filter of the file dialogs for Toolbox documents
+        /// The filter of the file dialogs for Toolbox documents.
         /// </summary>
         public const string DOCUMENT_FILE_EXTENSION_FILTER = "Toolbox documents (*.tb4)|*.tb4";
 
         /// <summary>
-        /// True when the IUCLID data (the databases of the session) are there
+        /// True when the IUCLID data (the databases of the session) are there.
         /// </summary>
         public static bool IsIUCLIDExist()
         {
@@ -23,7 +23,7 @@ namespace Toolbox.Modules.Input
         }
 
         /// <summary>
-        /// Tells the user where the IUCLID data directory is configured
+        /// Tells the user where the IUCLID data directory is configured.
         /// </summary>
         public static void OpenConfigurationDialog()
         {

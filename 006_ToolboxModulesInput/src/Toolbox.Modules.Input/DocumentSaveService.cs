@@ -8,7 +8,7 @@ using Toolbox.Infrastructure.Services;
 namespace Toolbox.Modules.Input
 {
     /// <summary>
-    /// Saves documents to files (the client's document file)
+    /// Saves documents to files (the client's document file).
     /// </summary>
     public class DocumentSaveService
     {
@@ -22,7 +22,7 @@ namespace Toolbox.Modules.Input
         }
 
         /// <summary>
-        /// Asks for the file (when <paramref name="saveToKnownFile"/> is false or none is known) and saves the document to it
+        /// Asks for the file (when <paramref name="saveToKnownFile"/> is false or none is known) and saves the document to it.
         /// </summary>
         public async Task<bool> SaveDocumentAsync(IDocument document, bool saveToKnownFile)
         {
@@ -36,7 +36,7 @@ namespace Toolbox.Modules.Input
         }
 
         /// <summary>
-        /// Saves the document to the file, then runs <paramref name="postAction"/>
+        /// Saves the document to the file, then runs <paramref name="postAction"/>.
         /// </summary>
         public async Task<bool> SaveDocumentOverNewFileAsync(int documentId, string fileName, bool overwrite, bool remember, bool notify, Action postAction)
         {

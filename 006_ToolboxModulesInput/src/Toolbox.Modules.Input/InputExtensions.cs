@@ -7,12 +7,12 @@ using Toolbox.General.Substance;
 namespace Toolbox.Modules.Input
 {
     /// <summary>
-    /// Helpers of the input jobs
+    /// Helpers of the input jobs.
     /// </summary>
     public static class InputExtensions
     {
         /// <summary>
-        /// Writes the exception to the debug output, with what was being done
+        /// Writes the exception to the debug output, with what was being done.
         /// </summary>
         public static void HandleInDebugMode(this Exception exception, string task, string step)
         {
@@ -20,7 +20,7 @@ namespace Toolbox.Modules.Input
         }
 
         /// <summary>
-        /// The substance as the mixture editor shows it: its identity, and its constituents
+        /// The substance as the mixture editor shows it: its identity, and its constituents.
         /// </summary>
         public static Mixture ToMixture(this SubstanceInfo substance)
         {

@@ -3,14 +3,14 @@ using Toolbox.Infrastructure;
 namespace Toolbox.Modules.Input
 {
     /// <summary>
-    /// The progress shown while a file of chemicals is read
+    /// The progress shown while a file of chemicals is read.
     /// </summary>
     public class OpenFileProgressScope
     {
         public ProgressToken Progress { get; set; }
 
         /// <summary>
-        /// Shows the percentage read
+        /// Shows the percentage read.
         /// </summary>
         public void ReportProgress(int percent)
         {
@@ -21,7 +21,7 @@ namespace Toolbox.Modules.Input
         }
 
         /// <summary>
-        /// Shows the reading as finished
+        /// Shows the reading as finished.
         /// </summary>
         public void Complete()
         {

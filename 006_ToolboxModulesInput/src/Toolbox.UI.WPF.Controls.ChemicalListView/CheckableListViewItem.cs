@@ -9,7 +9,7 @@ using Toolbox.Client.Declarations;
 namespace Toolbox.UI.WPF.Controls.ChemicalListView
 {
     /// <summary>
-    /// An item of a chemical list view
+    /// An item of a chemical list view.
     /// </summary>
     public interface IChemicalListViewItem
     {
@@ -17,12 +17,12 @@ namespace Toolbox.UI.WPF.Controls.ChemicalListView
 
         bool IsChecked { get; set; }
 
-        /// <summary>Position of the chemical in its list, from 1</summary>
+        /// <summary>Gets the position of the chemical in its list, from 1.</summary>
         int ItemIndex { get; }
     }
 
     /// <summary>
-    /// A chemical of a chemical list view with a check box; its identities are asked for when shown (<see cref="GetValueOnDemand"/>)
+    /// A chemical of a chemical list view with a check box; its identities are asked for when shown (<see cref="GetValueOnDemand"/>).
     /// </summary>
     public class CheckableListViewItem : IChemicalListViewItem, INotifyPropertyChanged
     {
@@ -48,7 +48,7 @@ namespace Toolbox.UI.WPF.Controls.ChemicalListView
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
-        /// The check state changed
+        /// The check state changed.
         /// </summary>
         public event EventHandler CheckedChanged;
 
@@ -80,16 +80,16 @@ namespace Toolbox.UI.WPF.Controls.ChemicalListView
             }
         }
 
-        /// <summary>How the chemical was found</summary>
+        /// <summary>Gets or sets how the chemical was found.</summary>
         public ChemicalStatus Status { get; set; }
 
-        /// <summary>Gives an identity of the chemical</summary>
+        /// <summary>Gets or sets the function that gives an identity of the chemical.</summary>
         public Func<IChemical, SubstanceIdType, string> GetValueOnDemand { get; set; }
 
-        /// <summary>Headers shown above the item (groups of found and entered chemicals)</summary>
+        /// <summary>Gets the headers shown above the item (groups of found and entered chemicals).</summary>
         public List<string> GroupHeaders { get; } = new List<string>();
 
-        /// <summary>The CAS number, digits only (0: none)</summary>
+        /// <summary>Gets the CAS number, digits only (0: none).</summary>
         public long CAS => long.TryParse(new string((CasText ?? "").Where(char.IsDigit).ToArray()), out var cas) ? cas : 0;
 
         public string CasText => Value(SubstanceIdType.Cas);

@@ -8,12 +8,12 @@ using Toolbox.Client.Declarations;
 namespace Toolbox.UI.WPF.Controls.ChemicalListView
 {
     /// <summary>
-    /// Shows the chemicals of a search result with a check box each, and their index, CAS number, name and SMILES
+    /// Shows the chemicals of a search result with a check box each, and their index, CAS number, name and SMILES.
     /// </summary>
     public class ChemicalListView : ListView
     {
         /// <summary>
-        /// The list whose chemicals are shown
+        /// The list whose chemicals are shown.
         /// </summary>
         public IChemicalList _searchResultChemicalList;
 
@@ -35,14 +35,14 @@ namespace Toolbox.UI.WPF.Controls.ChemicalListView
         }
 
         /// <summary>
-        /// The number of checked items changed
+        /// The number of checked items changed.
         /// </summary>
         public event EventHandler TotalSelectedItemsCountChanged;
 
         public int TotalSelectedItemsCount => Items.OfType<IChemicalListViewItem>().Count(i => i.IsCheckable && i.IsChecked);
 
         /// <summary>
-        /// Empties the view before new items come
+        /// Empties the view before new items come.
         /// </summary>
         public void BeginItemsUpdate()
         {
@@ -50,7 +50,7 @@ namespace Toolbox.UI.WPF.Controls.ChemicalListView
         }
 
         /// <summary>
-        /// Shows the items added since <see cref="BeginItemsUpdate"/>
+        /// Shows the items added since <see cref="BeginItemsUpdate"/>.
         /// </summary>
         public void EndItemsUpdate()
         {

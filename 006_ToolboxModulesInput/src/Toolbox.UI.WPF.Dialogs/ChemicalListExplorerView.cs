@@ -12,7 +12,7 @@ using Toolbox.UI.WPF.Controls.ChemicalListView;
 namespace Toolbox.UI.WPF.Dialogs.ChemicalListExplorer
 {
     /// <summary>
-    /// The chemicals of a list to choose from, with the status each was found with
+    /// The chemicals of a list to choose from, with the status each was found with.
     /// </summary>
     public class ChemicalListExplorerViewModel
     {
@@ -29,18 +29,18 @@ namespace Toolbox.UI.WPF.Dialogs.ChemicalListExplorer
 
         public IReadOnlyList<ChemicalStatus> ChemStatuses { get; }
 
-        /// <summary>True to check all chemicals at first</summary>
+        /// <summary>Gets or sets a value indicating whether to check all chemicals at first.</summary>
         public bool IsAutoSelected { get; set; }
 
-        /// <summary>True to check at first only the chemicals having an IUCLID id</summary>
+        /// <summary>Gets or sets a value indicating whether to check at first only the chemicals having an IUCLID id.</summary>
         public bool IsAutoSelectedHasIUCLIDIdOnly { get; set; }
 
-        /// <summary>The positions of the chemicals checked</summary>
+        /// <summary>Gets or sets the positions of the chemicals checked.</summary>
         public List<int> SelectedIndexes { get; set; } = new List<int>();
     }
 
     /// <summary>
-    /// Lets the user choose chemicals of a list
+    /// Lets the user choose chemicals of a list.
     /// </summary>
     public class ChemicalListExplorerView : OkCancelDialog
     {
@@ -61,7 +61,7 @@ namespace Toolbox.UI.WPF.Dialogs.ChemicalListExplorer
         }
 
         /// <summary>
-        /// How the list view shares the window with native controls (1: above them)
+        /// Gets or sets how the list view shares the window with native controls (1: above them).
         /// </summary>
         public int PreferedChemicalListViewAirspaceMode { get; set; }
 

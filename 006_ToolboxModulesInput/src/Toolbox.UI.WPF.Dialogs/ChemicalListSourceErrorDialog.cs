@@ -4,7 +4,7 @@ using RENDALOR.UI.WPF.Tools.Dialogs;
 namespace Toolbox.UI.WPF.Dialogs.SelectDataSource
 {
     /// <summary>
-    /// Why chemicals could not be loaded from a source
+    /// Why chemicals could not be loaded from a source.
     /// </summary>
     public enum LoadFromSourceError
     {
@@ -12,7 +12,7 @@ namespace Toolbox.UI.WPF.Dialogs.SelectDataSource
     }
 
     /// <summary>
-    /// Tells that a source could not be loaded; OK tries again
+    /// Tells that a source could not be loaded; OK tries again.
     /// </summary>
     public class ChemicalListSourceErrorDialog : OkCancelDialog
     {

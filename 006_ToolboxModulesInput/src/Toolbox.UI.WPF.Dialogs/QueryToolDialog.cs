@@ -18,7 +18,7 @@ namespace Toolbox.UI.WPF.Dialogs.QueryTool
 {
     /// <summary>
     /// The query tool: builds a search of chemicals by CAS number, name or structure (whole or as a fragment),
-    /// and by having data at an endpoint of the endpoint tree; the parts filled in must all hold
+    /// and by having data at an endpoint of the endpoint tree; the parts filled in must all hold.
     /// </summary>
     public class QueryToolDialog : OkCancelDialog
     {
@@ -66,12 +66,12 @@ namespace Toolbox.UI.WPF.Dialogs.QueryTool
         public List<ITwoTierSelectionItem> Sources { get; }
 
         /// <summary>
-        /// The design of the query, kept to open the tool with it again
+        /// Gets or sets the design of the query, kept to open the tool with it again.
         /// </summary>
         public object Scheme { get; set; }
 
         /// <summary>
-        /// The search built, when the dialog was accepted
+        /// Gets the search built, when the dialog was accepted.
         /// </summary>
         public SearchGraph SearchGraph { get; private set; }
 

@@ -11,7 +11,7 @@ using Toolbox.Infrastructure.Services;
 namespace Toolbox.UI.WPF.Dialogs.SelectDataSource
 {
     /// <summary>
-    /// Lets the user choose one data source (database, inventory, metabolite database) of those given
+    /// Lets the user choose one data source (database, inventory, metabolite database) of those given.
     /// </summary>
     public class SelectDataSourceDialog : OkCancelDialog
     {
@@ -44,12 +44,12 @@ namespace Toolbox.UI.WPF.Dialogs.SelectDataSource
         public DatabaseToolboxObjectInfo SelectedDataSource => _sources.SelectedItem as DatabaseToolboxObjectInfo;
 
         /// <summary>
-        /// The part of the source chosen (none: the whole source)
+        /// Gets the part of the source chosen (none: the whole source).
         /// </summary>
         public string SelectedSubSource => null;
 
         /// <summary>
-        /// The sources cannot be deleted from this dialog
+        /// The sources cannot be deleted from this dialog.
         /// </summary>
         public void RemoveDeleteOptionFromContextMenu()
         {

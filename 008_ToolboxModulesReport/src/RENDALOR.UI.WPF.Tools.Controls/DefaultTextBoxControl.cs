@@ -5,7 +5,7 @@ using System.Windows.Media;
 namespace RENDALOR.UI.WPF.Tools.Controls
 {
     /// <summary>
-    /// A text box that shows <see cref="DefaultText"/>, greyed, while it is empty
+    /// A text box that shows <see cref="DefaultText"/>, greyed, while it is empty.
     /// </summary>
     public class DefaultTextBoxControl : TextBox
     {

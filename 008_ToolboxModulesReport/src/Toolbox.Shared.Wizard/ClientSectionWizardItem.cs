@@ -8,7 +8,7 @@ using Toolbox.UI.WPF.Controls.Wizard.Wizards.Interfaces;
 namespace Toolbox.Shared.Wizard
 {
     /// <summary>
-    /// The wizard item of a report layout section, with the services of the report wizard
+    /// The wizard item of a report layout section, with the services of the report wizard.
     /// </summary>
     public class ClientSectionWizardItem : SectionWizardItem
     {
@@ -21,7 +21,7 @@ namespace Toolbox.Shared.Wizard
         public IClientWizardServices ClientWizardSercices { get; }
 
         /// <summary>
-        /// Writes the texts of the section's user text items into the members of the user data they belong to
+        /// Writes the texts of the section's user text items into the members of the user data they belong to.
         /// </summary>
         public void FillUserDataFromItems(UserData userData)
         {

@@ -39,7 +39,7 @@ namespace Toolbox.UI.WPF.Controls.TwoTierSelection
         }
 
         /// <summary>
-        /// Gives the context menu items of an item
+        /// Gets or sets the function that gives the context menu items of an item..
         /// </summary>
         public Func<TwoTierSelectionExtendedItem, IList<MenuItem>> GetContextMenuItemsByItemFunc { get; set; }
 

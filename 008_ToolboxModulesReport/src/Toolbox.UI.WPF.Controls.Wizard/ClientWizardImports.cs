@@ -11,7 +11,7 @@ using Toolbox.Infrastructure.Services;
 namespace Toolbox.UI.WPF.Controls.Wizard
 {
     /// <summary>
-    /// The services of the program that the report wizards and their items work with
+    /// The services of the program that the report wizards and their items work with.
     /// </summary>
     public class ClientWizardImports : WizardImports
     {

@@ -8,17 +8,17 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
     public partial class SelectEndpointDescriptorDialog
     {
         /// <summary>
-        /// The endpoint chosen as the descriptor
+        /// Gets the endpoint chosen as the descriptor.
         /// </summary>
         public IResultProducer SelectedDescriptor => SelectedResultProducer;
 
         /// <summary>
-        /// The model of the endpoint chosen (the endpoint's row), or null
+        /// Gets the model of the endpoint chosen (the endpoint's row), or null.
         /// </summary>
         public IResultProducer SelectedModel => SelectedResultProducer;
 
         /// <summary>
-        /// Whether the prediction's details are shown once the endpoint is taken
+        /// Gets or sets a value indicating whether the prediction's details are shown once the endpoint is taken.
         /// </summary>
         public bool ViewSelectedModel { get; set; }
     }

@@ -23,7 +23,7 @@ namespace RENDALOR.Toolbox.CS.ToolboxQsarEditor
         }
 
         /// <summary>
-        /// The user asked to save the model under the caption given
+        /// The user asked to save the model under the caption given.
         /// </summary>
         public event System.EventHandler SaveRequested = delegate { };
 

@@ -18,14 +18,14 @@ namespace RENDALOR.Toolbox.Charts.Helpers
         }
 
         /// <summary>
-        /// The category of the bar (its colour follows the category)
+        /// Gets the category of the bar (its colour follows the category).
         /// </summary>
         public string Category { get; }
 
         public BarSeries Series { get; }
 
         /// <summary>
-        /// The colour the bar is drawn in
+        /// Gets or sets the colour the bar is drawn in.
         /// </summary>
         public OxyColor OrigColor { get; set; }
     }

@@ -10,12 +10,12 @@ namespace RENDALOR.Toolbox.Charts.Helpers
     public static class OxyPlotHelper
     {
         /// <summary>
-        /// The colour each category is drawn in
+        /// Gets the colour each category is drawn in.
         /// </summary>
         public static Dictionary<string, Color> CategoryColors { get; } = new Dictionary<string, Color>();
 
         /// <summary>
-        /// The colour a category had before the user changed it
+        /// Gets the colour a category had before the user changed it.
         /// </summary>
         public static Dictionary<string, Color> DefaultCategoryColors { get; } = new Dictionary<string, Color>();
 

@@ -40,12 +40,12 @@ namespace RENDALOR.UI.WPF.Controls.UoM.SelectConvertUnit
         public IUnitInfo FromUnit { get; }
 
         /// <summary>
-        /// The unit chosen, or null
+        /// Gets the unit chosen, or null.
         /// </summary>
         public IUnitInfo SelectedToUnit { get; private set; }
 
         /// <summary>
-        /// The conversion from the unit of the values to the unit chosen
+        /// Gets or sets the conversion from the unit of the values to the unit chosen.
         /// </summary>
         public FromConvertTo FromConvertTo { get; set; }
     }

@@ -37,7 +37,7 @@ namespace RENDALOR.UI.WPF.Tools.Behaviors.Net5
         private IEnumerable<DataGrid> Grids => (AssociatedObject.Parent as Panel)?.Children.OfType<DataGrid>().ToList() ?? new List<DataGrid> { AssociatedObject };
 
         /// <summary>
-        /// The grids take part once they are all loaded
+        /// The grids take part once they are all loaded.
         /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
@@ -62,7 +62,7 @@ namespace RENDALOR.UI.WPF.Tools.Behaviors.Net5
         }
 
         /// <summary>
-        /// Moves the dragged row from the items of the grid it was dragged from to those of the grid it was dropped on
+        /// Moves the dragged row from the items of the grid it was dragged from to those of the grid it was dropped on.
         /// </summary>
         private void OnDrop(object sender, DragEventArgs e)
         {

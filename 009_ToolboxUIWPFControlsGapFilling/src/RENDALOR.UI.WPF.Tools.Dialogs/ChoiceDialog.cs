@@ -46,14 +46,14 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
         }
 
         /// <summary>
-        /// What the dialog's controls bind to (its <see cref="ChoiceViewModel.Choice"/>)
+        /// Gets what the dialog's controls bind to (its <see cref="ChoiceViewModel.Choice"/>).
         /// </summary>
         public ChoiceViewModel ViewModel { get; }
 
         public object Choice => ViewModel.Choice;
 
         /// <summary>
-        /// The text above the items
+        /// Gets or sets the text above the items.
         /// </summary>
         public string GroupMessage
         {
@@ -66,7 +66,7 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
         public UIElementCollection Buttons => _buttons.Children;
 
         /// <summary>
-        /// Lets the user choose another unit of the family of the chosen item's unit (its "Unit")
+        /// Lets the user choose another unit of the family of the chosen item's unit (its "Unit").
         /// </summary>
         public void ChooseUnit()
         {

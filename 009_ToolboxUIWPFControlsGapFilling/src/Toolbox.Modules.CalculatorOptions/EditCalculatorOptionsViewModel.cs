@@ -39,7 +39,7 @@ namespace Toolbox.Modules.CalculatorOptions
         public CalculatorToolboxObjectInfo Calculator { get; }
 
         /// <summary>
-        /// The calculator's options as text (empty: none)
+        /// Gets or sets the calculator's options as text (empty: none).
         /// </summary>
         public string SpecificOptions { get; set; }
 

@@ -26,29 +26,29 @@ namespace Toolbox.UI.WP.GapFilling.Common
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
-        /// The shown name of the option
+        /// Gets the shown name of the option.
         /// </summary>
         public string Name => _caption.DisplayText;
 
         /// <summary>
-        /// The key of the option's description
+        /// Gets the key of the option's description.
         /// </summary>
         public string Description { get; }
 
         /// <summary>
-        /// The help page of the option
+        /// Gets or sets the help page of the option.
         /// </summary>
         public string HelpTopic { get; set; }
 
         /// <summary>
-        /// What the option does
+        /// Gets or sets what the option does.
         /// </summary>
         public ICommand CommandAction { get; set; }
 
         public ObservableCollection<OptionNode> Children { get; } = new ObservableCollection<OptionNode>();
 
         /// <summary>
-        /// Whether the option is a toggle
+        /// Gets or sets a value indicating whether the option is a toggle.
         /// </summary>
         public bool CanBeActivated { get; set; }
 
@@ -71,12 +71,12 @@ namespace Toolbox.UI.WP.GapFilling.Common
         }
 
         /// <summary>
-        /// Whether the option can run now
+        /// Gets a value indicating whether the option can run now.
         /// </summary>
         public bool IsEnabled => CommandAction == null || CommandAction.CanExecute(null);
 
         /// <summary>
-        /// Asks again whether the option can run
+        /// Asks again whether the option can run.
         /// </summary>
         public void Refresh()
         {

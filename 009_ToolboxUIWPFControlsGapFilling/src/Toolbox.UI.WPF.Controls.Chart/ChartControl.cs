@@ -24,7 +24,7 @@ namespace Toolbox.UI.WPF.Controls.Chart
         public event EventHandler<ChartSelectionChangedEventArgs> SelectionChanged = delegate { };
 
         /// <summary>
-        /// Builds and shows the chart of the descriptor
+        /// Builds and shows the chart of the descriptor.
         /// </summary>
         public IAbstractChart Load(IChartDescriptor descriptor)
         {
@@ -41,7 +41,7 @@ namespace Toolbox.UI.WPF.Controls.Chart
         }
 
         /// <summary>
-        /// Highlights the columns with the given context ids
+        /// Highlights the columns with the given context ids.
         /// </summary>
         public void SelectContextObjects(IEnumerable<int> contextIds) => _chart?.SelectContextObjects(contextIds);
 

@@ -14,7 +14,7 @@ namespace Toolbox.UI.WPF.Controls.DesignationTree
 
         /// <summary>
         /// Builds the tree from the rows of <paramref name="list"/>: with <paramref name="includeInList"/> only the rows for
-        /// which chemicals of the list have data; with <paramref name="includeNested"/> the rows of nested lists too
+        /// which chemicals of the list have data; with <paramref name="includeNested"/> the rows of nested lists too.
         /// </summary>
         public void BuildFromChemicalProducers(IChemicalList list, bool includeInList, bool includeNested)
         {

@@ -23,7 +23,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing
         }
 
         /// <summary>
-        /// The drawn view shown
+        /// Gets or sets the drawn view shown.
         /// </summary>
         public ViewControl DataSource
         {
@@ -45,7 +45,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing
         public double YAxisMaximum { get => GetRange(AxisPosition.Left, a => a.Maximum); set => SetRange(AxisPosition.Left, a => a.Maximum = value); }
 
         /// <summary>
-        /// A picture of the shown view in the given format
+        /// A picture of the shown view in the given format.
         /// </summary>
         public MemoryStream ExportView(OxyExportType exportType)
         {

@@ -9,7 +9,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
     public static class DialogServiceExtensions
     {
         /// <summary>
-        /// Shows a message with its text aligned as given
+        /// Shows a message with its text aligned as given.
         /// </summary>
         public static void ShowMessage(this IDialogService dialogService, string message, string caption, TextAlignment textAlignmentForMessage) =>
             dialogService.ShowMessage(message, caption, null, textAlignmentForMessage);

@@ -28,12 +28,12 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
         IGapFillingCommandData CmdData { get; }
 
         /// <summary>
-        /// Builds the model of the state on its descriptors
+        /// Builds the model of the state on its descriptors.
         /// </summary>
         Task BuildModel();
 
         /// <summary>
-        /// Builds the model again with the data removed put back
+        /// Builds the model again with the data removed put back.
         /// </summary>
         Task RestoreModel();
     }
@@ -78,7 +78,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
     public interface IGapFillingCommandData
     {
         /// <summary>
-        /// Has the descriptors' values of the entry options taken when the state is made
+        /// Has the descriptors' values of the entry options taken when the state is made.
         /// </summary>
         Task AddDescriptorsAsync(GFStateEntryOptions entryOptions);
     }

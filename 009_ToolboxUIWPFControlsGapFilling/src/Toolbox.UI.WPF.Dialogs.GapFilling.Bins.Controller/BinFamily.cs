@@ -41,7 +41,7 @@ namespace Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller
         public IUnitInfo ContinuousUnit { get; }
 
         /// <summary>
-        /// The limits of the bins, from the lowest to the highest (one more than the bins)
+        /// Gets the limits of the bins, from the lowest to the highest (one more than the bins).
         /// </summary>
         public IReadOnlyList<double> Limits { get; }
 
@@ -66,7 +66,7 @@ namespace Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller
         }
 
         /// <summary>
-        /// The index of the bin a value falls in, or -1 when it lies outside the bins
+        /// The index of the bin a value falls in, or -1 when it lies outside the bins.
         /// </summary>
         public int BinOf(double value)
         {

@@ -10,7 +10,7 @@ namespace Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller
     public class GapFillingBinController : IGapFillingBinController
     {
         /// <summary>
-        /// The number of bins of a range
+        /// Gets or sets the number of bins of a range.
         /// </summary>
         public int BinCount { get; set; } = 3;
 

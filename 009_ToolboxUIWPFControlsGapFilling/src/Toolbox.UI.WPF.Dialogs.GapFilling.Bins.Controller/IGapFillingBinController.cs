@@ -6,7 +6,7 @@ namespace Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller
     public interface IGapFillingBinController
     {
         /// <summary>
-        /// The bins of each range given (null: that axis is not binned); null when no bins were defined
+        /// The bins of each range given (null: that axis is not binned); null when no bins were defined.
         /// </summary>
         BinResult DefineBins(DescriptorRange xRange, DescriptorRange yRange);
     }

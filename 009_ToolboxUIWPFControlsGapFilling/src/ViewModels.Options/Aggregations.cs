@@ -37,7 +37,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
     {
         /// <summary>
         /// For numbers all aggregations; for labels those that pick a value (modes, and for ordered labels the extremes and
-        /// medians); with <paramref name="withAll"/> also keeping all values
+        /// medians); with <paramref name="withAll"/> also keeping all values.
         /// </summary>
         public static IEnumerable<DataAggregationType> GetAllRelevantAggregations(DataValueType valueType, bool withAll)
         {

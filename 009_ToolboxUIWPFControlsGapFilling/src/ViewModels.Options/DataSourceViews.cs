@@ -26,7 +26,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         public HashSet<Guid> Selected { get; } = new HashSet<Guid>();
 
         /// <summary>
-        /// Fills the tree with the chemicals of the list
+        /// Fills the tree with the chemicals of the list.
         /// </summary>
         public Task PopulateAsync()
         {
@@ -50,7 +50,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
     public class ModelingControlView
     {
         /// <summary>
-        /// A parameter of the state (by its path) was set to a value
+        /// A parameter of the state (by its path) was set to a value.
         /// </summary>
         public event Action<string, object> StateChanged = delegate { };
 
@@ -67,7 +67,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         public ModelingControlView DestinationQsarSummaryView { get; } = new ModelingControlView();
 
         /// <summary>
-        /// The options state read last, and the context it was read in
+        /// Gets the options state read last, and the context it was read in.
         /// </summary>
         public string OptionState { get; private set; }
 
@@ -139,7 +139,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         public object StringValue { get; set; } = string.Empty;
 
         /// <summary>
-        /// The value as the state writes it
+        /// The value as the state writes it.
         /// </summary>
         public string ToStateString(GfToolState state) =>
             NumberValue.HasValue ? NumberValue.Value.ToString(System.Globalization.CultureInfo.CurrentCulture) : StringValue?.ToString();
@@ -153,14 +153,14 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private readonly List<QsarOptionItem> _items = new List<QsarOptionItem>();
 
         /// <summary>
-        /// The options as the file holds them
+        /// Gets the options as the file holds them.
         /// </summary>
         public string OptionState { get; private set; } = string.Empty;
 
         public void Add(QsarOptionItem item) => _items.Add(item);
 
         /// <summary>
-        /// Reads the options (none are kept between sessions: the defaults)
+        /// Reads the options (none are kept between sessions: the defaults).
         /// </summary>
         public void LoadFromFile()
         {
@@ -201,7 +201,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         public int Filter { get; set; }
 
         /// <summary>
-        /// Reads the options (none are kept between sessions: the defaults)
+        /// Reads the options (none are kept between sessions: the defaults).
         /// </summary>
         public void LoadFromFile()
         {

@@ -22,7 +22,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
     public static class OptionsExtensions
     {
         /// <summary>
-        /// The messages of the exception and of all its inner exceptions, one a line
+        /// The messages of the exception and of all its inner exceptions, one a line.
         /// </summary>
         public static string GetAllMessages(this Exception exception)
         {
@@ -43,7 +43,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         public static T GetInstance<T>(this CompositionContainer container) => container.GetExportedValue<T>();
 
         /// <summary>
-        /// The text with "{X}" replaced by <paramref name="x"/>
+        /// The text with "{X}" replaced by <paramref name="x"/>.
         /// </summary>
         public static string ReplaceX(this string text, string x) => text?.Replace("{X}", x);
 
@@ -69,7 +69,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// Shows a dialog that the user may leave open
+        /// Shows a dialog that the user may leave open.
         /// </summary>
         public static void Show(this IDialogService dialogService, Window dialog, WindowStartupLocation location)
         {
@@ -86,14 +86,14 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             dialogService.ShowMessage(message, "Warning", null, TextAlignment.Center);
 
         /// <summary>
-        /// Lets the user choose the values of a data factor to keep; false when cancelled
+        /// Lets the user choose the values of a data factor to keep; false when cancelled.
         /// </summary>
         public static bool? IAODialog(this IDialogService dialogService, DataFactorBehavior behavior, string title) => ChooseValues(dialogService, behavior, title);
 
         public static bool? UTCDialog(this IDialogService dialogService, DataFactorBehavior behavior, string title) => ChooseValues(dialogService, behavior, title);
 
         /// <summary>
-        /// Lets the user choose the parameter list of the descriptors
+        /// Lets the user choose the parameter list of the descriptors.
         /// </summary>
         public static void SelectParameterDialog(this IDialogService dialogService, ChemicalParameterOption option, IEnumerable<Descriptor> descriptors)
         {
@@ -144,7 +144,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         extension(IExecuteOptionsService service)
         {
             /// <summary>
-            /// The project of the client the program works with
+            /// Gets the project of the client the program works with.
             /// </summary>
             public ToolboxProject ActiveProject => new ToolboxProject(ServiceLocator.Current.GetInstance<Toolbox.Infrastructure.Services.IToolboxClientService>().Client);
         }
@@ -173,7 +173,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
     public static class PredefinedByRepsUnits
     {
         /// <summary>
-        /// The group of the periodic table (a number with no unit)
+        /// Gets the group of the periodic table (a number with no unit).
         /// </summary>
         public static RENDALOR.UoM.Interfaces.IUnitInfo NearestPeriodicTableGroup => RENDALOR.UoM.Interfaces.NoUnit.NoUnitInfo();
     }

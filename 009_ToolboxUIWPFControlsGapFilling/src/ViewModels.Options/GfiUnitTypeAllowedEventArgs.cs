@@ -34,12 +34,12 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         public List<DataValueType> EndpointTypes { get; }
 
         /// <summary>
-        /// The kinds of units allowed now
+        /// Gets the kinds of units allowed now.
         /// </summary>
         public List<DataValueType> Allowed { get; private set; }
 
         /// <summary>
-        /// Allows the kinds of units of the endpoint instead of those of the descriptors
+        /// Allows the kinds of units of the endpoint instead of those of the descriptors.
         /// </summary>
         public void SwitchEndpointList()
         {

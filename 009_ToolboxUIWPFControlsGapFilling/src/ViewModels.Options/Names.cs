@@ -73,7 +73,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         public void Add(Guid dataId, Guid fileId) => _files[dataId] = fileId;
 
         /// <summary>
-        /// The file of the data id (the id itself when it is not indexed)
+        /// The file of the data id (the id itself when it is not indexed).
         /// </summary>
         public Guid Search(Guid dataId) => _files.TryGetValue(dataId, out var file) ? file : dataId;
     }

@@ -18,7 +18,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private IGapFillingHubController gapFillingHubController;
 
         /// <summary>
-        /// Where the data sources and QSAR methods come from (the client's toolbox objects)
+        /// Gets or sets where the data sources and QSAR methods come from (the client's toolbox objects).
         /// </summary>
         public IGapFillingHubController GapFillingHubController
         {
@@ -27,17 +27,17 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// The state of the tool the data sources are chosen for
+        /// Gets or sets the state of the tool the data sources are chosen for.
         /// </summary>
         public Task<GfToolState> SelectedState { get; set; } = Task.FromResult(new GfToolState());
 
         /// <summary>
-        /// The kind of profiler (bit index of <see cref="EnGfProfilerType"/>) the data sources are listed for
+        /// Gets or sets the kind of profiler (bit index of <see cref="EnGfProfilerType"/>) the data sources are listed for.
         /// </summary>
         public int CurrentProfileId { get; set; } = 1;
 
         /// <summary>
-        /// The data source of the client chosen first when there is no other choice
+        /// Gets or sets the data source of the client chosen first when there is no other choice.
         /// </summary>
         public Guid SelectDsClient1UseGuid { get; set; }
 
@@ -74,36 +74,36 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         public Descriptor SelectedQsarModel { get; set; }
 
         /// <summary>
-        /// The QSAR method chosen last (chosen again when the list is loaded anew)
+        /// Gets or sets the QSAR method chosen last (chosen again when the list is loaded anew).
         /// </summary>
         public GfDataSourceOptions LastSelectedDestQsarId { get; set; }
 
         public IReadOnlyList<string> Holdouts { get; set; } = new List<string>();
 
         /// <summary>
-        /// The position of the state chosen by the user
+        /// Gets or sets the position of the state chosen by the user.
         /// </summary>
         public int? OptedPosition { get; set; }
 
         /// <summary>
-        /// The chemical shown in the state's summary
+        /// Gets or sets the chemical shown in the state's summary.
         /// </summary>
         public object SelectedCompound { get; set; }
 
         /// <summary>
-        /// The options of the QSAR methods
+        /// Gets the options of the QSAR methods.
         /// </summary>
         public QsarOptions QsarOptions { get; } = new QsarOptions();
 
         /// <summary>
-        /// The chemicals of the state as a tree (to choose chemicals from)
+        /// Gets the chemicals of the state as a tree (to choose chemicals from).
         /// </summary>
         public ChemicalTree TreeChemicals => treeChemicals ??= new ChemicalTree(() => ViewModel?.ChemicalList);
 
         private ChemicalTree treeChemicals;
 
         /// <summary>
-        /// The views where the data sources and the modelling are set
+        /// Gets the views where the data sources and the modelling are set.
         /// </summary>
         public DataSelectionView DataSelectionView { get; } = new DataSelectionView();
 
@@ -112,34 +112,34 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         public DestinationQsarModelingControlView DestinationQsarModelingControlView { get; } = new DestinationQsarModelingControlView();
 
         /// <summary>
-        /// The drawn view the data source filter applies to (the active one)
+        /// Gets the drawn view the data source filter applies to (the active one).
         /// </summary>
         public ChartHost DefaultView => new ChartHost(() => ViewModel?.ActiveModel);
 
         /// <summary>
-        /// The data sources the server agreed to
+        /// Gets the data sources the server agreed to.
         /// </summary>
         public DataSourceService DataSourceService { get; } = new DataSourceService();
 
         /// <summary>
-        /// The items of the queries' sources (parameter lists)
+        /// Gets the items of the queries' sources (parameter lists).
         /// </summary>
         public QuerySourceService QuerySourceService { get; } = new QuerySourceService();
 
         /// <summary>
-        /// The property of the state being edited, whose value is kept when its unit changes
+        /// Gets or sets the property of the state being edited, whose value is kept when its unit changes.
         /// </summary>
         public GfStateProperty SelectedProperty { get; set; } = new GfStateProperty();
 
         public bool KeepValueOnUnitChange { get; set; }
 
         /// <summary>
-        /// The unit the edited value was in before the unit changed
+        /// Gets or sets the unit the edited value was in before the unit changed.
         /// </summary>
         public IUnitInfo LastUoM { get; set; }
 
         /// <summary>
-        /// Loads the QSAR methods' models and forms
+        /// Loads the QSAR methods' models and forms.
         /// </summary>
         private void LoadQsarMethods()
         {

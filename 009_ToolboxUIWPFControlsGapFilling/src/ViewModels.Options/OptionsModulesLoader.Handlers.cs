@@ -13,7 +13,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
     /// </summary>
     public partial class OptionsModulesLoader
     {
-        #region Groups of options
+        #region Option Group Handlers
 
         private void EditCalculationOptionsRequest() => ToggleSubtree(CalculationOptions);
 
@@ -56,7 +56,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private void InformationRequest() => ToggleSubtree(Information);
 
         /// <summary>
-        /// A group of options can be opened while the list's state is not being made anew
+        /// A group of options can be opened while the list's state is not being made anew.
         /// </summary>
         private bool StateIsIdle() => ViewModel?.ChemicalList != null && !ViewModel.ChemicalList.IsTaskRunning;
 
@@ -69,7 +69,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private bool GapFillingApproachEnabled() => StateIsIdle();
 
         /// <summary>
-        /// Opens the children of a group of options (or closes them when open)
+        /// Opens the children of a group of options (or closes them when open).
         /// </summary>
         private void ToggleSubtree(OptionNode node)
         {
@@ -79,7 +79,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         #endregion
 
-        #region Marking and filtering the points
+        #region Marking Handlers
 
         private void MarkChemicalsByDescrRequest() => VisualizeMultipleDescriptors();
 
@@ -113,7 +113,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         #endregion
 
-        #region Approach, descriptors and data
+        #region Approach and Descriptor Handlers
 
         private void ReadAcrossRequest() => ViewModel.ApplyPredictionApproach(ToolboxPredictionApproach.ReadAcross);
 
@@ -155,7 +155,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private bool DontUseTargetDataForPredictionEnabled() => CanClearQuery(null);
 
         /// <summary>
-        /// The options of the read-across: the number of nearest analogues the prediction is the mean of
+        /// The options of the read-across: the number of nearest analogues the prediction is the mean of.
         /// </summary>
         private async void PredictionApproachRequest()
         {
@@ -184,7 +184,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         #endregion
 
-        #region Model
+        #region Model Handlers
 
         private async void BuildModelRequestAsync() => await BuildModelAsync();
 
@@ -202,7 +202,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private bool ShowDomainEnabled() => CanExplainDomain();
 
         /// <summary>
-        /// Q2 is calculated for a model made by a fit (trend or QSAR)
+        /// Q2 is calculated for a model made by a fit (trend or QSAR).
         /// </summary>
         private bool SaveResultsEnabled() =>
             StateIsIdle() && ViewModel.ChemicalList.StateInformation.HasPrediction
@@ -210,7 +210,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         #endregion
 
-        #region Views and information
+        #region View Handlers
 
         private void SetUnitsInFigureAsync() => ChangeFigureTitleUnit();
 
@@ -238,7 +238,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         #endregion
 
-        #region The option nodes made by the pieces
+        #region Option Node Methods
 
         private void ShowHideMarks() => InitMarkFocusedPoints();
 
@@ -255,17 +255,17 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private void UpdateOptionNodes() => InitRedrawPlotNode();
 
         /// <summary>
-        /// The toggles of the options hand their state on to the active view
+        /// The toggles of the options hand their state on to the active view.
         /// </summary>
         internal void EnableRegionSelection() => SelectionInRegion_Clicked(null);
 
         /// <summary>
-        /// The options of the state changed: the option nodes ask again whether they can run
+        /// The options of the state changed: the option nodes ask again whether they can run.
         /// </summary>
         private void _OptionsLoaderItem_ParametersChanged(object parameter) => ViewModel_PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(null));
 
         /// <summary>
-        /// The control the options work for
+        /// Gets the control the options work for.
         /// </summary>
         internal IExternalFillingContract Worker => Contract;
 

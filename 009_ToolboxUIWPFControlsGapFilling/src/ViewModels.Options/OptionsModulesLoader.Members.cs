@@ -31,29 +31,29 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
     public partial class OptionsModulesLoader
     {
         /// <summary>
-        /// The descriptors the state is made from
+        /// Gets the descriptors the state is made from.
         /// </summary>
         private ObservableCollection<Descriptor> ActiveDescriptors => ViewModel.ActiveDescriptors;
 
         /// <summary>
-        /// The name of the descriptor the options work on (the one chosen on the X axis)
+        /// Gets the name of the descriptor the options work on (the one chosen on the X axis).
         /// </summary>
         private string Description => ViewModel?.SelectedDescriptorX?.Name ?? ViewModel?.ChemicalList?.StateEntryOption.XDescriptors.FirstOrDefault()?.Item1.Caption;
 
         /// <summary>
-        /// The unit the descriptor is switched to
+        /// Gets or sets the unit the descriptor is switched to.
         /// </summary>
         private IUnitInfo UnitToSwitch { get; set; }
 
         /// <summary>
-        /// A chemical identifier was chosen in the tree of the chemicals
+        /// A chemical identifier was chosen in the tree of the chemicals.
         /// </summary>
         public event EventHandler<ChemicalNodeEventArg> ChemIdentifierSelectedChanged = delegate { };
 
         private bool IsCommandAvailable() => StateIsIdle();
 
         /// <summary>
-        /// The options of the views of one approach, with the choices kept from the nodes of the view model before
+        /// The options of the views of one approach, with the choices kept from the nodes of the view model before.
         /// </summary>
         public IEnumerable<OptionNode> MergeTransitionedNodes(ToolboxPredictionApproach approach, IEnumerable<OptionNode> previous) =>
             GetOptionConfigByPredictionApproach(approach, previous);
@@ -79,7 +79,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// Whether the descriptor's (X) or the endpoint's (Y) values of the analogues have a range to put into bins
+        /// Whether the descriptor's (X) or the endpoint's (Y) values of the analogues have a range to put into bins.
         /// </summary>
         private bool XDataAvailable() =>
             ViewModel.ChemicalList.StateInformation.AnalogueChemicalsVariability.RawXData.Values.Any(v => v.Item1.HasValue && v.Item2.HasValue && v.Item2 > v.Item1);
@@ -91,7 +91,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// The views of a kind are turned on or off by an option; turning them off is told to the user
+        /// The views of a kind are turned on or off by an option; turning them off is told to the user.
         /// </summary>
         private void ToggleViewActivated<T>(bool activated, string message) where T : GapFillingView
         {
@@ -109,7 +109,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// The drawn views follow the units of the descriptors chosen
+        /// The drawn views follow the units of the descriptors chosen.
         /// </summary>
         private void ApplyUnitConversions()
         {
@@ -122,7 +122,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// The descriptors with the changed options put in place of the descriptor's old ones
+        /// The descriptors with the changed options put in place of the descriptor's old ones.
         /// </summary>
         private ObservableCollection<KeyValuePair<Descriptor, GfDataSourceOptions>> ReplaceDescriptorOption(IEnumerable<Descriptor> descriptors, GfDataSourceOptions changed)
         {
@@ -132,7 +132,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// Tells the user which profilers put the target and the analogue in different categories
+        /// Tells the user which profilers put the target and the analogue in different categories.
         /// </summary>
         private void ManageComparisonOfDifferencesPopUp(List<ProfilerToolboxObjectInfo> differingProfilers)
         {
@@ -141,7 +141,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// Saves the chemicals of the model (its domain) as a category of the document
+        /// Saves the chemicals of the model (its domain) as a category of the document.
         /// </summary>
         private async void ShowDomainCategoriesWindow()
         {
@@ -161,7 +161,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// Asks for the caption of the model and saves it as a QSAR
+        /// Asks for the caption of the model and saves it as a QSAR.
         /// </summary>
         private void ShowNewModelWindow()
         {
@@ -173,7 +173,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// The level of significance typed is not a number between 0 and 1
+        /// The level of significance typed is not a number between 0 and 1.
         /// </summary>
         private void textBox_LosSSP_InputErrorCaught(object sender, EventArgs e)
         {
@@ -182,7 +182,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// A descriptor was added to the active descriptors
+        /// A descriptor was added to the active descriptors.
         /// </summary>
         private void ExecuteDescriptorAdded(AfterAddGfDescriptorEventArgs e)
         {
@@ -194,7 +194,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// The descriptor is taken off the active descriptors
+        /// The descriptor is taken off the active descriptors.
         /// </summary>
         private void ExecuteCleanSelectedDescriptor(Descriptor descriptor)
         {
@@ -202,7 +202,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// Lets a descriptor be shown as its value label
+        /// Lets a descriptor be shown as its value label.
         /// </summary>
         private partial class FormattedDescriptor
         {

@@ -36,7 +36,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         public DynamicString Caption { get; }
 
         /// <summary>
-        /// The value the button stands for (taken from its caption's key when it names one)
+        /// Gets or sets the value the button stands for (taken from its caption's key when it names one).
         /// </summary>
         public T Value { get; set; }
 
@@ -59,7 +59,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         public DataNameOptions OutcomeOptions { get; set; }
 
         /// <summary>
-        /// The least number of rows
+        /// Gets or sets the least number of rows.
         /// </summary>
         public int MinCount { get; set; }
     }
@@ -70,7 +70,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
     public class DataNameOptions
     {
         /// <summary>
-        /// The longest name
+        /// Gets or sets the longest name.
         /// </summary>
         public int Size { get; set; }
 

@@ -6,7 +6,7 @@ namespace Toolbox.General
     /// <summary>Constants shared by the Toolbox.</summary>
     public static class ToolboxConsts
     {
-        #region Chemical identifiers
+        #region Chemical Identifier Fields
 
         /// <summary>Name of the integer id that holds the CAS number.</summary>
         public const string ChemIdCas = "CAS";
@@ -14,7 +14,7 @@ namespace Toolbox.General
         /// <summary>Name of the integer id that holds the EC number.</summary>
         public const string ChemIdEc = "EC";
 
-        /// <summary>The simulator that multiplies a chemical into its tautomers</summary>
+        /// <summary>The simulator that multiplies a chemical into its tautomers.</summary>
         public static readonly Guid TautoMetaboGuid = new Guid("5a1e7c2b-3f4d-4e8a-9b6c-0d2f1e3a4b5c");
 
         // Text metadata keys of the IUCLID endpoint study records
@@ -25,7 +25,7 @@ namespace Toolbox.General
 
         #endregion
 
-        #region Metadata
+        #region Metadata Fields
 
         /// <summary>Name of the metadata that holds the endpoint of a tree node.</summary>
         public const string TreeNodeCategoryEndpoint = "Endpoint";
@@ -41,7 +41,7 @@ namespace Toolbox.General
 
         #endregion
 
-        #region Workflows
+        #region Workflow Fields
 
         public static readonly Guid WorkflowEcotoxObjectGuid = new Guid("2ea8ee2f-ad57-4c12-843c-2d1acbaae4bd");
         public static readonly Guid StandardWorkflowEcotoxPimObjectGuid = new Guid("d323b712-169a-4542-a58d-7e5b263e8f86");
@@ -77,7 +77,7 @@ namespace Toolbox.General
 
         #endregion
 
-        #region Documentation
+        #region Documentation Fields
 
         public const string EcotoxDocumentationFilePath = "Documentation/Ecotox workflow.pdf";
         public const string SsDocumentationFilePath = "Documentation/Skin sensitisation workflow.pdf";

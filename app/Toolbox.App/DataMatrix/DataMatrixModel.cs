@@ -15,7 +15,7 @@ using Toolbox.Modules.DataMatrix;
 namespace Toolbox.App.DataMatrix
 {
     /// <summary>
-    /// A row of the data matrix: a node of the endpoint tree, at its depth in the tree
+    /// A row of the data matrix: a node of the endpoint tree, at its depth in the tree.
     /// </summary>
     public class DataMatrixRow
     {
@@ -94,14 +94,14 @@ namespace Toolbox.App.DataMatrix
         public IChemicalList List { get; }
 
         /// <summary>
-        /// The cell selected in the view
+        /// Gets or sets the cell selected in the view.
         /// </summary>
         public DataMatrixCell SelectedCell { get; set; }
 
         public bool HasBeenFilteredBySUI { get; set; }
 
         /// <summary>
-        /// The rows, the columns or the selection changed: the view shows the matrix anew
+        /// The rows, the columns or the selection changed: the view shows the matrix anew.
         /// </summary>
         public event EventHandler Changed;
 
@@ -148,12 +148,12 @@ namespace Toolbox.App.DataMatrix
         }
 
         /// <summary>
-        /// The text of the chemical's data in the row
+        /// The text of the chemical's data in the row.
         /// </summary>
         public string Text(IResultProducer producer, IChemical chemical) => List.GetTextResult(producer, chemical);
 
         /// <summary>
-        /// The cell of the row (null for the depiction row) and the chemical (null for the row's header)
+        /// The cell of the row (null for the depiction row) and the chemical (null for the row's header).
         /// </summary>
         public DataMatrixCell Cell(IResultProducer producer, IChemical chemical, IReadOnlyList<IResultProducer> selectedProducers)
         {
@@ -178,7 +178,7 @@ namespace Toolbox.App.DataMatrix
             Invalidate();
         }
 
-        #region IDataMatrixSource
+        #region IDataMatrixSource Members
 
         public DataMatrixCell GetSelectedCell() => SelectedCell;
 
@@ -218,7 +218,7 @@ namespace Toolbox.App.DataMatrix
         }
 
         /// <summary>
-        /// Hides the rows where no chemical of the list has data; true when it hid one
+        /// Hides the rows where no chemical of the list has data; true when it hid one.
         /// </summary>
         public bool FilterEmptyRows()
         {
@@ -235,7 +235,7 @@ namespace Toolbox.App.DataMatrix
         }
 
         /// <summary>
-        /// Shows the row of the path (its captions joined by '#') and selects it; false when the tree has no such row
+        /// Shows the row of the path (its captions joined by '#') and selects it; false when the tree has no such row.
         /// </summary>
         public bool OpenPath(string path)
         {
@@ -252,7 +252,7 @@ namespace Toolbox.App.DataMatrix
         }
 
         /// <summary>
-        /// Shows and selects the chemical's cell in the row
+        /// Shows and selects the chemical's cell in the row.
         /// </summary>
         public void Follow(int producerId, Guid chemId)
         {
@@ -271,7 +271,7 @@ namespace Toolbox.App.DataMatrix
         public void Invalidate() => Changed?.Invoke(this, EventArgs.Empty);
 
         /// <summary>
-        /// The rows shown
+        /// The rows shown.
         /// </summary>
         public ICollection<IResultProducer> GetFilteredProducers() => Rows.Select(r => r.Producer).ToList();
 
@@ -306,7 +306,7 @@ namespace Toolbox.App.DataMatrix
         #endregion
 
         /// <summary>
-        /// Unhides the row and expands the rows above it
+        /// Unhides the row and expands the rows above it.
         /// </summary>
         private void Reveal(IResultProducer producer)
         {

@@ -53,7 +53,7 @@ namespace Toolbox.App.DataMatrix
         DataMatrixCell IMainDataMatrix.SelectedCell => SelectedCell is { Chemical: not null, ResultProducer: not null } cell ? cell : null;
 
         /// <summary>
-        /// The model of the list shown; setting another model shows it
+        /// Gets or sets the model of the list shown; setting another model shows it.
         /// </summary>
         public IDataMatrixSource DataSource
         {
@@ -63,7 +63,7 @@ namespace Toolbox.App.DataMatrix
 
         /// <summary>
         /// Follows the list selected in the document tree, the client's changes of the lists and documents, and the data
-        /// that a session task has changed (shown anew when the task ends)
+        /// that a session task has changed (shown anew when the task ends).
         /// </summary>
         public void OnImportsSatisfied()
         {
@@ -125,7 +125,7 @@ namespace Toolbox.App.DataMatrix
         private void OnModelChanged(object sender, EventArgs e) => Dispatcher.Invoke(Build);
 
         /// <summary>
-        /// Builds the columns and rows from the model and selects its selected cell
+        /// Builds the columns and rows from the model and selects its selected cell.
         /// </summary>
         private void Build()
         {
@@ -162,7 +162,7 @@ namespace Toolbox.App.DataMatrix
         }
 
         /// <summary>
-        /// The selected cell becomes the model's and the event says so
+        /// The selected cell becomes the model's and the event says so.
         /// </summary>
         private void OnSelectedCellsChanged(object sender, SelectedCellsChangedEventArgs e)
         {
@@ -180,7 +180,7 @@ namespace Toolbox.App.DataMatrix
         }
 
         /// <summary>
-        /// A right click selects the cell under the mouse
+        /// A right click selects the cell under the mouse.
         /// </summary>
         private void OnPreviewMouseRightButtonDown(object sender, MouseButtonEventArgs e)
         {
@@ -196,7 +196,7 @@ namespace Toolbox.App.DataMatrix
         }
 
         /// <summary>
-        /// Shows the context menu of the selected cell: depiction, row header or data cell
+        /// Shows the context menu of the selected cell: depiction, row header or data cell.
         /// </summary>
         private void OnMouseRightButtonUp(object sender, MouseButtonEventArgs e)
         {
@@ -220,7 +220,7 @@ namespace Toolbox.App.DataMatrix
         }
 
         /// <summary>
-        /// A double click on a row header expands or collapses the row
+        /// A double click on a row header expands or collapses the row.
         /// </summary>
         private void OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
@@ -242,7 +242,7 @@ namespace Toolbox.App.DataMatrix
         }
 
         /// <summary>
-        /// A row of the grid: the depiction row (no producer) or a row of the endpoint tree, with its header and cell texts
+        /// A row of the grid: the depiction row (no producer) or a row of the endpoint tree, with its header and cell texts.
         /// </summary>
         public class MatrixRow
         {

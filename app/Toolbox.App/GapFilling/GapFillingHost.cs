@@ -37,7 +37,7 @@ namespace Toolbox.App.GapFilling
     {
         /// <summary>
         /// The message the code base shows when a job needs the data matrix's selected cell and none is selected
-        /// (the report module's "MessageBox.Report.NoSelectedCell")
+        /// (the report module's "MessageBox.Report.NoSelectedCell").
         /// </summary>
         internal const string NoSelectedCellMessage = "No cell selected!";
 
@@ -56,7 +56,7 @@ namespace Toolbox.App.GapFilling
         public CompositionContainer Container { get; set; }
 
         /// <summary>
-        /// Where the session control is shown
+        /// Gets or sets where the session control is shown.
         /// </summary>
         public ContentControl Region { get; set; }
 
@@ -70,7 +70,7 @@ namespace Toolbox.App.GapFilling
         }
 
         /// <summary>
-        /// Starts a session on the cell: its list is the category, its chemical the target, its row the endpoint
+        /// Starts a session on the cell: its list is the category, its chemical the target, its row the endpoint.
         /// </summary>
         public async Task StartAsync(DataMatrixCell cell)
         {
@@ -95,7 +95,7 @@ namespace Toolbox.App.GapFilling
         }
 
         /// <summary>
-        /// Shows the list's state in the session control (made once, then given each new state)
+        /// Shows the list's state in the session control (made once, then given each new state).
         /// </summary>
         public async Task ShowAsync(IGapFillingStateList list)
         {
@@ -141,7 +141,7 @@ namespace Toolbox.App.GapFilling
         }
 
         /// <summary>
-        /// Shows the session's list; <paramref name="onFinish"/> runs once its prediction is accepted
+        /// Shows the session's list; <paramref name="onFinish"/> runs once its prediction is accepted.
         /// </summary>
         public async Task RegisterForPrediction(IGapFillingSession session, IGapFillingStateList list, Func<Task<bool>> onFinish)
         {
@@ -150,7 +150,7 @@ namespace Toolbox.App.GapFilling
         }
 
         /// <summary>
-        /// Makes a subcategory of the chemicals left in the state (named by the user) and starts a gap filling on it
+        /// Makes a subcategory of the chemicals left in the state (named by the user) and starts a gap filling on it.
         /// </summary>
         public async Task GapFillingSubcategorize(IGapFillingStateList gfList)
         {
@@ -175,7 +175,7 @@ namespace Toolbox.App.GapFilling
         }
 
         /// <summary>
-        /// The state was made anew: its views are made and shown
+        /// The state was made anew: its views are made and shown.
         /// </summary>
         private async void OnInvalidateViews(object sender, GapFillViewsEventArg e)
         {
@@ -190,7 +190,7 @@ namespace Toolbox.App.GapFilling
         }
 
         /// <summary>
-        /// The user accepted the prediction: the session puts it into the target's data, which the data matrix shows
+        /// The user accepted the prediction: the session puts it into the target's data, which the data matrix shows.
         /// </summary>
         private async void OnPredictionAccepted(object sender, PredictionAcceptedEventArgs e)
         {
@@ -219,7 +219,7 @@ namespace Toolbox.App.GapFilling
         }
 
         /// <summary>
-        /// Shows the details of the points, a row for each chemical; choosing a row focuses its points
+        /// Shows the details of the points, a row for each chemical; choosing a row focuses its points.
         /// </summary>
         private void OnDetailsWindowForPointRequested(object sender, ChemicalListSelectedPointsChangedEventArgs e)
         {
@@ -259,7 +259,7 @@ namespace Toolbox.App.GapFilling
 
         /// <summary>
         /// Marks the data points whose endpoint value is above the chemical's water solubility (the calculator asked for,
-        /// else the client's water solubility calculator), in the endpoint's unit
+        /// else the client's water solubility calculator), in the endpoint's unit.
         /// </summary>
         private async void OnMarkByWsRequested(object sender, MarkByWsEventArgs e)
         {
@@ -302,7 +302,7 @@ namespace Toolbox.App.GapFilling
 
         /// <summary>
         /// Lets the user choose the data points to keep (the state's data, each with its chemical and value, all taken under
-        /// the test conditions of the endpoint's data); the others are marked, to be removed
+        /// the test conditions of the endpoint's data); the others are marked, to be removed.
         /// </summary>
         private void OnFilterPointsRequested(object sender, ChemicalListDataPointEventArgs e)
         {
@@ -326,7 +326,7 @@ namespace Toolbox.App.GapFilling
         }
 
         /// <summary>
-        /// A data point offered to the filter, shown as its chemical and value
+        /// A data point offered to the filter, shown as its chemical and value.
         /// </summary>
         private sealed record FilteredPoint(GfStateViewDataPoint Point, string Text)
         {
@@ -334,7 +334,7 @@ namespace Toolbox.App.GapFilling
         }
 
         /// <summary>
-        /// The data filter of a gap filling (the session takes all the data of the category)
+        /// The data filter of a gap filling (the session takes all the data of the category).
         /// </summary>
         private sealed class GapFillingDataFilterDialog : IDataFilterDialog
         {

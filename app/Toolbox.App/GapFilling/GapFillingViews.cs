@@ -64,7 +64,7 @@ namespace Toolbox.App.GapFilling
         }
 
         /// <summary>
-        /// The descriptors the client's calculators give
+        /// The descriptors the client's calculators give.
         /// </summary>
         public static List<Descriptor> Calculators(IToolboxClient client) =>
             client.Calculators.Select(c => new Descriptor { Name = c.Caption, Calculator = c, Units = c.Unit ?? NoUnit.UnknownDataType }).ToList();

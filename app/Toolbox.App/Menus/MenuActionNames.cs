@@ -16,7 +16,7 @@ namespace Toolbox.App.Menus
         };
 
         /// <summary>
-        /// The header of the menu item that runs <paramref name="action"/>: the action itself when it names no other item
+        /// The header of the menu item that runs <paramref name="action"/>: the action itself when it names no other item.
         /// </summary>
         public static string HeaderOf(string action)
         {

@@ -33,7 +33,7 @@ namespace Toolbox.App.Menus
 
         /// <summary>
         /// Gives each provider the context (a new provider each time, unless its part is shared) and joins their items,
-        /// the providers ordered by their Order (those of the same order as the catalog gives them)
+        /// the providers ordered by their Order (those of the same order as the catalog gives them).
         /// </summary>
         public IList<object> GetContextMenuItems<TContext>(TContext context)
         {
@@ -50,7 +50,7 @@ namespace Toolbox.App.Menus
 
         /// <summary>
         /// An item that searches the queries with the online search engines that the parts export: those that search
-        /// <paramref name="domain"/> and, unless <paramref name="exactDomainOnly"/>, those that search anything
+        /// <paramref name="domain"/> and, unless <paramref name="exactDomainOnly"/>, those that search anything.
         /// </summary>
         public MenuItem CreateSearchMenuItem(string caption, SearchEngineCapabilities domain, IList<string> queries, bool exactDomainOnly = false)
         {
@@ -83,7 +83,7 @@ namespace Toolbox.App.Menus
         }
 
         /// <summary>
-        /// Runs, if it can run, the command of the context's menu item (or sub-item) whose header is the action's
+        /// Runs, if it can run, the command of the context's menu item (or sub-item) whose header is the action's.
         /// </summary>
         public void InvokeMenuAction<TContext>(TContext context, string action)
         {

@@ -17,7 +17,7 @@ namespace Toolbox.App.Services
         public IDialogService DialogService { get; set; }
 
         /// <summary>
-        /// False when the session says nothing about the object
+        /// False when the session says nothing about the object.
         /// </summary>
         public bool ShowAbout(IToolboxObjectInfo objectInfo)
         {

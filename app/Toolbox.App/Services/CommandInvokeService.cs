@@ -14,7 +14,7 @@ namespace Toolbox.App.Services
         private readonly Dictionary<string, ICommand> commands = new Dictionary<string, ICommand>();
 
         /// <summary>
-        /// Runs the command registered under <paramref name="actionName"/>; false when there is none or it cannot run now
+        /// Runs the command registered under <paramref name="actionName"/>; false when there is none or it cannot run now.
         /// </summary>
         public bool Invoke(string actionName, object parameter = null)
         {

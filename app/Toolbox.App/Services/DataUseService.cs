@@ -59,7 +59,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// A data point of a chemical in a row, shown by its text
+        /// A data point of a chemical in a row, shown by its text.
         /// </summary>
         private class DataPoint
         {
@@ -80,7 +80,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// A unit to choose, with its data points
+        /// A unit to choose, with its data points.
         /// </summary>
         private class UnitChoice
         {

@@ -51,7 +51,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Asks yes or no (or cancel); false when cancelled, otherwise <paramref name="result"/> is the answer
+        /// Asks yes or no (or cancel); false when cancelled, otherwise <paramref name="result"/> is the answer.
         /// </summary>
         public bool ConfirmWithCancel(string message, string title, bool showCancel, out bool result, bool skippable = false,
             TextAlignment messageAlignment = TextAlignment.Center, int width = 550, int height = 200)
@@ -147,7 +147,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Selects one of the items, the highlighted ones in bold; <paramref name="selectedItem"/> is the selected item's object
+        /// Selects one of the items, the highlighted ones in bold; <paramref name="selectedItem"/> is the selected item's object.
         /// </summary>
         public bool SelectOne(string dialogTitle, string selectorType, IEnumerable<HighlightedItemModel> items, ref object selectedItem, DialogOptions options = null)
         {
@@ -205,7 +205,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Asks for a file in <see cref="LastOpenFileDir"/>, which then becomes the chosen file's folder
+        /// Asks for a file in <see cref="LastOpenFileDir"/>, which then becomes the chosen file's folder.
         /// </summary>
         private bool AskFile(FileDialog dialog, string defaultFileName, string defaultExtension, string filters, string dialogTitle, out string fileName)
         {
@@ -266,7 +266,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Lets the user choose one of the toolbox objects; the objects come with no options to choose
+        /// Lets the user choose one of the toolbox objects; the objects come with no options to choose.
         /// </summary>
         public bool SelectToolboxObject(IEnumerable<ToolboxObjectInfo> objects, bool multiSelection, out ToolboxObjectId selected, out object selectionOptions)
         {

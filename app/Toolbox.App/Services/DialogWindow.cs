@@ -40,12 +40,12 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// The answer of the button clicked; null when the window was closed otherwise
+        /// Gets the answer of the button clicked; null when the window was closed otherwise.
         /// </summary>
         public bool? Answer { get; private set; }
 
         /// <summary>
-        /// Adds a button; the first is the default one, the one answering null closes on Escape
+        /// Adds a button; the first is the default one, the one answering null closes on Escape.
         /// </summary>
         public DialogWindow WithButton(string text, bool? answer)
         {
@@ -67,7 +67,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Shows the window modally over the main window
+        /// Shows the window modally over the main window.
         /// </summary>
         public bool? Ask()
         {
@@ -77,7 +77,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Makes the program's main window the owner of <paramref name="dialog"/>, when it is shown
+        /// Makes the program's main window the owner of <paramref name="dialog"/>, when it is shown.
         /// </summary>
         public static void SetOwner(Window dialog)
         {

@@ -56,7 +56,7 @@ namespace Toolbox.App.Services
         public List<string> GetSelectedDatabasesEx() => AllModels.SelectMany(m => m.GetSelectedItems()).Select(i => i.Name).ToList();
 
         /// <summary>
-        /// Selects the sources named, and only them
+        /// Selects the sources named, and only them.
         /// </summary>
         public bool SetCurrentDataSources(IEnumerable<(string sourceId, string sourceType)> dataSources, Window confirmOperationDlg = null)
         {
@@ -70,7 +70,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Keeps the selection, to be put back by <see cref="PopSelectedDataSources"/>
+        /// Keeps the selection, to be put back by <see cref="PopSelectedDataSources"/>.
         /// </summary>
         public void PushSelectedDataSources() => _pushedSources.Push(AllModels.SelectMany(m => m.GetSelectedItems()).ToList());
 

@@ -23,7 +23,7 @@ namespace Toolbox.App.Services
         public IDialogService DialogService { get; set; }
 
         /// <summary>
-        /// The options are the session's, the same in every state of the user interface
+        /// The options are the session's, the same in every state of the user interface.
         /// </summary>
         public async void SetOptions(ToolboxUiState state, IToolboxObjectInfo toolboxObject)
         {
@@ -56,7 +56,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// The options the object runs with, written "name=value" and separated by semicolons
+        /// The options the object runs with, written "name=value" and separated by semicolons.
         /// </summary>
         public async Task<string> GetOptions(ToolboxUiState uiState, IToolboxObjectInfo toolboxObject)
         {

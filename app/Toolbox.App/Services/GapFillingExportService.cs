@@ -21,7 +21,7 @@ namespace Toolbox.App.Services
     public class GapFillingExportService : IGapFillingExportService
     {
         /// <summary>
-        /// The pictures of the list's views, by the view's type and caption
+        /// The pictures of the list's views, by the view's type and caption.
         /// </summary>
         public Task<Dictionary<EnGfStateViewTypes, Dictionary<string, MemoryStream>>> ExtractImages(IGapFillingStateList list)
         {

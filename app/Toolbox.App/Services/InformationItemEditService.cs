@@ -21,18 +21,18 @@ namespace Toolbox.App.Services
         public IDialogService DialogService { get; set; }
 
         /// <summary>
-        /// The producers of new items that the program's parts export
+        /// Gets or sets the producers of new items that the program's parts export.
         /// </summary>
         [ImportMany]
         public IEnumerable<IToolboxInfoItemProducer> AllInfoProducers { get; set; }
 
         /// <summary>
-        /// The user edits the items the user made
+        /// The user edits the items the user made.
         /// </summary>
         public bool CanEditInformationItem(IInformationItem infoItem) => infoItem.IsUserCreated;
 
         /// <summary>
-        /// Lets the user rename the item; the renamed item, or null when cancelled
+        /// Lets the user rename the item; the renamed item, or null when cancelled.
         /// </summary>
         public async Task<InfoItemRef> EditInformationItem(IChemicalList chemList, InfoItemRef infoItemRef)
         {
@@ -49,7 +49,7 @@ namespace Toolbox.App.Services
 
         /// <summary>
         /// Asks the user for the text of a new item (the one producer, <see cref="UserTextInfoItemProducer"/>, makes text items) and
-        /// adds the item to the list; the item, or null when cancelled
+        /// adds the item to the list; the item, or null when cancelled.
         /// </summary>
         public async Task<IInformationItem> ProduceInfoItem(IToolboxInfoItemProducer producer, IChemicalList chemList)
         {

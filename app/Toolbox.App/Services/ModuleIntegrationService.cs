@@ -36,7 +36,7 @@ namespace Toolbox.App.Services
         internal FrameworkElement LeftPanelView => this.leftPanel.View;
 
         /// <summary>
-        /// Shows the items of the pane of the tab of type <paramref name="rtype"/> in a dialog of their own, and puts them back after
+        /// Shows the items of the pane of the tab of type <paramref name="rtype"/> in a dialog of their own, and puts them back after.
         /// </summary>
         public void DisplayPaneItemsInSeparateDialog(RibbonTabType rtype, string dialogTitle, out bool dialogResult)
         {

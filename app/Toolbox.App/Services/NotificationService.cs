@@ -40,7 +40,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Shows the text that <paramref name="text"/> picks of the notification texts
+        /// Shows the text that <paramref name="text"/> picks of the notification texts.
         /// </summary>
         public Task Notification(Func<NotificationTexts, string> text)
         {
@@ -55,7 +55,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Shows the notifications, or hides them
+        /// Shows the notifications, or hides them.
         /// </summary>
         public void ChangeVisibility()
         {

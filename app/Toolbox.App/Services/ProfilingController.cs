@@ -53,7 +53,7 @@ namespace Toolbox.App.Services
         public ITwoTierSelection MetabolismsMethods { get; }
 
         /// <summary>
-        /// A menu item for each extra action of the object, run on the current state of the user interface
+        /// A menu item for each extra action of the object, run on the current state of the user interface.
         /// </summary>
         public IList<object> GetExtraMenuItems(IToolboxObjectInfo tbObjectInfo)
         {

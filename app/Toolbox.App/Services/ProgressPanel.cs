@@ -61,7 +61,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Interrupts the client's running task and cancels the progress shown (its owner disposes of it)
+        /// Interrupts the client's running task and cancels the progress shown (its owner disposes of it).
         /// </summary>
         public void InterruptCurrentTask()
         {
@@ -93,7 +93,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Shows the last progress begun, else the client's task, else the indeterminate task; hides the panel when there is none
+        /// Shows the last progress begun, else the client's task, else the indeterminate task; hides the panel when there is none.
         /// </summary>
         private void Show()
         {
@@ -125,7 +125,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// A progress shown by the panel; Stop cancels its token
+        /// A progress shown by the panel; Stop cancels its token.
         /// </summary>
         private sealed class PanelProgressToken : ProgressToken
         {

@@ -22,7 +22,7 @@ namespace Toolbox.App.Services
         public IMainDataMatrix DataMatrix { get; set; }
 
         /// <summary>
-        /// The QSARs whose endpoint is the selected cell's row, or a row below it
+        /// The QSARs whose endpoint is the selected cell's row, or a row below it.
         /// </summary>
         public Task<List<QsarToolboxObjectInfo>> SelectRelevantQsars(IEnumerable<QsarToolboxObjectInfo> qsars)
         {

@@ -39,7 +39,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Activates the pathway leading to the row (the user chooses when several do), for the target chemical
+        /// Activates the pathway leading to the row (the user chooses when several do), for the target chemical.
         /// </summary>
         public void Activate(IResultProducer producer, IChemical targetChemical)
         {
@@ -68,7 +68,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Keeps the result as evidence of the active pathway
+        /// Keeps the result as evidence of the active pathway.
         /// </summary>
         public void UseResult(ToolboxResult result, IChemical chemical, IResultProducer producer)
         {

@@ -26,7 +26,7 @@ namespace Toolbox.App.Services
         public IToolboxClient Client => this.client;
 
         /// <summary>
-        /// The server stand-in runs in process: the program cannot lose it
+        /// Gets a value indicating whether the server is lost: never, as the server stand-in runs in process.
         /// </summary>
         public bool ServerLost => false;
 
@@ -45,12 +45,12 @@ namespace Toolbox.App.Services
         public IEnumerable<string> MetaboliteDabases => this.client.MetaboliteDatabases.Select(m => m.Caption);
 
         /// <summary>
-        /// The identifiers that chemicals can be searched by, with no value yet
+        /// Gets the identifiers that chemicals can be searched by, with no value yet.
         /// </summary>
         public IEnumerable<IdRecord> AdditionalIds => this.client.AdditionalIds.Select(name => new StringId(name, string.Empty));
 
         /// <summary>
-        /// The object of the session named <paramref name="name"/> that is a <paramref name="objectType"/>, or null
+        /// The object of the session named <paramref name="name"/> that is a <paramref name="objectType"/>, or null.
         /// </summary>
         public ToolboxObjectInfo GetObjectByName(string name, Type objectType)
         {
@@ -69,7 +69,7 @@ namespace Toolbox.App.Services
         public void UpdateGeneralOptions(GeneralOptions options) => throw NotYet(nameof(UpdateGeneralOptions));
 
         /// <summary>
-        /// A member whose session call the client does not make yet: the part that first needs it brings it in
+        /// A member whose session call the client does not make yet: the part that first needs it brings it in.
         /// </summary>
         private static NotSupportedException NotYet(string member)
         {

@@ -22,7 +22,7 @@ namespace Toolbox.App.Services
     public class ToolboxExplainerService : IToolboxExplainerService
     {
         /// <summary>
-        /// The explainer of a cell's data that no toolbox object gave: the session explains them from the data it holds
+        /// The explainer of a cell's data that no toolbox object gave: the session explains them from the data it holds.
         /// </summary>
         public const string DataExplainer = "DataMatrixCellDataExplainer";
 
@@ -43,7 +43,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Lists the results of the cell, each to be explained by the data explainer
+        /// Lists the results of the cell, each to be explained by the data explainer.
         /// </summary>
         public Task Explain(IUiState subject)
         {
@@ -84,7 +84,7 @@ namespace Toolbox.App.Services
         }
 
         /// <summary>
-        /// Shows the chemicals of the list, each with its CAS number and SMILES
+        /// Shows the chemicals of the list, each with its CAS number and SMILES.
         /// </summary>
         private Task ShowChemicals(IChemicalList list)
         {

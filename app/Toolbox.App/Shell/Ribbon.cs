@@ -39,7 +39,7 @@ namespace Toolbox.App.Shell
         }
 
         /// <summary>
-        /// The tab strip with the selected tab's groups, and the extra panels over its right end
+        /// Gets the tab strip with the selected tab's groups, and the extra panels over its right end.
         /// </summary>
         internal FrameworkElement View { get; }
 
@@ -73,7 +73,7 @@ namespace Toolbox.App.Shell
         public RibbonTabType GetSelectedTabType() => (SelectedTab as RibbonTab)?.Type ?? RibbonTabType.None;
 
         /// <summary>
-        /// Puts the tabs in priority order, keeping the selected one (the first when none is)
+        /// Puts the tabs in priority order, keeping the selected one (the first when none is).
         /// </summary>
         internal void Arrange()
         {

@@ -37,7 +37,7 @@ namespace Toolbox.App.Shell
         }
 
         /// <summary>
-        /// A button for <paramref name="descriptor"/> with an arrow beside it that opens the drop-down list
+        /// A button for <paramref name="descriptor"/> with an arrow beside it that opens the drop-down list.
         /// </summary>
         public void AddDropDownButton(RibbonItemDescriptor descriptor, List<RibbonItemDescriptor> dropDownList)
         {
@@ -70,7 +70,7 @@ namespace Toolbox.App.Shell
         }
 
         /// <summary>
-        /// The descriptor's command (read once: each read wraps it anew), registered under its invoke name and hot key
+        /// The descriptor's command (read once: each read wraps it anew), registered under its invoke name and hot key.
         /// </summary>
         private ICommand Join(RibbonItemDescriptor descriptor)
         {

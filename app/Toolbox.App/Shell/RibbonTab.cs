@@ -85,7 +85,7 @@ namespace Toolbox.App.Shell
         }
 
         /// <summary>
-        /// Shows the groups of the last pushed state, or the tab's own groups
+        /// Shows the groups of the last pushed state, or the tab's own groups.
         /// </summary>
         private void ShowGroups()
         {

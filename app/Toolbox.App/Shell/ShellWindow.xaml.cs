@@ -22,7 +22,7 @@ namespace Toolbox.App.Shell
         public ToolboxUIModes CurrentUIMode { get; private set; } = ToolboxUIModes.Indeterminate;
 
         /// <summary>
-        /// Shows the note (the current document, for instance) after the program's name in the title bar
+        /// Shows the note (the current document, for instance) after the program's name in the title bar.
         /// </summary>
         public void SetTitleNote(string text)
         {
@@ -45,7 +45,7 @@ namespace Toolbox.App.Shell
         }
 
         /// <summary>
-        /// Puts the views of the shell services into the window
+        /// Puts the views of the shell services into the window.
         /// </summary>
         internal void ShowParts(FrameworkElement ribbon, FrameworkElement leftPanel, FrameworkElement notifications, FrameworkElement progress)
         {

@@ -51,7 +51,7 @@ namespace Toolbox.App.Shell
         public void ShowPane(Guid id) => ShowPane(this.panes.First(p => p.Id == id));
 
         /// <summary>
-        /// Shows the pane of the tab (only the shared items when the tab has none)
+        /// Shows the pane of the tab (only the shared items when the tab has none).
         /// </summary>
         internal void ShowPaneOf(IRibbonTab tab)
         {
@@ -62,7 +62,7 @@ namespace Toolbox.App.Shell
         internal Pane PaneOf(IRibbonTab tab) => tab == null ? null : this.panes.FirstOrDefault(p => p.Tab == tab);
 
         /// <summary>
-        /// Lays out the shared items and those of the pane shown (a view has one place at a time, so all are taken out first)
+        /// Lays out the shared items and those of the pane shown (a view has one place at a time, so all are taken out first).
         /// </summary>
         internal void Refresh()
         {

@@ -15,7 +15,7 @@ namespace Prism.Events
         private readonly List<Subscription> subscriptions = new List<Subscription>();
 
         /// <summary>
-        /// Context used for <see cref="ThreadOption.UIThread"/> subscribers (set by the event aggregator).
+        /// Gets or sets the context used for <see cref="ThreadOption.UIThread"/> subscribers (set by the event aggregator).
         /// </summary>
         public SynchronizationContext SynchronizationContext { get; set; }
 

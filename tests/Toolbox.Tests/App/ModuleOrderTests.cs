@@ -38,7 +38,7 @@ namespace Toolbox.Tests.App
         }
 
         /// <summary>
-        /// A module export with the metadata that [ModuleExport] gives it
+        /// A module export with the metadata that [ModuleExport] gives it.
         /// </summary>
         private static Lazy<IModule, IDictionary<string, object>> Module(string name, params string[] dependsOn)
         {

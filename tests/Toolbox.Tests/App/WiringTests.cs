@@ -102,7 +102,7 @@ namespace Toolbox.Tests.App
         }
 
         /// <summary>
-        /// The imports to be satisfied: the [Import] properties and fields, and the parameters of an [ImportingConstructor]
+        /// The imports to be satisfied: the [Import] properties and fields, and the parameters of an [ImportingConstructor].
         /// </summary>
         private static IEnumerable<(string Where, string Contract)> ImportsOf(Type type)
         {
@@ -126,7 +126,7 @@ namespace Toolbox.Tests.App
         }
 
         /// <summary>
-        /// The contract of an [Export] or [Import]: its contract name and type, else those of the member
+        /// The contract of an [Export] or [Import]: its contract name and type, else those of the member.
         /// </summary>
         private static string Contract(CustomAttributeData attribute, Type memberType)
         {
@@ -137,7 +137,7 @@ namespace Toolbox.Tests.App
         }
 
         /// <summary>
-        /// The exported type of a Lazy or ExportFactory import
+        /// The exported type of a Lazy or ExportFactory import.
         /// </summary>
         private static Type Unwrapped(Type type)
         {
@@ -172,7 +172,7 @@ namespace Toolbox.Tests.App
         }
 
         /// <summary>
-        /// The program's assemblies and their dependencies (beside the tests), the WPF reference assemblies, and the runtime's others
+        /// The program's assemblies and their dependencies (beside the tests), the WPF reference assemblies, and the runtime's others.
         /// </summary>
         private static IEnumerable<string> ResolvablePaths()
         {
@@ -185,7 +185,7 @@ namespace Toolbox.Tests.App
 
         /// <summary>
         /// The WPF targeting pack of this .NET version: in the dotnet folder's packs, or (on Linux) in the NuGet package
-        /// folder, which the build writes into the tests' runtime configuration
+        /// folder, which the build writes into the tests' runtime configuration.
         /// </summary>
         private static string WpfReferenceDirectory()
         {

@@ -30,7 +30,7 @@ namespace Toolbox.Tests.ClientServer
         public CancellationToken Token => CancellationToken.None;
 
         /// <summary>
-        /// The store's chemical of the CAS number
+        /// The store's chemical of the CAS number.
         /// </summary>
         public IChem Chem(int cas) => Toolbox.SearchByCas(Condition, cas, null).Single();
 

@@ -62,7 +62,7 @@ namespace Toolbox.Tests.GapFilling
         }
 
         /// <summary>
-        /// Shows the list's state anew (as the host does on each state): a view model with its loader, the list and the host's views
+        /// Shows the list's state anew (as the host does on each state): a view model with its loader, the list and the host's views.
         /// </summary>
         public async Task ShowAsync()
         {
@@ -76,7 +76,7 @@ namespace Toolbox.Tests.GapFilling
         }
 
         /// <summary>
-        /// Makes the view active and draws it with the session control's view factory
+        /// Makes the view active and draws it with the session control's view factory.
         /// </summary>
         public LineViewControl Draw(GapFillingView view)
         {

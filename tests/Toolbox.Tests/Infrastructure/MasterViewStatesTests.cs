@@ -16,7 +16,7 @@ namespace Toolbox.Tests.Infrastructure
         private static DatabaseToolboxObjectInfo Database(int size, params string[] paths)
             => new DatabaseToolboxObjectInfo { DataInfo = new DatabaseDataInfo { Data = size, PathsList = paths } };
 
-        #region Databases
+        #region Database Tests
 
         [Fact]
         public void DatabaseState_GroupsByEndpointRoot_AndSortsByName()
@@ -68,7 +68,7 @@ namespace Toolbox.Tests.Infrastructure
 
         #endregion
 
-        #region Profilers and metabolism simulators
+        #region Profiler Tests
 
         private static ProfilerToolboxObjectInfo Profiler(ToolboxObjectAbout about)
             => new ProfilerToolboxObjectInfo { ObjectAbout = about };

@@ -22,7 +22,7 @@ namespace Toolbox.Tests.Menus
         private static readonly string[] FishRow = { "Ecotoxicological Information", "Aquatic Toxicity", "LC50", "Fish" };
 
         /// <summary>
-        /// The data cell of the chemical in the fish row of the store's alcohols
+        /// The data cell of the chemical in the fish row of the store's alcohols.
         /// </summary>
         private static async Task<DM_DataCellContext> CellAsync(string chemical)
         {

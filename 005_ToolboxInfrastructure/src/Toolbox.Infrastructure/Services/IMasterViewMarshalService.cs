@@ -4,7 +4,7 @@ using System;
 namespace Toolbox.Infrastructure.Services;
 
 /// <summary>
-/// Hands an option button of a master view on to the host that shows that master view
+/// Hands an option button of a master view on to the host that shows that master view.
 /// </summary>
 public interface IMasterViewMarshalService
 {

@@ -1,7 +1,7 @@
 namespace Toolbox.Infrastructure.Services
 {
     /// <summary>
-    /// The texts of the notifications that the modules show through <see cref="IToolboxNotificationService"/>
+    /// The texts of the notifications that the modules show through <see cref="IToolboxNotificationService"/>.
     /// </summary>
     public class NotificationTexts
     {

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 namespace RENDALOR.UI.WPF.Controls.MixtureEditor.Models
 {
     /// <summary>
-    /// The type of a substance defined in the mixture editor
+    /// The type of a substance defined in the mixture editor.
     /// </summary>
     public enum DefineSubstanceType
     {
@@ -16,7 +16,7 @@ namespace RENDALOR.UI.WPF.Controls.MixtureEditor.Models
     }
 
     /// <summary>
-    /// How a quantity of a component relates to its value
+    /// How a quantity of a component relates to its value.
     /// </summary>
     public enum ValueQualifier
     {
@@ -31,7 +31,7 @@ namespace RENDALOR.UI.WPF.Controls.MixtureEditor.Models
     }
 
     /// <summary>
-    /// A substance and its identity, as the user defines it: its own identity and its components
+    /// A substance and its identity, as the user defines it: its own identity and its components.
     /// </summary>
     public class Mixture
     {
@@ -60,7 +60,7 @@ namespace RENDALOR.UI.WPF.Controls.MixtureEditor.Models
 
     /// <summary>
     /// A component of a <see cref="Mixture"/>: its identity and quantity (a range, from its minimum to its maximum, in
-    /// <see cref="Unit"/>, and a typical value in <see cref="TypicalUnit"/>)
+    /// <see cref="Unit"/>, and a typical value in <see cref="TypicalUnit"/>).
     /// </summary>
     public class MixtureComponent
     {
@@ -92,7 +92,7 @@ namespace RENDALOR.UI.WPF.Controls.MixtureEditor.Models
 
         public string TypicalUnit { get; set; }
 
-        /// <summary>The unit of the range</summary>
+        /// <summary>Gets or sets the unit of the range.</summary>
         public string Unit { get; set; }
     }
 }

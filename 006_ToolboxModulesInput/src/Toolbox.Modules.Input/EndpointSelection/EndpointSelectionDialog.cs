@@ -13,7 +13,7 @@ using Toolbox.Infrastructure.EndpointSelection;
 namespace Toolbox.Modules.Input.EndpointSelection
 {
     /// <summary>
-    /// Makes the endpoint selection dialogs, fed with the endpoint tree of the session
+    /// Makes the endpoint selection dialogs, fed with the endpoint tree of the session.
     /// </summary>
     [Export(typeof(IFactoryEndpointSelection))]
     public class EndpointSelectionFactory : IFactoryEndpointSelection
@@ -21,14 +21,14 @@ namespace Toolbox.Modules.Input.EndpointSelection
         public IEndpointSelectionDialog Create(Version version) => CreateLatest();
 
         /// <summary>
-        /// A dialog fed by the data provider the input module registers (InputModuleServiceRegistry)
+        /// A dialog fed by the data provider the input module registers (InputModuleServiceRegistry).
         /// </summary>
         public IEndpointSelectionDialog CreateLatest() =>
             new EndpointSelectionDialog(StructureMapContainer.Container.GetInstance<ISelectEndpointDataProvider>());
     }
 
     /// <summary>
-    /// Lets the user choose an endpoint (or a folder of endpoints) of the endpoint tree
+    /// Lets the user choose an endpoint (or a folder of endpoints) of the endpoint tree.
     /// </summary>
     public class EndpointSelectionDialog : OkCancelDialog, IEndpointSelectionDialog, IEndpointSelectionDialogWithSupportingEndpoint
     {
@@ -92,7 +92,7 @@ namespace Toolbox.Modules.Input.EndpointSelection
         public bool ApplyTreeHierarchyOnActiveList { get; set; }
 
         /// <summary>
-        /// The metadata labels of the endpoint chosen, in their order
+        /// Gets the metadata labels of the endpoint chosen, in their order.
         /// </summary>
         public List<string> OrderedMetadataLabels => _selectedEndpoint?.Description.AllNames.ToList() ?? new List<string>();
 

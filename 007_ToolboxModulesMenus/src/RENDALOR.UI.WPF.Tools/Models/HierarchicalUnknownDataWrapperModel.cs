@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 namespace RENDALOR.UI.WPF.Tools.Models
 {
     /// <summary>
-    /// A node of a tree view: any data with its child nodes
+    /// A node of a tree view: any data with its child nodes.
     /// </summary>
     public class HierarchicalUnknownDataWrapperModel : INotifyPropertyChanged
     {

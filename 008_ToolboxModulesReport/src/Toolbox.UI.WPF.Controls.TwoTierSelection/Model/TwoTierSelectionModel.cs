@@ -8,7 +8,7 @@ using Toolbox.Infrastructure.TTSC;
 namespace Toolbox.UI.WPF.Controls.TwoTierSelection.Model
 {
     /// <summary>
-    /// The items of a two-tier selection (categories, and the items under each) with their check and selection state
+    /// The items of a two-tier selection (categories, and the items under each) with their check and selection state.
     /// </summary>
     public class TwoTierSelectionModel : ITwoTierSelection
     {
@@ -94,7 +94,7 @@ namespace Toolbox.UI.WPF.Controls.TwoTierSelection.Model
         }
 
         /// <summary>
-        /// Checks the items named (as "category/name"), unchecks the others
+        /// Checks the items named (as "category/name"), unchecks the others.
         /// </summary>
         public void SelectItems(IEnumerable<string> encodedNames)
         {

@@ -18,7 +18,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.CustomEventArgs
         public IEnumerable<CompoundPoint> Points { get; }
 
         /// <summary>
-        /// Whether the chemical list scrolls to the points
+        /// Gets or sets a value indicating whether the chemical list scrolls to the points.
         /// </summary>
         public bool AutoScroll { get; set; }
     }

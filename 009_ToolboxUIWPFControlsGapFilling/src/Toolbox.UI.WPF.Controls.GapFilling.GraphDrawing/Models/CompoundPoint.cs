@@ -36,12 +36,12 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models
         public PointState State { get; private set; }
 
         /// <summary>
-        /// All the states of the point at once
+        /// Gets all the states of the point at once.
         /// </summary>
         public PointState FullState => State;
 
         /// <summary>
-        /// A text that names the point (a curve point's key)
+        /// Gets or sets a text that names the point (a curve point's key).
         /// </summary>
         public string Tag { get; set; }
 

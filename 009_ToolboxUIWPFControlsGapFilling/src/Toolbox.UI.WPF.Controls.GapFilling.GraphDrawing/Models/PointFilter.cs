@@ -16,7 +16,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models
         };
 
         /// <summary>
-        /// Sets the data of the given states, and which of the marked data the view still draws
+        /// Sets the data of the given states, and which of the marked data the view still draws.
         /// </summary>
         public void Update(LineViewControl view, Dictionary<PointState, IEnumerable<int>> states)
         {

@@ -26,7 +26,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.Models
         public DataValueType DataValueType { get; set; }
 
         /// <summary>
-        /// The lines of a category axis
+        /// Gets or sets the lines of a category axis.
         /// </summary>
         public IEnumerable<string> CategoryLines { get; set; }
 

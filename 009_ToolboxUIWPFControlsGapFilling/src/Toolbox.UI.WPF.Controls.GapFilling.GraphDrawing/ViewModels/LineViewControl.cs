@@ -30,47 +30,47 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         }
 
         /// <summary>
-        /// Focused points changed (the chemical list follows them)
+        /// Focused points changed (the chemical list follows them).
         /// </summary>
         public event EventHandler<PointEventArgs> FocusedPointsChanged = delegate { };
 
         /// <summary>
-        /// Marked points changed, with the reason of the marks
+        /// Marked points changed, with the reason of the marks.
         /// </summary>
         public event EventHandler<PointEventArgsWithReasonHistory> MarkedPointsChanged = delegate { };
 
         /// <summary>
-        /// The details of points were asked for
+        /// The details of points were asked for.
         /// </summary>
         public event EventHandler<PointEventArgs> DetailsWindowRequestedForPoints = delegate { };
 
         /// <summary>
-        /// Removal of the marked points was asked for
+        /// Removal of the marked points was asked for.
         /// </summary>
         public event EventHandler<PointEventArgs> RemoveMarkedDataPointsRequested = delegate { };
 
         /// <summary>
-        /// The options whose state the drawing follows
+        /// Gets the options whose state the drawing follows.
         /// </summary>
         public IOptionNodeContainer Options { get; private set; }
 
         /// <summary>
-        /// The drawn points
+        /// Gets the drawn points.
         /// </summary>
         public IEnumerable<CompoundPoint> ActivePoints => _points;
 
         /// <summary>
-        /// The marks last applied
+        /// Gets the marks last applied.
         /// </summary>
         public PointFilter Filter { get; private set; }
 
         /// <summary>
-        /// The marked points
+        /// Gets the marked points.
         /// </summary>
         public IReadOnlyCollection<CompoundPoint> MarkedPoints => GetMarkedPoints().ToList();
 
         /// <summary>
-        /// Whether the range of the analogues' values is drawn (between the lowest and the highest value)
+        /// Gets or sets a value indicating whether the range of the analogues' values is drawn (between the lowest and the highest value).
         /// </summary>
         public bool ShowConfidenceRange
         {
@@ -85,7 +85,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         private bool _showConfidenceRange;
 
         /// <summary>
-        /// Focuses the points of the chemicals whose value of a descriptor lies in the range asked for
+        /// Focuses the points of the chemicals whose value of a descriptor lies in the range asked for.
         /// </summary>
         public void InstantMultiSelectDescriptor(object descriptor, IEnumerable<Guid> chemicals, double? minimum, double? maximum)
         {
@@ -144,7 +144,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         public IEnumerable<CompoundPoint> GetMarkedPoints() => _points.Where(p => p.HasState(PointState.Selected)).ToList();
 
         /// <summary>
-        /// Focuses the given points (only those), raising <see cref="FocusedPointsChanged"/> when asked
+        /// Focuses the given points (only those), raising <see cref="FocusedPointsChanged"/> when asked.
         /// </summary>
         public void FocusMultiplePoints(IEnumerable<CompoundPoint> points, bool raiseEvent, bool autoScroll)
         {
@@ -169,12 +169,12 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         }
 
         /// <summary>
-        /// A filter with no marks
+        /// A filter with no marks.
         /// </summary>
         public PointFilter DefaultFilter() => new PointFilter();
 
         /// <summary>
-        /// Marks the points that stand for the filter's marked data, for the given reason
+        /// Marks the points that stand for the filter's marked data, for the given reason.
         /// </summary>
         public void ApplyFilter(PointFilter filter, GFStateHistoryItem reason)
         {
@@ -197,7 +197,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         }
 
         /// <summary>
-        /// Marks the focused points (adding to the marks)
+        /// Marks the focused points (adding to the marks).
         /// </summary>
         public void MarkFocusedPoints(GFStateHistoryItem reason)
         {
@@ -205,7 +205,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         }
 
         /// <summary>
-        /// Marks the unmarked points and unmarks the marked ones
+        /// Marks the unmarked points and unmarks the marked ones.
         /// </summary>
         public void InvertMarkedDataPoints()
         {
@@ -213,7 +213,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         }
 
         /// <summary>
-        /// Marks the points whose value lies more than two standard deviations from the mean of the values
+        /// Marks the points whose value lies more than two standard deviations from the mean of the values.
         /// </summary>
         /// <returns>The number of points marked as outliers</returns>
         public int MarkOutliers()
@@ -235,12 +235,12 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         }
 
         /// <summary>
-        /// Asks for the details of the focused points
+        /// Asks for the details of the focused points.
         /// </summary>
         public void RequestDetailsOfFocusedPoints() => DetailsWindowRequestedForPoints(this, new PointEventArgs(GetFocusedPoints()));
 
         /// <summary>
-        /// Asks for the removal of the marked points
+        /// Asks for the removal of the marked points.
         /// </summary>
         public void RequestRemoveMarkedPoints() => RemoveMarkedDataPointsRequested(this, new PointEventArgs(GetMarkedPoints()));
 

@@ -32,19 +32,19 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         public ViewState State { get; private set; }
 
         /// <summary>
-        /// Whether the user selects points by dragging a region over the plot
+        /// Gets or sets a value indicating whether the user selects points by dragging a region over the plot.
         /// </summary>
         public bool IsSelectionEnabled { get; set; }
 
         /// <summary>
-        /// The drawn axes (bottom and left)
+        /// Gets the drawn axes (bottom and left).
         /// </summary>
         public Axis XAxis => PlotModel.Axes.FirstOrDefault(a => a.Position == AxisPosition.Bottom);
 
         public Axis YAxis => PlotModel.Axes.FirstOrDefault(a => a.Position == AxisPosition.Left);
 
         /// <summary>
-        /// Draws the state: its axes, titles and curves (and, in derived views, its points)
+        /// Draws the state: its axes, titles and curves (and, in derived views, its points).
         /// </summary>
         public virtual void LoadState(ViewState state)
         {
@@ -65,7 +65,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         }
 
         /// <summary>
-        /// Draws the curves of the state, each as a line
+        /// Draws the curves of the state, each as a line.
         /// </summary>
         protected virtual void LoadCurves(IEnumerable<ViewCurve> curves)
         {
@@ -80,14 +80,14 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
         }
 
         /// <summary>
-        /// A mouse button went down on the plot (nothing to do in a plain view)
+        /// A mouse button went down on the plot (nothing to do in a plain view).
         /// </summary>
         public virtual void HandlePlotMouseDown(object sender, OxyMouseDownEventArgs e)
         {
         }
 
         /// <summary>
-        /// Draws the points of the state (none in a view of curves only)
+        /// Draws the points of the state (none in a view of curves only).
         /// </summary>
         protected virtual void DrawPoints()
         {

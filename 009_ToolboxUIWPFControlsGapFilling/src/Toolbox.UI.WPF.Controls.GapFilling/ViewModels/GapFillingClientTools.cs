@@ -15,7 +15,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
     {
         /// <summary>
         /// The source options of the descriptor: its own, else those the state has for it, else a calculated descriptor;
-        /// in the unit chosen for the descriptor
+        /// in the unit chosen for the descriptor.
         /// </summary>
         public static Task<GfDataSourceOptions> ClientDescriptorToClinetServerDescriptor(IExecuteOptionsService optionsService, IGapFillingStateList list, Descriptor descriptor)
         {

@@ -25,41 +25,41 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         private Prism.Commands.DelegateCommand initExpertModeCommand;
 
         /// <summary>
-        /// The session of the gap filling list
+        /// Gets the session of the gap filling list.
         /// </summary>
         public IGapFillingSession ActiveGapFillingSession => ChemicalList?.ActiveGapFillingSession;
 
         /// <summary>
-        /// The control the view model works for (the one <see cref="Initialize"/> was given)
+        /// Gets the control the view model works for (the one <see cref="Initialize"/> was given).
         /// </summary>
         public IExternalFillingContract Contract => OptionsModuleLoader?.Worker;
 
         /// <summary>
-        /// Whether the list's state is being made anew
+        /// Gets a value indicating whether the list's state is being made anew.
         /// </summary>
         public bool IsBusy => IsFaded || ChemicalList == null || !string.IsNullOrEmpty(ChemicalList.RunningTaskName);
 
         /// <summary>
-        /// How descriptors of several sources are shown (the format of the names of external QSAR data)
+        /// Gets how descriptors of several sources are shown (the format of the names of external QSAR data).
         /// </summary>
         public MultipleDescriptorsBehavior MultipleBehavior { get; } = new MultipleDescriptorsBehavior();
 
         /// <summary>
-        /// How the data are filtered by their assessment outcomes (IAO) and by their uncertainty codes
+        /// Gets how the data are filtered by their assessment outcomes (IAO) and by their uncertainty codes.
         /// </summary>
         public DataFactorBehavior FactorIAOBehavior { get; } = new DataFactorBehavior();
 
         public DataFactorBehavior UncertaintyCodesBehavior { get; } = new DataFactorBehavior();
 
         /// <summary>
-        /// Shows all the options of the session (the expert mode)
+        /// Gets the command that shows all the options of the session (the expert mode)..
         /// </summary>
         public Prism.Commands.DelegateCommand InitExpertModeCommand => initExpertModeCommand ??= new Prism.Commands.DelegateCommand(() => IsExpanded = true);
 
         public void InvalidateView() => InvalidateView(null);
 
         /// <summary>
-        /// Makes the state anew with the approach (the views follow the new state)
+        /// Makes the state anew with the approach (the views follow the new state).
         /// </summary>
         public async void ApplyPredictionApproach(ToolboxPredictionApproach approach)
         {
@@ -67,7 +67,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         }
 
         /// <summary>
-        /// Makes the state of the list anew: with the approach given (null: with the entry options as they are)
+        /// Makes the state of the list anew: with the approach given (null: with the entry options as they are).
         /// </summary>
         public async Task<CreateStateResult> ChangePredictionOption(ToolboxPredictionApproach? approach, Client.Declarations.IGapFillingStateList list,
             bool keepApproach = false, bool rebuild = false)
@@ -85,7 +85,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         }
 
         /// <summary>
-        /// Takes the new state (made from new entry options), with the bins given
+        /// Takes the new state (made from new entry options), with the bins given.
         /// </summary>
         public async Task ChangeStateAsync(CreateStateResult newState, List<string> bins)
         {
@@ -103,7 +103,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         }
 
         /// <summary>
-        /// Sets the X descriptor of <paramref name="target"/> to the one of <paramref name="source"/> at the index (-1: all of them)
+        /// Sets the X descriptor of <paramref name="target"/> to the one of <paramref name="source"/> at the index (-1: all of them).
         /// </summary>
         public void SetClientDataSourceOptionsX(GFStateEntryOptions target, int index, GFStateEntryOptions source)
         {
@@ -113,7 +113,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         }
 
         /// <summary>
-        /// Takes the chemical of the point out of the state (its data are removed)
+        /// Takes the chemical of the point out of the state (its data are removed).
         /// </summary>
         public async Task DetachChemical(CompoundPoint point)
         {
@@ -125,7 +125,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         }
 
         /// <summary>
-        /// Shows the details of the points of the target (the prediction)
+        /// Shows the details of the points of the target (the prediction).
         /// </summary>
         public void ShowPredictionDetails()
         {
@@ -150,7 +150,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         public void ExecuteAddAxisMarkersCommand() => OptionsModuleLoader.ShowAxisRangesOfView();
 
         /// <summary>
-        /// Shows the view of one descriptor against another
+        /// Shows the view of one descriptor against another.
         /// </summary>
         public void ExecuteDisplaySelectableIcrelationsCommand()
         {
@@ -163,7 +163,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         }
 
         /// <summary>
-        /// Draws the active view again at its full range
+        /// Draws the active view again at its full range.
         /// </summary>
         public void ExecuteReinterpolateOverPlotCommand()
         {

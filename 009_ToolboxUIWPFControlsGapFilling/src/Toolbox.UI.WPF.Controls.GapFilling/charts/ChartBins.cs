@@ -14,7 +14,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
     public static class ChartBins
     {
         /// <summary>
-        /// The ids of the chemicals in the bin drawn at the stacked column <paramref name="categoryIndex"/>, in the part of the auxiliary category
+        /// The ids of the chemicals in the bin drawn at the stacked column <paramref name="categoryIndex"/>, in the part of the auxiliary category.
         /// </summary>
         public static IReadOnlyList<Guid> ChemicalsOf(ChartDescriptor chart, int categoryIndex, string auxCategory)
         {

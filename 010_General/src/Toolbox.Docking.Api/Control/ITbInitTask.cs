@@ -12,14 +12,14 @@ namespace Toolbox.Docking.Api.Control
         DateTime StartedAt { get; }
 
         /// <summary>
-        /// The range of the task's progress.
+        /// Gets or sets the range of the task's progress.
         /// </summary>
         int MaxProgress { get; set; }
 
         int ProgressLevel { get; set; }
 
         /// <summary>
-        /// Is the progress meaningful; when not, the progress display may step faster.
+        /// Gets or sets a value indicating whether the progress is meaningful; when not, the progress display may step faster.
         /// </summary>
         bool MeaningfulProgress { get; set; }
 

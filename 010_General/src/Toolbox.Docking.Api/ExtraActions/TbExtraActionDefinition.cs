@@ -27,7 +27,7 @@ namespace Toolbox.Docking.Api.ExtraActions
         public TbExtraActionTarget Target { get; private set; }
 
         /// <summary>
-        /// The client module which handles the action's result.
+        /// Gets the client module which handles the action's result.
         /// </summary>
         [DataMember(Name = "ClientModule")]
         public string ClientModule { get; private set; }

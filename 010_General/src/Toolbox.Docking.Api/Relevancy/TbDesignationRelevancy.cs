@@ -22,7 +22,7 @@ namespace Toolbox.Docking.Api.Relevancy
         }
 
         /// <summary>
-        /// The rigid path of the endpoint.
+        /// Gets the rigid path of the endpoint.
         /// </summary>
         public IReadOnlyList<string> MetadataLocation => _metadataLocation;
 

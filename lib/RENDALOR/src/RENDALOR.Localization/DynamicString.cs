@@ -17,12 +17,12 @@ namespace RENDALOR.Localization
         }
 
         /// <summary>
-        /// The resource key (or the plain text).
+        /// Gets the resource key (or the plain text).
         /// </summary>
         public string Key { get; }
 
         /// <summary>
-        /// The text to show.
+        /// Gets the text to show.
         /// </summary>
         public string DisplayText
         {

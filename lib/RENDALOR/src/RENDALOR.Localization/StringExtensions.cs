@@ -6,7 +6,7 @@ namespace RENDALOR.Localization
     public static class StringExtensions
     {
         /// <summary>
-        /// The format filled with the arguments; the format itself when it does not fit them (a translated text with other placeholders)
+        /// The format filled with the arguments; the format itself when it does not fit them (a translated text with other placeholders).
         /// </summary>
         public static string SafeFormat(this string format, params object[] args)
         {

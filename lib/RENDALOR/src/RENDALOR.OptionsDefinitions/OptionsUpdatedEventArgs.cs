@@ -10,7 +10,7 @@ namespace RENDALOR.OptionsDefinitions
             Option = option;
         }
 
-        /// <summary>The options the values were taken from.</summary>
+        /// <summary>Gets the options the values were taken from.</summary>
         public IOption Option { get; }
     }
 }

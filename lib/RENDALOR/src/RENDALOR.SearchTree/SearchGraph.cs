@@ -10,7 +10,7 @@ namespace RENDALOR.SearchTree
         public SearchNode Scheme { get; set; }
 
         /// <summary>
-        /// Makes the search the chemicals found by both queries; by the one alone whose query the other lacks
+        /// Makes the search the chemicals found by both queries; by the one alone whose query the other lacks.
         /// </summary>
         public void ConstructScheme(QueryNode left, QueryNode right)
         {
@@ -37,7 +37,7 @@ namespace RENDALOR.SearchTree
         public List<SearchNode> Children { get; set; } = new List<SearchNode>();
 
         /// <summary>
-        /// Makes <paramref name="child"/> take this node's result as an input
+        /// Makes <paramref name="child"/> take this node's result as an input.
         /// </summary>
         public void AddChildren(SearchNode child)
         {
@@ -47,7 +47,7 @@ namespace RENDALOR.SearchTree
     }
 
     /// <summary>
-    /// A node that runs one query (a substance query, a data query, ...)
+    /// A node that runs one query (a substance query, a data query, ...).
     /// </summary>
     public class QueryNode : SearchNode
     {
@@ -64,7 +64,7 @@ namespace RENDALOR.SearchTree
     }
 
     /// <summary>
-    /// The chemicals found by all of its parents
+    /// The chemicals found by all of its parents.
     /// </summary>
     public class AndNode : SearchNode
     {

@@ -3,12 +3,12 @@ using System.Diagnostics;
 namespace RENDALOR.Tools
 {
     /// <summary>
-    /// Hands things over to the operating system
+    /// Hands things over to the operating system.
     /// </summary>
     public static class Platform
     {
         /// <summary>
-        /// Opens the address in the user's web browser
+        /// Opens the address in the user's web browser.
         /// </summary>
         public static void OpenUrl(string url)
         {

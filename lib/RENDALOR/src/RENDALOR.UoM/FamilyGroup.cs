@@ -21,7 +21,7 @@ namespace RENDALOR.UoM
 
         private readonly List<UnitFamily> _families = new List<UnitFamily>();
 
-        /// <summary>The one family group of the program.</summary>
+        /// <summary>Gets the one family group of the program.</summary>
         public static FamilyGroup Default { get; } = new FamilyGroup();
 
         public FamilyGroup()

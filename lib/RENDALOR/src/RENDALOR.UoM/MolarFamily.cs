@@ -14,7 +14,7 @@ namespace RENDALOR.UoM
         {
         }
 
-        /// <summary>The family of the same amounts in grams.</summary>
+        /// <summary>Gets or sets the family of the same amounts in grams.</summary>
         internal RatioFamily GramScale { get; set; }
 
         public bool ConvertToWithOverrideMolWeight(IUnitInfo fromUnit, double? value, IUnitInfo toUnit, out double? result, double molWeight)

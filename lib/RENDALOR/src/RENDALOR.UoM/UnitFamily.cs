@@ -23,12 +23,12 @@ namespace RENDALOR.UoM
 
         public string InvCode { get; }
 
-        /// <summary>Name of the family group, for the declaration.</summary>
+        /// <summary>Gets the name of the family group, for the declaration.</summary>
         protected string GroupName { get; }
 
         public abstract string BaseUnitString { get; }
 
-        /// <summary>All units of the family.</summary>
+        /// <summary>Gets all units of the family.</summary>
         internal abstract IEnumerable<UnitInfo> AllUnits { get; }
 
         public abstract ScaleDeclaration GetDeclaration();

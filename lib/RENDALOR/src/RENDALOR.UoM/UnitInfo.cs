@@ -20,10 +20,10 @@ namespace RENDALOR.UoM
 
         public string Unit { get; }
 
-        /// <summary>Long name ("Hours") by which the family also finds the unit.</summary>
+        /// <summary>Gets the long name ("Hours") by which the family also finds the unit.</summary>
         internal string Name { get; }
 
-        /// <summary>A value of the unit, taken back through <see cref="Operations"/>, times the factor is the value in the base unit.</summary>
+        /// <summary>Gets a value of the unit, taken back through <see cref="Operations"/>, times the factor is the value in the base unit.</summary>
         internal double Factor { get; }
 
         public MathOperation Operations { get; }

@@ -10,12 +10,12 @@ namespace RENDALOR
 
         CancellationToken Token { get; }
 
-        /// <summary>The object the task creates.</summary>
+        /// <summary>Gets the object the task creates.</summary>
         IObjectId CreateObject { get; }
 
         TaskFlags Flags { get; }
 
-        /// <summary>Depth of the task: 0 for a task, parent's + 1 for a sub task.</summary>
+        /// <summary>Gets the depth of the task: 0 for a task, parent's + 1 for a sub task.</summary>
         int TaskLevel { get; }
 
         InfoLevel InfoToLogLevel { get; set; }

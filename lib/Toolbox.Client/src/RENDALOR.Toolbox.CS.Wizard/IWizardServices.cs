@@ -3,12 +3,12 @@ using System.Windows;
 namespace RENDALOR.Toolbox.CS.Wizard
 {
     /// <summary>
-    /// What the items of a Toolbox wizard get from their wizard
+    /// What the items of a Toolbox wizard get from their wizard.
     /// </summary>
     public interface IWizardServices
     {
         /// <summary>
-        /// The window the items' dialogs belong to
+        /// Gets the window the items' dialogs belong to.
         /// </summary>
         Window OwnerWindow { get; }
     }

@@ -3,7 +3,7 @@ using Toolbox.Client.Declarations;
 namespace RENDALOR.Toolbox.CS.Wizard
 {
     /// <summary>
-    /// The program's services a Toolbox wizard works with
+    /// The program's services a Toolbox wizard works with.
     /// </summary>
     public class WizardImports
     {

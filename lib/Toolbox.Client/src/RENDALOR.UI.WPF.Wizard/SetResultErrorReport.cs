@@ -3,7 +3,7 @@ using RENDALOR.UI.WPF.Wizard.Interfaces;
 namespace RENDALOR.UI.WPF.Wizard
 {
     /// <summary>
-    /// Why the result of a wizard could not be made: the item that refused it and its message
+    /// Why the result of a wizard could not be made: the item that refused it and its message.
     /// </summary>
     public class SetResultErrorReport
     {

@@ -21,14 +21,14 @@ namespace RENDALOR.UI.WPF.Wizard
         }
 
         /// <summary>
-        /// The state of an item changed (its index and new state)
+        /// The state of an item changed (its index and new state).
         /// </summary>
         public event EventHandler<WizardItemStateChangedEventArgs> StateChanged;
 
         public int Count => _states.Length;
 
         /// <summary>
-        /// Index of the item shown now, -1 before the first is shown
+        /// Gets the index of the item shown now, -1 before the first is shown.
         /// </summary>
         public int Current { get; private set; }
 
@@ -56,7 +56,7 @@ namespace RENDALOR.UI.WPF.Wizard
         }
 
         /// <summary>
-        /// Shows the item at <paramref name="index"/>; an ignored item is not shown
+        /// Shows the item at <paramref name="index"/>; an ignored item is not shown.
         /// </summary>
         /// <returns>Whether the item is shown now</returns>
         public bool MoveTo(int index)

@@ -3,7 +3,7 @@ using RENDALOR.Tools.IDNumbers;
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// Gives the CAS number of a chemical
+    /// Gives the CAS number of a chemical.
     /// </summary>
     public interface ICasProducer : IResultProducer
     {

@@ -7,14 +7,14 @@ using Toolbox.General.Substance;
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// A chemical of a chemical list
+    /// A chemical of a chemical list.
     /// </summary>
     public interface IChemical : ITypedChemical
     {
         Guid Id { get; }
 
         /// <summary>
-        /// The reference of the chemical in the session
+        /// Gets the reference of the chemical in the session.
         /// </summary>
         ChemicalRef ChemRef { get; }
 
@@ -25,7 +25,7 @@ namespace Toolbox.Client.Declarations
         IDocument Document { get; }
 
         /// <summary>
-        /// The list the chemical was taken from
+        /// Gets the list the chemical was taken from.
         /// </summary>
         IChemicalList List { get; }
     }

@@ -3,7 +3,7 @@ using Toolbox.General;
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// A document: the root list of a tree of chemical lists
+    /// A document: the root list of a tree of chemical lists.
     /// </summary>
     public partial interface IDocument : IChemicalList
     {
@@ -14,7 +14,7 @@ namespace Toolbox.Client.Declarations
         IChemicalList FindListById(int listId);
 
         /// <summary>
-        /// The document itself and every list below it
+        /// Gets the document itself and every list below it.
         /// </summary>
         System.Collections.Generic.IEnumerable<IChemicalList> AllLists { get; }
     }

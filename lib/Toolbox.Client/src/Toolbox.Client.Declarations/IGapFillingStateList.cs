@@ -14,44 +14,44 @@ using Toolbox.Client.Declarations.GapFilling;
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// A chemical list holding a gap filling state
+    /// A chemical list holding a gap filling state.
     /// </summary>
     public interface IGapFillingStateList : IChemicalList, INotifyPropertyChanged
     {
         /// <summary>
-        /// The session that makes the list's state
+        /// Gets the session that makes the list's state.
         /// </summary>
         IGapFillingSession ActiveGapFillingSession { get; }
 
         /// <summary>
-        /// The chemical whose data gap is filled
+        /// Gets the chemical whose data gap is filled.
         /// </summary>
         GfTargetChemical TargetChemical { get; }
 
         /// <summary>
-        /// What the state is made from
+        /// Gets what the state is made from.
         /// </summary>
         GFStateEntryOptions StateEntryOption { get; }
 
         /// <summary>
-        /// The state: prediction, statistics, data left
+        /// Gets the state: prediction, statistics, data left.
         /// </summary>
         GapFillingStateInformation StateInformation { get; }
 
         /// <summary>
-        /// The views of the state (null once the state was made anew, until the views are made)
+        /// Gets or sets the views of the state (null once the state was made anew, until the views are made).
         /// </summary>
         IReadOnlyList<GfStateView> GfView { get; set; }
 
         /// <summary>
-        /// The name of the session task running on the list, or null
+        /// Gets the name of the session task running on the list, or null.
         /// </summary>
         string RunningTaskName { get; }
 
         ChemicalRef GetChemicalById(Guid id);
 
         /// <summary>
-        /// The caption of the list with its gap filling state
+        /// Gets the caption of the list with its gap filling state.
         /// </summary>
         string GapStateCaption { get; }
         /// The index in the list of the chemical with the id, or -1
@@ -59,52 +59,52 @@ namespace Toolbox.Client.Declarations
         int IndexOfChemId(Guid id);
 
         /// <summary>
-        /// The name the list is known by in the session (null: none)
+        /// Gets or sets the name the list is known by in the session (null: none).
         /// </summary>
         string Name { get; set; }
 
         /// <summary>
-        /// How several values of a chemical are aggregated in the list's state
+        /// Gets or sets how several values of a chemical are aggregated in the list's state.
         /// </summary>
         DataAggregationType DataAggregationType { get; set; }
 
         /// <summary>
-        /// How the endpoint data are summarised
+        /// Gets how the endpoint data are summarised.
         /// </summary>
         EndpointSummaryOptions EndpointSummaryOptions { get; }
 
         /// <summary>
-        /// The parameter lists the descriptors can be taken from
+        /// Gets the parameter lists the descriptors can be taken from.
         /// </summary>
         IReadOnlyCollection<AvailableParameterList> AvailableParameterLists { get; }
 
         /// <summary>
-        /// The states the session made for the list, the current one first
+        /// Gets the states the session made for the list, the current one first.
         /// </summary>
         IReadOnlyList<GfStateData> AllStates { get; }
 
         /// <summary>
-        /// The values of the descriptors of the list's state
+        /// Gets the values of the descriptors of the list's state.
         /// </summary>
         GfUserStatistics UserStatistics { get; }
 
         /// <summary>
-        /// The unit of the descriptor at <paramref name="descriptorIndex"/> changed to the unit at <paramref name="unitIndex"/>
+        /// The unit of the descriptor at <paramref name="descriptorIndex"/> changed to the unit at <paramref name="unitIndex"/>.
         /// </summary>
         void UnitSelectionChanged(int descriptorIndex, int unitIndex);
 
         /// <summary>
-        /// The subcategorizations of the list and the one chosen (null when none)
+        /// The subcategorizations of the list and the one chosen (null when none).
         /// </summary>
         Task<Tuple<IReadOnlyList<SubcategorizationOptionsItem>, SubcategorizationOptionsItem>> GFPGetSubCategorisationsAsync();
 
         /// <summary>
-        /// The state of the user interface on the list (its document and target)
+        /// The state of the user interface on the list (its document and target).
         /// </summary>
         ToolboxUiState ToUiState();
 
         /// <summary>
-        /// A list of the same chemicals and session with a copy of the entry options
+        /// A list of the same chemicals and session with a copy of the entry options.
         /// </summary>
         IGapFillingStateList Clone();
     }

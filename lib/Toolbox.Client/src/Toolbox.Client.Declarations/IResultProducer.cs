@@ -6,7 +6,7 @@ using Toolbox.General.EndpointTree;
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// A row of the data matrix: produces the results of the chemicals of a list
+    /// A row of the data matrix: produces the results of the chemicals of a list.
     /// </summary>
     public interface IResultProducer : ITreeNode
     {
@@ -19,21 +19,21 @@ namespace Toolbox.Client.Declarations
         IReadOnlyList<IResultProducer> ChildNodes { get; }
 
         /// <summary>
-        /// The row above, or null for a top row
+        /// Gets the row above, or null for a top row.
         /// </summary>
         IResultProducer Parent { get; }
 
         List<string> RelevantDataSources { get; set; }
 
         /// <summary>
-        /// Which of the values of a cell the row shows: all of them, their mean, the lowest or the highest
+        /// Gets which of the values of a cell the row shows: all of them, their mean, the lowest or the highest.
         /// </summary>
         ResultFilterType ResultsFilter { get; }
 
         IEnumerable<ToolboxResult> GetResults(IChemical chemical, bool aggregatedData = false);
 
         /// <summary>
-        /// How many chemicals of <paramref name="list"/> have values in this row
+        /// How many chemicals of <paramref name="list"/> have values in this row.
         /// </summary>
         NodeStatistic GetNodeStatistic(IChemicalList list);
     }

@@ -4,7 +4,7 @@ using Toolbox.General.EndpointTree.Endpoint;
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// The target endpoint of a chemical list
+    /// The target endpoint of a chemical list.
     /// </summary>
     public interface ITargetEndpoint
     {

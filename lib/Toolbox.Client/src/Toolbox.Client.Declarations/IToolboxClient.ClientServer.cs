@@ -6,12 +6,12 @@ using Toolbox.Shared.ToolboxObjectsMetadata;
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// What the server API facade (ClientServer) reads of the client: its options and the server's toolbox objects
+    /// What the server API facade (ClientServer) reads of the client: its options and the server's toolbox objects.
     /// </summary>
     public partial interface IToolboxClient
     {
         /// <summary>
-        /// The client's options; <see cref="OptionsChanged"/> gives the session those that changed
+        /// Gets the client's options; <see cref="OptionsChanged"/> gives the session those that changed.
         /// </summary>
         ClientOptions ClientOptions { get; }
 
@@ -28,12 +28,12 @@ namespace Toolbox.Client.Declarations
         IEnumerable<WorkflowToolboxObjectInfo> Workflows { get; }
 
         /// <summary>
-        /// All the toolbox objects of the server
+        /// Gets all the toolbox objects of the server.
         /// </summary>
         IEnumerable<ToolboxObjectInfo> ToolboxObjects { get; }
 
         /// <summary>
-        /// Gives the session the client's options after they were changed
+        /// Gives the session the client's options after they were changed.
         /// </summary>
         void OptionsChanged();
     }

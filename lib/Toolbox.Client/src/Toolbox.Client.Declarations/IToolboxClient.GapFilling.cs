@@ -12,18 +12,18 @@ namespace Toolbox.Client.Declarations
     {
         /// <summary>
         /// Makes a gap filling list of the category's chemicals for the target and the endpoint, with its session
-        /// and first state (the endpoint against <paramref name="descriptor"/>, predicted by <paramref name="approach"/>)
+        /// and first state (the endpoint against <paramref name="descriptor"/>, predicted by <paramref name="approach"/>).
         /// </summary>
         Task<IGapFillingStateList> CreateGapFillingListAsync(IChemicalList category, ChemicalRef target, IReadOnlyList<string> endpointPath,
             string descriptor, ToolboxPredictionApproach approach);
 
         /// <summary>
-        /// Whether the server serves one user or many
+        /// Gets a value indicating whether the server serves one user or many.
         /// </summary>
         ServerMode ServerMode { get; }
 
         /// <summary>
-        /// The categories the profiler puts the chemicals of the list in
+        /// The categories the profiler puts the chemicals of the list in.
         /// </summary>
         Task<IReadOnlyList<string>> GetCategoryOfAsync(IChemicalList list, ProfilerToolboxObjectInfo profiler, string options,
             IReadOnlyList<ChemicalRef> chemicals, string metabolism);

@@ -15,17 +15,17 @@ using Toolbox.General.Server;
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// The client of a Toolbox server session: its documents, lists and toolbox objects
+    /// The client of a Toolbox server session: its documents, lists and toolbox objects.
     /// </summary>
     public partial interface IToolboxClient
     {
         /// <summary>
-        /// A document was opened or closed
+        /// A document was opened or closed.
         /// </summary>
         event NotifyCollectionChangedEventHandler DocumentCollectionChanged;
 
         /// <summary>
-        /// A list of a document was added, removed or changed
+        /// A list of a document was added, removed or changed.
         /// </summary>
         event EventHandler<ListStateChangedEventArgs> ListStateChanged;
 
@@ -34,7 +34,7 @@ namespace Toolbox.Client.Declarations
         IReadOnlyList<IDocument> Documents { get; }
 
         /// <summary>
-        /// The endpoint tree: the rows of the data matrix
+        /// Gets the endpoint tree: the rows of the data matrix.
         /// </summary>
         ProducerTree StaticProducers { get; }
 
@@ -45,7 +45,7 @@ namespace Toolbox.Client.Declarations
         IEnumerable<MetabolismToolboxObjectInfo> Metabolisms { get; }
 
         /// <summary>
-        /// The formatter of the results of the data matrix
+        /// The formatter of the results of the data matrix.
         /// </summary>
         IResultFormatter GetResultFormatter(IToolboxFormatOptions formatOptions = null, bool convert2Preferred = true,
             int maxValues = int.MaxValue, bool writeUnit = true, bool addFamilyName = false);
@@ -66,7 +66,7 @@ namespace Toolbox.Client.Declarations
             IChemicalList parent, IChemicalList source, IEnumerable<ChemicalRef> chemicals, ChemicalRef targetChemical = null);
 
         /// <summary>
-        /// Executes a session API call as a task of the document/list, showing <paramref name="caption"/> while it runs
+        /// Executes a session API call as a task of the document/list, showing <paramref name="caption"/> while it runs.
         /// </summary>
         Task<TResult> ExecuteSessionActionAsync<TParameters, TResult>(string caption, IDocument document, IChemicalList list,
             TParameters parameters, bool cancelable = false, CancellationTokenSource cancellationSource = null);

@@ -1,7 +1,7 @@
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// Identifies a chemical list by its document and own id
+    /// Identifies a chemical list by its document and own id.
     /// </summary>
     public class ListId
     {

@@ -8,7 +8,7 @@ using RENDALOR.Toolbox.CS.Declarations.Tools;
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// The counts of chemicals and data of a list, read from the rows of its data matrix
+    /// The counts of chemicals and data of a list, read from the rows of its data matrix.
     /// </summary>
     public class ListStatistics
     {
@@ -17,12 +17,12 @@ namespace Toolbox.Client.Declarations
         public int SubListsCount { get; private set; }
 
         /// <summary>
-        /// Chemicals with at least one data point in any row
+        /// Gets the chemicals with at least one data point in any row.
         /// </summary>
         public int ChemicalsWithDataCount { get; private set; }
 
         /// <summary>
-        /// Data points that are not predictions
+        /// Gets the data points that are not predictions.
         /// </summary>
         public int MeasuredDataCount { get; private set; }
 
@@ -33,7 +33,7 @@ namespace Toolbox.Client.Declarations
         public int PredictionsCount { get; private set; }
 
         /// <summary>
-        /// Counts the data points of every chemical of <paramref name="list"/> in its top rows and in its target endpoint's row
+        /// Counts the data points of every chemical of <paramref name="list"/> in its top rows and in its target endpoint's row.
         /// </summary>
         public static ListStatistics Of(IChemicalList list)
         {
@@ -68,7 +68,7 @@ namespace Toolbox.Client.Declarations
         }
 
         /// <summary>
-        /// The lines of the list's tooltip in the document tree
+        /// The lines of the list's tooltip in the document tree.
         /// </summary>
         public IEnumerable<string> GetFullStatisticInfo(ListFormattingOptions options, CultureInfo culture)
         {

@@ -1,7 +1,7 @@
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// The counts of a data matrix row for a list
+    /// The counts of a data matrix row for a list.
     /// </summary>
     public class NodeStatistic
     {

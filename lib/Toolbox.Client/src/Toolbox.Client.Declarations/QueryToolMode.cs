@@ -1,17 +1,17 @@
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// What the query tool is used for
+    /// What the query tool is used for.
     /// </summary>
     public enum QueryToolMode
     {
-        /// <summary>Search chemicals</summary>
+        /// <summary>Search chemicals.</summary>
         SEARCH,
 
-        /// <summary>Gather the data of the chemicals found</summary>
+        /// <summary>Gather the data of the chemicals found.</summary>
         GATHER_DATA,
 
-        /// <summary>Search chemicals by the value of a property (an identifier)</summary>
+        /// <summary>Search chemicals by the value of a property (an identifier).</summary>
         PropertyValue
     }
 }

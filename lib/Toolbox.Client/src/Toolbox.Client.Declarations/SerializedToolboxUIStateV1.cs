@@ -1,14 +1,14 @@
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// The names of the values of a saved user interface state, format version 1
+    /// The names of the values of a saved user interface state, format version 1.
     /// </summary>
     public static class SerializedToolboxUIStateV1
     {
-        /// <summary>The index of the active document</summary>
+        /// <summary>The index of the active document.</summary>
         public const string PropName_ActiveDocIndex = "ActiveDocIndex";
 
-        /// <summary>The workflow mode of the user interface</summary>
+        /// <summary>The workflow mode of the user interface.</summary>
         public const string PropName_UIWorkflowMode = "UIWorkflowMode";
     }
 }

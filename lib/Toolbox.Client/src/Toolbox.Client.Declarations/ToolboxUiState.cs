@@ -4,7 +4,7 @@ using Toolbox.Client.Declarations.Interfaces;
 namespace Toolbox.Client.Declarations
 {
     /// <summary>
-    /// The state of the user interface: the selected document, list, result producer and chemical
+    /// The state of the user interface: the selected document, list, result producer and chemical.
     /// </summary>
     public class ToolboxUiState : IUiState
     {
@@ -25,7 +25,7 @@ namespace Toolbox.Client.Declarations
         }
 
         /// <summary>
-        /// The state of a list: its document, the row and the chemical selected
+        /// The state of a list: its document, the row and the chemical selected.
         /// </summary>
         public ToolboxUiState(IChemicalList list, IResultProducer resultProducer, IReadOnlyList<IResultProducer> relevantProducers, IChemical chemical)
         {
@@ -37,7 +37,7 @@ namespace Toolbox.Client.Declarations
         }
 
         /// <summary>
-        /// A state written for saving: its format version and its values by name (see <see cref="SerializedToolboxUIStateV1"/>)
+        /// A state written for saving: its format version and its values by name (see <see cref="SerializedToolboxUIStateV1"/>).
         /// </summary>
         public ToolboxUiState(int version, Dictionary<object, object> data)
         {
@@ -46,7 +46,7 @@ namespace Toolbox.Client.Declarations
         }
 
         /// <summary>
-        /// How a saved state is written
+        /// How a saved state is written.
         /// </summary>
         public enum SerializationFormat
         {
@@ -61,7 +61,7 @@ namespace Toolbox.Client.Declarations
         public SerializationFormat Format { get; set; }
 
         /// <summary>
-        /// The rows relevant to <see cref="ResultProducer"/>
+        /// Gets the rows relevant to <see cref="ResultProducer"/>.
         /// </summary>
         public IReadOnlyList<IResultProducer> RelevantProducers { get; } = new List<IResultProducer>();
 
@@ -74,7 +74,7 @@ namespace Toolbox.Client.Declarations
         public IChemical Chemical { get; init; }
 
         /// <summary>
-        /// Whether the result producer aggregates the data of the chemical
+        /// Gets a value indicating whether the result producer aggregates the data of the chemical.
         /// </summary>
         public virtual bool ProducerAggregateData => false;
     }

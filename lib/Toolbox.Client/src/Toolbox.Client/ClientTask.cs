@@ -4,7 +4,7 @@ using Toolbox.Client.Declarations;
 namespace Toolbox.Client
 {
     /// <summary>
-    /// A session call running as a task of a document or list, with the caption shown while it runs
+    /// A session call running as a task of a document or list, with the caption shown while it runs.
     /// </summary>
     public class ClientTask
     {
@@ -28,7 +28,7 @@ namespace Toolbox.Client
         public bool Cancelable { get; }
 
         /// <summary>
-        /// Cancels the task if it may be cancelled
+        /// Cancels the task if it may be cancelled.
         /// </summary>
         public void Cancel()
         {

@@ -25,7 +25,7 @@ namespace Toolbox.Client
         }
 
         /// <summary>
-        /// The last new state asked for: its destination and values
+        /// Gets the last new state asked for: its destination and values.
         /// </summary>
         public Tuple<string, Dictionary<string, object>> LastStateRequest { get; private set; }
 

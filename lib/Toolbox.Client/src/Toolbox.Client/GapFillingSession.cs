@@ -40,7 +40,7 @@ namespace Toolbox.Client
         public IGapFillingSessionControl ViewControl { get; set; }
 
         /// <summary>
-        /// The Q2 of the model, once calculated
+        /// Gets the Q2 of the model, once calculated.
         /// </summary>
         public double? Q2 { get; private set; }
 
@@ -309,7 +309,7 @@ namespace Toolbox.Client
         }
 
         /// <summary>
-        /// Puts the values of a view into the bins of the state (set when the bins were made)
+        /// Puts the values of a view into the bins of the state (set when the bins were made).
         /// </summary>
         private Action<GfStateViewDataPoints> _bins;
 
@@ -323,7 +323,7 @@ namespace Toolbox.Client
         }
 
         /// <summary>
-        /// Puts the values of an axis into the bins of a custom family: each value becomes the index of its bin's label
+        /// Puts the values of an axis into the bins of a custom family: each value becomes the index of its bin's label.
         /// </summary>
         private static void Bin(GfStateViewAxis axis, IEnumerable<GfStateViewDataPoint> points, IFamilyGroup group, ICustomFamily family,
             IUnitInfo unit, Func<GfStateViewDataPoint, double?> get, Action<GfStateViewDataPoint, double?> set)
@@ -347,7 +347,7 @@ namespace Toolbox.Client
         }
 
         /// <summary>
-        /// Has the server make the list's state from its entry options, and takes it
+        /// Has the server make the list's state from its entry options, and takes it.
         /// </summary>
         internal async Task<CreateStateResult> MakeStateAsync(IGapFillingStateList list, string caption, bool calculateQ2 = false)
         {

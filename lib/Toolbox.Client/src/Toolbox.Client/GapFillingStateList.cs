@@ -142,7 +142,7 @@ namespace Toolbox.Client
         public IResultProducer QaCasSmilesRelationProducer => _list.QaCasSmilesRelationProducer;
 
         /// <summary>
-        /// The list's caption with the state's prediction, once there is one
+        /// Gets the list's caption with the state's prediction, once there is one.
         /// </summary>
         public string GapStateCaption => StateInformation.HasPrediction ? $"{Caption} ({StateInformation.Prediction})" : Caption;
 
@@ -214,7 +214,7 @@ namespace Toolbox.Client
         public override string ToString() => Caption;
 
         /// <summary>
-        /// Takes the state the session made
+        /// Takes the state the session made.
         /// </summary>
         internal void Apply(SessionGapFillingStateResult state)
         {
@@ -252,7 +252,7 @@ namespace Toolbox.Client
         }
 
         /// <summary>
-        /// The lowest and highest descriptor and endpoint values of the state's points
+        /// The lowest and highest descriptor and endpoint values of the state's points.
         /// </summary>
         private AnalogueChemicalsVariability Variability(SessionGapFillingStateResult state)
         {

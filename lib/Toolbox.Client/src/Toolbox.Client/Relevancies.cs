@@ -10,7 +10,7 @@ using Toolbox.General.Relevancy;
 namespace Toolbox.Client
 {
     /// <summary>
-    /// The relevancy of toolbox objects for an endpoint, as the server knows it
+    /// The relevancy of toolbox objects for an endpoint, as the server knows it.
     /// </summary>
     public class Relevancies : IRelevancies
     {

@@ -7,7 +7,7 @@ using Toolbox.General.Data;
 namespace Toolbox.Client
 {
     /// <summary>
-    /// Writes the data points (and identity texts) of a data matrix cell as text, in the format options' culture and units
+    /// Writes the data points (and identity texts) of a data matrix cell as text, in the format options' culture and units.
     /// </summary>
     public class ResultFormatter : IResultFormatter
     {

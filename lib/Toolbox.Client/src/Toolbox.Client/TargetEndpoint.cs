@@ -5,7 +5,7 @@ using Toolbox.General.EndpointTree.Endpoint;
 namespace Toolbox.Client
 {
     /// <summary>
-    /// The target endpoint of a list: the row of the endpoint tree and the rows relevant to it
+    /// The target endpoint of a list: the row of the endpoint tree and the rows relevant to it.
     /// </summary>
     public class TargetEndpoint : ITargetEndpoint
     {

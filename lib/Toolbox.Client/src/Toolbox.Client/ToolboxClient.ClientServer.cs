@@ -9,7 +9,7 @@ using Toolbox.Shared.ToolboxObjectsMetadata;
 namespace Toolbox.Client
 {
     /// <summary>
-    /// The client's options and the server's toolbox objects, as the server API facade (ClientServer) reads them
+    /// The client's options and the server's toolbox objects, as the server API facade (ClientServer) reads them.
     /// </summary>
     public partial class ToolboxClient
     {

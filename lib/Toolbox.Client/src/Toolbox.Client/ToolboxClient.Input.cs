@@ -35,7 +35,7 @@ namespace Toolbox.Client
     public partial class ToolboxClient : IChemicalIdentitySource
     {
         /// <summary>
-        /// How many chemicals the client remembers as last used
+        /// How many chemicals the client remembers as last used.
         /// </summary>
         private const int LastUsedChemicalsCount = 100;
 
@@ -43,7 +43,7 @@ namespace Toolbox.Client
         private readonly List<ChemicalRef> _lastUsedChemicals = new List<ChemicalRef>();
         private Func<IDocument, Task<IChemicalList>> _mostRecentSource;
 
-        #region Callbacks to the user interface
+        #region Callback Properties
 
         public DocumentNameDefineCallback UIDocumentNameDefine { get; set; }
 
@@ -81,7 +81,7 @@ namespace Toolbox.Client
 
         #endregion
 
-        #region Documents
+        #region Document Methods
 
         public IEnumerable<DatabaseToolboxObjectInfo> MetaboliteDatabases => _toolboxObjects.Value.MetaboliteDatabases ?? Enumerable.Empty<DatabaseToolboxObjectInfo>();
 
@@ -241,7 +241,7 @@ namespace Toolbox.Client
 
         #endregion
 
-        #region Searches and selections
+        #region Search Methods
 
         public async Task<IChemicalList> AddSearchResultAsync(IDocument document, UISearchResult result)
         {
@@ -283,7 +283,7 @@ namespace Toolbox.Client
 
         /// <summary>
         /// Searches the chemicals having the identifier and puts them into a list of the document; when none is found,
-        /// an empty list outside the document whose caption says so
+        /// an empty list outside the document whose caption says so.
         /// </summary>
         public async Task<IChemicalList> SearchByCustomIdAsync(IDocument document, IdRecord id)
         {
@@ -310,7 +310,7 @@ namespace Toolbox.Client
             SearchWithDialogAsync(document, d => UISubstanceSearchDialog(d, mode));
 
         /// <summary>
-        /// Shows the dialog of a search and puts the chemicals chosen into a list of the document
+        /// Shows the dialog of a search and puts the chemicals chosen into a list of the document.
         /// </summary>
         private async Task<IChemicalList> SearchWithDialogAsync(IDocument document, Func<IDocument, Task<UISearchResult>> dialog)
         {
@@ -483,7 +483,7 @@ namespace Toolbox.Client
         }
 
         /// <summary>
-        /// Keeps the chemicals as the last used ones, the latest first
+        /// Keeps the chemicals as the last used ones, the latest first.
         /// </summary>
         private void RememberLastUsed(IEnumerable<ChemicalRef> chemicals)
         {
@@ -505,7 +505,7 @@ namespace Toolbox.Client
 
         #endregion
 
-        #region Chemicals
+        #region Chemical Methods
 
         public async Task<IReadOnlyList<Guid>> GetNonRestrictedChemicalsAsync(IDocument document, IChemicalList list)
         {
@@ -538,7 +538,7 @@ namespace Toolbox.Client
         #endregion
 
         /// <summary>
-        /// The states a document had, to step back and forth between; <see cref="Saved"/> is the one last saved
+        /// The states a document had, to step back and forth between; <see cref="Saved"/> is the one last saved.
         /// </summary>
         private class DocumentHistory
         {
@@ -551,7 +551,7 @@ namespace Toolbox.Client
             public SessionGetDocumentResult Saved { get; set; }
 
             /// <summary>
-            /// Keeps only the current state, as the one saved
+            /// Keeps only the current state, as the one saved.
             /// </summary>
             public void Restart()
             {
@@ -564,13 +564,13 @@ namespace Toolbox.Client
         }
 
         /// <summary>
-        /// The content of a document file
+        /// The content of a document file.
         /// </summary>
         private class DocumentFile
         {
             public int Version { get; set; } = 1;
 
-            /// <summary>The id the document had, the parent id of its top lists</summary>
+            /// <summary>Gets or sets the id the document had, the parent id of its top lists.</summary>
             public int Id { get; set; }
 
             public string Caption { get; set; }

@@ -9,7 +9,7 @@ using Toolbox.General.Objects;
 namespace Toolbox.Client
 {
     /// <summary>
-    /// The members the shell's services behind the context menus use: explanations, adverse outcome pathways, options of toolbox objects
+    /// The members the shell's services behind the context menus use: explanations, adverse outcome pathways, options of toolbox objects.
     /// </summary>
     public partial class ToolboxClient
     {

@@ -21,7 +21,7 @@ using Toolbox.Shared.ToolboxObjectsMetadata;
 namespace Toolbox.Client
 {
     /// <summary>
-    /// The members the context menus of the data matrix, of the lists and of the toolbox objects use
+    /// The members the context menus of the data matrix, of the lists and of the toolbox objects use.
     /// </summary>
     public partial class ToolboxClient
     {
@@ -54,7 +54,7 @@ namespace Toolbox.Client
         }
 
         /// <summary>
-        /// Takes from the session's list record its target chemical, target endpoint and comment rows; true when one of them changed
+        /// Takes from the session's list record its target chemical, target endpoint and comment rows; true when one of them changed.
         /// </summary>
         private bool SynchronizeTargets(ChemicalList list, SessionListInfo info)
         {
@@ -71,7 +71,7 @@ namespace Toolbox.Client
         }
 
         /// <summary>
-        /// Keeps on the client what a session action changed outside the lists: the values a row shows
+        /// Keeps on the client what a session action changed outside the lists: the values a row shows.
         /// </summary>
         private void OnSessionActionDone(object parameters, object result)
         {
@@ -101,7 +101,7 @@ namespace Toolbox.Client
         }
 
         /// <summary>
-        /// The target endpoint of a list and the endpoints relevant to it
+        /// The target endpoint of a list and the endpoints relevant to it.
         /// </summary>
         private class TargetEndpoint : ITargetEndpoint
         {

@@ -51,17 +51,17 @@ namespace Toolbox.Client
         #region Events
 
         /// <summary>
-        /// A document was opened or closed
+        /// A document was opened or closed.
         /// </summary>
         public event NotifyCollectionChangedEventHandler DocumentCollectionChanged;
 
         /// <summary>
-        /// A list was added, removed or changed
+        /// A list was added, removed or changed.
         /// </summary>
         public event EventHandler<ListStateChangedEventArgs> ListStateChanged;
 
         /// <summary>
-        /// A task started or ended (<see cref="CurrentTask"/>)
+        /// A task started or ended (<see cref="CurrentTask"/>).
         /// </summary>
         public event EventHandler CurrentTaskChanged;
 
@@ -86,7 +86,7 @@ namespace Toolbox.Client
         public IReadOnlyList<IDocument> Documents => _documents;
 
         /// <summary>
-        /// The task running now, or null
+        /// Gets the task running now, or null.
         /// </summary>
         public ClientTask CurrentTask
         {
@@ -100,7 +100,7 @@ namespace Toolbox.Client
 
         #endregion
 
-        #region Documents and lists
+        #region Document Methods
 
         public IResultFormatter GetResultFormatter(IToolboxFormatOptions formatOptions = null, bool convert2Preferred = true,
             int maxValues = int.MaxValue, bool writeUnit = true, bool addFamilyName = false)
@@ -155,11 +155,11 @@ namespace Toolbox.Client
 
         #endregion
 
-        #region Searches
+        #region Search Methods
 
         /// <summary>
         /// Searches the chemicals with the CAS number and puts them into a list of the document;
-        /// when none is found, an empty list outside the document whose caption says so
+        /// when none is found, an empty list outside the document whose caption says so.
         /// </summary>
         public async Task<IChemicalList> SearchByCasAsync(IDocument document, long cas)
         {
@@ -170,7 +170,7 @@ namespace Toolbox.Client
 
         /// <summary>
         /// Searches the chemicals by name and puts them into a list of the document;
-        /// when none is found, an empty list outside the document whose caption says so
+        /// when none is found, an empty list outside the document whose caption says so.
         /// </summary>
         public async Task<IChemicalList> SearchByNameAsync(IDocument document, string name, SearchNameOptions options)
         {
@@ -191,7 +191,7 @@ namespace Toolbox.Client
 
         #endregion
 
-        #region Chemicals
+        #region Chemical Methods
 
         public string GetSmiles(ChemicalRef chemical)
         {
@@ -201,7 +201,7 @@ namespace Toolbox.Client
 
         #endregion
 
-        #region Session actions
+        #region Session Action Methods
 
         public async Task<TResult> ExecuteSessionActionAsync<TParameters, TResult>(string caption, IDocument document, IChemicalList list,
             TParameters parameters, bool cancelable = false, CancellationTokenSource cancellationSource = null)
@@ -241,12 +241,12 @@ namespace Toolbox.Client
         }
 
         /// <summary>
-        /// Cancels the running task, if it may be cancelled
+        /// Cancels the running task, if it may be cancelled.
         /// </summary>
         public void InterruptCurrentTask() => CurrentTask?.Cancel();
 
         /// <summary>
-        /// Brings the lists of the document in line with the session's, raising an event for each list added, removed or changed
+        /// Brings the lists of the document in line with the session's, raising an event for each list added, removed or changed.
         /// </summary>
         private async Task SynchronizeAsync(Document document)
         {

@@ -5,7 +5,7 @@ using Toolbox.Client.Declarations;
 namespace Toolbox.Modules.ExtraActionsMenuProviders.MenuItemProviders
 {
     /// <summary>
-    /// The command of an extra action of a toolbox object, run for a chemical
+    /// The command of an extra action of a toolbox object, run for a chemical.
     /// </summary>
     public class ExtraActionCommand : ICommand
     {
@@ -18,7 +18,7 @@ namespace Toolbox.Modules.ExtraActionsMenuProviders.MenuItemProviders
         }
 
         /// <summary>
-        /// The chemical the action runs for
+        /// Gets the chemical the action runs for.
         /// </summary>
         public IChemical Chemical { get; private set; }
 

@@ -6,7 +6,7 @@ namespace Toolbox.Modules.Input
     public partial class TwoWayBindableSelectedTreeViewItemBehavior2
     {
         /// <summary>
-        /// The item containers of the children of <paramref name="treeViewItem"/> that are generated
+        /// The item containers of the children of <paramref name="treeViewItem"/> that are generated.
         /// </summary>
         private static IEnumerable<TreeViewItem> GetTreeViewItemChildren(TreeViewItem treeViewItem)
         {

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace RENDALOR.UI.WPF.Controls.Dialogs.Depiction
 {
     /// <summary>
-    /// Shows a chemical structure; here as its SMILES text (no structure renderer)
+    /// Shows a chemical structure; here as its SMILES text (no structure renderer).
     /// </summary>
     public class DepictionViewDialog : Window
     {

@@ -7,7 +7,7 @@ using Microsoft.Xaml.Behaviors;
 namespace RENDALOR.UI.WPF.Tools.Behaviors.Net5
 {
     /// <summary>
-    /// The item a context menu is asked for and the menu made for it
+    /// The item a context menu is asked for and the menu made for it.
     /// </summary>
     public class ContextMenuCreationArgs : EventArgs
     {
@@ -17,18 +17,18 @@ namespace RENDALOR.UI.WPF.Tools.Behaviors.Net5
         }
 
         /// <summary>
-        /// The data of the item right-clicked, or null
+        /// Gets the data of the item right-clicked, or null.
         /// </summary>
         public object Context { get; }
 
         /// <summary>
-        /// The menu to show; none is shown while it is null
+        /// Gets or sets the menu to show; none is shown while it is null.
         /// </summary>
         public ContextMenu ContextMenu { get; set; }
     }
 
     /// <summary>
-    /// On a right click on an item of the control, asks <see cref="CreateContextMenu"/> for a menu for the item's data and shows it
+    /// On a right click on an item of the control, asks <see cref="CreateContextMenu"/> for a menu for the item's data and shows it.
     /// </summary>
     public class ItemContextMenuBehavior : Behavior<FrameworkElement>
     {

@@ -10,7 +10,7 @@ namespace Toolbox.UI.WPF.Controls.Wizard.Controls.Elements
 {
     /// <summary>
     /// The check boxes of the profilers (and, for mechanistic similarity, the metabolism simulators) of a relevancy
-    /// section item: checking one selects it in the item and calls the handler of the selection
+    /// section item: checking one selects it in the item and calls the handler of the selection.
     /// </summary>
     public class ProfileRelevanciesControlParameters
     {

@@ -8,12 +8,12 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels
     public abstract partial class GapFillingView
     {
         /// <summary>
-        /// The view that shows an error instead of the state (a text)
+        /// The view that shows an error instead of the state (a text).
         /// </summary>
         public static readonly EnGfStateViewTypes ErrorView = EnGfStateViewTypes.Text;
 
         /// <summary>
-        /// The views that compare the state with another (their data are not the target's)
+        /// The views that compare the state with another (their data are not the target's).
         /// </summary>
         public static readonly EnGfStateViewTypes View2 = EnGfStateViewTypes.ComparingDiagram;
 
@@ -22,7 +22,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels
         private bool _isActivated;
 
         /// <summary>
-        /// Whether an option has turned the view on (the groups of options wait until it is turned off)
+        /// Gets or sets a value indicating whether an option has turned the view on (the groups of options wait until it is turned off).
         /// </summary>
         public bool IsActivated
         {
@@ -31,12 +31,12 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels
         }
 
         /// <summary>
-        /// Whether the view is the one shown
+        /// Gets a value indicating whether the view is the one shown.
         /// </summary>
         public bool IsActive => IsSelected && IsNotHidden;
 
         /// <summary>
-        /// Whether the view compares two views
+        /// Gets a value indicating whether the view compares two views.
         /// </summary>
         public bool IsComparingView => StateViews == EnGfStateViewTypes.ComparingDiagram;
     }

@@ -22,12 +22,12 @@ namespace RENDALOR.SearchQuery.IUCLID
             IsMainSubstance = isMainSubstance;
         }
 
-        /// <summary>True for the substance the query is about (not one inside its composition).</summary>
+        /// <summary>Gets or sets a value that is true for the substance the query is about (not one inside its composition).</summary>
         public bool IsMainSubstance { get; set; }
 
         public StructuralIdentifiers SubstanceIdentifiers { get; set; }
 
-        /// <summary>The databases to search in.</summary>
+        /// <summary>Gets or sets the databases to search in.</summary>
         public List<Guid> Databases { get; set; } = new List<Guid>();
     }
 

@@ -20,7 +20,7 @@ namespace RENDALOR.Tools.IDNumbers
             _value = value;
         }
 
-        /// <summary>The digits of the number (50000 for 50-00-0).</summary>
+        /// <summary>Gets the digits of the number (50000 for 50-00-0).</summary>
         public long Value => _value;
 
         public static explicit operator CasNumber(long value) => new CasNumber(value);

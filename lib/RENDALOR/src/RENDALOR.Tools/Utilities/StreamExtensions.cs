@@ -5,7 +5,7 @@ namespace RENDALOR.Tools.Utilities
     public static class StreamExtensions
     {
         /// <summary>
-        /// The rest of the stream copied into memory, positioned at its start
+        /// The rest of the stream copied into memory, positioned at its start.
         /// </summary>
         public static MemoryStream ToMemoryStream(this Stream stream)
         {

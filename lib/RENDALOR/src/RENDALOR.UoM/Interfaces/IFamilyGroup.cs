@@ -5,7 +5,7 @@ namespace RENDALOR.UoM.Interfaces
     /// <summary>All unit families, looked up by name, guid and inventory code.</summary>
     public interface IFamilyGroup
     {
-        /// <summary>The family of time units.</summary>
+        /// <summary>Gets the family of time units.</summary>
         IUnitFamily Time { get; }
 
         /// <summary>Reads a unit text or a <see cref="IUnitInfo.FullString"/>; <see cref="NoUnit.UnknownDataType"/> when unknown.</summary>

@@ -5,13 +5,13 @@ namespace RENDALOR.UoM.Interfaces
     /// <summary>A family of ordered labels (nominal or ordinal scale).</summary>
     public interface IQualitativeFamily : IUnitFamily
     {
-        /// <summary>The labels, in the family's order.</summary>
+        /// <summary>Gets the labels, in the family's order.</summary>
         IReadOnlyList<IUnitInfo> Units { get; }
 
-        /// <summary>The family's empty label: a value of the family with no label chosen.</summary>
+        /// <summary>Gets the family's empty label: a value of the family with no label chosen.</summary>
         IUnitInfo BaseUnit { get; }
 
-        /// <summary><see cref="DataValueType.OrderedSet"/> for an ordinal, <see cref="DataValueType.FuzzySet"/> for a nominal scale.</summary>
+        /// <summary>Gets the type of the values: <see cref="DataValueType.OrderedSet"/> for an ordinal, <see cref="DataValueType.FuzzySet"/> for a nominal scale.</summary>
         DataValueType UnitType { get; }
 
         bool ContainsUnit(string unit);

@@ -3,7 +3,7 @@ namespace RENDALOR.UoM.Interfaces
     /// <summary>A family of units converted by factors to the family's base unit.</summary>
     public interface IRatioFamily : IUnitFamily
     {
-        /// <summary>The units of the family.</summary>
+        /// <summary>Gets the units of the family.</summary>
         System.Collections.Generic.IReadOnlyList<IUnitInfo> Units { get; }
     }
 }

@@ -7,10 +7,10 @@ namespace RENDALOR.UoM.Interfaces
     {
         string Name { get; }
 
-        /// <summary>The guid of the family.</summary>
+        /// <summary>Gets the guid of the family.</summary>
         System.Guid Identity { get; }
 
-        /// <summary>Inventory code of the family.</summary>
+        /// <summary>Gets the inventory code of the family.</summary>
         string InvCode { get; }
 
         string BaseUnitString { get; }

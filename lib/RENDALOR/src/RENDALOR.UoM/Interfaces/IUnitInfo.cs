@@ -5,7 +5,7 @@ namespace RENDALOR.UoM.Interfaces
     /// <summary>A unit of measure: a unit of a ratio family or a label of a qualitative family.</summary>
     public interface IUnitInfo
     {
-        /// <summary>The unit text ("mg/L"), or the label of a qualitative family.</summary>
+        /// <summary>Gets the unit text ("mg/L"), or the label of a qualitative family.</summary>
         string Unit { get; }
 
         string FamilyName { get; }
@@ -14,10 +14,10 @@ namespace RENDALOR.UoM.Interfaces
 
         DataValueType ValueType { get; }
 
-        /// <summary>The transformation of the unit's values (log units).</summary>
+        /// <summary>Gets the transformation of the unit's values (log units).</summary>
         MathOperation Operations { get; }
 
-        /// <summary>Unit and family, "mg/L (Mass concentration)"; <see cref="IFamilyGroup.Unit(string)"/> reads it back.</summary>
+        /// <summary>Gets the unit and family, "mg/L (Mass concentration)"; <see cref="IFamilyGroup.Unit(string)"/> reads it back.</summary>
         string FullString { get; }
 
         bool CanConvertTo(IUnitInfo toUnit);

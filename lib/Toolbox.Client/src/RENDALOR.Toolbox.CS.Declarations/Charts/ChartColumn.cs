@@ -17,7 +17,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Charts
         public int ContextId { get; set; }
 
         /// <summary>
-        /// The height of the column
+        /// The height of the column.
         /// </summary>
         public abstract int GetCount();
 

@@ -20,7 +20,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Charts
         public virtual string GetBuilderId() => ChartBuilderGuids.Default;
 
         /// <summary>
-        /// Numbers the context objects of the chart in the order they are drawn
+        /// Numbers the context objects of the chart in the order they are drawn.
         /// </summary>
         public void InitializeContext()
         {

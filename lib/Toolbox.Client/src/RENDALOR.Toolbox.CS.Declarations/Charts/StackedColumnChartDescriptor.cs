@@ -12,12 +12,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Charts
         public List<ChartStackedColumn> Columns { get; set; } = new List<ChartStackedColumn>();
 
         /// <summary>
-        /// The categories along the axis (one per stacked column)
+        /// The categories along the axis (one per stacked column).
         /// </summary>
         public abstract IList<string> GetCategories();
 
         /// <summary>
-        /// The categories a stacked column is split in
+        /// The categories a stacked column is split in.
         /// </summary>
         public abstract IList<string> GetAuxCategories();
 

@@ -6,7 +6,7 @@ using RENDALOR.UoM.Interfaces;
 namespace RENDALOR.Toolbox.CS.Declarations.DataFilter
 {
     /// <summary>
-    /// The data of a row kept for a gap filling: the chemicals and data points that remain after filtering, in one unit
+    /// The data of a row kept for a gap filling: the chemicals and data points that remain after filtering, in one unit.
     /// </summary>
     public class DataFilterOptions
     {
@@ -18,7 +18,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.DataFilter
         }
 
         /// <summary>
-        /// The unit the data are used in
+        /// Gets the unit the data are used in.
         /// </summary>
         public IUnitInfo SelectedUnit { get; }
 
@@ -27,7 +27,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.DataFilter
         public IReadOnlyList<int> RemainingDataIds { get; private set; }
 
         /// <summary>
-        /// Keeps <paramref name="remainingChemicalIds"/> and <paramref name="remainingDataIds"/> less those removed
+        /// Keeps <paramref name="remainingChemicalIds"/> and <paramref name="remainingDataIds"/> less those removed.
         /// </summary>
         public void SetRemainingIds(IEnumerable<Guid> removedChemicalIds, IEnumerable<int> removedDataIds,
             IEnumerable<Guid> remainingChemicalIds, IEnumerable<int> remainingDataIds)

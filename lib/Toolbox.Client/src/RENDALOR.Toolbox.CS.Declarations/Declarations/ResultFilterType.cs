@@ -1,7 +1,7 @@
 namespace RENDALOR.Toolbox.CS.Declarations.Declarations
 {
     /// <summary>
-    /// Which of the values of a data matrix cell a row shows
+    /// Which of the values of a data matrix cell a row shows.
     /// </summary>
     public enum ResultFilterType
     {

@@ -1,7 +1,7 @@
 namespace RENDALOR.Toolbox.CS.Declarations.Declarations
 {
     /// <summary>
-    /// Order in which a list is sorted by the values of a row
+    /// Order in which a list is sorted by the values of a row.
     /// </summary>
     public enum SortType
     {

@@ -16,7 +16,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.QA
     public static class RelationQualityExtensions
     {
         /// <summary>
-        /// The relation as the server API (<see cref="IToolboxServer"/>) gives it
+        /// The relation as the server API (<see cref="IToolboxServer"/>) gives it.
         /// </summary>
         public static CasSmiRelation ToApiRelation(this RelationQuality relation)
         {

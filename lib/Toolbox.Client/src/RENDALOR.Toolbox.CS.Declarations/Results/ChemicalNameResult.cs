@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace RENDALOR.Toolbox.CS.Declarations.Results
 {
     /// <summary>
-    /// The names of a chemical (a cell of the chemical name row)
+    /// The names of a chemical (a cell of the chemical name row).
     /// </summary>
     public class ChemicalNameResult : ToolboxResult
     {

@@ -8,7 +8,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
     public interface IResultFormatter
     {
         /// <summary>
-        /// The text of the results of a data matrix cell; <paramref name="smiles"/> is the chemical's, for unit conversions by molecular weight
+        /// The text of the results of a data matrix cell; <paramref name="smiles"/> is the chemical's, for unit conversions by molecular weight.
         /// </summary>
         string Format(IEnumerable<ToolboxResult> results, string smiles);
     }

@@ -23,7 +23,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
         public TbDomainStatus DomainStatus { get; }
 
         /// <summary>
-        /// The domain the status was found in
+        /// Gets the domain the status was found in.
         /// </summary>
         public TbObjectId DomainId { get; }
     }

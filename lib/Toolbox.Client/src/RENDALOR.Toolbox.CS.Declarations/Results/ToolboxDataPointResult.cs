@@ -8,22 +8,22 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
     public class ToolboxDataPointResult : ToolboxResult
     {
         /// <summary>
-        /// The data point.
+        /// Gets or sets the data point.
         /// </summary>
         public IData Data { get; set; }
 
         /// <summary>
-        /// Id of the data point in the session
+        /// Gets or sets the id of the data point in the session.
         /// </summary>
         public int DataId { get; set; }
 
         /// <summary>
-        /// True when the data point is a prediction
+        /// Gets a value indicating whether the data point is a prediction.
         /// </summary>
         public bool IsPrediction => Tools.ToolboxResultExtensions.IsPredictionResult(this);
 
         /// <summary>
-        /// Whether the value was measured, predicted (and how) or calculated
+        /// Gets or sets a value indicating whether the value was measured, predicted (and how) or calculated.
         /// </summary>
         public DataType DataType { get; set; }
     }

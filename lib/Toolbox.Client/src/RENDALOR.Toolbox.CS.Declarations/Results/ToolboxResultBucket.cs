@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace RENDALOR.Toolbox.CS.Declarations.Results
 {
     /// <summary>
-    /// The results of a data matrix cell; <see cref="FormattedResults"/> holds them as the cell shows them, when it was formatted
+    /// The results of a data matrix cell; <see cref="FormattedResults"/> holds them as the cell shows them, when it was formatted.
     /// </summary>
     public class ToolboxResultBucket : List<ToolboxResult>
     {
@@ -16,7 +16,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
     }
 
     /// <summary>
-    /// A result with the text the data matrix shows for it
+    /// A result with the text the data matrix shows for it.
     /// </summary>
     public class FormattedToolboxResult
     {

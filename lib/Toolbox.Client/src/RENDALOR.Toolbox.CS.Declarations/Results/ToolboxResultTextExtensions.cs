@@ -6,7 +6,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Results
     public static class ToolboxResultTextExtensions
     {
         /// <summary>
-        /// The text of one result of <paramref name="chemical"/> in the row <paramref name="treeNode"/>, as the data matrix shows it
+        /// The text of one result of <paramref name="chemical"/> in the row <paramref name="treeNode"/>, as the data matrix shows it.
         /// </summary>
         public static string GetText(this ToolboxResult result, ITypedChemical chemical, ITreeNode treeNode, IResultFormatter formatter)
         {

@@ -19,7 +19,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session
     }
 
     /// <summary>
-    /// The options of the gap filling
+    /// The options of the gap filling.
     /// </summary>
     public class GapFillingClientOptions
     {
@@ -27,7 +27,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session
     }
 
     /// <summary>
-    /// How the gap filling approaches compute their predictions
+    /// How the gap filling approaches compute their predictions.
     /// </summary>
     public class GapFillingCalculationOptions
     {
@@ -35,7 +35,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session
     }
 
     /// <summary>
-    /// How a read-across aggregates the values of the neighbours
+    /// How a read-across aggregates the values of the neighbours.
     /// </summary>
     public class ReadAcrossCalculationOptions
     {
@@ -46,7 +46,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session
         public DataAggregationType QualitativeAggregation { get; set; } = DataAggregationType.Mode;
 
         /// <summary>
-        /// The aggregation of values of the type: <see cref="ContinuousAggregation"/> for numbers, else <see cref="QualitativeAggregation"/>
+        /// The aggregation of values of the type: <see cref="ContinuousAggregation"/> for numbers, else <see cref="QualitativeAggregation"/>.
         /// </summary>
         public DataAggregationType GetAggregationType(DataValueType valueType)
         {

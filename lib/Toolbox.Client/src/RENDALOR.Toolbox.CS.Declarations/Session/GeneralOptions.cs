@@ -6,12 +6,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session
     public class GeneralOptions
     {
         /// <summary>
-        /// The server keeps the values it calculated and gives them again.
+        /// Gets or sets a value indicating whether the server keeps the values it calculated and gives them again.
         /// </summary>
         public bool UseCalculatorCache { get; set; } = true;
 
         /// <summary>
-        /// The server keeps the values of external calculators and gives them again.
+        /// Gets or sets a value indicating whether the server keeps the values of external calculators and gives them again.
         /// </summary>
         public bool UseExternalCalculatorCache { get; set; } = true;
 

@@ -6,17 +6,17 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session
     public class ProfilingOptions
     {
         /// <summary>
-        /// The server keeps the categories it found and gives them again.
+        /// Gets or sets a value indicating whether the server keeps the categories it found and gives them again.
         /// </summary>
         public bool UseProfilingCache { get; set; } = true;
 
         /// <summary>
-        /// The server keeps the categories of external profilers and gives them again.
+        /// Gets or sets a value indicating whether the server keeps the categories of external profilers and gives them again.
         /// </summary>
         public bool UseProfilingExternalCache { get; set; } = true;
 
         /// <summary>
-        /// The server keeps the metabolites it simulated and gives them again.
+        /// Gets or sets a value indicating whether the server keeps the metabolites it simulated and gives them again.
         /// </summary>
         public bool UseMetabolismCache { get; set; } = true;
     }

@@ -5,12 +5,12 @@ using Toolbox.General.EndpointTree;
 namespace RENDALOR.Toolbox.CS.Declarations.Session
 {
     /// <summary>
-    /// The metadata by which the data matrix groups the data below an endpoint path, by default
+    /// The metadata by which the data matrix groups the data below an endpoint path, by default.
     /// </summary>
     public static class SetTreeHierarchyOptions
     {
         /// <summary>
-        /// The default hierarchies, one a line: the path (steps separated by '#'), then the metadata labels, tab-separated
+        /// The default hierarchies, one a line: the path (steps separated by '#'), then the metadata labels, tab-separated.
         /// </summary>
         private static readonly string[] DefaultHierarchy =
         {
@@ -21,7 +21,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session
         public static IEnumerable<string> DefaultHierarchyHR() => DefaultHierarchy;
 
         /// <summary>
-        /// The metadata labels of the default hierarchies whose path holds <paramref name="path"/>, one list a hierarchy
+        /// The metadata labels of the default hierarchies whose path holds <paramref name="path"/>, one list a hierarchy.
         /// </summary>
         public static IReadOnlyList<IReadOnlyList<string>> GetDefaultSettings(IRigidPath path)
         {

@@ -14,7 +14,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Substance
         }
 
         /// <summary>
-        /// Id of the chemical in the session
+        /// Gets the id of the chemical in the session.
         /// </summary>
         public Guid Id { get; }
 

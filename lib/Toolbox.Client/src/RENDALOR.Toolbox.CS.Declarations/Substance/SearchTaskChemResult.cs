@@ -18,7 +18,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Substance
         }
 
         /// <summary>
-        /// True when the search has a hit
+        /// Gets a value indicating whether the search has a hit.
         /// </summary>
         public bool Result => _chemicals.Count > 0;
 

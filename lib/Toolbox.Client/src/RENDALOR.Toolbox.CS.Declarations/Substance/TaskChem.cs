@@ -15,7 +15,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Substance
         }
 
         /// <summary>
-        /// The same chemical as <paramref name="chemical"/>, whatever its own type
+        /// The same chemical as <paramref name="chemical"/>, whatever its own type.
         /// </summary>
         public TaskChem(IChem chemical)
             : this(chemical.Id)

@@ -3,7 +3,7 @@ using System;
 namespace RENDALOR.Toolbox.CS.Declarations.Target
 {
     /// <summary>
-    /// A chemical of a list of a document of the session (-1 for no document or list)
+    /// A chemical of a list of a document of the session (-1 for no document or list).
     /// </summary>
     [Serializable]
     public class ChemicalId : IChemicalId, IListId

@@ -1,7 +1,7 @@
 namespace RENDALOR.Toolbox.CS.Declarations.Target
 {
     /// <summary>
-    /// Identifies a list of a document of the session
+    /// Identifies a list of a document of the session.
     /// </summary>
     public interface IListId
     {

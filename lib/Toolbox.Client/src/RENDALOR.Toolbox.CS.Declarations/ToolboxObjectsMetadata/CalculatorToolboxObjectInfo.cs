@@ -13,7 +13,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata
         }
 
         /// <summary>
-        /// The description of <paramref name="calculator"/> to send in a session call
+        /// The description of <paramref name="calculator"/> to send in a session call.
         /// </summary>
         public CalculatorToolboxObjectInfo(IToolboxCalculatorInfo calculator)
         {
@@ -29,7 +29,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata
         }
 
         /// <summary>
-        /// The unit of the values calculated
+        /// Gets or sets the unit of the values calculated.
         /// </summary>
         public IUnitInfo Unit { get; set; }
 
@@ -37,7 +37,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata
 
         public bool IsExperimental { get; set; }
         /// <summary>
-        /// The key descriptors of the calculator are known by (its guid)
+        /// Gets the key descriptors of the calculator are known by (its guid).
         /// </summary>
         public System.Guid? Key => Guid;
     }

@@ -8,12 +8,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata
     public class DatabaseDataInfo
     {
         /// <summary>
-        /// Number of data points in the database.
+        /// Gets or sets the number of data points in the database.
         /// </summary>
         public int Data { get; set; }
 
         /// <summary>
-        /// Endpoint paths with data, nodes joined by '#' (the first node is the endpoint root).
+        /// Gets or sets the endpoint paths with data, nodes joined by '#' (the first node is the endpoint root).
         /// </summary>
         public IReadOnlyList<string> PathsList { get; set; }
     }

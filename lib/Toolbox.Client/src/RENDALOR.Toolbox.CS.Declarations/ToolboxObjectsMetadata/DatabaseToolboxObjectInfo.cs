@@ -11,14 +11,14 @@ namespace RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata
     public class DatabaseToolboxObjectInfo : ToolboxObjectInfo, IToolboxSourceObjectInfo
     {
         /// <summary>
-        /// What the database holds; null when the session did not report it.
+        /// Gets or sets what the database holds; null when the session did not report it.
         /// </summary>
         public DatabaseDataInfo DataInfo { get; set; }
 
         public SubstanceSourceQaFlag QaFlag { get; set; }
 
         /// <summary>
-        /// A database of data, or an inventory of chemicals only.
+        /// Gets or sets a database of data, or an inventory of chemicals only.
         /// </summary>
         public SubstanceSourceType SourceType { get; set; }
 

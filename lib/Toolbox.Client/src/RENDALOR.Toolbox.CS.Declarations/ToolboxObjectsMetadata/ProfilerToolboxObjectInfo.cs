@@ -13,7 +13,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata
         public ToxicologicalProfilerExtraInfo ToxProfilerExtraInfo { get; set; }
 
         /// <summary>
-        /// Whether the profiler categorises by a list of models, a knowledge base or an experimental database
+        /// Gets or sets a value indicating whether the profiler categorises by a list of models, a knowledge base or an experimental database.
         /// </summary>
         public bool HasModelList { get; set; }
 

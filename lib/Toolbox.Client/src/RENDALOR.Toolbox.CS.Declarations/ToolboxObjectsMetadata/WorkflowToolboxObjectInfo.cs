@@ -16,7 +16,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata
         public bool CanBeEdited { get; set; }
 
         /// <summary>
-        /// Standard workflows are visible to all users
+        /// Gets or sets a value indicating whether the workflow is standard (standard workflows are visible to all users)..
         /// </summary>
         public bool IsStandard { get; set; }
     }

@@ -12,12 +12,12 @@ namespace RENDALOR.Toolbox.CS.Services.Symbols
         public static SymbolsToolbooxService Symbols { get; } = new SymbolsToolbooxService();
 
         /// <summary>
-        /// The path of a parameter of the state
+        /// The path of a parameter of the state.
         /// </summary>
         public string GfStateParameterPaths(string name) => "GfState/" + name;
 
         /// <summary>
-        /// The value (number) of a parameter of the state's information, the same for one name
+        /// The value (number) of a parameter of the state's information, the same for one name.
         /// </summary>
         public int GfStateInfoParameterValues(string name)
         {

@@ -7,7 +7,7 @@ using RENDALOR.UI.WPF.Wizard.Interfaces;
 namespace RENDALOR.Toolbox.CS.Wizard.ItemViews
 {
     /// <summary>
-    /// Shows the controls of a section wizard item, one under the other
+    /// Shows the controls of a section wizard item, one under the other.
     /// </summary>
     public class SectionWizardItemView : UserControl, IWizardItemView
     {

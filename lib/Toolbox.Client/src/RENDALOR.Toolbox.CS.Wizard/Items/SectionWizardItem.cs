@@ -11,7 +11,7 @@ using RENDALOR.UI.WPF.Wizard.Interfaces;
 namespace RENDALOR.Toolbox.CS.Wizard.Items
 {
     /// <summary>
-    /// The wizard item of a section of a wizard layout: one control for each item of the section
+    /// The wizard item of a section of a wizard layout: one control for each item of the section.
     /// </summary>
     public class SectionWizardItem : IWizardItem
     {
@@ -30,12 +30,12 @@ namespace RENDALOR.Toolbox.CS.Wizard.Items
         public string GroupName => Section.GroupName;
 
         /// <summary>
-        /// The controls of the section's items, made when the item's view first asks for them
+        /// Gets the controls of the section's items, made when the item's view first asks for them.
         /// </summary>
         public List<Control> Controls => _controls ??= Section.SectionItems.Select(InitializeControl).ToList();
 
         /// <summary>
-        /// The control of a section item: its caption, and a box for the number of a count item
+        /// The control of a section item: its caption, and a box for the number of a count item.
         /// </summary>
         protected virtual Control InitializeControl(WizardLayoutSectionItem sectionItem)
         {
@@ -52,7 +52,7 @@ namespace RENDALOR.Toolbox.CS.Wizard.Items
         }
 
         /// <summary>
-        /// The controls write into the section items as the user works; nothing is left to do here
+        /// The controls write into the section items as the user works; nothing is left to do here.
         /// </summary>
         public virtual string FillWizardResult(object wizardResult)
         {

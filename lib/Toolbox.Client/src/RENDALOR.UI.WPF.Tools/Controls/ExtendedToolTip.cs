@@ -33,7 +33,7 @@ namespace RENDALOR.UI.WPF.Tools.Controls
         }
 
         /// <summary>
-        /// The shortcut of the command, shown after the header.
+        /// Gets or sets the shortcut of the command, shown after the header.
         /// </summary>
         public string HotKeyText
         {
@@ -42,7 +42,7 @@ namespace RENDALOR.UI.WPF.Tools.Controls
         }
 
         /// <summary>
-        /// The key that opens the help of the element while the tool tip is shown.
+        /// Gets or sets the key that opens the help of the element while the tool tip is shown.
         /// </summary>
         public Key HelpKey
         {

@@ -4,12 +4,12 @@ using System.Windows;
 namespace RENDALOR.UI.WPF.Tools.Dialogs
 {
     /// <summary>
-    /// Finds the window the user works in, to own the dialogs opened from it
+    /// Finds the window the user works in, to own the dialogs opened from it.
     /// </summary>
     public static class ActiveWindowMonitor
     {
         /// <summary>
-        /// The active window of the program, else its main window
+        /// The active window of the program, else its main window.
         /// </summary>
         public static Window GetActiveWindow()
         {
@@ -23,7 +23,7 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
         }
 
         /// <summary>
-        /// Gives <paramref name="dialog"/> the active window as owner, centred on it, unless it has an owner
+        /// Gives <paramref name="dialog"/> the active window as owner, centred on it, unless it has an owner.
         /// </summary>
         public static void EnsureOwnership(this Window dialog)
         {

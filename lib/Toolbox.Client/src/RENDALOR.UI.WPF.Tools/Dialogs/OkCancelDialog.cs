@@ -7,7 +7,7 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
 {
     /// <summary>
     /// A dialog window whose content stands above a row of buttons, OK and Cancel at the end;
-    /// more buttons may be put in <see cref="Buttons"/>
+    /// more buttons may be put in <see cref="Buttons"/>.
     /// </summary>
     public class OkCancelDialog : Window
     {
@@ -45,12 +45,12 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
         }
 
         /// <summary>
-        /// The buttons of the dialog, from left to right
+        /// Gets the buttons of the dialog, from left to right.
         /// </summary>
         public ObservableCollection<Button> Buttons { get; }
 
         /// <summary>
-        /// Whether closing the dialog without OK asks the user to confirm
+        /// Gets or sets a value indicating whether closing the dialog without OK asks the user to confirm.
         /// </summary>
         public bool RequestConfirmOnExit { get; set; } = true;
 
@@ -61,22 +61,22 @@ namespace RENDALOR.UI.WPF.Tools.Dialogs
         }
 
         /// <summary>
-        /// The question asked before the dialog is closed without OK (a default one when null)
+        /// Gets or sets the question asked before the dialog is closed without OK (a default one when null).
         /// </summary>
         public string ConfirmExitDialogMessage { get; set; }
 
         /// <summary>
-        /// Whether the dialog holds changes that closing it without OK would lose
+        /// Whether the dialog holds changes that closing it without OK would lose.
         /// </summary>
         public virtual bool HasAnyUnsavedChanges() => true;
 
         /// <summary>
-        /// OK was clicked: the dialog is accepted
+        /// OK was clicked: the dialog is accepted.
         /// </summary>
         protected virtual void OnOkButtonClicked(object sender, RoutedEventArgs e) => Accept();
 
         /// <summary>
-        /// Closes the dialog as accepted
+        /// Closes the dialog as accepted.
         /// </summary>
         protected void Accept()
         {

@@ -6,7 +6,7 @@ using RENDALOR.UI.WPF.Tools.Commands;
 namespace RENDALOR.UI.WPF.Tools.Practices
 {
     /// <summary>
-    /// Makes context menu items
+    /// Makes context menu items.
     /// </summary>
     public static class MenuFactory
     {

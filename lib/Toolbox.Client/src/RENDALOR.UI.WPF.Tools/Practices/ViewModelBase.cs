@@ -3,7 +3,7 @@ using System.ComponentModel;
 namespace RENDALOR.UI.WPF.Tools.Practices
 {
     /// <summary>
-    /// Base of view models: tells the bound views that a property changed
+    /// Base of view models: tells the bound views that a property changed.
     /// </summary>
     public abstract class ViewModelBase : INotifyPropertyChanged
     {

@@ -4,7 +4,7 @@ using RENDALOR.UI.WPF.Wizard.Interfaces;
 namespace RENDALOR.UI.WPF.Wizard.CustomEventArgs
 {
     /// <summary>
-    /// The items of a wizard were made anew; the window shows them, with the given item selected (the first when null)
+    /// The items of a wizard were made anew; the window shows them, with the given item selected (the first when null).
     /// </summary>
     public class ReinitializeWizardEventArgs : EventArgs
     {

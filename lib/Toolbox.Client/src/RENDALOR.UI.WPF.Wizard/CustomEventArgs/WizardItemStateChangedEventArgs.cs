@@ -3,7 +3,7 @@ using System;
 namespace RENDALOR.UI.WPF.Wizard.CustomEventArgs
 {
     /// <summary>
-    /// The state of the wizard item (view) at <see cref="Index"/> changed to <see cref="State"/>
+    /// The state of the wizard item (view) at <see cref="Index"/> changed to <see cref="State"/>.
     /// </summary>
     public class WizardItemStateChangedEventArgs : EventArgs
     {

@@ -1,7 +1,7 @@
 namespace RENDALOR.UI.WPF.Wizard.Interfaces
 {
     /// <summary>
-    /// The view of a wizard item, shown by the wizard window
+    /// The view of a wizard item, shown by the wizard window.
     /// </summary>
     public interface IWizardItemView
     {
@@ -10,24 +10,24 @@ namespace RENDALOR.UI.WPF.Wizard.Interfaces
         string Name { get; }
 
         /// <summary>
-        /// Short name shown in the list of the wizard's items
+        /// Gets the short name shown in the list of the wizard's items.
         /// </summary>
         string Abbreviation { get; }
 
         /// <summary>
-        /// Position of the view among the views of the wizard
+        /// Gets or sets the position of the view among the views of the wizard.
         /// </summary>
         int Index { get; set; }
 
         WizardItemState State { get; set; }
 
         /// <summary>
-        /// Text shown above the view while it is shown
+        /// Gets the text shown above the view while it is shown.
         /// </summary>
         string HintText { get; }
 
         /// <summary>
-        /// Whether the item stands out in the list of items
+        /// Gets a value indicating whether the item stands out in the list of items.
         /// </summary>
         bool IsHighlighted { get; }
     }

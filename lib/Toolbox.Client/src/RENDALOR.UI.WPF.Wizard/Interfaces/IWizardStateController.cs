@@ -6,7 +6,7 @@ namespace RENDALOR.UI.WPF.Wizard.Interfaces
 {
     /// <summary>
     /// A view that includes or leaves out the views that follow it (until the next controller or top-level item):
-    /// the window gives it those views and follows the states it sets
+    /// the window gives it those views and follows the states it sets.
     /// </summary>
     public interface IWizardStateController
     {

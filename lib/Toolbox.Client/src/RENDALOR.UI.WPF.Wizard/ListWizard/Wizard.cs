@@ -13,12 +13,12 @@ namespace RENDALOR.UI.WPF.Wizard.ListWizard
     public abstract class Wizard<TResult> : IWizard
     {
         /// <summary>
-        /// Called with the result when the user finishes the wizard
+        /// Called with the result when the user finishes the wizard.
         /// </summary>
         public delegate Task OnWizardFinishAction(TResult result, Wizard<TResult> wizard);
 
         /// <summary>
-        /// Called when the user cancels the wizard
+        /// Called when the user cancels the wizard.
         /// </summary>
         public delegate void CancelFinishAction(Wizard<TResult> wizard);
 
@@ -33,7 +33,7 @@ namespace RENDALOR.UI.WPF.Wizard.ListWizard
         }
 
         /// <summary>
-        /// The window the wizard's dialogs belong to
+        /// Gets the window the wizard's dialogs belong to.
         /// </summary>
         public Window OwnerWindow { get; }
 
@@ -46,7 +46,7 @@ namespace RENDALOR.UI.WPF.Wizard.ListWizard
         public abstract TResult Result { get; }
 
         /// <summary>
-        /// Has each item fill its part of <see cref="Result"/>, stopping at the first that fails
+        /// Has each item fill its part of <see cref="Result"/>, stopping at the first that fails.
         /// </summary>
         public virtual SetResultErrorReport SetResult()
         {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace RENDALOR.UI.WPF.Wizard.Registry
 {
     /// <summary>
-    /// The wizards by name, and for each the type of view that shows each type of its items
+    /// The wizards by name, and for each the type of view that shows each type of its items.
     /// </summary>
     public static class WizardRegistry
     {
@@ -21,7 +21,7 @@ namespace RENDALOR.UI.WPF.Wizard.Registry
         }
 
         /// <summary>
-        /// Registers the view type that shows items of <paramref name="itemType"/> in the wizard
+        /// Registers the view type that shows items of <paramref name="itemType"/> in the wizard.
         /// </summary>
         public static void RegisterWizardItemTypes(string wizardName, Type itemType, Type itemViewType)
         {
@@ -37,7 +37,7 @@ namespace RENDALOR.UI.WPF.Wizard.Registry
         }
 
         /// <summary>
-        /// The view type registered for the item type in the wizard, or for the nearest of its base types
+        /// The view type registered for the item type in the wizard, or for the nearest of its base types.
         /// </summary>
         public static Type GetItemViewType(string wizardName, Type itemType)
         {

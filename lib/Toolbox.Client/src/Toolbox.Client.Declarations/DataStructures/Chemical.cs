@@ -8,7 +8,7 @@ using Toolbox.General.Substance;
 namespace Toolbox.Client.Declarations.DataStructures
 {
     /// <summary>
-    /// A chemical of a list: its identity (CAS number, names, SMILES) is asked of the session when read
+    /// A chemical of a list: its identity (CAS number, names, SMILES) is asked of the session when read.
     /// </summary>
     public class Chemical : IChemical, IListId, IChemicalId
     {

@@ -29,7 +29,7 @@ namespace Toolbox.Client.Declarations.DataStructures
         }
 
         /// <summary>
-        /// A list (not in the document) of the chemicals of <paramref name="parent"/> at the given indexes
+        /// A list (not in the document) of the chemicals of <paramref name="parent"/> at the given indexes.
         /// </summary>
         public ChemicalList(string caption, IChemicalList parent, IEnumerable<int> indexes)
             : this(parent.Document, parent, false, indexes.Where(i => i >= 0 && i < parent.Count).Select(i => parent[i]))
@@ -104,12 +104,12 @@ namespace Toolbox.Client.Declarations.DataStructures
         public ListStatistics Statistics => ListStatistics.Of(this);
 
         /// <summary>
-        /// The hints of the session for the list
+        /// Gets or sets the hints of the session for the list.
         /// </summary>
         public IReadOnlyCollection<ClientHelpBit> HelpBits { get; internal set; } = new List<ClientHelpBit>();
 
         /// <summary>
-        /// The names of the comment rows that the user added to the list's data matrix
+        /// Gets or sets the names of the comment rows that the user added to the list's data matrix.
         /// </summary>
         public IReadOnlyList<string> CommentRows { get; internal set; } = new List<string>();
 

@@ -6,7 +6,7 @@ using Toolbox.General.ChemicalList;
 namespace Toolbox.Client.Declarations.DataStructures
 {
     /// <summary>
-    /// A document of the client: the root list of a tree of chemical lists
+    /// A document of the client: the root list of a tree of chemical lists.
     /// </summary>
     public partial class Document : ChemicalList, IDocument
     {
@@ -22,7 +22,7 @@ namespace Toolbox.Client.Declarations.DataStructures
         public StereoMode StereoMode { get; }
 
         /// <summary>
-        /// The document itself and every list below it
+        /// Gets the document itself and every list below it.
         /// </summary>
         public IEnumerable<IChemicalList> AllLists => Descendants(this).Prepend(this);
 

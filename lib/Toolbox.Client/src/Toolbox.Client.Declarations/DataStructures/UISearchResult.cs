@@ -11,7 +11,7 @@ namespace Toolbox.Client.Declarations.DataStructures
     public class UISearchResult
     {
         /// <summary>
-        /// A result without chemicals: the dialog was accepted (<paramref name="success"/>) or cancelled
+        /// A result without chemicals: the dialog was accepted (<paramref name="success"/>) or cancelled.
         /// </summary>
         public UISearchResult(bool success)
         {
@@ -20,7 +20,7 @@ namespace Toolbox.Client.Declarations.DataStructures
         }
 
         /// <summary>
-        /// The chemicals chosen (<paramref name="selectedIndexes"/>) of the list found
+        /// The chemicals chosen (<paramref name="selectedIndexes"/>) of the list found.
         /// </summary>
         public UISearchResult(string caption, IChemicalList chemList, List<int> selectedIndexes)
             : this(true)
@@ -31,7 +31,7 @@ namespace Toolbox.Client.Declarations.DataStructures
         }
 
         /// <summary>
-        /// A list loaded from a source; <paramref name="mustSelect"/> when the user still has to choose its chemicals
+        /// A list loaded from a source; <paramref name="mustSelect"/> when the user still has to choose its chemicals.
         /// </summary>
         public UISearchResult(IChemicalList chemList, bool mustSelect)
             : this(chemList?.Caption, chemList, Enumerable.Range(0, chemList?.Count ?? 0).ToList())
@@ -50,17 +50,17 @@ namespace Toolbox.Client.Declarations.DataStructures
         public bool MustSelect { get; }
 
         /// <summary>
-        /// Name of the data source the list was loaded from
+        /// Gets or sets the name of the data source the list was loaded from.
         /// </summary>
         public string LoadedDataSourceName { get; set; }
 
         /// <summary>
-        /// Name of the file the list was read from
+        /// Gets or sets the name of the file the list was read from.
         /// </summary>
         public string Filename { get; set; }
 
         /// <summary>
-        /// The chemicals chosen
+        /// Gets the chemicals chosen.
         /// </summary>
         public IReadOnlyList<ChemicalRef> SelectedChemicals =>
             ChemList == null ? new List<ChemicalRef>() : SelectedIndexes.Select(i => ChemList.ElementAt(i)).ToList();

@@ -3,7 +3,7 @@ using System;
 namespace Toolbox.Client.Declarations.Events
 {
     /// <summary>
-    /// What changed in a chemical list
+    /// What changed in a chemical list.
     /// </summary>
     public enum ListOperation
     {
@@ -30,7 +30,7 @@ namespace Toolbox.Client.Declarations.Events
         public ListOperation Operation { get; }
 
         /// <summary>
-        /// The list that changed
+        /// Gets the list that changed.
         /// </summary>
         public IChemicalList ChemicalList { get; }
     }

@@ -1,7 +1,7 @@
 namespace Toolbox.Client.Declarations.ExtraActions
 {
     /// <summary>
-    /// What an extra action is run on: the state of the user interface and the row
+    /// What an extra action is run on: the state of the user interface and the row.
     /// </summary>
     public class ExtraActionsClientArgs
     {

@@ -16,12 +16,12 @@ namespace Toolbox.Client.Declarations.GapFilling
         public LoadStateOptions NewLoadOption { get; set; }
 
         /// <summary>
-        /// The new state as a gap filling list
+        /// Gets the new state as a gap filling list.
         /// </summary>
         public IGapFillingStateList StateList => NewState as IGapFillingStateList;
 
         /// <summary>
-        /// Throws when the state could not be made
+        /// Throws when the state could not be made.
         /// </summary>
         public void ThrowIfFialed()
         {

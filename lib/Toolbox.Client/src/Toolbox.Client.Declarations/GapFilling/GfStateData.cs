@@ -14,7 +14,7 @@ namespace Toolbox.Client.Declarations.GapFilling
         public GfStateStructures Structures { get; } = new GfStateStructures();
 
         /// <summary>
-        /// Takes the changed configuration nodes of the descriptors (matched by their name)
+        /// Takes the changed configuration nodes of the descriptors (matched by their name).
         /// </summary>
         public void ApplyDescriptorConfigChanges(IEnumerable<UpdateDescriptorConfigurationNodeMessageArgs> changes)
         {
@@ -37,7 +37,7 @@ namespace Toolbox.Client.Declarations.GapFilling
         public List<DescriptorMetaData> DescriptorMetaDataImplementations { get; private set; } = new List<DescriptorMetaData>();
 
         /// <summary>
-        /// Converts the descriptors to the units chosen for their quantities
+        /// Gets the service that converts the descriptors to the units chosen for their quantities..
         /// </summary>
         public DescriptorHandlingService DescriptorHandlingService { get; } = new DescriptorHandlingService();
 
@@ -87,7 +87,7 @@ namespace Toolbox.Client.Declarations.GapFilling
         public string Name => (string)XmlNode.Element(PredefinedXmlNodes.NAME);
 
         /// <summary>
-        /// The text of the child node (the value at <paramref name="index"/> of a node holding several)
+        /// The text of the child node (the value at <paramref name="index"/> of a node holding several).
         /// </summary>
         public string GetStringValue(int index, string node) => XmlNode.Elements(node).Skip(index).FirstOrDefault()?.Value;
     }
@@ -98,7 +98,7 @@ namespace Toolbox.Client.Declarations.GapFilling
     public class DescriptorHandlingService
     {
         /// <summary>
-        /// The descriptors with the unit of each set to the unit chosen for its quantity
+        /// The descriptors with the unit of each set to the unit chosen for its quantity.
         /// </summary>
         public IEnumerable<DescriptorMetaData> TransformAllDescriptors(GfStateDescriptors descriptors, IList<(XDocument Selection, string[] Units)> units)
         {
@@ -157,7 +157,7 @@ namespace Toolbox.Client.Declarations.GapFilling
     public static class XmlNodeExtensions
     {
         /// <summary>
-        /// The child node of that name, or null
+        /// The child node of that name, or null.
         /// </summary>
         public static System.Xml.Linq.XElement GetChildNode(this System.Xml.Linq.XElement node, string name) => node.Element(name);
     }

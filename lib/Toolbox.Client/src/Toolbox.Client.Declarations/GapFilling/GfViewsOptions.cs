@@ -13,7 +13,7 @@ namespace Toolbox.Client.Declarations.GapFilling
         public Dictionary<EnGfStateViewTypes, GfViewOptions> Views { get; } = new Dictionary<EnGfStateViewTypes, GfViewOptions>();
 
         /// <summary>
-        /// Options for every view of a state, with no ranges set
+        /// Options for every view of a state, with no ranges set.
         /// </summary>
         public static GfViewsOptions GetDefaultViewOptions(GFStateEntryOptions entry)
         {

@@ -4,12 +4,12 @@ using System.Linq;
 namespace Toolbox.Client.Declarations.Helpers
 {
     /// <summary>
-    /// Walks of the tree of chemical lists
+    /// Walks of the tree of chemical lists.
     /// </summary>
     public static class ChemListHelper
     {
         /// <summary>
-        /// Every list below <paramref name="list"/>, parents before children, and the list itself first when asked
+        /// Every list below <paramref name="list"/>, parents before children, and the list itself first when asked.
         /// </summary>
         public static List<IChemicalList> AllListInTree(this IChemicalList list, bool includeList)
         {
@@ -23,7 +23,7 @@ namespace Toolbox.Client.Declarations.Helpers
         }
 
         /// <summary>
-        /// The lists of the document that are neither <paramref name="list"/>, above it nor below it
+        /// The lists of the document that are neither <paramref name="list"/>, above it nor below it.
         /// </summary>
         public static List<IChemicalList> AllListsNotInMyPath(this IChemicalList list)
         {
@@ -31,7 +31,7 @@ namespace Toolbox.Client.Declarations.Helpers
         }
 
         /// <summary>
-        /// The lists whose parent is not in <paramref name="lists"/> (deleting a list deletes those below it)
+        /// The lists whose parent is not in <paramref name="lists"/> (deleting a list deletes those below it).
         /// </summary>
         public static List<IChemicalList> RemoveChildLists(this List<IChemicalList> lists)
         {
@@ -39,7 +39,7 @@ namespace Toolbox.Client.Declarations.Helpers
         }
 
         /// <summary>
-        /// The state of the user interface with the list (and its document) selected
+        /// The state of the user interface with the list (and its document) selected.
         /// </summary>
         public static ToolboxUiState ToUiState(this IChemicalList list)
         {

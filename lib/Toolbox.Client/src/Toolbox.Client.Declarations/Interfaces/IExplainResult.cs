@@ -4,37 +4,37 @@ using Toolbox.General.Objects;
 namespace Toolbox.Client.Declarations.Interfaces
 {
     /// <summary>
-    /// A result that an explainer can explain
+    /// A result that an explainer can explain.
     /// </summary>
     public interface IExplainResult
     {
         /// <summary>
-        /// The id of the explainer that shows the explanation
+        /// Gets the id of the explainer that shows the explanation.
         /// </summary>
         string Explainer { get; }
 
         /// <summary>
-        /// The toolbox object (profiler, QSAR, ...) that gave the result
+        /// Gets the toolbox object (profiler, QSAR, ...) that gave the result.
         /// </summary>
         IToolboxObjectId ProducerObject { get; }
 
         /// <summary>
-        /// The chemical the result is about, or null
+        /// Gets the chemical the result is about, or null.
         /// </summary>
         IChemical ExplainChemical { get; }
 
         /// <summary>
-        /// The chemicals the result is about, or null
+        /// Gets the chemicals the result is about, or null.
         /// </summary>
         IChemicalList ExplainList { get; }
 
         /// <summary>
-        /// The SMILES of the chemical the result is about
+        /// Gets the SMILES of the chemical the result is about.
         /// </summary>
         string Smiles { get; }
 
         /// <summary>
-        /// The other results explained with this one
+        /// Gets or sets the other results explained with this one.
         /// </summary>
         IReadOnlyList<IExplainResult> AuxResults { get; set; }
     }

@@ -1,7 +1,7 @@
 namespace Toolbox.Client.Declarations.Interfaces
 {
     /// <summary>
-    /// The selected document, list, result producer and chemical
+    /// The selected document, list, result producer and chemical.
     /// </summary>
     public interface IUiState
     {

@@ -3,7 +3,7 @@ using System.Threading;
 namespace Toolbox.Client.Declarations.Remote
 {
     /// <summary>
-    /// What a session call carries back to its caller's task: the parameters sent and the task's cancellation
+    /// What a session call carries back to its caller's task: the parameters sent and the task's cancellation.
     /// </summary>
     public class SessionApiCallBack<TParameters, TResult>
     {

@@ -4,7 +4,7 @@ using RENDALOR.Toolbox.CS.Declarations.Target;
 namespace Toolbox.Client.Declarations.Report
 {
     /// <summary>
-    /// A prediction (data point) of a chemical of the session
+    /// A prediction (data point) of a chemical of the session.
     /// </summary>
     [Serializable]
     public class PredictionRef

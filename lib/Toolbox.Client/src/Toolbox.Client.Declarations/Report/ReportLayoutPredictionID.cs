@@ -4,12 +4,12 @@ using Toolbox.Client.Declarations.DataStructures;
 namespace Toolbox.Client.Declarations.Report
 {
     /// <summary>
-    /// Identifies a prediction that a report layout reports
+    /// Identifies a prediction that a report layout reports.
     /// </summary>
     public class ReportLayoutPredictionID
     {
         /// <summary>
-        /// The prediction, with its chemical found in the document
+        /// The prediction, with its chemical found in the document.
         /// </summary>
         public ReportLayoutPredictionID(IDocument document, PredictionRef predictionId)
         {

@@ -6,7 +6,7 @@ using Toolbox.General.UserData;
 namespace Toolbox.Client.Declarations.Report
 {
     /// <summary>
-    /// The layout of a prediction report with the user data of each prediction it reports, or why there is none
+    /// The layout of a prediction report with the user data of each prediction it reports, or why there is none.
     /// </summary>
     public class ReportLayoutResult
     {
@@ -22,7 +22,7 @@ namespace Toolbox.Client.Declarations.Report
         public WizardLayout ReportLayout { get; }
 
         /// <summary>
-        /// User data by prediction id
+        /// Gets the user data by prediction id.
         /// </summary>
         public Dictionary<int, PredictionUserDataTB4> UserData { get; }
 

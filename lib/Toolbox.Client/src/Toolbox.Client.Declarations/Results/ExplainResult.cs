@@ -5,7 +5,7 @@ using Toolbox.General.Objects;
 namespace Toolbox.Client.Declarations.Results
 {
     /// <summary>
-    /// A result of a data matrix cell to explain: its text, the toolbox object that gave it and the cell's chemical and list
+    /// A result of a data matrix cell to explain: its text, the toolbox object that gave it and the cell's chemical and list.
     /// </summary>
     public class ExplainResult : IExplainResult
     {
@@ -20,7 +20,7 @@ namespace Toolbox.Client.Declarations.Results
         }
 
         /// <summary>
-        /// The result of a gap filling to explain: its target and the chemicals (training set) the prediction was made from
+        /// The result of a gap filling to explain: its target and the chemicals (training set) the prediction was made from.
         /// </summary>
         public ExplainResult(IUiState state, GapFilling.GfTargetChemical target, IChemicalList trainingSet, IResultProducer resultProducer = null,
             IToolboxObjectInfo producerObject = null)
@@ -37,7 +37,7 @@ namespace Toolbox.Client.Declarations.Results
         public IToolboxObjectId ProducerObject { get; }
 
         /// <summary>
-        /// The row of the result, or null
+        /// Gets the row of the result, or null.
         /// </summary>
         public IResultProducer ResultProducer { get; }
 
@@ -50,7 +50,7 @@ namespace Toolbox.Client.Declarations.Results
         public IReadOnlyList<IExplainResult> AuxResults { get; set; }
 
         /// <summary>
-        /// The results this one is made of (the categories of a profiling result)
+        /// Gets the results this one is made of (the categories of a profiling result).
         /// </summary>
         public List<ExplainResult> ChildResults { get; } = new List<ExplainResult>();
 

@@ -1,7 +1,7 @@
 namespace Toolbox.Client.Declarations.Services
 {
     /// <summary>
-    /// The dialog that filters the data used in gap filling
+    /// The dialog that filters the data used in gap filling.
     /// </summary>
     public interface IDataFilterDialog
     {

@@ -7,13 +7,13 @@ using Toolbox.General.EndpointTree.Endpoint;
 namespace Toolbox.Client.Declarations.Services
 {
     /// <summary>
-    /// Lets the user choose the data of endpoints to use (units, data points) from their distribution over a list
+    /// Lets the user choose the data of endpoints to use (units, data points) from their distribution over a list.
     /// </summary>
     public interface IDataUseService
     {
         /// <summary>
         /// The data of <paramref name="endpoints"/> for the chemicals of <paramref name="list"/> (or only <paramref name="chemicalIds"/>),
-        /// filtered as the user chooses; null when the user cancels
+        /// filtered as the user chooses; null when the user cancels.
         /// </summary>
         Task<DataDistributionResult> GetDatDataDistribution(IChemicalList list, IEnumerable<ITreeNodeEndpoint> endpoints,
             bool showDialog = true, bool includeMeasured = true, bool includePredicted = true, DataFilterOptions initialFilter = null,
@@ -22,7 +22,7 @@ namespace Toolbox.Client.Declarations.Services
     }
 
     /// <summary>
-    /// The data chosen with <see cref="IDataUseService"/>
+    /// The data chosen with <see cref="IDataUseService"/>.
     /// </summary>
     public class DataDistributionResult
     {

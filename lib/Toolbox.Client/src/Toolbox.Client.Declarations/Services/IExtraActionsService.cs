@@ -4,7 +4,7 @@ using Toolbox.General.ExtraAction;
 namespace Toolbox.Client.Declarations.Services
 {
     /// <summary>
-    /// Runs the extra actions that toolbox objects offer; the shell provides it
+    /// Runs the extra actions that toolbox objects offer; the shell provides it.
     /// </summary>
     public interface IExtraActionsService
     {

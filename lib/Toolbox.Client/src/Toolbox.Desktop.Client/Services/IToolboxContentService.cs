@@ -6,14 +6,14 @@ using Toolbox.General.Reporting;
 namespace Toolbox.Desktop.Client.Services
 {
     /// <summary>
-    /// The program's content files (icons, images); the shell provides it
+    /// The program's content files (icons, images); the shell provides it.
     /// </summary>
     public interface IToolboxContentService
     {
         Uri GetInformationItemIconUri(InformationIcon iconType);
 
         /// <summary>
-        /// The icon of a chemical list of the type
+        /// The icon of a chemical list of the type.
         /// </summary>
         ImageSource GetListIcon(ChemListType type);
     }

@@ -4,7 +4,7 @@ using Toolbox.General.Objects;
 namespace Toolbox.Shared.ToolboxObjectsMetadata
 {
     /// <summary>
-    /// The description of an applicability domain of a prediction model
+    /// The description of an applicability domain of a prediction model.
     /// </summary>
     public class DomainToolboxObjectInfo : ToolboxObjectInfo, IDomainToolboxObjectInfo
     {

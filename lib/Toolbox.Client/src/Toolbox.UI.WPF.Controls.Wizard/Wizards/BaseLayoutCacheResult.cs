@@ -1,7 +1,7 @@
 namespace Toolbox.UI.WPF.Controls.Wizard.Wizards
 {
     /// <summary>
-    /// A layout (with its data) kept by a <see cref="LayoutCache.WizardLayoutCache"/> under a key
+    /// A layout (with its data) kept by a <see cref="LayoutCache.WizardLayoutCache"/> under a key.
     /// </summary>
     public abstract class BaseLayoutCacheResult
     {

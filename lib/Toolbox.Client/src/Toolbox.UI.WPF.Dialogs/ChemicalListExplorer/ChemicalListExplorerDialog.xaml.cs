@@ -10,7 +10,7 @@ using Toolbox.Client.Declarations;
 namespace Toolbox.UI.WPF.Dialogs.ChemicalListExplorer
 {
     /// <summary>
-    /// Shows a list of chemicals, one a row, from which the user picks some, or which the user looks at or prints
+    /// Shows a list of chemicals, one a row, from which the user picks some, or which the user looks at or prints.
     /// </summary>
     public partial class ChemicalListExplorerDialog : Window
     {
@@ -29,7 +29,7 @@ namespace Toolbox.UI.WPF.Dialogs.ChemicalListExplorer
         }
 
         /// <summary>
-        /// Shows the chemicals of <paramref name="list"/>: CAS number, names and SMILES
+        /// Shows the chemicals of <paramref name="list"/>: CAS number, names and SMILES.
         /// </summary>
         public ChemicalListExplorerDialog(IChemicalList list, ExplorerOptions options)
             : this(Enumerable.Range(0, list.Count).Select(list.Chemical).Select(c => $"{c.Cas}\t{string.Join("; ", c.Names)}\t{c.RSmiles}"), options)
@@ -41,7 +41,7 @@ namespace Toolbox.UI.WPF.Dialogs.ChemicalListExplorer
         public IReadOnlyList<string> Chemicals { get; }
 
         /// <summary>
-        /// The list shown, or null when the dialog shows chemicals given by their SMILES
+        /// Gets the list shown, or null when the dialog shows chemicals given by their SMILES.
         /// </summary>
         public IChemicalList List { get; }
 
@@ -56,13 +56,13 @@ namespace Toolbox.UI.WPF.Dialogs.ChemicalListExplorer
         }
 
         /// <summary>
-        /// The positions in the list of the chemicals picked, in the list's order
+        /// Gets the positions in the list of the chemicals picked, in the list's order.
         /// </summary>
         public IReadOnlyList<int> SelectedIndices =>
             ChemicalsList.SelectedItems.Cast<string>().Select(c => ChemicalsList.Items.IndexOf(c)).OrderBy(i => i).ToList();
 
         /// <summary>
-        /// The command that finishes the job the dialog was opened for, named <paramref name="caption"/>: printing the chemicals; null when there is none
+        /// The command that finishes the job the dialog was opened for, named <paramref name="caption"/>: printing the chemicals; null when there is none.
         /// </summary>
         public ICommand FinCommand(string caption, Window owner)
         {

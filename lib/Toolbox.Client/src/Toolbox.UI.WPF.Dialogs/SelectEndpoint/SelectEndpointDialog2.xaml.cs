@@ -12,7 +12,7 @@ using Toolbox.General.Metadata;
 namespace Toolbox.UI.WPF.Dialogs.SelectEndpoint
 {
     /// <summary>
-    /// Lets the user pick an endpoint of the client's endpoint tree (the target endpoint)
+    /// Lets the user pick an endpoint of the client's endpoint tree (the target endpoint).
     /// </summary>
     public partial class SelectEndpointDialog2 : Window
     {
@@ -34,7 +34,7 @@ namespace Toolbox.UI.WPF.Dialogs.SelectEndpoint
         public ICommand OkCommand { get; }
 
         /// <summary>
-        /// The endpoint picked; set before the dialog opens, the endpoint shown as picked
+        /// Gets or sets the endpoint picked; set before the dialog opens, the endpoint shown as picked.
         /// </summary>
         public DesignationOrdered SelectedEndpoint
         {
@@ -59,7 +59,7 @@ namespace Toolbox.UI.WPF.Dialogs.SelectEndpoint
         }
 
         /// <summary>
-        /// An endpoint of the list: its path in the endpoint tree
+        /// An endpoint of the list: its path in the endpoint tree.
         /// </summary>
         public class EndpointItem
         {

@@ -16,17 +16,17 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Models
         }
 
         /// <summary>
-        /// Where the descriptor's values come from
+        /// Gets or sets where the descriptor's values come from.
         /// </summary>
         public GfDataSourceOptions Source { get; set; }
 
         /// <summary>
-        /// What the descriptor is used as (a <see cref="DataUseOptions"/> value)
+        /// Gets what the descriptor is used as (a <see cref="DataUseOptions"/> value).
         /// </summary>
         public long DataUse => Source?.DataUseType ?? (long)DataUseOptions.Client;
 
         /// <summary>
-        /// The calculator the descriptor's values are calculated with
+        /// Gets the calculator the descriptor's values are calculated with.
         /// </summary>
         public System.Guid? Key => Calculator?.Guid;
     }

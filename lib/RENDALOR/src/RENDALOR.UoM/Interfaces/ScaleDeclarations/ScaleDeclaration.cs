@@ -8,10 +8,10 @@ namespace RENDALOR.UoM.Interfaces.ScaleDeclarations
     {
         public string Name { get; set; }
 
-        /// <summary>Name of the family group the family belongs to.</summary>
+        /// <summary>Gets or sets the name of the family group the family belongs to.</summary>
         public string FamilyGroup { get; set; }
 
-        /// <summary>The family's guid.</summary>
+        /// <summary>Gets or sets the family's guid.</summary>
         public Guid Identity { get; set; }
     }
 
@@ -22,7 +22,7 @@ namespace RENDALOR.UoM.Interfaces.ScaleDeclarations
 
     public abstract class QualitativeScaleDeclaration : ScaleDeclaration
     {
-        /// <summary>The labels, in the family's order.</summary>
+        /// <summary>Gets or sets the labels, in the family's order.</summary>
         public List<string> Labels { get; set; }
     }
 

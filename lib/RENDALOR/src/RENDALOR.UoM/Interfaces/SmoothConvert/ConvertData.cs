@@ -11,7 +11,7 @@ namespace RENDALOR.UoM.Interfaces.SmoothConvert
 
         public IUnitInfo Unit { get; set; }
 
-        /// <summary>True when there is a unit and a value, or a label of a qualitative family.</summary>
+        /// <summary>Gets a value indicating whether there is a unit and a value, or a label of a qualitative family.</summary>
         public bool IsValid =>
             Unit != null && (MeanValue.HasValue || MinValue.HasValue || MaxValue.HasValue || Unit.Family is IQualitativeFamily);
 

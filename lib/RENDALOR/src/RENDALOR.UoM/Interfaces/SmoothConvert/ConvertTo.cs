@@ -33,7 +33,7 @@ namespace RENDALOR.UoM.Interfaces.SmoothConvert
             QualitativeFamily = toFamily;
         }
 
-        /// <summary>Name of the family whose values go to this destination.</summary>
+        /// <summary>Gets the name of the family whose values go to this destination.</summary>
         [JsonIgnore]
         public string FromFamily => _fromFamily;
 

@@ -21,17 +21,17 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions
         }
 
         /// <summary>
-        /// The data kept for the gap filling, or null for all
+        /// Gets the data kept for the gap filling, or null for all.
         /// </summary>
         public DataFilterOptions DataFilter { get; }
 
         /// <summary>
-        /// The descriptor values are put into bins
+        /// Gets or sets a value indicating whether the descriptor values are put into bins.
         /// </summary>
         public bool BinState { get; set; }
 
         /// <summary>
-        /// The descriptor is the data of another endpoint
+        /// Gets or sets a value indicating whether the descriptor is the data of another endpoint.
         /// </summary>
         public bool EndpointVsEndpoint { get; set; }
 
@@ -40,17 +40,17 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions
         public bool IsEndpointVsEndpoint() => EndpointVsEndpoint;
 
         /// <summary>
-        /// The parameter list the descriptors are taken from
+        /// Gets or sets the parameter list the descriptors are taken from.
         /// </summary>
         public ChemicalParameterOption ChemicalParameter { get; set; } = new ChemicalParameterOption();
 
         /// <summary>
-        /// The descriptors chosen by their periodic table group (neighbouring parameters)
+        /// Gets the descriptors chosen by their periodic table group (neighbouring parameters).
         /// </summary>
         public List<GfDataOptions> SelectedXNParameters { get; } = new List<GfDataOptions>();
 
         /// <summary>
-        /// How the data of the unknown chemicals, of the testing sets and of the training set are taken
+        /// Gets or sets how the data of the unknown chemicals, of the testing sets and of the training set are taken.
         /// </summary>
         public object UnknownsOptions { get; set; }
 
@@ -61,7 +61,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions
         public object CustomTrainingOptions { get; set; }
 
         /// <summary>
-        /// Which assessment outcomes (IAO) and uncertainty codes the data are filtered by, or null
+        /// Gets or sets which assessment outcomes (IAO) and uncertainty codes the data are filtered by, or null.
         /// </summary>
         public object IAOOption { get; set; }
 

@@ -11,31 +11,31 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions
     public class LoadStateOptions
     {
         /// <summary>
-        /// The endpoint (path in the endpoint tree) whose data are predicted
+        /// Gets or sets the endpoint (path in the endpoint tree) whose data are predicted.
         /// </summary>
         public IReadOnlyList<string> EndpointPath { get; set; } = new List<string>();
 
         public GfDataSourceOptions YDataOptions { get; set; }
 
         /// <summary>
-        /// The descriptors with what they are used as
+        /// Gets or sets the descriptors with what they are used as.
         /// </summary>
         public List<Tuple<GfDataSourceOptions, DataUseOptions>> XDescriptors { get; set; } = new List<Tuple<GfDataSourceOptions, DataUseOptions>>();
 
         public GfPredictionOptions PredictionOptions { get; set; } = new GfPredictionOptions();
 
         /// <summary>
-        /// The descriptors' values are retrieved again when the state is made
+        /// Gets or sets a value indicating whether the descriptors' values are retrieved again when the state is made.
         /// </summary>
         public bool RetrieveDescriptors { get; set; }
 
         /// <summary>
-        /// The least number of chemicals of a bin
+        /// Gets or sets the least number of chemicals of a bin.
         /// </summary>
         public int IndividualBinsMinCount { get; set; }
 
         /// <summary>
-        /// The endpoint whose data make the applicability domain of the state, or empty
+        /// Gets or sets the endpoint whose data make the applicability domain of the state, or empty.
         /// </summary>
         public IReadOnlyList<string> DomainEndpointPath { get; set; } = new List<string>();
 

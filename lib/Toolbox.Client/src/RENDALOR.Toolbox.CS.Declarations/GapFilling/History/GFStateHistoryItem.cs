@@ -6,7 +6,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.History
     public abstract class GFStateHistoryItem
     {
         /// <summary>
-        /// The text of the step in the history
+        /// Gets the text of the step in the history.
         /// </summary>
         public abstract string Reason { get; }
 

@@ -12,12 +12,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
         public string Caption { get; set; }
 
         /// <summary>
-        /// Whether the parameters of the list were read
+        /// Gets a value indicating whether the parameters of the list were read.
         /// </summary>
         public bool IsLoaded { get; private set; }
 
         /// <summary>
-        /// Reads the parameters of the list when first needed
+        /// Reads the parameters of the list when first needed.
         /// </summary>
         public void LazyLoad() => IsLoaded = true;
 

@@ -8,7 +8,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
         public bool UseOriginalEquation { get; set; } = true;
 
         /// <summary>
-        /// The external QSAR model
+        /// Gets or sets the external QSAR model.
         /// </summary>
         public ExternalQsarReference external { get; set; } = new ExternalQsarReference();
     }

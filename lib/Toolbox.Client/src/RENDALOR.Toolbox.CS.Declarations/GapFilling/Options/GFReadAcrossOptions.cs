@@ -3,7 +3,7 @@ using Toolbox.General.Data;
 namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
 {
     /// <summary>
-    /// Read-across: the prediction aggregates the values of the nearest neighbours
+    /// Read-across: the prediction aggregates the values of the nearest neighbours.
     /// </summary>
     public class GFReadAcrossOptions
     {
@@ -18,7 +18,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
         public int NearestNeighbours { get; }
 
         /// <summary>
-        /// The values of the chemicals chosen by the user are taken as they are, with no category around the target
+        /// Gets or sets a value indicating whether the values of the chemicals chosen by the user are taken as they are, with no category around the target.
         /// </summary>
         public bool IsSimpleReadAcross { get; set; }
     }

@@ -14,7 +14,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
         }
 
         /// <summary>
-        /// Options of the values a toolbox object (a calculator) gives
+        /// Options of the values a toolbox object (a calculator) gives.
         /// </summary>
         public GfDataOptions(ToolboxObjectsMetadata.ToolboxObjectInfo source)
         {
@@ -22,26 +22,26 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
         }
 
         /// <summary>
-        /// Options with no unit chosen yet
+        /// Options with no unit chosen yet.
         /// </summary>
         public GfDataOptions()
         {
         }
 
         /// <summary>
-        /// Whether the values of a mixture's components are weighted by their share, null when not asked
+        /// Gets or sets a value indicating whether the values of a mixture's components are weighted by their share, null when not asked.
         /// </summary>
         public bool? WeightedAggregation { get; set; }
 
         /// <summary>
-        /// The options of the source the values come from (a calculator's, a parameter list's)
+        /// Gets or sets the options of the source the values come from (a calculator's, a parameter list's).
         /// </summary>
         public IDataSourceUseOptions Option { get; set; }
 
         public IUnitInfo Unit { get; set; }
 
         /// <summary>
-        /// How several values of a chemical are aggregated, null for the default
+        /// Gets or sets how several values of a chemical are aggregated, null for the default.
         /// </summary>
         public DataAggregationType? AggregationType { get; set; }
     }

@@ -16,7 +16,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
         }
 
         /// <summary>
-        /// A copy of <paramref name="other"/>
+        /// A copy of <paramref name="other"/>.
         /// </summary>
         public GfDataSourceOptions(GfDataSourceOptions other)
             : this(other.SourceType, other.Name, new GfDataOptions(other.Unit) { AggregationType = other.AggregationType })
@@ -30,27 +30,27 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
         }
 
         /// <summary>
-        /// The options of the descriptor's calculator (or of the endpoint), or null
+        /// Gets or sets the options of the descriptor's calculator (or of the endpoint), or null.
         /// </summary>
         public SpecificOptions SpecificOptions { get; set; }
 
         /// <summary>
-        /// The client module that edits <see cref="SpecificOptions"/>
+        /// Gets or sets the client module that edits <see cref="SpecificOptions"/>.
         /// </summary>
         public string SpecificOptionsModule { get; set; }
 
         /// <summary>
-        /// What the source is used as (a <see cref="DataUseOptions"/> value)
+        /// Gets or sets what the source is used as (a <see cref="DataUseOptions"/> value).
         /// </summary>
         public long DataUseType { get; set; }
 
         /// <summary>
-        /// The identity of the data source
+        /// Gets or sets the identity of the data source.
         /// </summary>
         public System.Guid Identifier { get; set; }
 
         /// <summary>
-        /// The options the data of the unknown chemicals, of the testing and of the training sets are taken with
+        /// Gets or sets the options the data of the unknown chemicals, of the testing and of the training sets are taken with.
         /// </summary>
         public object UnknownsOptions { get; set; }
 
@@ -72,7 +72,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
         public string Name { get; }
 
         /// <summary>
-        /// The shown name of the descriptor
+        /// Gets the shown name of the descriptor.
         /// </summary>
         public string Caption => Name;
 

@@ -11,19 +11,19 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
         public ToolboxPredictionApproach approach { get; set; }
 
         /// <summary>
-        /// The options of the approach (<see cref="GFExternalQsarOptions"/> for an external QSAR)
+        /// Gets or sets the options of the approach (<see cref="GFExternalQsarOptions"/> for an external QSAR).
         /// </summary>
         public object approachOptions { get; set; }
 
         /// <summary>
-        /// The confidence level of the prediction's interval
+        /// Gets or sets the confidence level of the prediction's interval.
         /// </summary>
         public double confidenceLevel { get; set; } = 0.95;
 
         public bool? useTargetData { get; set; } = false;
 
         /// <summary>
-        /// The number of nearest analogues a read-across takes
+        /// Gets or sets the number of nearest analogues a read-across takes.
         /// </summary>
         public int neighbours { get; set; } = 5;
 

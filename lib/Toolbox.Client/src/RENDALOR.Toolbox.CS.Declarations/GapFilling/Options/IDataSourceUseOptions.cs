@@ -8,12 +8,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Options
     public interface IDataSourceUseOptions
     {
         /// <summary>
-        /// The toolbox object (calculator, QSAR) that gives the values, or null
+        /// Gets the toolbox object (calculator, QSAR) that gives the values, or null.
         /// </summary>
         ToolboxObjectInfo ToolboxObjectId { get; }
 
         /// <summary>
-        /// The parameter list the values are taken from, or null
+        /// Gets or sets the parameter list the values are taken from, or null.
         /// </summary>
         ChemicalParameterList ChemicalParameterList { get; set; }
     }

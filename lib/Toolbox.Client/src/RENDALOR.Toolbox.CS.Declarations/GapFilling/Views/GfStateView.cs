@@ -12,7 +12,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Views
         public EnGfStateViewTypes ViewType { get; set; }
 
         /// <summary>
-        /// The approach of the state the view belongs to
+        /// Gets or sets the approach of the state the view belongs to.
         /// </summary>
         public ToolboxPredictionApproach Approach { get; set; }
 

@@ -13,14 +13,14 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Views
         public string Variable { get; set; }
 
         /// <summary>
-        /// The unit (or the scale of categories) as its full string
+        /// Gets or sets the unit (or the scale of categories) as its full string.
         /// </summary>
         public string ScaleOrUnit { get; set; }
 
         public DataValueType ValueType { get; set; }
 
         /// <summary>
-        /// The lines of a category axis
+        /// Gets or sets the lines of a category axis.
         /// </summary>
         public List<string> ValueLines { get; set; } = new List<string>();
     }

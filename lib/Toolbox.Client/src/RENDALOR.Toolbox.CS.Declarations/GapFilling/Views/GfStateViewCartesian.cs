@@ -25,7 +25,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Views
         public List<string> Titles { get; set; } = new List<string>();
 
         /// <summary>
-        /// The unit shown in the title
+        /// Gets or sets the unit shown in the title.
         /// </summary>
         [field: NonSerialized]
         public IUnitInfo TitleUnit { get; set; }

@@ -14,7 +14,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Views
         }
 
         /// <summary>
-        /// A data point at the place of <paramref name="point"/> (the prediction of the target)
+        /// A data point at the place of <paramref name="point"/> (the prediction of the target).
         /// </summary>
         public GfStateViewDataPoint(GfStateViewPoint point)
         {
@@ -26,12 +26,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Views
         public Guid ChemId { get; set; }
 
         /// <summary>
-        /// The id of the point (the entry of the calculation)
+        /// Gets or sets the id of the point (the entry of the calculation).
         /// </summary>
         public int CalcEntryId { get; set; }
 
         /// <summary>
-        /// The ids of the data the point stands for
+        /// Gets or sets the ids of the data the point stands for.
         /// </summary>
         public List<int> DataIds { get; set; } = new List<int>();
 

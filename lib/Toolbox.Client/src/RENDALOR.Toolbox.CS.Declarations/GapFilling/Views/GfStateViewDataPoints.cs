@@ -12,7 +12,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Views
         public List<GfStateViewDataPointsSerie> DataSeries { get; set; } = new List<GfStateViewDataPointsSerie>();
 
         /// <summary>
-        /// The prediction of the target, or null
+        /// Gets or sets the prediction of the target, or null.
         /// </summary>
         public GfStateViewPoint Prediction { get; set; }
     }

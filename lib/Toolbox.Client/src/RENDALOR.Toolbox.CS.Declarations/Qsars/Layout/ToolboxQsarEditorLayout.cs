@@ -8,7 +8,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Qsars.Layout
         public QmrfData QmrfData { get; set; } = new QmrfData();
 
         /// <summary>
-        /// A copy of <paramref name="other"/> that can be changed on its own
+        /// A copy of <paramref name="other"/> that can be changed on its own.
         /// </summary>
         public static ToolboxQsarEditorLayout CopyFrom(ToolboxQsarEditorLayout other) =>
             new ToolboxQsarEditorLayout { QmrfData = new QmrfData { Caption = other.QmrfData?.Caption } };

@@ -8,7 +8,7 @@ using Toolbox.General.Reporting;
 namespace RENDALOR.Toolbox.CS.Declarations.Reporting.InfoItems
 {
     /// <summary>
-    /// Table with the values of the selected calculators (parameters) for the chemicals
+    /// Table with the values of the selected calculators (parameters) for the chemicals.
     /// </summary>
     [Serializable]
     public class CalculatorsValuesInfoItem : InformationItem

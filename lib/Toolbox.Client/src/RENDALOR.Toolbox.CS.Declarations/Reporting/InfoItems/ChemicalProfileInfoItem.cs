@@ -7,7 +7,7 @@ using Toolbox.General.Reporting;
 namespace RENDALOR.Toolbox.CS.Declarations.Reporting.InfoItems
 {
     /// <summary>
-    /// Table with the profiling results of the chemicals by one profiler
+    /// Table with the profiling results of the chemicals by one profiler.
     /// </summary>
     [Serializable]
     public class ChemicalProfileInfoItem : InformationItem
@@ -23,7 +23,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Reporting.InfoItems
         public ProfilerToolboxObjectInfo ProfilerId { get; }
 
         /// <summary>
-        /// The options the profiler runs with
+        /// Gets the options the profiler runs with.
         /// </summary>
         public object Options { get; }
 

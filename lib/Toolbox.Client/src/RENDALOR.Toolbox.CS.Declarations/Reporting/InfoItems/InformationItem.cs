@@ -7,7 +7,7 @@ using Toolbox.General.Reporting;
 namespace RENDALOR.Toolbox.CS.Declarations.Reporting.InfoItems
 {
     /// <summary>
-    /// An information item of a report: a block of content (a table, a text, a chart) that a report section shows
+    /// An information item of a report: a block of content (a table, a text, a chart) that a report section shows.
     /// </summary>
     [Serializable]
     public abstract class InformationItem : IInformationItem
@@ -34,12 +34,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Reporting.InfoItems
         public InformationAggregation Aggregation => InformationAggregation.UseAll;
 
         /// <summary>
-        /// Name of the part of the server that renders the item
+        /// Gets the name of the part of the server that renders the item.
         /// </summary>
         public string ReportProcessor => GetType().Name;
 
         /// <summary>
-        /// The toolbox objects the item is made with
+        /// The toolbox objects the item is made with.
         /// </summary>
         public virtual IEnumerable<IToolboxObjectId> GetRequiredObjects() => Enumerable.Empty<IToolboxObjectId>();
 

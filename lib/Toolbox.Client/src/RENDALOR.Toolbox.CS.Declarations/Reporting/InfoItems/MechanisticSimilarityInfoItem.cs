@@ -7,7 +7,7 @@ using Toolbox.General.Reporting;
 namespace RENDALOR.Toolbox.CS.Declarations.Reporting.InfoItems
 {
     /// <summary>
-    /// Table with the profiling similarity of the chemicals by one profiler, accounting for their metabolism by one simulator
+    /// Table with the profiling similarity of the chemicals by one profiler, accounting for their metabolism by one simulator.
     /// </summary>
     [Serializable]
     public class MechanisticSimilarityInfoItem : InformationItem

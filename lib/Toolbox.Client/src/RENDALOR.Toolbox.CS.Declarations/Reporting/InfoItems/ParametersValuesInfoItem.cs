@@ -7,7 +7,7 @@ using Toolbox.General.Reporting;
 namespace RENDALOR.Toolbox.CS.Declarations.Reporting.InfoItems
 {
     /// <summary>
-    /// Table with the experimental data of the chemicals for the selected endpoints (positions in the endpoint tree)
+    /// Table with the experimental data of the chemicals for the selected endpoints (positions in the endpoint tree).
     /// </summary>
     [Serializable]
     public class ParametersValuesInfoItem : InformationItem

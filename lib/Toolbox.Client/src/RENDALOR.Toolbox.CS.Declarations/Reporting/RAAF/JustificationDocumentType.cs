@@ -1,22 +1,22 @@
 namespace RENDALOR.Toolbox.CS.Declarations.Reporting.RAAF
 {
     /// <summary>
-    /// The justification document appended to a prediction report
+    /// The justification document appended to a prediction report.
     /// </summary>
     public enum JustificationDocumentType
     {
         /// <summary>
-        /// No justification document: the plain prediction report
+        /// No justification document: the plain prediction report.
         /// </summary>
         Base,
 
         /// <summary>
-        /// A simple justification
+        /// A simple justification.
         /// </summary>
         None,
 
         /// <summary>
-        /// A (Q)SAR justification
+        /// A (Q)SAR justification.
         /// </summary>
         Custom,
 
@@ -32,7 +32,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Reporting.RAAF
     public static class JustificationDocumentTypeExtensions
     {
         /// <summary>
-        /// Whether the document justifies a read-across (a RAAF scenario)
+        /// Whether the document justifies a read-across (a RAAF scenario).
         /// </summary>
         public static bool IsReadAcrossJustification(this JustificationDocumentType type)
         {

@@ -6,7 +6,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters
     public class SessionBasicResult
     {
         /// <summary>
-        /// False when the server could not do the call; <see cref="ErrorMessage"/> says why.
+        /// Gets or sets a value that is false when the server could not do the call; <see cref="ErrorMessage"/> says why.
         /// </summary>
         public bool Success { get; set; } = true;
 

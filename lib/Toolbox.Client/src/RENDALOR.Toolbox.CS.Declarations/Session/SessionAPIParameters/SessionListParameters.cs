@@ -12,12 +12,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters
         }
 
         /// <summary>
-        /// Id of the document.
+        /// Gets the id of the document.
         /// </summary>
         public int DocumentId { get; }
 
         /// <summary>
-        /// Id of the list in the document (-1: none).
+        /// Gets the id of the list in the document (-1: none).
         /// </summary>
         public int ListId { get; }
     }

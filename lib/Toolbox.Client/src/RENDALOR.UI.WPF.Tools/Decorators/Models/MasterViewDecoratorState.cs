@@ -35,12 +35,12 @@ namespace RENDALOR.UI.WPF.Tools.Decorators.Models
         public event EventHandler<MasterViewUpdateOptions> UpdateRequested;
 
         /// <summary>
-        /// Identifies the master view (see IMasterViewOptionHost).
+        /// Gets the id of the master view (see IMasterViewOptionHost).
         /// </summary>
         public Guid Id { get; }
 
         /// <summary>
-        /// Whether the decorator (the option bar) is shown.
+        /// Gets or sets a value indicating whether the decorator (the option bar) is shown.
         /// </summary>
         public bool IsVisible
         {
@@ -49,7 +49,7 @@ namespace RENDALOR.UI.WPF.Tools.Decorators.Models
         }
 
         /// <summary>
-        /// Whether the user can change the options.
+        /// Gets or sets a value indicating whether the user can change the options.
         /// </summary>
         public bool IsEnabled
         {

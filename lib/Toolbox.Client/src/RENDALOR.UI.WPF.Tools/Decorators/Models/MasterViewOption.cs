@@ -17,12 +17,12 @@ namespace RENDALOR.UI.WPF.Tools.Decorators.Models
         }
 
         /// <summary>
-        /// The caption of the option.
+        /// Gets or sets the caption of the option.
         /// </summary>
         public string Name { get; set; }
 
         /// <summary>
-        /// The option's level (PRQL), set by the predefined options.
+        /// Gets or sets the option's level (PRQL), set by the predefined options.
         /// </summary>
         public int PRQL { get; set; }
 

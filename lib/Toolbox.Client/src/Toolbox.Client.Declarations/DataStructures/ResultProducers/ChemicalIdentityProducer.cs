@@ -12,7 +12,7 @@ using Toolbox.General.Objects;
 namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
 {
     /// <summary>
-    /// What a <see cref="ChemicalIdentityProducer"/> gives of a chemical
+    /// What a <see cref="ChemicalIdentityProducer"/> gives of a chemical.
     /// </summary>
     public enum ChemicalIdentityKind
     {
@@ -24,7 +24,7 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
     }
 
     /// <summary>
-    /// Gives the producers of the chemicals' identity
+    /// Gives the producers of the chemicals' identity.
     /// </summary>
     public interface IChemicalIdentitySource
     {
@@ -32,7 +32,7 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
     }
 
     /// <summary>
-    /// A row giving the identity of the chemicals (CAS number, names, SMILES, ...) as text, from the session
+    /// A row giving the identity of the chemicals (CAS number, names, SMILES, ...) as text, from the session.
     /// </summary>
     public class ChemicalIdentityProducer : ICasProducer
     {

@@ -6,7 +6,7 @@ using Toolbox.Client.Declarations.Remote;
 namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
 {
     /// <summary>
-    /// The rows of the data matrix: the endpoint tree of the session's data, built from its paths
+    /// The rows of the data matrix: the endpoint tree of the session's data, built from its paths.
     /// </summary>
     public class ProducerTree
     {
@@ -38,7 +38,7 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
         public IReadOnlyList<IResultProducer> RootProducers => _rootProducers;
 
         /// <summary>
-        /// The row at <paramref name="path"/>, or null
+        /// The row at <paramref name="path"/>, or null.
         /// </summary>
         public IResultProducer Find(IEnumerable<string> path)
         {

@@ -13,7 +13,7 @@ using Toolbox.General.Objects;
 namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
 {
     /// <summary>
-    /// A row of the data matrix: a node of the endpoint tree whose results are the data the session holds at its path
+    /// A row of the data matrix: a node of the endpoint tree whose results are the data the session holds at its path.
     /// </summary>
     public class ResultProducer : IResultProducer, ITreeNodePredefinedEndpoint
     {
@@ -68,7 +68,7 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
         public bool Equals(IDesignation other) => _designation.Equals(other);
 
         /// <summary>
-        /// The data of <paramref name="chemical"/> at this row and below it; one value of them all when <paramref name="aggregatedData"/>
+        /// The data of <paramref name="chemical"/> at this row and below it; one value of them all when <paramref name="aggregatedData"/>.
         /// </summary>
         public IEnumerable<ToolboxResult> GetResults(IChemical chemical, bool aggregatedData = false)
         {

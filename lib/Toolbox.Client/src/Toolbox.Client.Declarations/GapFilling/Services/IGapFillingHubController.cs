@@ -11,17 +11,17 @@ namespace Toolbox.Client.Declarations.GapFilling.Services
     public interface IGapFillingHubController
     {
         /// <summary>
-        /// The data sources of the profilers of the given kinds, each with the options to take its data
+        /// The data sources of the profilers of the given kinds, each with the options to take its data.
         /// </summary>
         Task<IEnumerable<KeyValuePair<GfDataSourceInfo, GfDataSourceOptions>>> GetListOfDataSourceProfilersAsync(EnGfProfilerType type);
 
         /// <summary>
-        /// The stores of data sources of the given kind
+        /// The stores of data sources of the given kind.
         /// </summary>
         Task<IEnumerable<GfDataSourceInfo>> GetListOfDataSourceStoresAsync(EnDataSourceStoreKind kind);
 
         /// <summary>
-        /// The descriptors of the QMRF of the state, by name
+        /// The descriptors of the QMRF of the state, by name.
         /// </summary>
         IEnumerable<KeyValuePair<string, GfDataSourceOptions>> GetQmrfStateDescriptors(GfToolState state);
 
@@ -32,12 +32,12 @@ namespace Toolbox.Client.Declarations.GapFilling.Services
         Task<IEnumerable<KeyValuePair<GfDataSourceOptions, string>>> GetListOfModelTypesAsync();
 
         /// <summary>
-        /// The hold-out sets of a data source
+        /// The hold-out sets of a data source.
         /// </summary>
         Task<IReadOnlyList<string>> GetListOfHoldoutsAsync(object dataSource);
 
         /// <summary>
-        /// Asks for a new state with the values given (and one parameter set to a text)
+        /// Asks for a new state with the values given (and one parameter set to a text).
         /// </summary>
         void RequestNewState(string destination, Dictionary<string, object> values, CancellationToken cancellation, string parameterPath, string parameterValue);
     }

@@ -1,7 +1,7 @@
 namespace Toolbox.Client.Declarations.Services.Policies
 {
     /// <summary>
-    /// The kind of toolbox objects a policy applies to
+    /// The kind of toolbox objects a policy applies to.
     /// </summary>
     public enum ToolboxObjectScope
     {

@@ -5,7 +5,7 @@ using System.Linq;
 namespace Toolbox.Shared.Reporting.File
 {
     /// <summary>
-    /// A file produced by a report, held in memory until it is saved or opened
+    /// A file produced by a report, held in memory until it is saved or opened.
     /// </summary>
     public class ReportFile : IReportFile, IDisposable
     {
@@ -29,29 +29,29 @@ namespace Toolbox.Shared.Reporting.File
         public string Extension { get; }
 
         /// <summary>
-        /// Caption of the report the file belongs to
+        /// Gets the caption of the report the file belongs to.
         /// </summary>
         public string GroupCaption { get; }
 
         /// <summary>
-        /// Kind of the file, as file dialogs name it (e.g. "PDF file")
+        /// Gets the kind of the file, as file dialogs name it (e.g. "PDF file").
         /// </summary>
         public string Type { get; }
 
         public MemoryStream Content { get; }
 
         /// <summary>
-        /// Whether the file needs a version of Excel to be opened
+        /// Gets a value indicating whether the file needs a version of Excel to be opened.
         /// </summary>
         public bool CheckExcelVersion { get; }
 
         /// <summary>
-        /// The lowest Office version that opens the file (12: Office 2007, the first with .xlsx)
+        /// Gets the lowest Office version that opens the file (12: Office 2007, the first with .xlsx).
         /// </summary>
         public int MinimumVersion => 12;
 
         /// <summary>
-        /// The file's place in the temporary folder of the reports
+        /// The file's place in the temporary folder of the reports.
         /// </summary>
         public string GetFilePath()
         {

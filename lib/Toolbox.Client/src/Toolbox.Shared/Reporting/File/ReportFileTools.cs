@@ -6,12 +6,12 @@ using Toolbox.General.Reporting.Content;
 namespace Toolbox.Shared.Reporting.File
 {
     /// <summary>
-    /// The files of report contents, and their saving
+    /// The files of report contents, and their saving.
     /// </summary>
     public static class ReportFileTools
     {
         /// <summary>
-        /// The files of the contents: for each report its main file, then its supplementary files, grouped under the report's caption
+        /// The files of the contents: for each report its main file, then its supplementary files, grouped under the report's caption.
         /// </summary>
         public static List<ReportFile> GetReportFiles(ReportContent content)
         {
@@ -38,7 +38,7 @@ namespace Toolbox.Shared.Reporting.File
         }
 
         /// <summary>
-        /// Writes the file to its path (<see cref="ReportFile.GetFilePath"/>)
+        /// Writes the file to its path (<see cref="ReportFile.GetFilePath"/>).
         /// </summary>
         public static void SaveSimpleFile(ReportFile file)
         {
@@ -50,7 +50,7 @@ namespace Toolbox.Shared.Reporting.File
         }
 
         /// <summary>
-        /// Whether Excel of at least the given version is installed
+        /// Whether Excel of at least the given version is installed.
         /// </summary>
         /// <param name="officeVersionMin">Lowest Office version</param>
         /// <param name="errorMsg">Key of the message that says what is wrong</param>

@@ -4,7 +4,7 @@ using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItemEleme
 namespace Toolbox.UI.WPF.Controls.Wizard.Controls.Elements
 {
     /// <summary>
-    /// An endpoint of a section item with a check box: checking it selects the endpoint's data for the report
+    /// An endpoint of a section item with a check box: checking it selects the endpoint's data for the report.
     /// </summary>
     public class WizardDesignationSelection
     {
@@ -16,7 +16,7 @@ namespace Toolbox.UI.WPF.Controls.Wizard.Controls.Elements
         }
 
         /// <summary>
-        /// The endpoint's path in the endpoint tree
+        /// Gets the endpoint's path in the endpoint tree.
         /// </summary>
         public string Caption => string.Join(" / ", _designation.Designation.RigidPath);
 

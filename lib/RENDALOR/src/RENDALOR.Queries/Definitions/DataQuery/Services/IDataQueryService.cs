@@ -6,12 +6,12 @@ using RENDALOR.UoM.Interfaces;
 namespace RENDALOR.Queries.Definitions.DataQuery.Services
 {
     /// <summary>
-    /// Answers questions about the data that queries can ask for: its endpoint tree, metadata and units
+    /// Answers questions about the data that queries can ask for: its endpoint tree, metadata and units.
     /// </summary>
     public interface IDataQueryService
     {
         /// <summary>
-        /// The endpoint tree of the data (of the sources named, when given)
+        /// The endpoint tree of the data (of the sources named, when given).
         /// </summary>
         IReadOnlyCollection<PathTreeNode> GetEndpointTree(IEnumerable<string> dataSources = null);
 
@@ -20,7 +20,7 @@ namespace RENDALOR.Queries.Definitions.DataQuery.Services
         IReadOnlyCollection<string> GetTextMetadataKeys(IEnumerable<PathTreeNode> paths);
 
         /// <summary>
-        /// The text and the numeric metadata keys at the paths
+        /// The text and the numeric metadata keys at the paths.
         /// </summary>
         Task<Tuple<IReadOnlyCollection<string>, IReadOnlyCollection<string>>> GetMetadataKeys(IEnumerable<PathTreeNode> paths);
 

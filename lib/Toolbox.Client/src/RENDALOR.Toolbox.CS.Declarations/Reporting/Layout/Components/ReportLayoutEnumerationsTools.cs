@@ -1,12 +1,12 @@
 namespace RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Components
 {
     /// <summary>
-    /// Tests on the kinds of report layout sections
+    /// Tests on the kinds of report layout sections.
     /// </summary>
     public static class ReportLayoutEnumerationsTools
     {
         /// <summary>
-        /// Prefix of the types of the sections of a justification document
+        /// Prefix of the types of the sections of a justification document.
         /// </summary>
         public const string JustificationSectionPrefix = "Justification.";
 

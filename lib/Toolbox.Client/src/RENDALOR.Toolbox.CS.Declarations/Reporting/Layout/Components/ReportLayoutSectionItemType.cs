@@ -1,7 +1,7 @@
 namespace RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Components
 {
     /// <summary>
-    /// What a section item of a report layout stands for, where the wizard treats it in its own way
+    /// What a section item of a report layout stands for, where the wizard treats it in its own way.
     /// </summary>
     public enum ReportLayoutSectionItemType
     {

@@ -6,7 +6,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.DataMatrix
     public class DataMatrixReportLayout : SingleReportLayout
     {
         /// <summary>
-        /// Whether the report holds only the data loaded in the data matrix (such a layout is not kept for later)
+        /// Gets or sets a value indicating whether the report holds only the data loaded in the data matrix (such a layout is not kept for later).
         /// </summary>
         public bool UseOnlyLoadedData { get; set; }
     }

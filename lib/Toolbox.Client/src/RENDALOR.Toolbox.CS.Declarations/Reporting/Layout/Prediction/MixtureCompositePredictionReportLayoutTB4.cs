@@ -6,7 +6,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Prediction
 {
     /// <summary>
     /// Layout of the report of a mixture prediction: one report layout for each prediction it is made of,
-    /// the default one first
+    /// the default one first.
     /// </summary>
     public class MixtureCompositePredictionReportLayoutTB4 : WizardLayout
     {

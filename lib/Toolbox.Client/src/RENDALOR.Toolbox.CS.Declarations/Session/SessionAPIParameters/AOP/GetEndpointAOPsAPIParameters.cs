@@ -24,7 +24,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.AOP
     }
 
     /// <summary>
-    /// An adverse outcome pathway: its name and the address of its page
+    /// An adverse outcome pathway: its name and the address of its page.
     /// </summary>
     public class AOPInfo
     {

@@ -22,7 +22,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Calculat
         public TaskChem Chemical { get; }
 
         /// <summary>
-        /// The unit of the value returned.
+        /// Gets the unit of the value returned.
         /// </summary>
         public SerializableUnitInfo Unit { get; }
     }

@@ -21,7 +21,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Calculat
         public TaskChem Chemical { get; }
 
         /// <summary>
-        /// The calculator's options, or null for its defaults.
+        /// Gets the calculator's options, or null for its defaults.
         /// </summary>
         public string Options { get; }
     }

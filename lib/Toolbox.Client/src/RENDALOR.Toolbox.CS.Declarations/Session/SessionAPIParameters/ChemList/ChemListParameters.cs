@@ -22,7 +22,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList
     }
 
     /// <summary>
-    /// How the target chemical of a list is multiplied into products
+    /// How the target chemical of a list is multiplied into products.
     /// </summary>
     public enum MultiplicationType
     {
@@ -32,7 +32,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList
     }
 
     /// <summary>
-    /// The multiplication asked: its type and, for a metabolism, the simulator
+    /// The multiplication asked: its type and, for a metabolism, the simulator.
     /// </summary>
     public class ListMultiplicationOptions
     {

@@ -25,12 +25,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList
         public int ProducerId { get; }
 
         /// <summary>
-        /// Null: only the units are asked for.
+        /// Gets the order of the sort; null: only the units are asked for.
         /// </summary>
         public SortType? SortType { get; }
 
         /// <summary>
-        /// The unit (or scale) whose values give the order; the chemicals without such values go last.
+        /// Gets or sets the unit (or scale) whose values give the order; the chemicals without such values go last.
         /// </summary>
         public SortCriteria UnitToSortAgainst { get; set; }
     }

@@ -21,12 +21,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Chemical
     public class CreateChemicalAPIResult : SessionBasicResult
     {
         /// <summary>
-        /// The chemical, or null when the SMILES cannot be read.
+        /// Gets or sets the chemical, or null when the SMILES cannot be read.
         /// </summary>
         public TaskChem Chem { get; set; }
 
         /// <summary>
-        /// What is wrong with the SMILES, or null.
+        /// Gets or sets what is wrong with the SMILES, or null.
         /// </summary>
         public string Problem { get; set; }
     }

@@ -17,7 +17,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Chemical
         }
 
         /// <summary>
-        /// The stereo mode of the search.
+        /// Gets the stereo mode of the search.
         /// </summary>
         public ICondition Condition { get; }
 
@@ -32,7 +32,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Chemical
     public class SearchByCasSmilesAPIResult : SessionBasicResult
     {
         /// <summary>
-        /// The chemicals found.
+        /// Gets or sets the chemicals found.
         /// </summary>
         public IReadOnlyList<TaskChem> ResultChemicals { get; set; }
     }

@@ -16,12 +16,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Chemical
         }
 
         /// <summary>
-        /// The stereo mode of the search.
+        /// Gets the stereo mode of the search.
         /// </summary>
         public ICondition Condition { get; }
 
         /// <summary>
-        /// The EC number without its dashes (200-001-8 is 2000018).
+        /// Gets the EC number without its dashes (200-001-8 is 2000018).
         /// </summary>
         public long EcNumber { get; }
     }
@@ -32,7 +32,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Chemical
     public class SearchByEcNumberAPIResult : SessionBasicResult
     {
         /// <summary>
-        /// The chemicals found.
+        /// Gets or sets the chemicals found.
         /// </summary>
         public IReadOnlyList<TaskChem> ResultChemicals { get; set; }
     }

@@ -17,14 +17,14 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Chemical
         }
 
         /// <summary>
-        /// The stereo mode of the search.
+        /// Gets the stereo mode of the search.
         /// </summary>
         public ICondition Condition { get; }
 
         public string Name { get; }
 
         /// <summary>
-        /// Whole name, start of a name, or part of a name.
+        /// Gets the whole name, start of a name, or part of a name.
         /// </summary>
         public SearchNameOptions Options { get; }
     }
@@ -35,7 +35,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Chemical
     public class SearchByNameAPIResult : SessionBasicResult
     {
         /// <summary>
-        /// The chemicals found.
+        /// Gets or sets the chemicals found.
         /// </summary>
         public IReadOnlyList<TaskChem> ResultChemicals { get; set; }
     }

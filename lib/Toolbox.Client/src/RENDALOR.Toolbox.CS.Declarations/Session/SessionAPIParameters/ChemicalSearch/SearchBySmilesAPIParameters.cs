@@ -16,7 +16,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Chemical
         }
 
         /// <summary>
-        /// The stereo mode of the search.
+        /// Gets the stereo mode of the search.
         /// </summary>
         public ICondition Condition { get; }
 
@@ -29,12 +29,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Chemical
     public class SearchBySmilesAPIResult : SessionBasicResult
     {
         /// <summary>
-        /// The chemicals found.
+        /// Gets or sets the chemicals found.
         /// </summary>
         public IReadOnlyList<TaskChem> ResultChemicals { get; set; }
 
         /// <summary>
-        /// What was found, for the user.
+        /// Gets or sets what was found, for the user.
         /// </summary>
         public string Message { get; set; }
     }

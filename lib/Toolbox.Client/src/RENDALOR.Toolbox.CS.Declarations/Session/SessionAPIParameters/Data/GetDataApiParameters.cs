@@ -19,7 +19,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Data
         public TaskChem Chemical { get; }
 
         /// <summary>
-        /// The position, and the metadata the data must have.
+        /// Gets the position, and the metadata the data must have.
         /// </summary>
         public Designation Restrictions { get; }
     }

@@ -21,7 +21,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Data
         public IReadOnlyList<string> Path { get; }
 
         /// <summary>
-        /// True for one value made of all the values found.
+        /// Gets a value that is true for one value made of all the values found.
         /// </summary>
         public bool Aggregated { get; }
     }

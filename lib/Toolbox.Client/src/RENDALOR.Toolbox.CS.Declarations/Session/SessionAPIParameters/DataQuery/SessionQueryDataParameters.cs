@@ -4,31 +4,31 @@ using RENDALOR.Queries.Definitions.DataQuery;
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.DataQuery
 {
     /// <summary>
-    /// What a <see cref="QueryItem"/> asks about the data of the session
+    /// What a <see cref="QueryItem"/> asks about the data of the session.
     /// </summary>
     public enum QueryWhat
     {
-        /// <summary>The endpoint tree of the data</summary>
+        /// <summary>The endpoint tree of the data.</summary>
         EndpointStructure,
 
-        /// <summary>The names of the text metadata at the paths</summary>
+        /// <summary>The names of the text metadata at the paths.</summary>
         TextMetadata,
 
-        /// <summary>The names of the numeric metadata (descriptors) at the paths</summary>
+        /// <summary>The names of the numeric metadata (descriptors) at the paths.</summary>
         DescriptorMetadata,
 
-        /// <summary>The values of a text metadata at the paths</summary>
+        /// <summary>The values of a text metadata at the paths.</summary>
         TextMetadataValues,
 
-        /// <summary>The unit families of the data at the paths</summary>
+        /// <summary>The unit families of the data at the paths.</summary>
         UnitFamilies,
 
-        /// <summary>The unit families of a descriptor at the paths</summary>
+        /// <summary>The unit families of a descriptor at the paths.</summary>
         UnitFamiliesFromDescriptor
     }
 
     /// <summary>
-    /// One question about the data: what, at which endpoint tree paths, and for which key
+    /// One question about the data: what, at which endpoint tree paths, and for which key.
     /// </summary>
     public class QueryItem
     {
@@ -60,7 +60,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.DataQuer
     }
 
     /// <summary>
-    /// The answer to one <see cref="QueryItem"/>
+    /// The answer to one <see cref="QueryItem"/>.
     /// </summary>
     public class QueryItemResult
     {

@@ -37,7 +37,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Document
         public int Id { get; set; }
 
         /// <summary>
-        /// Id of the parent list, the document's id for a top list.
+        /// Gets or sets the id of the parent list, the document's id for a top list.
         /// </summary>
         public int ParentId { get; set; }
 
@@ -48,17 +48,17 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Document
         public IReadOnlyList<ChemicalRef> Chemicals { get; set; }
 
         /// <summary>
-        /// The chemical the list was made for, or null.
+        /// Gets or sets the chemical the list was made for, or null.
         /// </summary>
         public ChemicalRef TargetChemical { get; set; }
 
         /// <summary>
-        /// The target endpoint of the list and the endpoints relevant to it, or null.
+        /// Gets or sets the target endpoint of the list and the endpoints relevant to it, or null.
         /// </summary>
         public DesignationOrderedWithRelevant TargetEndpoint { get; set; }
 
         /// <summary>
-        /// The names of the comment rows added to the list's data matrix.
+        /// Gets or sets the names of the comment rows added to the list's data matrix.
         /// </summary>
         public IReadOnlyList<string> CommentRows { get; set; }
     }

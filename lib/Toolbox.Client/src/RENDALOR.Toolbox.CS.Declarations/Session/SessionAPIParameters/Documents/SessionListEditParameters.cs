@@ -50,13 +50,13 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Document
             Lists = lists;
         }
 
-        /// <summary>The document's own record (caption and chemicals); its id is that of the state restored</summary>
+        /// <summary>Gets the document's own record (caption and chemicals); its id is that of the state restored.</summary>
         public SessionListInfo Document { get; }
 
-        /// <summary>The lists, parents before children, with the ids of the state restored</summary>
+        /// <summary>Gets the lists, parents before children, with the ids of the state restored.</summary>
         public IReadOnlyList<SessionListInfo> Lists { get; }
 
-        /// <summary>True to keep the ids of the lists (undo, redo); false to give them new ones (a document opened from a file)</summary>
+        /// <summary>Gets or sets a value indicating whether to keep the ids of the lists (undo, redo); false to give them new ones (a document opened from a file).</summary>
         public bool KeepIds { get; init; } = true;
     }
 

@@ -22,7 +22,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Explain
         public string ExplainerId { get; }
 
         /// <summary>
-        /// The toolbox object (profiler, QSAR, ...) that gave the result, or null
+        /// Gets the toolbox object (profiler, QSAR, ...) that gave the result, or null.
         /// </summary>
         public Guid? ObjectGuid { get; }
 
@@ -31,12 +31,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Explain
         public string Smiles { get; }
 
         /// <summary>
-        /// The row of the data matrix the result is in, or null
+        /// Gets the row of the data matrix the result is in, or null.
         /// </summary>
         public IReadOnlyList<string> Path { get; }
 
         /// <summary>
-        /// The result's text (a profiling category, a prediction...)
+        /// Gets the result's text (a profiling category, a prediction...).
         /// </summary>
         public string Caption { get; }
     }

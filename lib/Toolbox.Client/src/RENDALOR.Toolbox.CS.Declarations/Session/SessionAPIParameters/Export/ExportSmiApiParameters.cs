@@ -22,12 +22,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Export
     public class ExportSmiApiResult : SessionBasicResult
     {
         /// <summary>
-        /// Number of chemicals left out because the user may not see them.
+        /// Gets or sets the number of chemicals left out because the user may not see them.
         /// </summary>
         public int RestrictedChemicals { get; set; }
 
         /// <summary>
-        /// The content of the file.
+        /// Gets or sets the content of the file.
         /// </summary>
         public byte[] Bytes { get; set; }
     }

@@ -18,7 +18,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ExtraAct
         }
 
         /// <summary>
-        /// The row of the data matrix the action is run from, or null.
+        /// Gets the row of the data matrix the action is run from, or null.
         /// </summary>
         public int? TreeNodeId { get; }
 

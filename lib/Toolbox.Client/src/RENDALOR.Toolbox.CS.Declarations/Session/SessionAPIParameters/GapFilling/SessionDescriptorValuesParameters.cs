@@ -17,7 +17,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilli
         public string Descriptor { get; }
 
         /// <summary>
-        /// The unit the values are given in (empty: the descriptor's own unit)
+        /// Gets or sets the unit the values are given in (empty: the descriptor's own unit).
         /// </summary>
         public string Unit { get; set; } = string.Empty;
     }

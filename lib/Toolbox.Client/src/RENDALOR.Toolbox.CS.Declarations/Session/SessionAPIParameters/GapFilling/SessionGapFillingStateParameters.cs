@@ -19,51 +19,51 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilli
         public Guid TargetId { get; set; }
 
         /// <summary>
-        /// The endpoint whose data are predicted (its path in the endpoint tree)
+        /// Gets or sets the endpoint whose data are predicted (its path in the endpoint tree).
         /// </summary>
         public List<string> EndpointPath { get; set; } = new List<string>();
 
         /// <summary>
-        /// The descriptors (the first is drawn against the endpoint)
+        /// Gets or sets the descriptors (the first is drawn against the endpoint).
         /// </summary>
         public List<string> Descriptors { get; set; } = new List<string>();
 
         /// <summary>
-        /// The units the descriptors' values are given in, one for each descriptor (empty: the descriptor's own unit)
+        /// Gets or sets the units the descriptors' values are given in, one for each descriptor (empty: the descriptor's own unit).
         /// </summary>
         public List<string> DescriptorUnits { get; set; } = new List<string>();
 
         public ToolboxPredictionApproach Approach { get; set; }
 
         /// <summary>
-        /// The number of nearest analogues a read-across takes
+        /// Gets or sets the number of nearest analogues a read-across takes.
         /// </summary>
         public int Neighbours { get; set; } = 5;
 
         public double ConfidenceLevel { get; set; } = 0.95;
 
         /// <summary>
-        /// Whether the target's own data take part in the prediction
+        /// Gets or sets a value indicating whether the target's own data take part in the prediction.
         /// </summary>
         public bool UseTargetData { get; set; }
 
         /// <summary>
-        /// The data removed from the state
+        /// Gets or sets the data removed from the state.
         /// </summary>
         public List<int> RemovedDataIds { get; set; } = new List<int>();
 
         /// <summary>
-        /// Whether the leave-one-out Q2 of the model is calculated
+        /// Gets or sets a value indicating whether the leave-one-out Q2 of the model is calculated.
         /// </summary>
         public bool CalculateQ2 { get; set; }
 
         /// <summary>
-        /// How several values of a chemical on the endpoint are put together (None: each value is a point)
+        /// Gets or sets how several values of a chemical on the endpoint are put together (None: each value is a point).
         /// </summary>
         public DataAggregationType Aggregation { get; set; }
 
         /// <summary>
-        /// The endpoint whose data make the applicability domain (only chemicals with data on it are taken), or empty
+        /// Gets or sets the endpoint whose data make the applicability domain (only chemicals with data on it are taken), or empty.
         /// </summary>
         public List<string> DomainEndpointPath { get; set; } = new List<string>();
     }

@@ -15,7 +15,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
         }
 
         /// <summary>
-        /// The position of the endpoint in the endpoint tree.
+        /// Gets the position of the endpoint in the endpoint tree.
         /// </summary>
         public IRigidPath RigidPath { get; }
 

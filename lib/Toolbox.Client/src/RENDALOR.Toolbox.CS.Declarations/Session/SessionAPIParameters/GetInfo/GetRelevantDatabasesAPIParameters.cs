@@ -15,7 +15,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
         }
 
         /// <summary>
-        /// The position of the endpoint in the endpoint tree.
+        /// Gets the position of the endpoint in the endpoint tree.
         /// </summary>
         public RigidPath RigidPath { get; }
 
@@ -28,7 +28,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
     public class GetRelevantDatabasesAPIResult : SessionBasicResult
     {
         /// <summary>
-        /// Names of the databases.
+        /// Gets or sets the names of the databases.
         /// </summary>
         public IReadOnlyList<string> Sources { get; set; }
     }

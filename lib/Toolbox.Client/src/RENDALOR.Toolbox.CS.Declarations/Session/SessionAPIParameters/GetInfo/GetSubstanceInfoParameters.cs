@@ -5,7 +5,7 @@ using Toolbox.General.Substance;
 namespace RENDALOR.Toolbox.CS.Declarations.Session
 {
     /// <summary>
-    /// The conditions a session task runs under: the stereo mode of the document
+    /// The conditions a session task runs under: the stereo mode of the document.
     /// </summary>
     public class TaskCondition
     {

@@ -8,7 +8,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
     public class SessionGetDatabasesContainingEndpointDataResult : SessionBasicResult
     {
         /// <summary>
-        /// Names of the databases with data for the endpoint.
+        /// Gets or sets the names of the databases with data for the endpoint.
         /// </summary>
         public List<string> Databases { get; set; }
     }

@@ -37,7 +37,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo
         public IReadOnlyList<DatabaseToolboxObjectInfo> MetaboliteDatabases { get; set; }
 
         /// <summary>
-        /// The names of the identifiers (other than CAS numbers and names) that the sources hold
+        /// Gets or sets the names of the identifiers (other than CAS numbers and names) that the sources hold.
         /// </summary>
         public IReadOnlyList<string> AdditionalIds { get; set; }
     }

@@ -22,7 +22,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Grouping
         public Guid ProfilerGuid { get; }
 
         /// <summary>
-        /// Names of the sources to take the chemicals from.
+        /// Gets the names of the sources to take the chemicals from.
         /// </summary>
         public IEnumerable<string> Sources { get; }
 

@@ -6,7 +6,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Grouping
     public class SessionCreateSubListResult : SessionBasicResult
     {
         /// <summary>
-        /// Id of the new list.
+        /// Gets or sets the id of the new list.
         /// </summary>
         public int ResultListId { get; set; } = -1;
     }

@@ -5,10 +5,10 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSea
     /// </summary>
     public enum ChemicalDiscoverMethod
     {
-        /// <summary>Found in a source from the record read</summary>
+        /// <summary>Found in a source from the record read.</summary>
         Read,
 
-        /// <summary>Made from the record itself (not found in a source)</summary>
+        /// <summary>Made from the record itself (not found in a source).</summary>
         Manual
     }
 
@@ -26,10 +26,10 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSea
     /// </summary>
     public class ChemicalStatus
     {
-        /// <summary>Index of the record in the file or query that gave the chemical</summary>
+        /// <summary>Gets or sets the index of the record in the file or query that gave the chemical.</summary>
         public int IndexInFile { get; set; }
 
-        /// <summary>Index of the chemical in the result list</summary>
+        /// <summary>Gets or sets the index of the chemical in the result list.</summary>
         public int IndexInChemList { get; set; }
 
         public ChemicalDiscoverMethod DiscoverMethod { get; set; }

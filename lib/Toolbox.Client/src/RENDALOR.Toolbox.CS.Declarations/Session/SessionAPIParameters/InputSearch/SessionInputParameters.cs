@@ -23,7 +23,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSea
 
         public SubstanceSourceType SourceType { get; }
 
-        /// <summary>False to get the chemicals without making a list of them</summary>
+        /// <summary>Gets a value that is false to get the chemicals without making a list of them.</summary>
         public bool AddToDocument { get; }
     }
 
@@ -73,7 +73,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSea
     {
         public IReadOnlyList<ChemicalStatus> ChemicalStatuses { get; set; }
 
-        /// <summary>The records that matched no chemical</summary>
+        /// <summary>Gets or sets the records that matched no chemical.</summary>
         public IReadOnlyList<string> NotFound { get; set; }
     }
 
@@ -103,7 +103,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSea
     /// </summary>
     public class SessionQuerySearchResult : SessionSearchResult
     {
-        /// <summary>Number of data points of the chemicals found that the search's data queries matched</summary>
+        /// <summary>Gets or sets the number of data points of the chemicals found that the search's data queries matched.</summary>
         public int DataPointCount { get; set; }
 
         public int ChemicalsWithData { get; set; }
@@ -137,7 +137,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSea
     public class SessionInputSubstanceSearchParameter : SessionListParameters
     {
         /// <summary>
-        /// The activity under which the chemicals found are chosen
+        /// The activity under which the chemicals found are chosen.
         /// </summary>
         public const string DefineSubstanceChemListActivity = "Define substance";
 

@@ -9,14 +9,14 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSea
     public class SessionSearchResult : SessionBasicResult
     {
         /// <summary>
-        /// Id of the list made of the chemicals found, -1 when none was found.
+        /// Gets or sets the id of the list made of the chemicals found, -1 when none was found.
         /// </summary>
         public int ResultListId { get; set; } = -1;
 
         public IReadOnlyList<ChemicalRef> ChemicalList { get; set; }
 
         /// <summary>
-        /// What was found, for the user.
+        /// Gets or sets what was found, for the user.
         /// </summary>
         public string Message { get; set; }
     }

@@ -38,7 +38,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSea
     {
         public IReadOnlyList<ChemicalRef> ChemicalList { get; set; }
 
-        /// <summary>True when the searched structure was added as a chemical of its own</summary>
+        /// <summary>Gets or sets a value indicating whether the searched structure was added as a chemical of its own.</summary>
         public bool SearchSmilesAdded { get; set; }
     }
 
@@ -68,13 +68,13 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSea
 
         public IReadOnlyList<ChemicalStatus> ChemicalStatuses { get; set; }
 
-        /// <summary>The query searched</summary>
+        /// <summary>Gets or sets the query searched.</summary>
         public string SearchQuery { get; set; }
 
-        /// <summary>The list chosen from the chemicals found (kept by the dialog that ran the search)</summary>
+        /// <summary>Gets or sets the list chosen from the chemicals found (kept by the dialog that ran the search).</summary>
         public global::Toolbox.Client.Declarations.IChemicalList ChemList { get; set; }
 
-        /// <summary>The chemicals of <see cref="ChemList"/> chosen</summary>
+        /// <summary>Gets or sets the chemicals of <see cref="ChemList"/> chosen.</summary>
         public List<int> SelectedIndexes { get; set; }
     }
 
@@ -91,12 +91,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.InputSea
             AnyIdType = anyIdType;
         }
 
-        /// <summary>The kind of identifier (its name)</summary>
+        /// <summary>Gets the kind of identifier (its name).</summary>
         public string IdName { get; }
 
         public string IdValue { get; }
 
-        /// <summary>True to match the value under any kind of identifier</summary>
+        /// <summary>Gets a value indicating whether to match the value under any kind of identifier.</summary>
         public bool AnyIdType { get; }
     }
 }

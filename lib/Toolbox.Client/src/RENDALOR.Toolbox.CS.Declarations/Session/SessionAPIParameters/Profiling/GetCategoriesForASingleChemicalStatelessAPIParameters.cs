@@ -23,12 +23,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Profilin
         public IProfilerToolboxObjectInfo Profiler { get; }
 
         /// <summary>
-        /// The profiler's options, or null for its defaults.
+        /// Gets the profiler's options, or null for its defaults.
         /// </summary>
         public string Options { get; }
 
         /// <summary>
-        /// The metabolism whose products are profiled too, or null.
+        /// Gets the metabolism whose products are profiled too, or null.
         /// </summary>
         public IMetabolismToolboxObjectInfo Metabolism { get; }
     }
@@ -39,12 +39,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Profilin
     public class GetCategoriesForASingleChemicalStatelessAPIResult : SessionBasicResult
     {
         /// <summary>
-        /// The categories of the chemical and of its metabolites.
+        /// Gets or sets the categories of the chemical and of its metabolites.
         /// </summary>
         public IReadOnlyList<string> AllCategories { get; set; }
 
         /// <summary>
-        /// The categories of each chemical profiled (the chemical and its metabolites), by its id.
+        /// Gets or sets the categories of each chemical profiled (the chemical and its metabolites), by its id.
         /// </summary>
         public Dictionary<Guid, List<string>> Categories { get; set; }
     }

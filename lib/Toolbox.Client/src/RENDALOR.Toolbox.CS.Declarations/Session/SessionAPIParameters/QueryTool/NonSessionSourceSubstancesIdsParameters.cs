@@ -16,7 +16,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.QueryToo
         }
 
         /// <summary>
-        /// The stereo mode of the chemicals.
+        /// Gets the stereo mode of the chemicals.
         /// </summary>
         public ICondition Condition { get; }
 

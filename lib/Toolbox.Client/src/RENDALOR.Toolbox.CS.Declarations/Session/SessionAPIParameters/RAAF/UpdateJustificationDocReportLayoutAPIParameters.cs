@@ -5,7 +5,7 @@ using RENDALOR.Toolbox.CS.Declarations.Target;
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.RAAF
 {
     /// <summary>
-    /// Turns the layout of a prediction report into one with the given justification document appended
+    /// Turns the layout of a prediction report into one with the given justification document appended.
     /// </summary>
     public class UpdateJustificationDocReportLayoutAPIParameters : SessionListParameters
     {

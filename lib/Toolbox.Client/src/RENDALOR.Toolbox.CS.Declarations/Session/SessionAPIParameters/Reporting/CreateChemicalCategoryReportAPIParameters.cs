@@ -5,7 +5,7 @@ using Toolbox.General.UserData;
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reporting
 {
     /// <summary>
-    /// Makes the category definition (CCRF) report of a list
+    /// Makes the category definition (CCRF) report of a list.
     /// </summary>
     public class CreateChemicalCategoryReportAPIParameters : SessionListParameters
     {

@@ -4,7 +4,7 @@ using Toolbox.Client.Declarations;
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reporting
 {
     /// <summary>
-    /// Makes the data matrix report of a list
+    /// Makes the data matrix report of a list.
     /// </summary>
     public class CreateDataMatrixReportAPIParameters : SessionListParameters
     {

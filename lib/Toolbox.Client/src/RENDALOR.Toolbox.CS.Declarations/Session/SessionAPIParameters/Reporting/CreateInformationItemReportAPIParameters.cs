@@ -7,7 +7,7 @@ using Toolbox.Client.Declarations;
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reporting
 {
     /// <summary>
-    /// Makes a preview of information items for a list, or for the prediction of a chemical
+    /// Makes a preview of information items for a list, or for the prediction of a chemical.
     /// </summary>
     public class CreateInformationItemReportAPIParameters : SessionListParameters
     {
@@ -30,7 +30,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reportin
         public List<InfoItemRef> InfoItems { get; }
 
         /// <summary>
-        /// How many chemicals of the list the items show at most
+        /// Gets how many chemicals of the list the items show at most.
         /// </summary>
         public int ChemicalsToUse { get; }
 

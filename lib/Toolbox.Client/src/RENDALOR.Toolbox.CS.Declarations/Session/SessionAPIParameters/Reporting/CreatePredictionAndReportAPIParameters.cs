@@ -23,19 +23,19 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reportin
         public TaskChem Chemical { get; }
 
         /// <summary>
-        /// The bootstrapper of a workflow, -1 for a QSAR.
+        /// Gets the bootstrapper of a workflow, -1 for a QSAR.
         /// </summary>
         public int BootstrapperId { get; }
 
         /// <summary>
-        /// The QSAR or the workflow.
+        /// Gets the QSAR or the workflow.
         /// </summary>
         public Guid ObjectGuid { get; }
 
         public bool IsQsar { get; }
 
         /// <summary>
-        /// The user's comment for the report.
+        /// Gets the user's comment for the report.
         /// </summary>
         public string Comment { get; }
 

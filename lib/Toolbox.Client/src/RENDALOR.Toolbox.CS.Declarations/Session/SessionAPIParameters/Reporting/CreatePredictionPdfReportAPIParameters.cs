@@ -9,7 +9,7 @@ using Toolbox.General.UserData;
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reporting
 {
     /// <summary>
-    /// Makes the report of a prediction of a chemical; without a layout the default one is used
+    /// Makes the report of a prediction of a chemical; without a layout the default one is used.
     /// </summary>
     public class CreatePredictionPdfReportAPIParameters : SessionListParameters
     {
@@ -28,7 +28,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reportin
         public Guid ChemicalId { get; }
 
         /// <summary>
-        /// Id of the prediction (data point)
+        /// Gets the id of the prediction (data point).
         /// </summary>
         public int DataId { get; }
 
@@ -37,7 +37,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reportin
         public WizardLayout Layout { get; }
 
         /// <summary>
-        /// What the user wrote for each prediction
+        /// Gets what the user wrote for each prediction.
         /// </summary>
         public Dictionary<int, PredictionUserDataTB4> UserData { get; }
 

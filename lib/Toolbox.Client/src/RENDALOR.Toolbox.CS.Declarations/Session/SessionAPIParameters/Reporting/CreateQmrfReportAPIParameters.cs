@@ -5,7 +5,7 @@ using Toolbox.General.Objects.Qsars;
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reporting
 {
     /// <summary>
-    /// Makes the QMRF report of a QSAR (of no document: -1); without a layout the default one is used
+    /// Makes the QMRF report of a QSAR (of no document: -1); without a layout the default one is used.
     /// </summary>
     public class CreateQmrfReportAPIParameters : SessionListParameters
     {
@@ -27,12 +27,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reportin
     public class CreateQmrfReportAPIResult : SessionReportAPIResult
     {
         /// <summary>
-        /// Address of a QMRF published for the QSAR, which is shown instead of a report
+        /// Gets or sets the address of a QMRF published for the QSAR, which is shown instead of a report.
         /// </summary>
         public string Url { get; set; }
 
         /// <summary>
-        /// Says why there is no QMRF report, or null
+        /// Gets or sets the reason why there is no QMRF report, or null..
         /// </summary>
         public string NoQmrfMsg { get; set; }
     }

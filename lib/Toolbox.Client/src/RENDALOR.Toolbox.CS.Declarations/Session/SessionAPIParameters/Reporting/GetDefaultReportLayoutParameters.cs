@@ -11,7 +11,7 @@ using Toolbox.General.UserData;
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reporting
 {
     /// <summary>
-    /// Asks for the default layout of the report of a prediction of a chemical at a position of the endpoint tree
+    /// Asks for the default layout of the report of a prediction of a chemical at a position of the endpoint tree.
     /// </summary>
     public class GetDefaultPredictionReportLayoutParameters : SessionListParameters
     {
@@ -35,7 +35,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reportin
         public WizardLayout ReportLayout { get; set; }
 
         /// <summary>
-        /// User data of each prediction the report is made of
+        /// Gets or sets the user data of each prediction the report is made of.
         /// </summary>
         public Dictionary<int, PredictionUserDataTB4> UserData { get; set; } = new Dictionary<int, PredictionUserDataTB4>();
 
@@ -43,7 +43,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reportin
     }
 
     /// <summary>
-    /// Asks for the default layout and data of the QMRF report of a QSAR
+    /// Asks for the default layout and data of the QMRF report of a QSAR.
     /// </summary>
     public class GetDefaultQmrfReportLayoutParameters : SessionBasicParameters
     {
@@ -63,7 +63,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reportin
     }
 
     /// <summary>
-    /// Asks for the default layout and user data of the category definition report of a list
+    /// Asks for the default layout and user data of the category definition report of a list.
     /// </summary>
     public class GetDefaultCcrfReportLayoutParameters : SessionListParameters
     {
@@ -81,7 +81,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reportin
     }
 
     /// <summary>
-    /// Asks for the default layout of the data matrix report of a list
+    /// Asks for the default layout of the data matrix report of a list.
     /// </summary>
     public class GetDefaultDataMatrixReportLayoutParameters : SessionListParameters
     {

@@ -34,12 +34,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.SimpleRe
     public class MakeSimpleReadAcrossAPIResult : SessionBasicResult
     {
         /// <summary>
-        /// Said to the user when the prediction was made with a reservation.
+        /// Gets or sets the warning said to the user when the prediction was made with a reservation.
         /// </summary>
         public string WarningMessage { get; set; }
 
         /// <summary>
-        /// The data id of the prediction made.
+        /// Gets or sets the data id of the prediction made.
         /// </summary>
         public int PredictionId { get; set; }
     }

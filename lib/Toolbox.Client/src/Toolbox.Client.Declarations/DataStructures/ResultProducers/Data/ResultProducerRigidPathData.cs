@@ -3,7 +3,7 @@ using Toolbox.Client.Declarations.Remote;
 namespace Toolbox.Client.Declarations.DataStructures.ResultProducers.Data
 {
     /// <summary>
-    /// Data matrix row of the data of an endpoint path
+    /// Data matrix row of the data of an endpoint path.
     /// </summary>
     public class ResultProducerRigidPathData : ResultProducer
     {

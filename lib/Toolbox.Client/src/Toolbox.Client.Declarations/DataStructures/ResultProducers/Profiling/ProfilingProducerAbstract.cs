@@ -3,7 +3,7 @@ using Toolbox.Client.Declarations.Remote;
 namespace Toolbox.Client.Declarations.DataStructures.ResultProducers.Profiling
 {
     /// <summary>
-    /// Base of the data matrix rows that show the categories of a profiler
+    /// Base of the data matrix rows that show the categories of a profiler.
     /// </summary>
     public abstract class ProfilingProducerAbstract : ResultProducer
     {

@@ -154,7 +154,7 @@ namespace Toolbox.Shared.Session.SessionAPIParameters.ChemicalSearch
     public class IUCLIDSearchResult : SessionBasicResult
     {
         /// <summary>
-        /// The chemicals found.
+        /// Gets or sets the chemicals found.
         /// </summary>
         public IReadOnlyList<IUCLIDTaskChem> ResultChemicals { get; set; }
     }

@@ -24,7 +24,7 @@ namespace Toolbox.Shared.Session.SessionAPIParameters.Reporting
     public class GetDefaultQmrfReportLayoutAPIResult : SessionBasicResult
     {
         /// <summary>
-        /// The QMRF, or null when the QSAR has none.
+        /// Gets or sets the QMRF, or null when the QSAR has none.
         /// </summary>
         public IToolboxQmrfData QmrfData { get; set; }
 

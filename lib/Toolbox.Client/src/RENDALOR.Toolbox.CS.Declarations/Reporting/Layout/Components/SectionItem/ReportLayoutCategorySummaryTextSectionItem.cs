@@ -5,7 +5,7 @@ using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItemEleme
 namespace RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Components.SectionItem
 {
     /// <summary>
-    /// The summary of a category report: paragraphs that the user completes with choices and texts
+    /// The summary of a category report: paragraphs that the user completes with choices and texts.
     /// </summary>
     public class ReportLayoutCategorySummaryTextSectionItem : WizardLayoutSectionItem
     {

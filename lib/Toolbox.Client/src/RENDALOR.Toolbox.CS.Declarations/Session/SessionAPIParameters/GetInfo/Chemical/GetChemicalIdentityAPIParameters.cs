@@ -22,7 +22,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo.
     public class GetChemicalIdentityAPIResult : SessionBasicResult
     {
         /// <summary>
-        /// The CAS number, 0 when the chemical has none.
+        /// Gets or sets the CAS number, 0 when the chemical has none.
         /// </summary>
         public long Cas { get; set; }
 

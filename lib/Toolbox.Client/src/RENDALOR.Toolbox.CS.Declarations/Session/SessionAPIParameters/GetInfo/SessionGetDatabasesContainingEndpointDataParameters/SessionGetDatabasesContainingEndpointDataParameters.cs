@@ -13,7 +13,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo.
         }
 
         /// <summary>
-        /// The endpoint (position in the endpoint tree and metadata) to look for.
+        /// Gets or sets the endpoint (position in the endpoint tree and metadata) to look for.
         /// </summary>
         public DataPointQuery DataPointQuery { get; set; }
     }

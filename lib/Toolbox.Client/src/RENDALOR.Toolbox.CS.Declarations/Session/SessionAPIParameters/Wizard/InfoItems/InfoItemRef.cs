@@ -18,7 +18,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.I
         public IInformationItem InfoItem { get; }
 
         /// <summary>
-        /// The list the item was made for
+        /// Gets the list the item was made for.
         /// </summary>
         public int ListId { get; }
     }

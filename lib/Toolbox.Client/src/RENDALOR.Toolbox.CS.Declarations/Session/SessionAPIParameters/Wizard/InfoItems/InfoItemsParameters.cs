@@ -4,7 +4,7 @@ using Toolbox.General.Reporting;
 namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.InfoItems
 {
     /// <summary>
-    /// Asks for the information items that can be reported for a list (or a prediction of it)
+    /// Asks for the information items that can be reported for a list (or a prediction of it).
     /// </summary>
     public class GetInfoItemsParameters : SessionListParameters
     {
@@ -17,12 +17,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.I
         }
 
         /// <summary>
-        /// Whether the items the server offers for any list are included
+        /// Gets a value indicating whether the items the server offers for any list are included.
         /// </summary>
         public bool IncludeAvailable { get; }
 
         /// <summary>
-        /// Whether the items added to the list are included
+        /// Gets a value indicating whether the items added to the list are included.
         /// </summary>
         public bool IncludeListItems { get; }
 
@@ -35,7 +35,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.I
     }
 
     /// <summary>
-    /// Adds an information item to a list
+    /// Adds an information item to a list.
     /// </summary>
     public class AddInfoItemParameters : SessionListParameters
     {
@@ -49,7 +49,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.I
     }
 
     /// <summary>
-    /// Replaces the information item of a list that has the same id
+    /// Replaces the information item of a list that has the same id.
     /// </summary>
     public class UpdateInfoItemParameters : SessionListParameters
     {
@@ -63,7 +63,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.I
     }
 
     /// <summary>
-    /// Removes an information item from a list
+    /// Removes an information item from a list.
     /// </summary>
     public class RemoveInfoItemParameters : SessionListParameters
     {

@@ -3,7 +3,7 @@ using System;
 namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItemElements
 {
     /// <summary>
-    /// A text with a check box
+    /// A text with a check box.
     /// </summary>
     public class CheckString
     {

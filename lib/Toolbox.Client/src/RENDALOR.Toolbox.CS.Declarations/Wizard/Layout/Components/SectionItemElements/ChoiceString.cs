@@ -1,7 +1,7 @@
 namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItemElements
 {
     /// <summary>
-    /// A choice between two texts; none is picked until the user picks one
+    /// A choice between two texts; none is picked until the user picks one.
     /// </summary>
     public class ChoiceString
     {
@@ -10,12 +10,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItemE
         public string Choice2 { get; set; }
 
         /// <summary>
-        /// True when the first choice is picked, false when the second, null when none
+        /// Gets or sets a value indicating whether the first choice is picked, false when the second, null when none.
         /// </summary>
         public bool? FirstChoicePicked { get; set; }
 
         /// <summary>
-        /// The picked text, or null
+        /// Gets the picked text, or null.
         /// </summary>
         public string PickedChoice => FirstChoicePicked == null ? null : FirstChoicePicked.Value ? Choice1 : Choice2;
 

@@ -3,7 +3,7 @@ using Toolbox.General.EndpointTree;
 namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItemElements
 {
     /// <summary>
-    /// An endpoint whose experimental data the user may select for the report
+    /// An endpoint whose experimental data the user may select for the report.
     /// </summary>
     public class ExperDataDesignation
     {

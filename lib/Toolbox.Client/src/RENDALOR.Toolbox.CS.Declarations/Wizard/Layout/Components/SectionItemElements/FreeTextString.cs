@@ -1,7 +1,7 @@
 namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItemElements
 {
     /// <summary>
-    /// A gap in a text that the user fills; <see cref="DefaultText"/> says what goes there
+    /// A gap in a text that the user fills; <see cref="DefaultText"/> says what goes there.
     /// </summary>
     public class FreeTextString
     {

@@ -4,7 +4,7 @@ using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItemEleme
 namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems
 {
     /// <summary>
-    /// A list of texts the user checks (e.g. the calculators whose values are reported), with the information items they feed
+    /// A list of texts the user checks (e.g. the calculators whose values are reported), with the information items they feed.
     /// </summary>
     public class WizardLayoutCheckListSectionItem : WizardLayoutSectionItem
     {

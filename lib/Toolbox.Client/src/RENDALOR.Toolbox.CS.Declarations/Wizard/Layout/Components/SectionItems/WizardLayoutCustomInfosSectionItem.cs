@@ -5,14 +5,14 @@ using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.InfoI
 namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems
 {
     /// <summary>
-    /// The information items a section reports, in order; the user adds, removes and moves them
+    /// The information items a section reports, in order; the user adds, removes and moves them.
     /// </summary>
     public class WizardLayoutCustomInfosSectionItem : WizardLayoutSectionItem
     {
         public List<InfoItemRef> CustomInfos { get; set; } = new List<InfoItemRef>();
 
         /// <summary>
-        /// Whether the user may not change the items
+        /// Gets or sets a value indicating whether the user may not change the items.
         /// </summary>
         public bool IsReadOnly { get; set; }
 
@@ -21,12 +21,12 @@ namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems
         public event Action<InfoItemRef> ItemRemoved;
 
         /// <summary>
-        /// An item moved up from the given index
+        /// An item moved up from the given index.
         /// </summary>
         public event Action<int> ItemMovedUp;
 
         /// <summary>
-        /// An item moved down from the given index
+        /// An item moved down from the given index.
         /// </summary>
         public event Action<int> ItemMovedDown;
 
@@ -35,7 +35,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems
         public void RaiseItemRemoved(InfoItemRef item) => ItemRemoved?.Invoke(item);
 
         /// <summary>
-        /// Moves the item one place up; the first stays where it is
+        /// Moves the item one place up; the first stays where it is.
         /// </summary>
         public void MoveItemUp(InfoItemRef item)
         {
@@ -51,7 +51,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems
         }
 
         /// <summary>
-        /// Moves the item one place down; the last stays where it is
+        /// Moves the item one place down; the last stays where it is.
         /// </summary>
         public void MoveItemDown(InfoItemRef item)
         {

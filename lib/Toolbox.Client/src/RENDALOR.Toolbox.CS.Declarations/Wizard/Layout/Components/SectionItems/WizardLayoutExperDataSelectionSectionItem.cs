@@ -4,7 +4,7 @@ using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItemEleme
 namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems
 {
     /// <summary>
-    /// The endpoints whose experimental data the user selects for the report, with the information items they feed
+    /// The endpoints whose experimental data the user selects for the report, with the information items they feed.
     /// </summary>
     public class WizardLayoutExperDataSelectionSectionItem : WizardLayoutSectionItem
     {

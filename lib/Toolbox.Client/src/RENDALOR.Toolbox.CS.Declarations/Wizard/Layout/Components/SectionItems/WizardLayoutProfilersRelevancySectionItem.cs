@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems
 {
     /// <summary>
-    /// The profilers (and metabolism simulators) the user selects as relevant, by caption, with the information items they feed
+    /// The profilers (and metabolism simulators) the user selects as relevant, by caption, with the information items they feed.
     /// </summary>
     public class WizardLayoutProfilersRelevancySectionItem : WizardLayoutSectionItem
     {

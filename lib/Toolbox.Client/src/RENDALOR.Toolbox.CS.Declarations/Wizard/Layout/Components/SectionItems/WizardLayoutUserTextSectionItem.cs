@@ -2,24 +2,24 @@ namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems
 {
     /// <summary>
     /// A text the user writes into the report; it goes to the member of the report's user data named by
-    /// <see cref="UserDataMember"/>
+    /// <see cref="UserDataMember"/>.
     /// </summary>
     public class WizardLayoutUserTextSectionItem : WizardLayoutSectionItem
     {
         public string Text { get; set; }
 
         /// <summary>
-        /// Number of lines the text box shows
+        /// Gets or sets the number of lines the text box shows.
         /// </summary>
         public int DataSize { get; set; } = 1;
 
         /// <summary>
-        /// Name of the property of the user data that holds the text, or null
+        /// Gets or sets the name of the property of the user data that holds the text, or null.
         /// </summary>
         public string UserDataMember { get; set; }
 
         /// <summary>
-        /// Writes the text into the member of the user data that <see cref="UserDataMember"/> names, if it has one
+        /// Writes the text into the member of the user data that <see cref="UserDataMember"/> names, if it has one.
         /// </summary>
         public void WriteTo(object userData)
         {

@@ -6,7 +6,7 @@ using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Components;
 namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.Sections
 {
     /// <summary>
-    /// A section of a wizard layout: one item of the wizard, with its section items
+    /// A section of a wizard layout: one item of the wizard, with its section items.
     /// </summary>
     public class WizardLayoutBaseSection
     {
@@ -15,26 +15,26 @@ namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.Sections
         public string Name { get; set; }
 
         /// <summary>
-        /// Kind of the section (e.g. "DataMatrix.ChemicalsData")
+        /// Gets or sets the kind of the section (e.g. "DataMatrix.ChemicalsData").
         /// </summary>
         public string Type { get; set; }
 
         /// <summary>
-        /// The group the section is listed under
+        /// Gets or sets the group the section is listed under.
         /// </summary>
         public string GroupName { get; set; }
 
         public string HintText { get; set; }
 
         /// <summary>
-        /// A required section cannot be left out of the report
+        /// Gets or sets a value indicating whether the section is required (a required section cannot be left out of the report).
         /// </summary>
         public bool IsRequired { get; set; }
 
         public List<WizardLayoutSectionItem> SectionItems { get; set; } = new List<WizardLayoutSectionItem>();
 
         /// <summary>
-        /// An item of the section that belongs to the object, or null
+        /// An item of the section that belongs to the object, or null.
         /// </summary>
         public WizardLayoutSectionItem GetSectionItem(int objectId)
         {
@@ -42,7 +42,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.Sections
         }
 
         /// <summary>
-        /// The item of the section of the given type (and caption, unless empty), or null
+        /// The item of the section of the given type (and caption, unless empty), or null.
         /// </summary>
         public WizardLayoutSectionItem GetSectionItem(ReportLayoutSectionItemType type, string caption)
         {

@@ -36,7 +36,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
         public Task RestoreModel() => ShowIfFailed(DataSource.ChemicalList.ActiveGapFillingSession.BuildModel(DataSource.ChemicalList, null, true));
 
         /// <summary>
-        /// Asks for the rows of a data set, one a line, the values of a row separated by '®' (name®outcome)
+        /// Asks for the rows of a data set, one a line, the values of a row separated by '®' (name®outcome).
         /// </summary>
         public Task<DataSetRequestResult> RequestDataSetAsync(string caption, DataSetOptions options, string initialText)
         {
@@ -73,7 +73,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
             Task.FromResult(new AnswerResult { BoolAnswer = DialogService.Confirm(text.DisplayText, caption.DisplayText) ? BoolAnswer.Yes : BoolAnswer.No });
 
         /// <summary>
-        /// The endpoint values of the state's points, one row each
+        /// The endpoint values of the state's points, one row each.
         /// </summary>
         public Task<PointsData> GetTransformedPointsData(GfDataSourceOptions data, Guid[] descriptorIds, bool withTarget, List<DataAggregationType> aggregationTypes = null)
         {
@@ -85,7 +85,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
         public Task<List<KeyValuePair<string, string>>> GetBins(IGapFillingStateList list, DataSetResult dataSet) => GetBins(list, dataSet.DataColumns.ToArray());
 
         /// <summary>
-        /// The bins of a data set: each row's name (first column) with its outcome (second column)
+        /// The bins of a data set: each row's name (first column) with its outcome (second column).
         /// </summary>
         public Task<List<KeyValuePair<string, string>>> GetBins(IGapFillingStateList list, DataSetColumn[] columns)
         {
@@ -96,7 +96,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling
         }
 
         /// <summary>
-        /// A state of the list made from the entry options
+        /// A state of the list made from the entry options.
         /// </summary>
         public async Task<IGapFillingStateList> CreateState(XmlStateOptions options, object view, object history, bool preserveBinInformation)
         {
