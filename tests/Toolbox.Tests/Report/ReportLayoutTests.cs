@@ -115,7 +115,7 @@ namespace Toolbox.Tests.Report
         [Fact]
         public async Task LayoutCache_GivesBackTheEditedLayouts()
         {
-            var client = new ToolboxClient(new global::ToolboxServer.ToolboxServer());
+            var client = TheProgram.Start();
             var document = await client.CreateNewDocumentAsync("Cache", StereoMode.IgnoreStereo);
             var list = await client.SearchByNameAsync(document, "Phenol", SearchNameOptions.ExactMatch);
             var cache = new ReportLayoutCache();
