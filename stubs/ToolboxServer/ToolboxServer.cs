@@ -1,5 +1,5 @@
 // Stands in for the remote Toolbox server. It is not a rebuild of the server: it answers in process the
-// session calls that the client's jobs make, from the chemical store (Store.json) and the session's documents.
+// session calls that the client's actions make, from the chemical store (Store.json) and the session's documents.
 // A call it does not handle gets a failed result whose message names the call.
 using System;
 using System.Collections.Generic;

@@ -41,7 +41,7 @@ namespace Toolbox.Infrastructure.DialoggifiedModules
     }
 
     /// <summary>
-    /// Shows the dialogs that several jobs share: the CAS search, the query tool window and the target endpoint selection.
+    /// Shows the dialogs that several commands share: the CAS search, the query tool window and the target endpoint selection.
     /// </summary>
     [Export]
     public class DialogWorkshop

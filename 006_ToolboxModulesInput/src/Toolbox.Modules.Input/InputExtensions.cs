@@ -7,7 +7,7 @@ using Toolbox.General.Substance;
 namespace Toolbox.Modules.Input
 {
     /// <summary>
-    /// Helpers of the input jobs.
+    /// Helpers of the input commands.
     /// </summary>
     public static class InputExtensions
     {

@@ -68,7 +68,7 @@ namespace Toolbox.Modules.Input
         readonly List<string> mSEditedFileNames = new List<string>();
         EventHandler<UIWorkflowTypeChangedEventArgs> mSWorkflowTypeChanged;
 
-        // The one client (IToolboxClientService.Client) under the names the pieces reach it by
+        // The one client (IToolboxClientService.Client) under the names the partial class reaches it by
         IToolboxClientService UMyGSVV2tb4 => mSClient;
         IToolboxClientService clientHost => mSClient;
         IToolboxClientService RemoteSessionsClientFactory => mSClient;
@@ -77,7 +77,7 @@ namespace Toolbox.Modules.Input
         IToolboxClientService ClientService => mSClient;
         IToolboxClientService ClientProvider => mSClient;
 
-        // The fields above under the names other pieces use
+        // The fields above under the names the other files of the partial class use
         UIWorkflowType KUVGS6JMttX { get => mSCurrentWorkflowMode; set => mSCurrentWorkflowMode = value; }
         EventHandler<UIWorkflowTypeChangedEventArgs> amxGS9cIhXv { get => mSWorkflowTypeChanged; set => mSWorkflowTypeChanged = value; }
         IToolboxSettingsService qyiGSdmfLo4 { get => mSSettingsService; set => mSSettingsService = value; }
@@ -105,7 +105,7 @@ namespace Toolbox.Modules.Input
             pYVGJj88FMO, vFvGJ7Zo18W, jZdGJttJ2ad, U2SGJ4YDUcj, KyeGJYfd3NX, a5bGJPxPlad, HOFGJuu1vh3, MymGJxP8kSy, sEbGJ2AKPrZ;
         ParameterCommand KsnGJLhwueE, uL3GJOcnbYS, ufBGJruG1m7;
 
-        // State of the jobs
+        // State of the commands
         bool AhvGJ1YLdig;   // the simple colour legend is not shown again
         [Import]
         DialogWorkshop _dialogWorkshop;
@@ -116,7 +116,7 @@ namespace Toolbox.Modules.Input
         const string ResolveEndpointLabelForSubstance_Section = "Target endpoint";
         const string ResolveEndpointLabelForSubstance_Title = "Define the target endpoint of the list?";
 
-        // The query tool run (P7)
+        // The query tool search
         QueryToolMode m_QueryToolMode;
         object m_CurrentQueryScheme;
         bool m_IsQueryToolDialogOk;

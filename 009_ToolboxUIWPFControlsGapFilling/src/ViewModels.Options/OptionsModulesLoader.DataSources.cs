@@ -11,7 +11,7 @@ using Toolbox.UI.WPF.Controls.GapFilling.Models;
 namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 {
     /// <summary>
-    /// The data sources, QSAR methods and model forms the options offer (the loader's data source piece works on them).
+    /// The data sources, QSAR methods and model forms the options offer (the loader's data source handlers work on them).
     /// </summary>
     public partial class OptionsModulesLoader
     {

@@ -8,8 +8,8 @@ using Toolbox.UI.WPF.Controls.GapFilling.Properties;
 namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 {
     /// <summary>
-    /// The handlers that <see cref="Initialize"/> wires the option nodes to: each one hands the option on to the piece
-    /// of the loader that holds its job under another name.
+    /// The handlers that <see cref="Initialize"/> wires the option nodes to: each one hands the option on to the method
+    /// of the partial class that handles it under another name.
     /// </summary>
     public partial class OptionsModulesLoader
     {

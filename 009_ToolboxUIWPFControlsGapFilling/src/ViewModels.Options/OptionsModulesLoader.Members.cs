@@ -25,8 +25,8 @@ using Toolbox.UI.WPF.Controls.GapFilling.Properties;
 namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 {
     /// <summary>
-    /// What the pieces of the loader read and no piece defines: the session's descriptors and units, and the jobs
-    /// that one piece asks of another under another name.
+    /// What the files of the partial class read and none defines: the session's descriptors and units, and the methods
+    /// that one file calls in another under another name.
     /// </summary>
     public partial class OptionsModulesLoader
     {

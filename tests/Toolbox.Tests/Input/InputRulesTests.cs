@@ -6,7 +6,7 @@ using Xunit;
 namespace Toolbox.Tests.Input
 {
     /// <summary>
-    /// The rules the input jobs rest on: a component's quantities as the substance helper gives them to the server.
+    /// The rules the input actions rest on: a component's quantities as the substance helper gives them to the server.
     /// </summary>
     public class InputRulesTests
     {

@@ -10,17 +10,17 @@ namespace Toolbox.Infrastructure.Services
         void ClearAll();
 
         /// <summary>
-        /// Shows the notification whose text <paramref name="text"/> picks
+        /// Shows the notification whose text <paramref name="text"/> picks.
         /// </summary>
         Task Notification(Func<NotificationTexts, string> text);
 
         /// <summary>
-        /// Shows the notification whose caption and text <paramref name="caption"/> and <paramref name="text"/> pick
+        /// Shows the notification whose caption and text <paramref name="caption"/> and <paramref name="text"/> pick.
         /// </summary>
         Task Notification(Func<NotificationTexts, string> caption, Func<NotificationTexts, string> text);
 
         /// <summary>
-        /// Shows the notification area if hidden, hides it if shown
+        /// Shows the notification area if hidden, hides it if shown.
         /// </summary>
         void ChangeVisibility();
     }

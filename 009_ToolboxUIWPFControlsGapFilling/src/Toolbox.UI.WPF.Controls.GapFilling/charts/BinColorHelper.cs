@@ -84,7 +84,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
         }
 
         /// <summary>
-        /// Marks the chemicals of the clicked bin in the data matrix: the export takes the marked chemicals only
+        /// Marks the chemicals of the clicked bin in the data matrix: the export takes the marked chemicals only.
         /// </summary>
         private void MarkClickedBin(ChartDescriptor cd)
         {

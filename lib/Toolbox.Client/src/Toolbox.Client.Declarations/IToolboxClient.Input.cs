@@ -31,7 +31,7 @@ namespace Toolbox.Client.Declarations
     public delegate bool SelectDataSourceCallback(out string abstractPath, out string remoteAddress, SubstanceSourceType sourceType);
 
     /// <summary>
-    /// The input jobs: documents, searches and selections of chemicals, target endpoint, undo and redo.
+    /// The input actions: documents, searches and selections of chemicals, target endpoint, undo and redo.
     /// The <c>UI*</c> callbacks are set by the input module: the client calls them to ask the user.
     /// </summary>
     public partial interface IToolboxClient : RemoteClients.IExecuteSessionAction

@@ -258,9 +258,10 @@ namespace RENDALOR.Math.Model
             Matrix.TransposeMatrix(_modelParamsEntryTrainData, ref _experMatrix);
             Matrix.MultiplyMatrices(_modelParamsEntryTrainData, _experMatrix, ref _fisherMatrix);
 
+            if (_checkForLinearDependency)
             {
                 _linearDependencyIndexList =
-                    _checkForLinearDependency ? Matrix.CheckForLinearDependency(_fisherMatrix) : new List<int>();
+                    Matrix.CheckForLinearDependency(_fisherMatrix);
                 if (_linearDependencyIndexList.Count > 0)
                 {
                     if (_raiseLinearDependencyError)
@@ -299,6 +300,11 @@ namespace RENDALOR.Math.Model
                 {
                     _modelParamsCalcTrainData = Matrix.CopyMatrix(_modelParamsEntryTrainData);
                 }
+            }
+            else
+            {
+                _linearDependencyIndexList = new List<int>();
+                _modelParamsCalcTrainData = Matrix.CopyMatrix(_modelParamsEntryTrainData);
             }
 
             Matrix.InvertMatrix(_fisherMatrix, ref _errorsMatrix);

@@ -51,7 +51,7 @@ namespace Toolbox.Infrastructure.Declarations
         }
 
         /// <summary>
-        /// A cell of a row header (no chemical)
+        /// A cell of a row header (no chemical).
         /// </summary>
         public DataMatrixCell(bool aggregatedData, IDocument document, IChemicalList list, IResultProducer resultProducer,
             IReadOnlyList<IResultProducer> selectedProducers)
@@ -68,7 +68,7 @@ namespace Toolbox.Infrastructure.Declarations
         }
 
         /// <summary>
-        /// The rows selected in the data matrix with the cell's row
+        /// The rows selected in the data matrix with the cell's row.
         /// </summary>
         public IReadOnlyList<IResultProducer> SelectedProducers { get; }
     }

@@ -62,7 +62,7 @@ namespace Toolbox.UI.WPF.Dialogs.ChemicalListExplorer
             ChemicalsList.SelectedItems.Cast<string>().Select(c => ChemicalsList.Items.IndexOf(c)).OrderBy(i => i).ToList();
 
         /// <summary>
-        /// The command that finishes the job the dialog was opened for, named <paramref name="caption"/>: printing the chemicals; null when there is none.
+        /// The command that finishes the action the dialog was opened for, named <paramref name="caption"/>: printing the chemicals; null when there is none.
         /// </summary>
         public ICommand FinCommand(string caption, Window owner)
         {

@@ -37,27 +37,27 @@ namespace Toolbox.Infrastructure.Services
         MessageBoxResult ShowMessageBox(string message, string caption, MessageBoxButton buttons, MessageBoxImage image = MessageBoxImage.None);
 
         /// <summary>
-        /// Runs <paramref name="function"/> on the main (user interface) thread
+        /// Runs <paramref name="function"/> on the main (user interface) thread.
         /// </summary>
         Task<T> ShowInMainThreadAsync<T>(Func<T> function);
 
         /// <summary>
-        /// Asks for a file to save to; null when cancelled
+        /// Asks for a file to save to; null when cancelled.
         /// </summary>
         string ShowSaveFileDialog(string filter, string initialDirectory);
 
         /// <summary>
-        /// Asks for a directory; null when cancelled
+        /// Asks for a directory; null when cancelled.
         /// </summary>
         string ShowFolderBrowserDialog();
 
         /// <summary>
-        /// Redraws the views of the main window
+        /// Redraws the views of the main window.
         /// </summary>
         void RefreshAll();
 
         /// <summary>
-        /// Lets the user choose a toolbox object (a database, an inventory, ...) of <paramref name="objects"/>, and its options; false when cancelled
+        /// Lets the user choose a toolbox object (a database, an inventory, ...) of <paramref name="objects"/>, and its options; false when cancelled.
         /// </summary>
         bool SelectToolboxObject(IEnumerable<ToolboxObjectInfo> objects, bool multiSelection, out ToolboxObjectId selected, out object selectionOptions);
     }

@@ -9,7 +9,7 @@ namespace Toolbox.Modules.Report.Wizard.Wizards.Abstraction
     {
         /// <summary>
         /// A report wizard over the layout with the program's services; <paramref name="supportsBatchMode"/> wizards
-        /// start with the item that customizes the layout
+        /// start with the item that customizes the layout.
         /// </summary>
         protected SingleMefReportWizard(Window ownerWindow,
             RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.SingleReportLayout reportLayout,

@@ -14,7 +14,7 @@ namespace Toolbox.Modules.Report.Wizard.Items
         #region Constructors
 
         /// <summary>
-        /// The item that customizes the report: which sections it shows and in which order, and the options of the layout
+        /// The item that customizes the report: which sections it shows and in which order, and the options of the layout.
         /// </summary>
         public ReportLayoutWizardItem(SingleReportLayout reportLayout, IWizardServices services)
             : base((WizardLayoutBaseSection)reportLayout.LayoutSection, services)
