@@ -234,16 +234,6 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.GraphDrawing.ViewModels
             return outliers.Count;
         }
 
-        /// <summary>
-        /// Asks for the details of the focused points.
-        /// </summary>
-        public void RequestDetailsOfFocusedPoints() => DetailsWindowRequestedForPoints(this, new PointEventArgs(GetFocusedPoints()));
-
-        /// <summary>
-        /// Asks for the removal of the marked points.
-        /// </summary>
-        public void RequestRemoveMarkedPoints() => RemoveMarkedDataPointsRequested(this, new PointEventArgs(GetMarkedPoints()));
-
         private void MarkPoints(IEnumerable<CompoundPoint> points, GFStateHistoryItem reason)
         {
             var filter = DefaultFilter();
