@@ -15,6 +15,10 @@ using Toolbox.Client.Declarations.Remote;
 using Toolbox.Controls.IUCLID.Search.Declarations;
 using Toolbox.Controls.IUCLID.Search.Simple;
 using Toolbox.General;
+using Toolbox.General.ChemicalList;
+using Toolbox.General.EndpointTree;
+using Toolbox.General.EndpointTree.Endpoint;
+using Toolbox.General.Server;
 using Toolbox.General.Substance.Id;
 using Toolbox.General.Substance.QA;
 using Toolbox.Infrastructure;
@@ -140,6 +144,21 @@ namespace Toolbox.Tests.Input
 
             Assert.Equal(new[] { "c1ccccc1", "Cc1ccccc1", "Oc1ccccc1" }, result.Chemicals.Select(client.GetSmiles));
             Assert.Equal(3, result.DatCount);
+        }
+
+        [Fact]
+        public async Task SaveAndOpen_KeepTheListsTargetEndpointAndTargetChemical()
+        {
+            var (client, document) = await Start();
+            var found = await client.SearchByNameAsync(document, "anol", SearchNameOptions.Contains);
+            var list = await client.CreateSubListAsync("Target", ChemListType.WorkList, null, found, found, new[] { found[0] }, found[0]);
+            var fish = (ITreeNodeEndpoint)client.StaticProducers.Find(new[] { "Ecotoxicological Information", "Aquatic Toxicity", "LC50", "Fish" });
+            await client.SetTargetEndpointAsync(list, new DesignationOrderedWithRelevant(new DesignationOrdered(fish.RigidPath, fish.Description, fish.FlexPathNames), null), false);
+
+            var opened = (await client.OpenDocumentAsync(await client.SaveDocumentAsync(document), "Input")).Item1.ChildLists.Single().ChildLists.Single();
+
+            Assert.Same(fish, opened.TargetEndpoint.Producer);
+            Assert.Equal("Ethanol", opened.TargetChemical.Names[0]);
         }
     }
 }

@@ -21,6 +21,7 @@ using Toolbox.General;
 using Toolbox.General.ChemicalList;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.EndpointTree.Endpoint;
+using Toolbox.General.Helper;
 using Toolbox.General.IUCLID.Id;
 using Toolbox.General.Substance;
 using Toolbox.General.Substance.Id;
@@ -100,17 +101,17 @@ namespace Toolbox.Client
         public async Task<MemoryStream> SaveDocumentAsync(IDocument document)
         {
             var state = await GetStateAsync(document);
-            var file = new DocumentFile
+            var file = WithTargets(new DocumentFile
             {
                 Id = document.Id,
                 Caption = document.Caption,
                 StereoMode = document.StereoMode,
                 Chemicals = state.Document.Chemicals.Select(c => c.Id).ToList(),
-                Lists = state.Lists.Select(l => new DocumentFileList
+                Lists = state.Lists.Select(l => WithTargets(new DocumentFileList
                 {
                     Id = l.Id, ParentId = l.ParentId, Caption = l.Caption, ListType = l.ListType, Chemicals = l.Chemicals.Select(c => c.Id).ToList()
-                }).ToList()
-            };
+                }, l)).ToList()
+            }, state.Document);
             var stream = new MemoryStream();
             JsonSerializer.Serialize(stream, file, new JsonSerializerOptions { WriteIndented = true });
             stream.Position = 0;
@@ -137,8 +138,8 @@ namespace Toolbox.Client
             }
 
             var document = await CreateNewDocumentAsync(file.Caption ?? name, file.StereoMode);
-            var root = new SessionListInfo { Id = file.Id, ParentId = -1, Caption = document.Caption, ListType = document.ListType, Chemicals = Refs(file.Chemicals) };
-            var lists = file.Lists.Select(l => new SessionListInfo { Id = l.Id, ParentId = l.ParentId, Caption = l.Caption, ListType = l.ListType, Chemicals = Refs(l.Chemicals) }).ToList();
+            var root = WithTargets(new SessionListInfo { Id = file.Id, ParentId = -1, Caption = document.Caption, ListType = document.ListType, Chemicals = Refs(file.Chemicals) }, file);
+            var lists = file.Lists.Select(l => WithTargets(new SessionListInfo { Id = l.Id, ParentId = l.ParentId, Caption = l.Caption, ListType = l.ListType, Chemicals = Refs(l.Chemicals) }, l)).ToList();
             var result = await _sessionApi.ExecuteSessionMethodAsync<SessionRestoreDocumentParameters, SessionRestoreDocumentResult>(
                 new SessionRestoreDocumentParameters(document.Id, root, lists) { KeepIds = false });
             if (!result.Success)
@@ -238,6 +239,28 @@ namespace Toolbox.Client
         }
 
         private static List<ChemicalRef> Refs(IEnumerable<Guid> ids) => (ids ?? Enumerable.Empty<Guid>()).Select(id => new ChemicalRef(id)).ToList();
+
+        /// <summary>
+        /// Gives the file's list holding the target chemical, target endpoint and comment rows of the session's list.
+        /// </summary>
+        private static T WithTargets<T>(T file, SessionListInfo list) where T : DocumentFileList
+        {
+            file.TargetChemical = list.TargetChemical?.Id;
+            file.TargetEndpoint = list.TargetEndpoint == null ? null : SerializationHelper.SerializeObjectToString(list.TargetEndpoint);
+            file.CommentRows = list.CommentRows?.ToList();
+            return file;
+        }
+
+        /// <summary>
+        /// Gives the session's list holding the target chemical, target endpoint and comment rows of the file's list.
+        /// </summary>
+        private static SessionListInfo WithTargets(SessionListInfo list, DocumentFileList file)
+        {
+            list.TargetChemical = file.TargetChemical == null ? null : new ChemicalRef(file.TargetChemical.Value);
+            list.TargetEndpoint = file.TargetEndpoint == null ? null : SerializationHelper.DeserializeObjectFromString<DesignationOrderedWithRelevant>(file.TargetEndpoint);
+            list.CommentRows = file.CommentRows;
+            return list;
+        }
 
         #endregion
 
@@ -564,20 +587,13 @@ namespace Toolbox.Client
         }
 
         /// <summary>
-        /// The content of a document file.
+        /// The content of a document file: the document as a list (its id the parent id of its top lists) and its lists.
         /// </summary>
-        private class DocumentFile
+        private class DocumentFile : DocumentFileList
         {
             public int Version { get; set; } = 1;
 
-            /// <summary>Gets or sets the id the document had, the parent id of its top lists.</summary>
-            public int Id { get; set; }
-
-            public string Caption { get; set; }
-
             public StereoMode StereoMode { get; set; }
-
-            public List<Guid> Chemicals { get; set; }
 
             public List<DocumentFileList> Lists { get; set; }
         }
@@ -593,6 +609,13 @@ namespace Toolbox.Client
             public ChemListType ListType { get; set; }
 
             public List<Guid> Chemicals { get; set; }
+
+            public Guid? TargetChemical { get; set; }
+
+            /// <summary>Gets or sets the target endpoint and its relevant endpoints, in the Toolbox's serialization format, or null.</summary>
+            public string TargetEndpoint { get; set; }
+
+            public List<string> CommentRows { get; set; }
         }
     }
 }
