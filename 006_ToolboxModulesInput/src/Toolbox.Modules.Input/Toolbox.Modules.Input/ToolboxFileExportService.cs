@@ -221,7 +221,7 @@ public class ToolboxFileExportService : IToolboxFileExportService
 					progressToken2.CancellationToken,
 					ref processed, (p) => progressToken2.Value = p);
 
-                return new Tuple<bool, ConcurrentDictionary<string, string>, int>(!progressToken2.CancellationToken.IsCancellationRequested, conversionFailures, processed);
+                return new Tuple<bool, ConcurrentDictionary<string, string>, int>(!progressToken2.CancellationToken.IsCancellationRequested, conversionFailures, total - processed);
 			  }
 			  finally
 			  {
