@@ -153,7 +153,7 @@ namespace ToolboxServer
                 YMin = points.Min(p => p.Y),
                 YMax = points.Max(p => p.Y),
                 DataSeries = { new GfStateViewDataPointsSerie { Caption = "Analogues", ChemListType = EnGfStateViewChemListType.CalcEntry, Points = points } },
-                Prediction = new GfStateViewPoint { X = targetX, Y = result.Prediction }
+                Prediction = new GfStateViewDataPoint { X = targetX, Y = result.Prediction, ChemId = target.Id }
             };
             return result;
         }

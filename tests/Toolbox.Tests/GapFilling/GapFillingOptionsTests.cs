@@ -80,6 +80,20 @@ namespace Toolbox.Tests.GapFilling
         }
 
         [Fact]
+        public async Task DetailsOfTarget_FindsTheTargetsPoint()
+        {
+            var shown = await ShownGapFilling.StartAsync("p-Cresol", "Benzene", "Phenol");
+
+            var drawn = shown.Draw(shown.ViewModel.Views.Single(v => v.StateViews == EnGfStateViewTypes.Prediction));
+
+            // Details of target asks for the details of the drawn points of the list's target chemical
+            Assert.True(shown.Loader.DetailsOfTarget.CommandAction.CanExecute(null));
+            var target = drawn.ActivePoints.Single(p => p.ChemId == shown.List.TargetChemical.ChemRef.Id);
+            Assert.True(target.HasState(PointState.IsPredictedTarget));
+            Assert.Equal(7.1, target.Y, 6);
+        }
+
+        [Fact]
         public void TheDetails_ShowTheFirstStructure_AndTellItsPoints()
         {
             int[] shown = null;

@@ -14,12 +14,13 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.Views
         }
 
         /// <summary>
-        /// A data point at the place of <paramref name="point"/> (the prediction of the target).
+        /// A data point at the place of <paramref name="point"/> (the prediction of the target), of its chemical when it is a data point.
         /// </summary>
         public GfStateViewDataPoint(GfStateViewPoint point)
         {
             X = point.X;
             Y = point.Y;
+            ChemId = (point as GfStateViewDataPoint)?.ChemId ?? Guid.Empty;
             IsPredictedTarget = true;
         }
 
