@@ -142,16 +142,21 @@ namespace ToolboxServer
             result.ModelChemicalIds = points.Where(p => parameters.Approach == ToolboxPredictionApproach.TrendAnalysis || p.IsPredictedAnalogue)
                 .Select(p => p.ChemId).Distinct().ToList();
 
+            // the axes leave a tenth of the values' range on each side of the points and the prediction
+            var xs = points.Select(p => p.X.Value).Append(targetX).ToList();
+            var ys = points.Select(p => p.Y.Value).Append(result.Prediction.Value).ToList();
+            double xMargin = (xs.Max() - xs.Min()) / 10, yMargin = (ys.Max() - ys.Min()) / 10;
             result.View = new GfStateViewDataPoints
             {
                 ViewType = EnGfStateViewTypes.Prediction,
                 Approach = parameters.Approach,
+                Caption = $"{string.Join(" / ", endpoint.Path.TakeLast(2))}: {(parameters.Approach == ToolboxPredictionApproach.TrendAnalysis ? "trend analysis" : "read-across")}",
                 XAxis = new GfStateViewAxis { Variable = parameters.Descriptors[0], ScaleOrUnit = units[0] },
                 YAxis = new GfStateViewAxis { Variable = endpoint.Path.Last(), ScaleOrUnit = endpoint.Unit },
-                XMin = points.Min(p => p.X) is var xMin && xMin < targetX ? xMin : targetX,
-                XMax = points.Max(p => p.X) is var xMax && xMax > targetX ? xMax : targetX,
-                YMin = points.Min(p => p.Y),
-                YMax = points.Max(p => p.Y),
+                XMin = xs.Min() - xMargin,
+                XMax = xs.Max() + xMargin,
+                YMin = ys.Min() - yMargin,
+                YMax = ys.Max() + yMargin,
                 DataSeries = { new GfStateViewDataPointsSerie { Caption = "Analogues", ChemListType = EnGfStateViewChemListType.CalcEntry, Points = points } },
                 Prediction = new GfStateViewDataPoint { X = targetX, Y = result.Prediction, ChemId = target.Id }
             };
