@@ -118,7 +118,8 @@ namespace Toolbox.App.GapFilling
             }
 
             var calculators = new ConcurrentBag<Descriptor>(GapFillingViews.Calculators(ClientService.Client));
-            control.DataSource = new CoordinationControlSource(await GapFillingViews.BuildAsync(list, ClientService.Client), list, calculators);
+            control.DataSource = new CoordinationControlSource(await GapFillingViews.BuildAsync(list, ClientService.Client,
+                message => DialogService.ShowMessage(message, Caption, null, TextAlignment.Center)), list, calculators);
             if (control.ViewModel != null)
             {
                 control.ViewModel.InvalidateViews -= OnInvalidateViews;

@@ -19,7 +19,10 @@ namespace Toolbox.App.GapFilling
     /// </summary>
     public static class GapFillingViews
     {
-        public static async Task<List<GapFillingView>> BuildAsync(IGapFillingStateList list, IToolboxClient client)
+        /// <summary>
+        /// The views of the list's state; the statistics view's Q2 command gives a refusal of Q2 to <paramref name="showRefusal"/>.
+        /// </summary>
+        public static async Task<List<GapFillingView>> BuildAsync(IGapFillingStateList list, IToolboxClient client, Action<string> showRefusal)
         {
             var families = StructureMapContainer.Container.GetInstance<IFamilyGroup>();
             var state = list.GfView?.OfType<GfStateViewDataPoints>().FirstOrDefault();
@@ -46,7 +49,14 @@ namespace Toolbox.App.GapFilling
             var statistics = new GfStateView { ViewType = EnGfStateViewTypes.Statistics, Approach = approach, Caption = "Statistics" };
             var info = list.StateInformation;
             views.Add(new CartesianStatisticsView(statistics, new[] { info.StatisticsValues.ToList() }, new[] { "Statistic", "Value" }, info.StatisticsNames.ToList(),
-                () => new ActionCommand(async () => await list.ActiveGapFillingSession.CalculateQ2(list)))
+                () => new ActionCommand(async () =>
+                {
+                    var refusal = await list.ActiveGapFillingSession.CalculateQ2(list);
+                    if (refusal != null)
+                    {
+                        showRefusal(refusal);
+                    }
+                }))
             {
                 StateViews = EnGfStateViewTypes.Statistics,
                 Priority = 2

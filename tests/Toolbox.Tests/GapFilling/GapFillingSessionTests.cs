@@ -71,7 +71,7 @@ namespace Toolbox.Tests.GapFilling
             Loader.ViewModel = ViewModel;
             Loader.Initialize(null);
             typeof(GapFillingSessionControlViewModel).GetProperty(nameof(ViewModel.ChemicalList)).SetValue(ViewModel, List);
-            ViewModel.Views = new ObservableCollection<GapFillingView>((await GapFillingViews.BuildAsync(List, Client)).OrderBy(v => v.Priority));
+            ViewModel.Views = new ObservableCollection<GapFillingView>((await GapFillingViews.BuildAsync(List, Client, _ => { })).OrderBy(v => v.Priority));
             typeof(GapFillingSessionControlViewModel).GetMethod("LoadPredictionDescriptors", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ViewModel, null);
         }
 

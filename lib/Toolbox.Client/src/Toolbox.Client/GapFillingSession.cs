@@ -135,7 +135,7 @@ namespace Toolbox.Client
                 return result.ErrorMessage;
             }
 
-            return list.StateInformation.StatisticsNames.Contains("Q2") ? null : "Q2 is calculated for a trend of three data points at least.";
+            return list.StateInformation.StatisticsNames.Contains("Q2") ? null : "Q2 is calculated for a trend of four data points at least.";
         }
 
         public async Task<CreateStateResult> AcceptPrediction(IGapFillingStateList list)
