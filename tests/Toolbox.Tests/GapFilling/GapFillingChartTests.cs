@@ -86,12 +86,11 @@ namespace Toolbox.Tests.GapFilling
         [Fact]
         public void ShowLegend_DrawsTheLegend()
         {
-            var without = Picture();
-
             _loader.TriggerLegend.IsActive = true;
             _loader.TriggerLegend.CommandAction.Execute(null);
 
-            Assert.NotEqual(without, Picture());
+            Assert.True(_view.PlotModel.IsLegendVisible);
+            Assert.Equal(new[] { "Data points", "Marked", "Target", "Focused" }, _view.PlotModel.Series.Where(s => s.RenderInLegend).Select(s => s.Title));
         }
     }
 }

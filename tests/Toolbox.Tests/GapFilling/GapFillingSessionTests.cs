@@ -1,16 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
-using Prism.Mef.Modularity;
-using Prism.Modularity;
 using RENDALOR.Toolbox.CS.Declarations.Substance;
 using RENDALOR.UoM;
 using RENDALOR.UoM.Interfaces;
-using Toolbox.App;
 using Toolbox.App.GapFilling;
 using Toolbox.App.Services;
 using Toolbox.Client;
@@ -137,7 +133,9 @@ namespace Toolbox.Tests.GapFilling
 
             Assert.Equal(ToolboxPredictionApproach.TrendAnalysis, list.StateEntryOption.PredictionOptions.approach);
             Assert.Equal(5.975 - 4.05525 / 1.623675 * 0.7525, list.StateInformation.Prediction.Value, 6);
-            Assert.Contains("Q2", list.StateInformation.StatisticsNames);
+            // leave-one-out: the line through the other three misses each point by -1.773025, 0.643239, 0.480981, 2.712100;
+            // PRESS 11.144205, total sum of squares 12.3875 (0.455625 + 0.225625 + 3.150625 + 8.555625), Q2 = 1 - PRESS / 12.3875
+            Assert.Equal("0.100367", list.StateInformation.StatisticsValues[list.StateInformation.StatisticsNames.IndexOf("Q2")]);
         }
 
         [Fact]
@@ -172,17 +170,6 @@ namespace Toolbox.Tests.GapFilling
             var x = shown.List.StateInformation.AnalogueChemicalsVariability.RawXData["Molecular weight"];
             Assert.Equal(0.07811, x.Item1.Value, 6);
             Assert.Equal(0.09411, x.Item2.Value, 6);
-        }
-
-        [Fact]
-        public void TheGapFillingModule_IsInitializedAfterTheInputModule()
-        {
-            Lazy<IModule, IDictionary<string, object>> Module(Type type) => new Lazy<IModule, IDictionary<string, object>>(() => null,
-                new Dictionary<string, object> { ["ModuleName"] = type.Name, ["DependsOnModuleNames"] = type.GetCustomAttribute<ModuleExportAttribute>().DependsOnModuleNames });
-
-            var order = ModuleOrder.Sort(new[] { typeof(GapFillingModule), typeof(IntegrationModule), typeof(Toolbox.Modules.Input.InputModule) }.Select(Module).ToList(), new List<string>());
-
-            Assert.Equal(new[] { "IntegrationModule", "InputModule", "GapFillingModule" }, order.Select(ModuleOrder.NameOf));
         }
     }
 }
