@@ -36,7 +36,7 @@ namespace Toolbox.App.GapFilling
     public class GapFillingHost : IGapFillingControlManipulator
     {
         /// <summary>
-        /// The message the code base shows when a job needs the data matrix's selected cell and none is selected
+        /// The message the code base shows when an action needs the data matrix's selected cell and none is selected
         /// (the report module's "MessageBox.Report.NoSelectedCell").
         /// </summary>
         internal const string NoSelectedCellMessage = "No cell selected!";

@@ -29,7 +29,7 @@ using Xunit;
 namespace Toolbox.Tests.Input
 {
     /// <summary>
-    /// The jobs of the Input tab through the input module's own classes (what the search dialogs show of a chemical, the
+    /// The actions of the Input tab through the input module's own classes (what the search dialogs show of a chemical, the
     /// substance helper, the IUCLID search graphs) over the program's client and server stand-in.
     /// </summary>
     public class InputJobsTests

@@ -30,7 +30,7 @@ using Toolbox.General.Substance.QA;
 namespace Toolbox.Client
 {
     /// <summary>
-    /// The input jobs of the client: documents (new, open, save, undo, redo), the searches and selections that put
+    /// The input actions of the client: documents (new, open, save, undo, redo), the searches and selections that put
     /// chemicals into lists, and the target endpoint of a list.
     /// </summary>
     public partial class ToolboxClient : IChemicalIdentitySource
@@ -131,7 +131,7 @@ namespace Toolbox.Client
             {
                 file = null;
             }
-            // the open document job shows the messages of a failed open
+            // the open document command shows the messages of a failed open
             if (file?.Lists == null)
             {
                 return new Tuple<IDocument, List<string>>(null, new List<string> { $"{name} is not a Toolbox document." });
