@@ -77,18 +77,20 @@ namespace Toolbox.App.DataMatrix
     }
 
     /// <summary>
-    /// What the data matrix shows of a list: its chemicals as columns (those locked at the beginning first) and the rows
-    /// of the endpoint tree that are neither hidden nor under a collapsed row (the list's comment rows under "Comment"), each
-    /// cell's text read through the client.
+    /// What the data matrix shows of a list: its chemicals as columns (those locked at the beginning first), the rows of
+    /// the chemicals' CAS numbers and names, and the rows of the endpoint tree that are neither hidden nor under a collapsed
+    /// row (the list's comment rows under "Comment"), each cell's text read through the client.
     /// </summary>
     public class DataMatrixModel : DataMatrixSource, IDataMatrixSource
     {
         private readonly HashSet<IResultProducer> collapsed = new HashSet<IResultProducer>();
         private readonly List<IChemical> locked = new List<IChemical>();
+        private readonly List<IResultProducer> identity;
 
         public DataMatrixModel(IChemicalList list)
         {
             List = list;
+            this.identity = new[] { list.CasProducer, list.ChemicalNameProducer }.Where(p => p != null).ToList();
         }
 
         public IChemicalList List { get; }
@@ -118,7 +120,7 @@ namespace Toolbox.App.DataMatrix
         {
             get
             {
-                var rows = new List<DataMatrixRow>();
+                var rows = this.identity.Select(p => new DataMatrixRow(p, 0, false)).ToList();
                 AddRows(List.RootProducers, 0, rows);
                 return rows;
             }

@@ -22,8 +22,8 @@ namespace Toolbox.App.DataMatrix
 {
     /// <summary>
     /// The data matrix in the shell's main area: the chemicals of the list selected in the document tree as columns, a
-    /// depiction row (name, CAS number, SMILES) and the rows of the endpoint tree with the chemicals' data; a right click
-    /// on a cell shows the context menu of the depiction, row header or data cell.
+    /// depiction row (name, CAS number, SMILES), the rows of the CAS numbers and names and the rows of the endpoint tree
+    /// with the chemicals' data; a right click on a cell shows the context menu of the depiction, row header or data cell.
     /// </summary>
     [Export(typeof(IMainDataMatrix))]
     public partial class DataMatrixView : UserControl, IMainDataMatrix, IPartImportsSatisfiedNotification

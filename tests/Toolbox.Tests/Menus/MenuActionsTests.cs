@@ -169,6 +169,22 @@ namespace Toolbox.Tests.Menus
         }
 
         [Fact]
+        public async Task Search_OfTheNameAndCasRows_GivesTheChemicalsNamesAndCasNumber()
+        {
+            var list = await AlcoholsAsync();
+            var rows = new DataMatrixModel(list).Rows.Select(r => r.Producer).ToList();
+            object Found(string method, string row)
+            {
+                var args = new object[1];
+                Assert.True((bool)Call(new MP_DM_Data_OnlineSearch { Context = DataCell(list, rows.Single(r => r.Caption == row), list.Chemical(0)) }, method, args));
+                return args[0];
+            }
+
+            Assert.Equal(new[] { "Ethanol", "Ethyl alcohol" }, Found("CanSearchChemicalName", "Name"));
+            Assert.Equal("64-17-5", Found("CanSearchCas", "Cas"));
+        }
+
+        [Fact]
         public async Task Remove_IsForAListReadFromAFile_AndLeavesTheChemicalOut()
         {
             var file = Path.GetTempFileName();

@@ -531,7 +531,12 @@ namespace Toolbox.Client
             return result.Substances;
         }
 
-        public IResultProducer IdentityProducer(ChemicalIdentityKind kind) => new ChemicalIdentityProducer(_sessionApi, kind);
+        public IResultProducer IdentityProducer(ChemicalIdentityKind kind) => kind switch
+        {
+            ChemicalIdentityKind.Name => new ChemicalNameIdentityProducer(_sessionApi),
+            ChemicalIdentityKind.Cas => new CasIdentityProducer(_sessionApi),
+            _ => new ChemicalIdentityProducer(_sessionApi, kind)
+        };
 
         public TResult ExecuteSessionAction<TParameters, TResult>(TParameters parameters) => _sessionApi.ExecuteSessionMethod<TParameters, TResult>(parameters);
 

@@ -7,6 +7,7 @@ using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GetInfo.Chem
 using RENDALOR.Tools.IDNumbers;
 using Toolbox.Client.Declarations.Remote;
 using Toolbox.General.EndpointTree;
+using Toolbox.General.EndpointTree.SubstanceId;
 using Toolbox.General.Objects;
 
 namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
@@ -79,12 +80,34 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
 
             foreach (var text in result.Values)
             {
-                yield return new ToolboxTextResult { Text = text };
+                yield return _kind == ChemicalIdentityKind.Name ? new ChemicalNameResult { Text = text, Names = new[] { text } } : new ToolboxTextResult { Text = text };
             }
         }
 
         public NodeStatistic GetNodeStatistic(IChemicalList list) => new NodeStatistic(list.Count);
 
         public CasNumber GatCasNumber(IChemical chemical) => chemical.Cas;
+    }
+
+    /// <summary>
+    /// The row of the chemicals' names, each name a <see cref="ChemicalNameResult"/>.
+    /// </summary>
+    public class ChemicalNameIdentityProducer : ChemicalIdentityProducer, ITreeNodeChemicalName
+    {
+        public ChemicalNameIdentityProducer(ISessionApi sessionApi)
+            : base(sessionApi, ChemicalIdentityKind.Name)
+        {
+        }
+    }
+
+    /// <summary>
+    /// The row of the chemicals' CAS numbers.
+    /// </summary>
+    public class CasIdentityProducer : ChemicalIdentityProducer, ITreeNodeCasNumber
+    {
+        public CasIdentityProducer(ISessionApi sessionApi)
+            : base(sessionApi, ChemicalIdentityKind.Cas)
+        {
+        }
     }
 }

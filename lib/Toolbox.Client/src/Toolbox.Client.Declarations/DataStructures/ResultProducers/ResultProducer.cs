@@ -68,7 +68,7 @@ namespace Toolbox.Client.Declarations.DataStructures.ResultProducers
         public bool Equals(IDesignation other) => _designation.Equals(other);
 
         /// <summary>
-        /// The data of <paramref name="chemical"/> at this row and below it; one value of them all when <paramref name="aggregatedData"/>.
+        /// The data of <paramref name="chemical"/> at this row and below it, each value by its own id.
         /// </summary>
         public IEnumerable<ToolboxResult> GetResults(IChemical chemical, bool aggregatedData = false)
         {
