@@ -36,8 +36,8 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// The chemical's values of each endpoint at or below the path; aggregated, one value an endpoint
-        /// (the arithmetic mean, or the most frequent label).
+        /// The chemical's values of each endpoint at or below the path, each by its own id, aggregated or not (the row's
+        /// filter gives their mean, lowest or highest value).
         /// </summary>
         private SessionGetChemicalDataResult Answer(SessionGetChemicalDataParameters parameters)
         {
@@ -56,12 +56,6 @@ namespace ToolboxServer
                 }
 
                 var data = values.Select(v => Data(endpoint.Unit, v)).ToList();
-                if (parameters.Aggregated && data.Count > 1)
-                {
-                    var aggregation = ToolboxGeneralDataTools.IsContinuousData(data[0].Unit) ? DataAggregationType.ArithmeticMean : DataAggregationType.HighestMode;
-                    data = new List<IData> { new ToolboxData(ToolboxGeneralDataTools.AggregateData(data, aggregation, chemical.Smiles)) };
-                }
-                // each stored value by its own id (an aggregated value by that of the first value it aggregates)
                 results.AddRange(data.Select((d, i) => new ToolboxDataPointResult { Data = d, DataId = DataId(chemical, i), DataType = DataType.Measured }));
             }
             results.AddRange(PredictionsAt(chemical.Id, parameters.Path));

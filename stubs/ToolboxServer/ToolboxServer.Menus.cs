@@ -141,8 +141,9 @@ namespace ToolboxServer
         }
 
         /// <summary>
-        /// Predicts the value of the list's target chemical in the row: the values of the chemicals kept (the neighbours)
-        /// aggregated as the read-across options say (by default their arithmetic mean, or their most frequent label).
+        /// Predicts the value of the list's target chemical in the row: the values of the chemicals kept (the neighbours),
+        /// only those of the data ids kept when the filter names them, aggregated as the read-across options say (by
+        /// default their arithmetic mean, or their most frequent label).
         /// </summary>
         private MakeSimpleReadAcrossAPIResult Answer(MakeSimpleReadAcrossAPIParameters parameters)
         {
@@ -168,8 +169,15 @@ namespace ToolboxServer
                 return Failed(new MakeSimpleReadAcrossAPIResult(), "The chemicals chosen have no data in the row.");
             }
 
+            var dataIds = parameters.Options?.DataFilter?.RemainingDataIds;
             var data = neighbours.Select(Store.Find).Where(c => c != null && c.Data.ContainsKey(endpoint.Key))
-                .SelectMany(c => c.Data[endpoint.Key].Select(v => Data(endpoint.Unit, v))).ToList();
+                .SelectMany(c => c.Data[endpoint.Key].Where((v, i) => dataIds == null || dataIds.Count == 0 || dataIds.Contains(DataId(c, i)))
+                    .Select(v => Data(endpoint.Unit, v))).ToList();
+            if (data.Count == 0)
+            {
+                return Failed(new MakeSimpleReadAcrossAPIResult(), "The data chosen are not in the row.");
+            }
+
             var readAcross = parameters.Options?.PredictionOptions.approachOptions as GFReadAcrossOptions;
             var aggregation = readAcross?.AggregationType
                               ?? (ToolboxGeneralDataTools.IsContinuousData(data[0].Unit) ? DataAggregationType.ArithmeticMean : DataAggregationType.HighestMode);

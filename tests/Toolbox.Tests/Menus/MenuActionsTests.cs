@@ -1,17 +1,24 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using RENDALOR.Toolbox.CS.Declarations.Declarations;
+using RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions;
+using RENDALOR.Toolbox.CS.Declarations.Results;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.ChemList;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Data;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.SimpleReadAcross;
 using Toolbox.App.DataMatrix;
 using Toolbox.App.Services;
 using Toolbox.Client;
 using Toolbox.Client.Declarations;
 using Toolbox.General;
 using Toolbox.General.ChemicalList;
+using Toolbox.General.EndpointTree.Endpoint;
+using Toolbox.General.Predictions;
 using Toolbox.General.Server;
 using Toolbox.Infrastructure.MenuContexts;
 using Toolbox.Modules.DataMatrix.MenuItemProviders;
@@ -166,6 +173,27 @@ namespace Toolbox.Tests.Menus
             Assert.True(CanTransfer(0));
             Assert.False(CanTransfer(3));
             Assert.False((bool)Call(new MP_DM_Data_TransferToTarget { Context = DataCell(alcohols, Row(FishRow), alcohols.Chemical(0)) }, "CanLoadData"));
+        }
+
+        [Fact]
+        public async Task TransferToTarget_PredictsTheValueChosen()
+        {
+            var alcohols = await AlcoholsAsync();
+            var list = await _client.CreateSubListAsync("Around 1-Propanol", ChemListType.WorkList, null, alcohols, alcohols, Enumerable.Range(0, 5), alcohols[3]);
+            var ethanol = list.Chemical(0);
+
+            // the item's steps, its dialogs left out: the cell's data, the values its choice offers, the one kept (11200 of 14200
+            // and 11200 mg/L), the read-across
+            var filter = (await new DataUseService { ClientService = _clientService }.GetDatDataDistribution(list, new[] { (ITreeNodeEndpoint)Row(FishRow) }, false,
+                chemicalIds: new[] { ethanol.ChemRef.Id })).Options;
+            var offered = ((IEnumerable<ToolboxDataPointResult>)Call(new MP_DM_Data_TransferToTarget { Context = DataCell(list, Row(FishRow), ethanol) }, "GetDataPointResults"))
+                .Where(r => filter.RemainingDataIds.Contains(r.DataId)).ToList();
+            var kept = offered.Single(r => r.Data.Value == 11200);
+            filter.SetRemainingIds(new Guid[0], offered.Except(new[] { kept }).Select(r => r.DataId), new[] { ethanol.Id }, new[] { kept.DataId });
+            var made = await _client.ExecuteSessionActionAsync<MakeSimpleReadAcrossAPIParameters, MakeSimpleReadAcrossAPIResult>("Simple read-across", list.Document, list,
+                new MakeSimpleReadAcrossAPIParameters(ethanol, Row(FishRow).Id, ethanol.Id, new GFStateEntryOptions(ToolboxPredictionApproach.ReadAcross, filter)));
+
+            Assert.Equal(11200d, Row(FishRow).GetResults(list.TargetChemical).OfType<ToolboxDataPointResult>().Single(r => r.DataId == made.PredictionId).Data.Value);
         }
 
         [Fact]
