@@ -109,14 +109,14 @@ namespace ToolboxServer
                     Type = ReportLayoutSectionItemType.Ccrf_ConsistencyCheck_StructuralSimilarity_Profilers,
                     Caption = "Relevant profilers",
                     SelectedProfilers = { profilers[0].Caption },
-                    CustomInfo = CustomInfos("Profiles of the category members", list, new ChemicalProfileInfoItem(profilers[0], null, false, true))
+                    CustomInfo = CustomInfos("Profiles of the category members", parameters, new ChemicalProfileInfoItem(profilers[0], null, false, true))
                 });
             AddSection(layout, "Mechanistic similarity", "Consistency check", "Ccrf.MechanisticSimilarity", false,
                 new WizardLayoutProfilersRelevancySectionItem
                 {
                     Type = ReportLayoutSectionItemType.Ccrf_ConsistencyCheck_MechanisticSimilarity_ProfilersAndSimulators,
                     Caption = "Relevant profilers and metabolism simulators",
-                    CustomInfo = CustomInfos("Mechanistic similarity of the category members", list)
+                    CustomInfo = CustomInfos("Mechanistic similarity of the category members", parameters)
                 });
             AddSection(layout, "Physicochemical similarity", "Consistency check", "Ccrf.PhysicochemicalSimilarity", false,
                 new WizardLayoutCheckListSectionItem
@@ -124,14 +124,14 @@ namespace ToolboxServer
                     Type = ReportLayoutSectionItemType.Ccrf_ConsistencyCheck_PhysicochemicalSimilarity_Calculators,
                     Caption = "Parameters",
                     CheckList = calculators.Select(c => new CheckString { Text = c.Caption, IsChecked = true }).ToList(),
-                    CustomInfo = CustomInfos("Parameters of the category members", list, new CalculatorsValuesInfoItem(calculators))
+                    CustomInfo = CustomInfos("Parameters of the category members", parameters, new CalculatorsValuesInfoItem(calculators))
                 },
                 new WizardLayoutExperDataSelectionSectionItem
                 {
                     Type = ReportLayoutSectionItemType.Ccrf_ConsistencyCheck_PhysicochemicalSimilarity_ExperData,
                     Caption = "Experimental data",
                     Designations = Store.Endpoints.Select(e => new ExperDataDesignation { Designation = Designation(e), IsSelected = true }).ToList(),
-                    CustomInfo = CustomInfos("Data of the category members", list, new ParametersValuesInfoItem(Store.Endpoints.Select(Designation)))
+                    CustomInfo = CustomInfos("Data of the category members", parameters, new ParametersValuesInfoItem(Store.Endpoints.Select(Designation)))
                 });
             AddSection(layout, "Summary", "Summary", "Ccrf.Summary", false,
                 new ReportLayoutCategorySummaryTextSectionItem
@@ -494,12 +494,16 @@ namespace ToolboxServer
             return new WizardLayoutUserTextSectionItem { Caption = caption, UserDataMember = userDataMember, Text = text, DataSize = lines, ObjectId = objectId };
         }
 
-        private static WizardLayoutCustomInfosSectionItem CustomInfos(string caption, SessionListInfo list, params InformationItem[] items)
+        /// <summary>
+        /// A section item of the information items, which become items of the list, as those added from the basket are.
+        /// </summary>
+        private WizardLayoutCustomInfosSectionItem CustomInfos(string caption, GetDefaultCcrfReportLayoutParameters parameters, params InformationItem[] items)
         {
+            ListInfoItems(parameters.DocumentId, parameters.ListId).AddRange(items);
             return new WizardLayoutCustomInfosSectionItem
             {
                 Caption = caption,
-                CustomInfos = items.Select(i => new InfoItemRef(i, list.Id)).ToList()
+                CustomInfos = items.Select(i => new InfoItemRef(i, parameters.ListId)).ToList()
             };
         }
 

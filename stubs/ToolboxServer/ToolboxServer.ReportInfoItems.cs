@@ -1,5 +1,6 @@
 // Stands in for the Toolbox server: the information items that reports can show for a list. Each list offers one
-// item for each profiler, one for the calculators and one for the endpoints of the store, and holds the items added to it.
+// item for each profiler, one for the calculators and one for the endpoints of the store, and holds the items added to it
+// (from the basket, and those of the category report layout made for it).
 using System.Collections.Generic;
 using System.Linq;
 using RENDALOR.Toolbox.CS.Declarations.Reporting.InfoItems;

@@ -46,12 +46,19 @@ namespace Toolbox.Tests.Report
         }
 
         [Fact]
-        public async Task CategoryReport_OpensTheWizardOnTheListsLayout()
+        public async Task CategoryReport_KeepsThePrefilledItemOfTheListsLayoutAfterTheBasketsOk()
         {
             var list = await AlcoholsAsync();
+            _client.GetDefaultCcrfReportLayout(list.Document.Id, list.Id, out var layout, out var userData);
+            var infos = layout.Sections.SelectMany(s => s.SectionItems).OfType<WizardLayoutProfilersRelevancySectionItem>().First().CustomInfo;
 
-            // the client refuses a layout with an InvalidOperationException; past it the wizard window cannot open here
-            Assert.IsNotType<InvalidOperationException>(Record.Exception(() => _service.ReportCcrf(list, list.Document)));
+            // the basket ticks the list's items that the section holds, and its OK leaves the section the ticked items
+            var items = await _client.GetInfoItemsAsync(list, true, true, null);
+            infos.CustomInfos = items.Where(i => infos.CustomInfos.Any(c => c.InfoItem.Id == i.InfoItem.Id)).ToList();
+
+            var file = Assert.Single(await _service.ReportAsync<CreateChemicalCategoryReportAPIParameters, CreateChemicalCategoryReportAPIResult>(
+                new CreateChemicalCategoryReportAPIParameters(list, layout, userData), list));
+            Assert.Contains("[Category] Chemical profile (Organic functional groups)", Text(file, $"Category report - {list.Caption}"));
         }
 
         [Fact]
