@@ -26,6 +26,8 @@ using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItemEleme
 using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems;
 using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.Sections;
 using Toolbox.Client.Declarations.Report;
+using Toolbox.General;
+using Toolbox.General.Data;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.Metadata;
 using Toolbox.General.Objects.Qsars;
@@ -41,6 +43,11 @@ namespace ToolboxServer
         /// Section type of the chemicals of the list with their data (the data matrix).
         /// </summary>
         private const string ChemicalsDataSection = "DataMatrix.ChemicalsData";
+
+        /// <summary>
+        /// Section type of the predictions of the list's chemicals on the endpoint that the section is named after.
+        /// </summary>
+        private const string PredictionsDataSection = "DataMatrix.Predictions";
 
         #region Default Layout Methods
 
@@ -70,12 +77,20 @@ namespace ToolboxServer
             }
 
             var layout = new DataMatrixReportLayout { Caption = $"Data matrix - {list.Caption}", Details = list.Caption };
-            // One section for each endpoint of which the list's chemicals have measured data (the store holds no predictions)
+            // One section for each endpoint of which the list's chemicals have measured data, and one for each endpoint they have predictions of
             if (parameters.IncludeMeasuredData)
             {
                 foreach (var endpoint in Store.Endpoints.Where(e => list.Chemicals.Any(c => Store.Find(c.Id)?.Data.ContainsKey(e.Key) == true)))
                 {
                     AddSection(layout, string.Join(" / ", endpoint.Path), "Endpoints", ChemicalsDataSection, false);
+                }
+            }
+
+            if (parameters.IncludePredictions)
+            {
+                foreach (var endpoint in Store.Endpoints.Where(e => _predictions.Any(p => p.Endpoint.Key == e.Key && list.Chemicals.Contains(new ChemicalRef(p.ChemicalId)))))
+                {
+                    AddSection(layout, string.Join(" / ", endpoint.Path), "Predictions", PredictionsDataSection, false);
                 }
             }
             return new GetDefaultDataMatrixReportLayoutResult { ReportLayout = layout };
@@ -282,15 +297,17 @@ namespace ToolboxServer
                 return Failed(new CreateDataMatrixReportAPIResult(), $"There is no list {parameters.ListId}.");
             }
 
-            var endpoints = parameters.Layout.GetVisibleSections()
+            var sections = parameters.Layout.GetVisibleSections().ToList();
+            var endpoints = sections
                 .Select(s => Store.Endpoints.FirstOrDefault(e => string.Join(" / ", e.Path) == s.Name))
                 .Where(e => e != null)
+                .Distinct()
                 .ToList();
             var text = new StringBuilder();
             text.AppendLine(string.Join("\t", new[] { "CAS", "Name", "SMILES" }.Concat(endpoints.Select(e => $"{string.Join(" / ", e.Path)} [{e.Unit}]"))));
             foreach (var chemical in list.Chemicals.Select(c => Store.Find(c.Id)).Where(c => c != null))
             {
-                text.AppendLine(string.Join("\t", new[] { Cas(chemical), chemical.Names[0], chemical.Smiles }.Concat(endpoints.Select(e => Values(chemical, e)))));
+                text.AppendLine(string.Join("\t", new[] { Cas(chemical), chemical.Names[0], chemical.Smiles }.Concat(endpoints.Select(e => Values(chemical, e, sections)))));
             }
 
             return new CreateDataMatrixReportAPIResult { FullContent = TextContent($"Data matrix - {list.Caption}", text) };
@@ -522,6 +539,19 @@ namespace ToolboxServer
         #region Store Methods
 
         private static Designation Designation(StoreEndpoint endpoint) => new Designation(endpoint.Path, new Description());
+
+        /// <summary>
+        /// The chemical's values on the endpoint that the shown sections named after it ask for: its measured data, and its
+        /// predictions marked as predicted.
+        /// </summary>
+        private string Values(StoreChemical chemical, StoreEndpoint endpoint, List<WizardLayoutBaseSection> sections)
+        {
+            var types = sections.Where(s => s.Name == string.Join(" / ", endpoint.Path)).Select(s => s.Type).ToList();
+            var measured = types.Any(t => t != PredictionsDataSection) ? Values(chemical, endpoint) : "";
+            var predicted = _predictions.Where(p => types.Contains(PredictionsDataSection) && p.ChemicalId == chemical.Id && p.Endpoint.Key == endpoint.Key)
+                .Select(p => $"{p.Data.DataPointText(new ToolboxFormatOptions(), chemical.Smiles, out _, false, writeUnit: false)} (predicted)");
+            return string.Join("; ", predicted.Prepend(measured).Where(v => v != ""));
+        }
 
         private static string Values(StoreChemical chemical, StoreEndpoint endpoint)
         {

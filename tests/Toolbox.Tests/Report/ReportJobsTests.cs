@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -24,8 +23,8 @@ namespace Toolbox.Tests.Report
 {
     /// <summary>
     /// The Report tab's reports through the report service (part 008) over the program's client and the stand-in. The
-    /// wizards are WPF windows: a report runs here up to its wizard, and the wizard's Finish sends what the service's
-    /// ReportAsync sends. The tab's controller reads the document tree and the data matrix, which are WPF: it is read.
+    /// wizards are WPF windows: a test sends through the service's ReportAsync what a wizard's Finish sends. The tab's
+    /// controller reads the document tree and the data matrix, which are WPF: it is read.
     /// </summary>
     public class ReportJobsTests
     {
@@ -37,6 +36,17 @@ namespace Toolbox.Tests.Report
         {
             var document = await _client.CreateNewDocumentAsync("Report", StereoMode.IgnoreStereo);
             return await _client.SearchByNameAsync(document, "anol", SearchNameOptions.Contains);
+        }
+
+        /// <summary>
+        /// Accepts the read-across of 1-Propanol's fish LC50 from the other alcohols by log Kow, and gives 1-Propanol.
+        /// </summary>
+        private async Task<IChemical> AcceptedPredictionAsync(IChemicalList list)
+        {
+            var target = Enumerable.Range(0, list.Count).Select(list.Chemical).Single(c => c.Names[0] == "1-Propanol");
+            var gapFilling = await _client.CreateGapFillingListAsync(list, target.ChemRef, FishRow, "log Kow", ToolboxPredictionApproach.ReadAcross);
+            await gapFilling.ActiveGapFillingSession.AcceptPrediction(gapFilling);
+            return target;
         }
 
         private static string Text(ReportFile file, string caption)
@@ -62,16 +72,18 @@ namespace Toolbox.Tests.Report
         }
 
         [Fact]
-        public async Task DataMatrixReport_OpensTheWizard_AndFinishesWithATextFileOfTheList()
+        public async Task DataMatrixReport_FinishesWithATextFileOfTheList_WithItsPredictionsMarkedAsPredicted()
         {
             var list = await AlcoholsAsync();
-            Assert.IsNotType<InvalidOperationException>(Record.Exception(() => _service.ReportDataMatrix(list, list.Document)));
+            await AcceptedPredictionAsync(list);
 
             var layout = _client.GetDefaultDataMatrixReportLayout(list.Document.Id, list.Id, true, true);
             var file = Assert.Single(await _service.ReportAsync<CreateDataMatrixReportAPIParameters, CreateDataMatrixReportAPIResult>(
                 new CreateDataMatrixReportAPIParameters(list, layout), list));
 
-            Assert.Contains("64-17-5\tEthanol\tCCO\t14200; 11200", Text(file, $"Data matrix - {list.Caption}"));
+            var text = Text(file, $"Data matrix - {list.Caption}");
+            Assert.Contains("64-17-5\tEthanol\tCCO\t14200; 11200", text);
+            Assert.Contains("71-23-8\t1-Propanol\tCCCO\t4555; 8.45E+03 (predicted)", text);
         }
 
         [Fact]
