@@ -139,6 +139,7 @@ namespace ToolboxServer
                 return result;
             }
 
+            _gapFillingStates[(parameters.DocumentId, parameters.ListId)] = (parameters, result);
             result.ModelChemicalIds = points.Where(p => parameters.Approach == ToolboxPredictionApproach.TrendAnalysis || p.IsPredictedAnalogue)
                 .Select(p => p.ChemId).Distinct().ToList();
 
@@ -245,6 +246,7 @@ namespace ToolboxServer
             // the prediction becomes the target's data on the endpoint (the data matrix shows it), of the approach's data type
             var data = new ToolboxData(parameters.Value, DataQualifier.None, UnitOperations.FamilyGroup.Unit(endpoint.Unit));
             var dataType = parameters.Approach == ToolboxPredictionApproach.TrendAnalysis ? DataType.PredictionTrendAnalysis : DataType.PredictionReadAcross;
+            _predictionStates[_nextPredictionId] = _gapFillingStates.GetValueOrDefault((parameters.DocumentId, parameters.ListId));
             _predictions.Add(new SessionPrediction
             {
                 Id = _nextPredictionId++,

@@ -1,6 +1,7 @@
 // Stands in for the Toolbox server: the report layouts it offers and the reports it makes. A report is made from the
-// call's layout (its shown sections in order, and what the user set in them) and the data of the store, as a plain
-// text file named for the report; the stand-in renders no PDF or spreadsheet.
+// call's layout (its shown sections in order, and what the user set in them), the data of the store and the session's
+// predictions with the gap filling states they were made in, as a plain text file named for the report; the stand-in
+// renders no PDF or spreadsheet.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,6 +16,7 @@ using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.DataMatrix;
 using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Prediction;
 using RENDALOR.Toolbox.CS.Declarations.Reporting.RAAF;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Documents;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.RAAF;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reporting;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.InfoItems;
@@ -31,6 +33,7 @@ using Toolbox.General.Data;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.Metadata;
 using Toolbox.General.Objects.Qsars;
+using Toolbox.General.Predictions;
 using Toolbox.General.Reporting.Content;
 using Toolbox.General.Reporting;
 using Toolbox.General.UserData;
@@ -48,6 +51,18 @@ namespace ToolboxServer
         /// Section type of the predictions of the list's chemicals on the endpoint that the section is named after.
         /// </summary>
         private const string PredictionsDataSection = "DataMatrix.Predictions";
+
+        /// <summary>
+        /// The last gap filling state of each list: (document, list) -> the state's parameters and result.
+        /// </summary>
+        private readonly Dictionary<(int document, int list), (SessionGapFillingStateParameters State, SessionGapFillingStateResult Result)> _gapFillingStates =
+            new Dictionary<(int, int), (SessionGapFillingStateParameters, SessionGapFillingStateResult)>();
+
+        /// <summary>
+        /// The gap filling state in which each accepted prediction was made: prediction id -> the state's parameters and result.
+        /// </summary>
+        private readonly Dictionary<int, (SessionGapFillingStateParameters State, SessionGapFillingStateResult Result)> _predictionStates =
+            new Dictionary<int, (SessionGapFillingStateParameters, SessionGapFillingStateResult)>();
 
         #region Default Layout Methods
 
@@ -217,7 +232,12 @@ namespace ToolboxServer
                 UserText("Author", nameof(PredictionUserDataTB4.Author), "", 1, dataId),
                 UserText("Summary", nameof(PredictionUserDataTB4.Summary), "", 4, dataId));
             AddSection(layout, "Analogues", "Report", ChemicalsDataSection, false,
-                new WizardLayoutCountSectionItem { Caption = "Analogues to report", OptionValue = 5, ObjectId = dataId });
+                new WizardLayoutCountSectionItem
+                {
+                    Caption = "Analogues to report",
+                    OptionValue = Math.Min(5, _predictionStates.GetValueOrDefault(dataId).Result?.ModelChemicalIds.Count ?? 5),
+                    ObjectId = dataId
+                });
             AddSection(layout, "Supporting information", "Report", "Prediction.CustomInfos", false,
                 new WizardLayoutCustomInfosSectionItem { Caption = "Information items", ObjectId = dataId });
             return layout;
@@ -376,20 +396,49 @@ namespace ToolboxServer
                 else if (section.Type == "Prediction.Result" && chemical != null)
                 {
                     text.AppendLine($"Predicted endpoint: {((SingleReportLayout)layout).Details}");
+                    WritePrediction(text, layout.ObjectId, chemical);
                 }
                 else if (section.Type == ChemicalsDataSection && list != null)
                 {
-                    WriteChemicals(text, list, section, chemical == null ? limit : (section.SectionItems.OfType<WizardLayoutCountSectionItem>().FirstOrDefault()?.OptionValue));
+                    WriteChemicals(text, chemical == null ? list.Chemicals.Select(c => c.Id) : Analogues(layout.ObjectId, list, chemical), section,
+                        chemical == null ? limit : (section.SectionItems.OfType<WizardLayoutCountSectionItem>().FirstOrDefault()?.OptionValue));
                 }
 
                 WriteItems(text, section, userData, list);
             }
         }
 
-        private void WriteChemicals(StringBuilder text, SessionListInfo list, WizardLayoutBaseSection section, int? limit)
+        /// <summary>
+        /// The prediction's value with its unit, and the approach that made it.
+        /// </summary>
+        private void WritePrediction(StringBuilder text, int predictionId, StoreChemical chemical)
+        {
+            var prediction = _predictions.FirstOrDefault(p => p.Id == predictionId && p.ChemicalId == chemical.Id);
+            if (prediction == null)
+            {
+                return;
+            }
+
+            var (state, result) = _predictionStates.GetValueOrDefault(predictionId);
+            text.AppendLine($"Predicted value: {prediction.Data.DataPointText(new ToolboxFormatOptions(), chemical.Smiles, out _)}");
+            text.AppendLine("Approach: " + (state == null ? prediction.Text
+                : state.Approach == ToolboxPredictionApproach.TrendAnalysis ? $"trend analysis on {state.Descriptors[0]}"
+                : $"read-across of {result.ModelChemicalIds.Count} analogues"));
+        }
+
+        /// <summary>
+        /// The chemicals that the prediction was made from (the analogues of a read-across, the points of a trend); the list's other
+        /// chemicals for a prediction made in no gap filling state.
+        /// </summary>
+        private IEnumerable<Guid> Analogues(int predictionId, SessionListInfo list, StoreChemical chemical)
+        {
+            return _predictionStates.GetValueOrDefault(predictionId).Result?.ModelChemicalIds ?? list.Chemicals.Select(c => c.Id).Where(id => id != chemical.Id);
+        }
+
+        private void WriteChemicals(StringBuilder text, IEnumerable<Guid> chemicals, WizardLayoutBaseSection section, int? limit)
         {
             var endpoint = Store.Endpoints.FirstOrDefault(e => string.Join(" / ", e.Path) == section.Name);
-            foreach (var member in list.Chemicals.Select(c => Store.Find(c.Id)).Where(c => c != null).Take(limit ?? int.MaxValue))
+            foreach (var member in chemicals.Select(Store.Find).Where(c => c != null).Take(limit ?? int.MaxValue))
             {
                 text.AppendLine($"{Cas(member)}\t{member.Names[0]}\t{member.Smiles}" + (endpoint == null ? "" : $"\t{Values(member, endpoint)} {endpoint.Unit}"));
             }

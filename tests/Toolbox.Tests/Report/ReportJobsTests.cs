@@ -109,12 +109,10 @@ namespace Toolbox.Tests.Report
         }
 
         [Fact]
-        public async Task PredictionReport_OfAnAcceptedGapFilling_IsNoBatchModePrediction()
+        public async Task PredictionReport_OfAnAcceptedGapFilling_IsNoBatchModePrediction_AndNamesItsValueAndAnalogues()
         {
             var list = await AlcoholsAsync();
-            var target = Enumerable.Range(0, list.Count).Select(list.Chemical).Single(c => c.Names[0] == "1-Propanol");
-            var gapFilling = await _client.CreateGapFillingListAsync(list, target.ChemRef, FishRow, "log Kow", ToolboxPredictionApproach.ReadAcross);
-            await gapFilling.ActiveGapFillingSession.AcceptPrediction(gapFilling);
+            var target = await AcceptedPredictionAsync(list);
 
             // the controller takes the prediction of the selected data cell
             var row = list.FindResultProducer(FishRow);
@@ -125,7 +123,11 @@ namespace Toolbox.Tests.Report
             var layout = await _client.GetDefaultPredictionPdfLayoutAsync(target, prediction.DataId, row);
             var file = Assert.Single(await _service.ReportAsync<CreatePredictionPdfReportAPIParameters, CreatePredictionPdfReportAPIResult>(
                 new CreatePredictionPdfReportAPIParameters(target, prediction.DataId, row.Id, layout.ReportLayout, layout.UserData, null), list));
-            Assert.Contains("CAS 71-23-8", Text(file, "Prediction report - 1-Propanol"));
+            var text = Text(file, "Prediction report - 1-Propanol");
+            Assert.Contains("CAS 71-23-8", text);
+            Assert.Contains("Predicted value: 8.45E+03 mg/L", text);
+            Assert.Contains("Approach: read-across of 4 analogues", text);
+            Assert.DoesNotContain("71-23-8\t1-Propanol", text);
         }
     }
 }
