@@ -1,6 +1,7 @@
 // Stands in for the Toolbox server: the report layouts it offers and the reports it makes. A report is made from the
-// call's layout (its shown sections in order, and what the user set in them) and the data of the store, as a plain
-// text file named for the report; the stand-in renders no PDF or spreadsheet.
+// call's layout (its shown sections in order, and what the user set in them), the data of the store and the session's
+// predictions with the gap filling states they were made in, as a plain text file named for the report; the stand-in
+// renders no PDF or spreadsheet.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,6 +16,7 @@ using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.DataMatrix;
 using RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Prediction;
 using RENDALOR.Toolbox.CS.Declarations.Reporting.RAAF;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Documents;
+using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.GapFilling;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.RAAF;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Reporting;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.Wizard.InfoItems;
@@ -26,9 +28,12 @@ using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItemEleme
 using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.SectionItems;
 using RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.Sections;
 using Toolbox.Client.Declarations.Report;
+using Toolbox.General;
+using Toolbox.General.Data;
 using Toolbox.General.EndpointTree;
 using Toolbox.General.Metadata;
 using Toolbox.General.Objects.Qsars;
+using Toolbox.General.Predictions;
 using Toolbox.General.Reporting.Content;
 using Toolbox.General.Reporting;
 using Toolbox.General.UserData;
@@ -41,6 +46,23 @@ namespace ToolboxServer
         /// Section type of the chemicals of the list with their data (the data matrix).
         /// </summary>
         private const string ChemicalsDataSection = "DataMatrix.ChemicalsData";
+
+        /// <summary>
+        /// Section type of the predictions of the list's chemicals on the endpoint that the section is named after.
+        /// </summary>
+        private const string PredictionsDataSection = "DataMatrix.Predictions";
+
+        /// <summary>
+        /// The last gap filling state of each list: (document, list) -> the state's parameters and result.
+        /// </summary>
+        private readonly Dictionary<(int document, int list), (SessionGapFillingStateParameters State, SessionGapFillingStateResult Result)> _gapFillingStates =
+            new Dictionary<(int, int), (SessionGapFillingStateParameters, SessionGapFillingStateResult)>();
+
+        /// <summary>
+        /// The gap filling state in which each accepted prediction was made: prediction id -> the state's parameters and result.
+        /// </summary>
+        private readonly Dictionary<int, (SessionGapFillingStateParameters State, SessionGapFillingStateResult Result)> _predictionStates =
+            new Dictionary<int, (SessionGapFillingStateParameters, SessionGapFillingStateResult)>();
 
         #region Default Layout Methods
 
@@ -70,12 +92,20 @@ namespace ToolboxServer
             }
 
             var layout = new DataMatrixReportLayout { Caption = $"Data matrix - {list.Caption}", Details = list.Caption };
-            // One section for each endpoint of which the list's chemicals have measured data (the store holds no predictions)
+            // One section for each endpoint of which the list's chemicals have measured data, and one for each endpoint they have predictions of
             if (parameters.IncludeMeasuredData)
             {
                 foreach (var endpoint in Store.Endpoints.Where(e => list.Chemicals.Any(c => Store.Find(c.Id)?.Data.ContainsKey(e.Key) == true)))
                 {
                     AddSection(layout, string.Join(" / ", endpoint.Path), "Endpoints", ChemicalsDataSection, false);
+                }
+            }
+
+            if (parameters.IncludePredictions)
+            {
+                foreach (var endpoint in Store.Endpoints.Where(e => _predictions.Any(p => p.Endpoint.Key == e.Key && list.Chemicals.Contains(new ChemicalRef(p.ChemicalId)))))
+                {
+                    AddSection(layout, string.Join(" / ", endpoint.Path), "Predictions", PredictionsDataSection, false);
                 }
             }
             return new GetDefaultDataMatrixReportLayoutResult { ReportLayout = layout };
@@ -109,14 +139,14 @@ namespace ToolboxServer
                     Type = ReportLayoutSectionItemType.Ccrf_ConsistencyCheck_StructuralSimilarity_Profilers,
                     Caption = "Relevant profilers",
                     SelectedProfilers = { profilers[0].Caption },
-                    CustomInfo = CustomInfos("Profiles of the category members", list, new ChemicalProfileInfoItem(profilers[0], null, false, true))
+                    CustomInfo = CustomInfos("Profiles of the category members", parameters, new ChemicalProfileInfoItem(profilers[0], null, false, true))
                 });
             AddSection(layout, "Mechanistic similarity", "Consistency check", "Ccrf.MechanisticSimilarity", false,
                 new WizardLayoutProfilersRelevancySectionItem
                 {
                     Type = ReportLayoutSectionItemType.Ccrf_ConsistencyCheck_MechanisticSimilarity_ProfilersAndSimulators,
                     Caption = "Relevant profilers and metabolism simulators",
-                    CustomInfo = CustomInfos("Mechanistic similarity of the category members", list)
+                    CustomInfo = CustomInfos("Mechanistic similarity of the category members", parameters)
                 });
             AddSection(layout, "Physicochemical similarity", "Consistency check", "Ccrf.PhysicochemicalSimilarity", false,
                 new WizardLayoutCheckListSectionItem
@@ -124,14 +154,14 @@ namespace ToolboxServer
                     Type = ReportLayoutSectionItemType.Ccrf_ConsistencyCheck_PhysicochemicalSimilarity_Calculators,
                     Caption = "Parameters",
                     CheckList = calculators.Select(c => new CheckString { Text = c.Caption, IsChecked = true }).ToList(),
-                    CustomInfo = CustomInfos("Parameters of the category members", list, new CalculatorsValuesInfoItem(calculators))
+                    CustomInfo = CustomInfos("Parameters of the category members", parameters, new CalculatorsValuesInfoItem(calculators))
                 },
                 new WizardLayoutExperDataSelectionSectionItem
                 {
                     Type = ReportLayoutSectionItemType.Ccrf_ConsistencyCheck_PhysicochemicalSimilarity_ExperData,
                     Caption = "Experimental data",
                     Designations = Store.Endpoints.Select(e => new ExperDataDesignation { Designation = Designation(e), IsSelected = true }).ToList(),
-                    CustomInfo = CustomInfos("Data of the category members", list, new ParametersValuesInfoItem(Store.Endpoints.Select(Designation)))
+                    CustomInfo = CustomInfos("Data of the category members", parameters, new ParametersValuesInfoItem(Store.Endpoints.Select(Designation)))
                 });
             AddSection(layout, "Summary", "Summary", "Ccrf.Summary", false,
                 new ReportLayoutCategorySummaryTextSectionItem
@@ -202,7 +232,12 @@ namespace ToolboxServer
                 UserText("Author", nameof(PredictionUserDataTB4.Author), "", 1, dataId),
                 UserText("Summary", nameof(PredictionUserDataTB4.Summary), "", 4, dataId));
             AddSection(layout, "Analogues", "Report", ChemicalsDataSection, false,
-                new WizardLayoutCountSectionItem { Caption = "Analogues to report", OptionValue = 5, ObjectId = dataId });
+                new WizardLayoutCountSectionItem
+                {
+                    Caption = "Analogues to report",
+                    OptionValue = Math.Min(5, _predictionStates.GetValueOrDefault(dataId).Result?.ModelChemicalIds.Count ?? 5),
+                    ObjectId = dataId
+                });
             AddSection(layout, "Supporting information", "Report", "Prediction.CustomInfos", false,
                 new WizardLayoutCustomInfosSectionItem { Caption = "Information items", ObjectId = dataId });
             return layout;
@@ -282,15 +317,17 @@ namespace ToolboxServer
                 return Failed(new CreateDataMatrixReportAPIResult(), $"There is no list {parameters.ListId}.");
             }
 
-            var endpoints = parameters.Layout.GetVisibleSections()
+            var sections = parameters.Layout.GetVisibleSections().ToList();
+            var endpoints = sections
                 .Select(s => Store.Endpoints.FirstOrDefault(e => string.Join(" / ", e.Path) == s.Name))
                 .Where(e => e != null)
+                .Distinct()
                 .ToList();
             var text = new StringBuilder();
             text.AppendLine(string.Join("\t", new[] { "CAS", "Name", "SMILES" }.Concat(endpoints.Select(e => $"{string.Join(" / ", e.Path)} [{e.Unit}]"))));
             foreach (var chemical in list.Chemicals.Select(c => Store.Find(c.Id)).Where(c => c != null))
             {
-                text.AppendLine(string.Join("\t", new[] { Cas(chemical), chemical.Names[0], chemical.Smiles }.Concat(endpoints.Select(e => Values(chemical, e)))));
+                text.AppendLine(string.Join("\t", new[] { Cas(chemical), chemical.Names[0], chemical.Smiles }.Concat(endpoints.Select(e => Values(chemical, e, sections)))));
             }
 
             return new CreateDataMatrixReportAPIResult { FullContent = TextContent($"Data matrix - {list.Caption}", text) };
@@ -359,20 +396,49 @@ namespace ToolboxServer
                 else if (section.Type == "Prediction.Result" && chemical != null)
                 {
                     text.AppendLine($"Predicted endpoint: {((SingleReportLayout)layout).Details}");
+                    WritePrediction(text, layout.ObjectId, chemical);
                 }
                 else if (section.Type == ChemicalsDataSection && list != null)
                 {
-                    WriteChemicals(text, list, section, chemical == null ? limit : (section.SectionItems.OfType<WizardLayoutCountSectionItem>().FirstOrDefault()?.OptionValue));
+                    WriteChemicals(text, chemical == null ? list.Chemicals.Select(c => c.Id) : Analogues(layout.ObjectId, list, chemical), section,
+                        chemical == null ? limit : (section.SectionItems.OfType<WizardLayoutCountSectionItem>().FirstOrDefault()?.OptionValue));
                 }
 
                 WriteItems(text, section, userData, list);
             }
         }
 
-        private void WriteChemicals(StringBuilder text, SessionListInfo list, WizardLayoutBaseSection section, int? limit)
+        /// <summary>
+        /// The prediction's value with its unit, and the approach that made it.
+        /// </summary>
+        private void WritePrediction(StringBuilder text, int predictionId, StoreChemical chemical)
+        {
+            var prediction = _predictions.FirstOrDefault(p => p.Id == predictionId && p.ChemicalId == chemical.Id);
+            if (prediction == null)
+            {
+                return;
+            }
+
+            var (state, result) = _predictionStates.GetValueOrDefault(predictionId);
+            text.AppendLine($"Predicted value: {prediction.Data.DataPointText(new ToolboxFormatOptions(), chemical.Smiles, out _)}");
+            text.AppendLine("Approach: " + (state == null ? prediction.Text
+                : state.Approach == ToolboxPredictionApproach.TrendAnalysis ? $"trend analysis on {state.Descriptors[0]}"
+                : $"read-across of {result.ModelChemicalIds.Count} analogues"));
+        }
+
+        /// <summary>
+        /// The chemicals that the prediction was made from (the analogues of a read-across, the points of a trend); the list's other
+        /// chemicals for a prediction made in no gap filling state.
+        /// </summary>
+        private IEnumerable<Guid> Analogues(int predictionId, SessionListInfo list, StoreChemical chemical)
+        {
+            return _predictionStates.GetValueOrDefault(predictionId).Result?.ModelChemicalIds ?? list.Chemicals.Select(c => c.Id).Where(id => id != chemical.Id);
+        }
+
+        private void WriteChemicals(StringBuilder text, IEnumerable<Guid> chemicals, WizardLayoutBaseSection section, int? limit)
         {
             var endpoint = Store.Endpoints.FirstOrDefault(e => string.Join(" / ", e.Path) == section.Name);
-            foreach (var member in list.Chemicals.Select(c => Store.Find(c.Id)).Where(c => c != null).Take(limit ?? int.MaxValue))
+            foreach (var member in chemicals.Select(Store.Find).Where(c => c != null).Take(limit ?? int.MaxValue))
             {
                 text.AppendLine($"{Cas(member)}\t{member.Names[0]}\t{member.Smiles}" + (endpoint == null ? "" : $"\t{Values(member, endpoint)} {endpoint.Unit}"));
             }
@@ -494,12 +560,16 @@ namespace ToolboxServer
             return new WizardLayoutUserTextSectionItem { Caption = caption, UserDataMember = userDataMember, Text = text, DataSize = lines, ObjectId = objectId };
         }
 
-        private static WizardLayoutCustomInfosSectionItem CustomInfos(string caption, SessionListInfo list, params InformationItem[] items)
+        /// <summary>
+        /// A section item of the information items, which become items of the list, as those added from the basket are.
+        /// </summary>
+        private WizardLayoutCustomInfosSectionItem CustomInfos(string caption, GetDefaultCcrfReportLayoutParameters parameters, params InformationItem[] items)
         {
+            ListInfoItems(parameters.DocumentId, parameters.ListId).AddRange(items);
             return new WizardLayoutCustomInfosSectionItem
             {
                 Caption = caption,
-                CustomInfos = items.Select(i => new InfoItemRef(i, list.Id)).ToList()
+                CustomInfos = items.Select(i => new InfoItemRef(i, parameters.ListId)).ToList()
             };
         }
 
@@ -518,6 +588,19 @@ namespace ToolboxServer
         #region Store Methods
 
         private static Designation Designation(StoreEndpoint endpoint) => new Designation(endpoint.Path, new Description());
+
+        /// <summary>
+        /// The chemical's values on the endpoint that the shown sections named after it ask for: its measured data, and its
+        /// predictions marked as predicted.
+        /// </summary>
+        private string Values(StoreChemical chemical, StoreEndpoint endpoint, List<WizardLayoutBaseSection> sections)
+        {
+            var types = sections.Where(s => s.Name == string.Join(" / ", endpoint.Path)).Select(s => s.Type).ToList();
+            var measured = types.Any(t => t != PredictionsDataSection) ? Values(chemical, endpoint) : "";
+            var predicted = _predictions.Where(p => types.Contains(PredictionsDataSection) && p.ChemicalId == chemical.Id && p.Endpoint.Key == endpoint.Key)
+                .Select(p => $"{p.Data.DataPointText(new ToolboxFormatOptions(), chemical.Smiles, out _, false, writeUnit: false)} (predicted)");
+            return string.Join("; ", predicted.Prepend(measured).Where(v => v != ""));
+        }
 
         private static string Values(StoreChemical chemical, StoreEndpoint endpoint)
         {

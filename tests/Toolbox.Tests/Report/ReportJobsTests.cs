@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -24,8 +23,8 @@ namespace Toolbox.Tests.Report
 {
     /// <summary>
     /// The Report tab's reports through the report service (part 008) over the program's client and the stand-in. The
-    /// wizards are WPF windows: a report runs here up to its wizard, and the wizard's Finish sends what the service's
-    /// ReportAsync sends. The tab's controller reads the document tree and the data matrix, which are WPF: it is read.
+    /// wizards are WPF windows: a test sends through the service's ReportAsync what a wizard's Finish sends. The tab's
+    /// controller reads the document tree and the data matrix, which are WPF: it is read.
     /// </summary>
     public class ReportJobsTests
     {
@@ -39,6 +38,17 @@ namespace Toolbox.Tests.Report
             return await _client.SearchByNameAsync(document, "anol", SearchNameOptions.Contains);
         }
 
+        /// <summary>
+        /// Accepts the read-across of 1-Propanol's fish LC50 from the other alcohols by log Kow, and gives 1-Propanol.
+        /// </summary>
+        private async Task<IChemical> AcceptedPredictionAsync(IChemicalList list)
+        {
+            var target = Enumerable.Range(0, list.Count).Select(list.Chemical).Single(c => c.Names[0] == "1-Propanol");
+            var gapFilling = await _client.CreateGapFillingListAsync(list, target.ChemRef, FishRow, "log Kow", ToolboxPredictionApproach.ReadAcross);
+            await gapFilling.ActiveGapFillingSession.AcceptPrediction(gapFilling);
+            return target;
+        }
+
         private static string Text(ReportFile file, string caption)
         {
             Assert.Equal((caption, "txt"), (file.Caption, file.Extension));
@@ -46,25 +56,34 @@ namespace Toolbox.Tests.Report
         }
 
         [Fact]
-        public async Task CategoryReport_OpensTheWizardOnTheListsLayout()
+        public async Task CategoryReport_KeepsThePrefilledItemOfTheListsLayoutAfterTheBasketsOk()
         {
             var list = await AlcoholsAsync();
+            _client.GetDefaultCcrfReportLayout(list.Document.Id, list.Id, out var layout, out var userData);
+            var infos = layout.Sections.SelectMany(s => s.SectionItems).OfType<WizardLayoutProfilersRelevancySectionItem>().First().CustomInfo;
 
-            // the client refuses a layout with an InvalidOperationException; past it the wizard window cannot open here
-            Assert.IsNotType<InvalidOperationException>(Record.Exception(() => _service.ReportCcrf(list, list.Document)));
+            // the basket ticks the list's items that the section holds, and its OK leaves the section the ticked items
+            var items = await _client.GetInfoItemsAsync(list, true, true, null);
+            infos.CustomInfos = items.Where(i => infos.CustomInfos.Any(c => c.InfoItem.Id == i.InfoItem.Id)).ToList();
+
+            var file = Assert.Single(await _service.ReportAsync<CreateChemicalCategoryReportAPIParameters, CreateChemicalCategoryReportAPIResult>(
+                new CreateChemicalCategoryReportAPIParameters(list, layout, userData), list));
+            Assert.Contains("[Category] Chemical profile (Organic functional groups)", Text(file, $"Category report - {list.Caption}"));
         }
 
         [Fact]
-        public async Task DataMatrixReport_OpensTheWizard_AndFinishesWithATextFileOfTheList()
+        public async Task DataMatrixReport_FinishesWithATextFileOfTheList_WithItsPredictionsMarkedAsPredicted()
         {
             var list = await AlcoholsAsync();
-            Assert.IsNotType<InvalidOperationException>(Record.Exception(() => _service.ReportDataMatrix(list, list.Document)));
+            await AcceptedPredictionAsync(list);
 
             var layout = _client.GetDefaultDataMatrixReportLayout(list.Document.Id, list.Id, true, true);
             var file = Assert.Single(await _service.ReportAsync<CreateDataMatrixReportAPIParameters, CreateDataMatrixReportAPIResult>(
                 new CreateDataMatrixReportAPIParameters(list, layout), list));
 
-            Assert.Contains("64-17-5\tEthanol\tCCO\t14200; 11200", Text(file, $"Data matrix - {list.Caption}"));
+            var text = Text(file, $"Data matrix - {list.Caption}");
+            Assert.Contains("64-17-5\tEthanol\tCCO\t14200; 11200", text);
+            Assert.Contains("71-23-8\t1-Propanol\tCCCO\t4555; 8.45E+03 (predicted)", text);
         }
 
         [Fact]
@@ -90,12 +109,10 @@ namespace Toolbox.Tests.Report
         }
 
         [Fact]
-        public async Task PredictionReport_OfAnAcceptedGapFilling_IsNoBatchModePrediction()
+        public async Task PredictionReport_OfAnAcceptedGapFilling_IsNoBatchModePrediction_AndNamesItsValueAndAnalogues()
         {
             var list = await AlcoholsAsync();
-            var target = Enumerable.Range(0, list.Count).Select(list.Chemical).Single(c => c.Names[0] == "1-Propanol");
-            var gapFilling = await _client.CreateGapFillingListAsync(list, target.ChemRef, FishRow, "log Kow", ToolboxPredictionApproach.ReadAcross);
-            await gapFilling.ActiveGapFillingSession.AcceptPrediction(gapFilling);
+            var target = await AcceptedPredictionAsync(list);
 
             // the controller takes the prediction of the selected data cell
             var row = list.FindResultProducer(FishRow);
@@ -106,7 +123,11 @@ namespace Toolbox.Tests.Report
             var layout = await _client.GetDefaultPredictionPdfLayoutAsync(target, prediction.DataId, row);
             var file = Assert.Single(await _service.ReportAsync<CreatePredictionPdfReportAPIParameters, CreatePredictionPdfReportAPIResult>(
                 new CreatePredictionPdfReportAPIParameters(target, prediction.DataId, row.Id, layout.ReportLayout, layout.UserData, null), list));
-            Assert.Contains("CAS 71-23-8", Text(file, "Prediction report - 1-Propanol"));
+            var text = Text(file, "Prediction report - 1-Propanol");
+            Assert.Contains("CAS 71-23-8", text);
+            Assert.Contains("Predicted value: 8.45E+03 mg/L", text);
+            Assert.Contains("Approach: read-across of 4 analogues", text);
+            Assert.DoesNotContain("71-23-8\t1-Propanol", text);
         }
     }
 }
