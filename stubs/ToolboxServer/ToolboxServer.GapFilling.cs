@@ -19,11 +19,6 @@ namespace ToolboxServer
     {
         private Dictionary<string, Dictionary<long, double>> _descriptors;
 
-        /// <summary>
-        /// The accepted predictions: (chemical, endpoint key) -> value.
-        /// </summary>
-        private readonly Dictionary<(Guid, string), double> _acceptedPredictions = new Dictionary<(Guid, string), double>();
-
         private SessionGapFillingStateResult Answer(SessionGapFillingStateParameters parameters)
         {
             if (!_documents.TryGetValue(parameters.DocumentId, out var document))
@@ -246,8 +241,6 @@ namespace ToolboxServer
                 return Failed(new SessionAcceptPredictionResult(), "The target or the endpoint is not known.");
             }
 
-            _acceptedPredictions[(parameters.TargetId, endpoint.Key)] = parameters.Value;
-
             // the prediction becomes the target's data on the endpoint (the data matrix shows it), of the approach's data type
             var data = new ToolboxData(parameters.Value, DataQualifier.None, UnitOperations.FamilyGroup.Unit(endpoint.Unit));
             var dataType = parameters.Approach == ToolboxPredictionApproach.TrendAnalysis ? DataType.PredictionTrendAnalysis : DataType.PredictionReadAcross;
@@ -262,12 +255,6 @@ namespace ToolboxServer
             });
             return new SessionAcceptPredictionResult { PredictionId = _nextPredictionId - 1 };
         }
-
-        /// <summary>
-        /// The accepted prediction of the chemical on the endpoint, or null.
-        /// </summary>
-        public double? AcceptedPrediction(Guid chemicalId, string endpointKey) =>
-            _acceptedPredictions.TryGetValue((chemicalId, endpointKey), out var value) ? value : null;
 
         /// <summary>
         /// The mean of the endpoint values of the k points nearest to the target by the descriptor.
