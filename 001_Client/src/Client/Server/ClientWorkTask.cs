@@ -13,6 +13,7 @@ namespace ClientServer.Server
         private IToolboxClient _tbClient;
         private readonly IToolboxClientSerever _tbServer;
         private readonly bool _stereoMode;
+        private readonly ICondition _condition;
 
         private Chemical _targetChemical;
         private bool _timeout;
@@ -32,6 +33,7 @@ namespace ClientServer.Server
             _user = user;
             _tbClient = tbClient;
             _tbServer = clientServer;
+            _condition = condition;
             _stereoMode = (condition != null && condition.StereoMode == Toolbox.General.StereoMode.AccountStereo);
             _cancellationToken = new ClientCancellationToken(token);
             _timeStamp = DateTime.Now;
@@ -95,14 +97,14 @@ namespace ClientServer.Server
 
         public ITbInitTask CreateSubTask(string subTaskCaption, int subTaskMaxProgress, bool meaningfulProgress)
         {
-            var subTask = new ClientWorkTask(subTaskCaption, null, ((ClientCancellationToken)TbToken).Token, User, _tbClient, _tbServer, subTaskMaxProgress, meaningfulProgress);
+            var subTask = new ClientWorkTask(subTaskCaption, _condition, ((ClientCancellationToken)TbToken).Token, User, _tbClient, _tbServer, subTaskMaxProgress, meaningfulProgress);
 
             return subTask;
         }
 
         public ITbWorkTask CreateSubWorkTask(string subTaskCaption, int subTaskMaxProgress, bool meaningfulProgress)
         {
-            var subTask = new ClientWorkTask(subTaskCaption, null, ((ClientCancellationToken)TbToken).Token, User, _tbClient, _tbServer, subTaskMaxProgress, meaningfulProgress);
+            var subTask = new ClientWorkTask(subTaskCaption, _condition, ((ClientCancellationToken)TbToken).Token, User, _tbClient, _tbServer, subTaskMaxProgress, meaningfulProgress);
 
             return subTask;
         }
