@@ -227,6 +227,8 @@ namespace RENDALOR.Math.Regression.Linear
         private void _FillLeaveOneOutModel(LinearRegression linearRegression, int trainDataIndex)
         {
             linearRegression.Reset(TrainDataCount - 1, PredictorsCount);
+            linearRegression.ResetModelParamsCount(ModelParamsCount);
+            linearRegression._modelParamsFunc = (LinearRegressionModelParameterFunction[])_modelParamsFunc.Clone();
 
             int trainDataIndexJ = 0;
             for (int trainDataIndexI = 0; trainDataIndexI < TrainDataCount; trainDataIndexI++)
@@ -256,7 +258,7 @@ namespace RENDALOR.Math.Regression.Linear
         protected override void CalculatePredictionsLoo(out double?[] predictionsLoo)
         {
             predictionsLoo = new double?[TrainDataCount];
-            var linearRegression = (LinearRegression)Activator.CreateInstance(GetType());
+            var linearRegression = new LinearRegression();
             double[] predictorsDataNotNullable = null;
             for (int trainDataIndex = 0; trainDataIndex < TrainDataCount; trainDataIndex++)
             {
