@@ -29,7 +29,7 @@ namespace Toolbox.Infrastructure.Declarations
 
         public override string ToString()
         {
-            string chem = $"ChemicalID: {Chemical.Id}";
+            string chem = $"ChemicalID: {Chemical?.Id}";
 
             if (ResultProducer == null)
             {
