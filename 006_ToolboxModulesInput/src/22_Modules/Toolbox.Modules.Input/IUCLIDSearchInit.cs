@@ -43,6 +43,29 @@ namespace Toolbox.Modules.Input
             }
         }
 
+        private class SearchGraphBinder : Newtonsoft.Json.Serialization.DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = base.BindToType(assemblyName, typeName);
+                if (!IsAllowed(type)) throw new JsonSerializationException("Type not allowed: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type t)
+            {
+                if (t == null) return false;
+                if (t.IsArray) return IsAllowed(t.GetElementType());
+                if (t.IsGenericType && !t.IsGenericTypeDefinition)
+                    return IsAllowed(t.GetGenericTypeDefinition()) && t.GetGenericArguments().All(IsAllowed);
+                string ns = t.Namespace ?? string.Empty;
+                if (ns.StartsWith("RENDALOR") || ns.StartsWith("Toolbox")) return true;
+                if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(Guid)
+                    || t == typeof(DateTime) || t == typeof(TimeSpan) || t == typeof(Nullable<>)) return true;
+                return ns == "System.Collections.Generic" || ns == "System.Collections.ObjectModel";
+            }
+        }
+
         public static IEnumerable<Guid> GetDBs(IEnumerable<string> dbs)
         {
             IToolboxClient client = ServiceLocator.Current.GetInstance<IToolboxClientService>().Client;
@@ -163,6 +186,7 @@ namespace Toolbox.Modules.Input
             settings.PreserveReferencesHandling = PreserveReferencesHandling.Objects;
             settings.Context = new System.Runtime.Serialization.StreamingContext(System.Runtime.Serialization.StreamingContextStates.All, StructureMapContainer.Container.GetInstance<RENDALOR.UoM.Interfaces.IFamilyGroup>());
             settings.TypeNameHandling = TypeNameHandling.All;
+            settings.SerializationBinder = new SearchGraphBinder();
 
             return JsonConvert.DeserializeObject<RENDALOR.SearchTree.SearchGraph>(search, settings);
         }
