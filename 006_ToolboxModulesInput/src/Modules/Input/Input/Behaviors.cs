@@ -233,6 +233,10 @@ namespace Toolbox.Modules.Input
             foreach (var item in AssociatedObject.Items)
             {
                 var treeViewItem = AssociatedObject.ItemContainerGenerator.ContainerFromItem(item) as TreeViewItem;
+                if (treeViewItem == null)
+                {
+                    continue;
+                }
                 treeViewItems.Add(treeViewItem, null); // populate parent
                 var selectedTreeViewItem = findTreeViewItem(treeViewItem, selectedItem);
                 if (selectedTreeViewItem != null)
