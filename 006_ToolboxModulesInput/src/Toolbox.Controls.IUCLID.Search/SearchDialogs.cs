@@ -149,7 +149,21 @@ namespace Toolbox.Controls.IUCLID.Search.Advanced
 
             var buttons = new StackPanel { Orientation = Orientation.Horizontal };
             var load = new Button { Content = "Load...", Margin = new Thickness(2) };
-            load.Click += (s, e) => LoadQuery?.Invoke(this);
+            load.Click += (s, e) =>
+            {
+                var before = SearchModel;
+                LoadQuery?.Invoke(this);
+                if (SearchModel == before)
+                {
+                    return;
+                }
+
+                var loaded = SearchModel.StruturalSearch;
+                _cas.Text = loaded.Cas > 0 ? ((CasNumber)loaded.Cas).ToString() : "";
+                _names.Text = string.Join(Environment.NewLine, loaded.Names);
+                _smiles.Text = loaded.Smiles;
+                _fragment.IsChecked = loaded.IsFragment;
+            };
             var save = new Button { Content = "Save...", Margin = new Thickness(2) };
             save.Click += (s, e) => { Apply(); SaveQuery?.Invoke(SearchModel, SelectedDatabases); };
             buttons.Children.Add(load);
