@@ -791,6 +791,8 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
                 ? chemStatuses.Where(x => x != null && x.DiscoverMethod == ChemicalDiscoverMethod.Read).Select(x => x.IndexInFile)
                     .ToHashSet()
                 : new HashSet<int>();
+            Dictionary<int, ChemicalStatus> statusesByChemIndex = chemStatuses?.Where(s => s != null)
+                .GroupBy(s => s.IndexInChemList).ToDictionary(g => g.Key, g => g.First());
             
                 // When many items are in the list, more race conditions should show up, but there are no bigger problems so far,
                 // except the generation of app debug logs. It slows down a lot.
@@ -807,7 +809,7 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
                 ChemicalStatus statusForChemical = chemStatuses != null ? chemStatuses[index] : null;
                 var checkableItem = new CheckableListViewItem(index + 1, chemical, 0, "", "")
                 {
-                    Status = chemStatuses != null ? chemStatuses.FirstOrDefault(s => s.IndexInChemList == index) : null,
+                    Status = statusesByChemIndex != null && statusesByChemIndex.TryGetValue(index, out var indexedStatus) ? indexedStatus : null,
                     GetValueOnDemand = dataSource.GetDataOnDemand
                 };
 
