@@ -94,7 +94,7 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
             if (a.IsTaskRunning)
                 return true;
 
-            return a.ChildLists.Any(x => x.IsTaskRunning);
+            return a.ChildLists.Any(HasRunningTask);
         }
 
         private bool DeletableList(IChemicalList a)
