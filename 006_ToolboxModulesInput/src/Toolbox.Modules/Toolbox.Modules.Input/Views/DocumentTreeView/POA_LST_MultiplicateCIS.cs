@@ -183,15 +183,21 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
 
             if (result.ResultListId < 0)
             {
-                DialogService.ShowMessage(Lang.ResourceManager.Translate("Message.NoMetabolitesCreated"),
-                    Lang.ResourceManager.Translate("MessageBox.Information.Title"));
+                Application.Current.Dispatcher.Invoke(() =>
+                {
+                    DialogService.ShowMessage(Lang.ResourceManager.Translate("Message.NoMetabolitesCreated"),
+                        Lang.ResourceManager.Translate("MessageBox.Information.Title"));
+                });
             }
             else
             {
-                DialogService.ShowMessage(Lang.ResourceManager.Format("Message.ParentListCreated", result.ChildListsIds.Count),
-                    Lang.ResourceManager.Translate("MessageBox.Information.Title"));
+                Application.Current.Dispatcher.Invoke(() =>
+                {
+                    DialogService.ShowMessage(Lang.ResourceManager.Format("Message.ParentListCreated", result.ChildListsIds.Count),
+                        Lang.ResourceManager.Translate("MessageBox.Information.Title"));
 
-                FocusChemList(parameters, result);
+                    FocusChemList(parameters, result);
+                });
             }
         }
 
