@@ -54,6 +54,13 @@ namespace Toolbox.UI.WPF.Dialogs.QueryTool
             {
                 if (DialogResult == true)
                 {
+                    if (!string.IsNullOrWhiteSpace(_cas.Text) && !CasNumber.TryParse(_cas.Text, out _))
+                    {
+                        MessageBox.Show(this, "The CAS number is not valid.", Title, MessageBoxButton.OK, MessageBoxImage.Warning);
+                        e.Cancel = true;
+                        return;
+                    }
+
                     SearchGraph = BuildSearch();
                     Scheme = SearchGraph;
                     setSources?.Invoke(Sources, this);
