@@ -115,6 +115,7 @@ namespace Toolbox.Modules.Input
 		private void SelectQueryByQueryDialog(String title)
 		{
 			IEndpointController controller = CommonServiceLocator.ServiceLocator.Current.GetInstance<IEndpointController>();
+			this.m_IsQueryToolDialogOk = false;
 
 			if(m_QueryToolMode == QueryToolMode.GATHER_DATA && !controller.HasAnySelectedSources)
 			{
