@@ -194,7 +194,7 @@ public class MP_LIST_Export : IMenuItemsProvider<IChemicalList>
                         var text = RestrictonMessage(result.Item3, Context.Count) + global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Format("ErrorsFinishedExport", result.Item2.Count);
                         DialogService.ShowMessage(text, global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Message.Success"), new List<KeyValuePair<string, string>>(result.Item2), textAlignment: TextAlignment.Center);
                     }
-                });
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
     }
 
