@@ -268,7 +268,9 @@ namespace Toolbox.Modules.Report
 
             if (layout == null)
             {
-                Task.Run(() => ReportQmrf(qsarGuid, qmrfResult));
+                ReportQmrf(qsarGuid, qmrfResult).ContinueWith(t => Application.Current.Dispatcher.Invoke(() =>
+                    DialogService.ShowMessage(t.Exception.GetBaseException().Message, ResourceManagerExtensions.Translate(Lang.ResourceManager, "Message.Warning"))),
+                    TaskContinuationOptions.OnlyOnFaulted);
                 return;
             }
 
