@@ -224,7 +224,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             }
 
             var currentPl = ViewModel.ChemicalList.StateEntryOption.ChemicalParameter.ChemicalParameterList;
-            var index = Array.IndexOf(ViewModel.ChemicalList.AvailableParameterLists.ToArray(), currentPl);
+            var index = Array.FindIndex(ViewModel.ChemicalList.AvailableParameterLists.ToArray(), p => currentPl != null && p.ChemicalParameterOption.ChemicalParameterList != null && p.ChemicalParameterOption.ChemicalParameterList.Guid == currentPl.Guid);
 
             var nextIndex = index + 1;
 
