@@ -33,7 +33,8 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
             set
             {
                 this._activeStructure = value;
-                this.StructureSelectedAction(this.ActiveStructure.PointIds);
+                if (this.ActiveStructure != null)
+                    this.StructureSelectedAction(this.ActiveStructure.PointIds);
                 this.PropertyChanged(this, new PropertyChangedEventArgs(nameof(ActiveStructure)));
             }
         }
