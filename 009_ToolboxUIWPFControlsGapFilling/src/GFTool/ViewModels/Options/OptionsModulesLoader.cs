@@ -35,6 +35,7 @@ using Toolbox.General.Data;
 
 public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeContainer
 {
+    private bool destinationQsarsSortAttached;
     private async Task BuildViewEntitiesTreeAsync()
     {
         await this.TreeChemicals.PopulateAsync();
@@ -123,7 +124,11 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
             this.DestinationQsars.Sort(DescriptorComparer.Comparer);
         }
 
-        this.DestinationQsars.CollectionChanged += (sender, args) => SortDestinationQsars();
+        if (!this.destinationQsarsSortAttached)
+        {
+            this.destinationQsarsSortAttached = true;
+            this.DestinationQsars.CollectionChanged += (sender, args) => SortDestinationQsars();
+        }
 
         if (qsars == null || !qsars.Any())
         {
@@ -272,7 +277,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
                             }
 
                             this.Load(EnDataSourceStoreKind.Designation);
-                            this.Load(EnDataSourceStoreKind.QmrfData);
+                            this.Load(EnDataSourceStoreKind.QmrfData | EnDataSourceStoreKind.ChemProp);
                             break;
                     }
                 });
