@@ -192,6 +192,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling {
 
 			viewModel.AcceptPredictionCommand =
 				new ActionCommand(() => AcceptPrediction(me, viewModel, newSource), () => {
+					if (me.DataSource == null || me.DataSource.ChemicalList == null) {
+						return false;
+					}
 					var s = me.DataSource.ChemicalList.StateEntryOption;
 					if (s.IsBinState() || s.IsEndpointVsEndpoint()) {
 						return false;
@@ -211,7 +214,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling {
 			}
 			GapFillingSessionControl.LastControl = me;
 			viewModel.OptionsExport -= gfscOptionExport; //unregister in case it as already registered;
-			viewModel.OptionsExport += gfscOptionExport;
+			viewModel.OptionsExport += (x, y) => { me.OptionsExported(x, y); };
 
 			viewModel.Initialize(me,
 				newSource.Views, me.DataSource.ChemicalList,
