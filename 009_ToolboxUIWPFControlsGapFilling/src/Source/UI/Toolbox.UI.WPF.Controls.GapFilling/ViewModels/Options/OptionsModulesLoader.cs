@@ -73,7 +73,8 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 ViewModel.AllDescriptors.FirstOrDefault(dd =>
                     dd.Name == selectedDescriptor);
             var calc = ClientService.Client.Calculators.SingleOrDefault(c => c.Key == descriptorDefinition?.Key);
-            var weightedAggregation = selectedDataOptions.DataOptions.WeightedAggregation ?? false;
+            var currentDataOptions = selectedDataOptions.DataOptions ?? new GfDataOptions();
+            var weightedAggregation = currentDataOptions.WeightedAggregation ?? false;
             EditCalculatorOptionsViewModel editOptionsViewModel;
 
             if (calc != null && calc.HasOptions)
@@ -87,8 +88,8 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 }
 
                 editOptionsViewModel = new EditCalculatorOptionsViewModel(
-                    selectedDataOptions.DataOptions.Unit.ValueType,
-                    selectedDataOptions.DataOptions.AggregationType,
+                    currentDataOptions.Unit?.ValueType ?? default,
+                    currentDataOptions.AggregationType,
                     weightedAggregation,
                     calc,
                     specificOptionsText,
@@ -98,8 +99,8 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             else
             {
                 editOptionsViewModel = new EditCalculatorOptionsViewModel(
-                    selectedDataOptions.DataOptions.Unit.ValueType,
-                    selectedDataOptions.DataOptions.AggregationType,
+                    currentDataOptions.Unit?.ValueType ?? default,
+                    currentDataOptions.AggregationType,
                     weightedAggregation);
             }
             
@@ -112,7 +113,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
             var aggregationType = editOptionsViewModel.GetSelectedAggregation();
             bool? newWeightedAggregation = editOptionsViewModel.UseComponentWeight;
-            newWeightedAggregation = newWeightedAggregation == false && selectedDataOptions.DataOptions.WeightedAggregation is null ? null : newWeightedAggregation;
+            newWeightedAggregation = newWeightedAggregation == false && selectedDataOptions.DataOptions?.WeightedAggregation is null ? null : newWeightedAggregation;
 
             var specificOptions = editOptionsViewModel.SpecificOptions;
 
