@@ -1284,6 +1284,11 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
 
                         try
                         {
+                            if (this.ConfigurationStringToViewTypeName(w) == null)
+                            {
+                                throw new KeyNotFoundException();
+                            }
+
                             this.ActiveView = this.Views.FirstOrDefault(view => !view.IsAbstractChart && this.ConfigurationStringToViewTypeName(w) == view.StateViews.ToString("g"));
                         }
                         catch (KeyNotFoundException)
@@ -1622,7 +1627,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         /// </summary>
         private void SelectNonIntercorrelationView()
         {
-            if (this.ActiveView.StateViews != EnGfStateViewTypes.SingleDescriptorVsDataInterception)
+            if (this.ActiveView == null || this.ActiveView.StateViews != EnGfStateViewTypes.SingleDescriptorVsDataInterception)
             {
                 return;
             }
