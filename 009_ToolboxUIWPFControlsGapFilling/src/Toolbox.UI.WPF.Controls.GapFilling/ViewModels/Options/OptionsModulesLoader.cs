@@ -391,6 +391,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 if (!gfList.StateEntryOption.IsBinState())
                 {
                     newStateResult = await CreateBoxPlotStateAsync(newAggregationTypeOn);
+                    if (newStateResult == null)
+                    {
+                        return;
+                    }
                 }
                 else
                 {
@@ -446,6 +450,11 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 await ViewModel.Contract.Shell.MessageBoxRequestProvider.RequestDataSetAsync
                     ("Creation of Bins", sOptions, binString);
 
+                        if (!dsResults2.Ok || dsResults2.Result.DataColumns.Count < 2)
+                        {
+                            return;
+                        }
+
                         dsResults.Result = dsResults2.Result;
 
                         var answer =
@@ -469,7 +478,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                         return;
                     }
                     result1.ForEach(e => results2.Add(e.Value));
-                    ViewModel.ChangeStateAsync(new CreateStateResult
+                    await ViewModel.ChangeStateAsync(new CreateStateResult
                     {
                         NewLoadOption = ViewModel.ChemicalList.StateEntryOption.Clone() as LoadStateOptions,
                         NewState = gfList.Clone() as IGapFillingStateList,
@@ -479,6 +488,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
 
             CreateStateResult result2 = await CreateBoxPlotStateAsync(gfList.DataAggregationType);
+            if (result2 == null)
+            {
+                return;
+            }
             result2.NewLoadOption.IndividualBinsMinCount = 1;
 
             if (result2.NewLoadOption.RetrieveDescriptors)
