@@ -163,8 +163,17 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
     /// </summary>
     public static class Global
     {
-        public static void ShowWarning(string message, string caption) =>
+        public static void ShowWarning(string message, string caption)
+        {
+            var dispatcher = Application.Current?.Dispatcher;
+            if (dispatcher != null && !dispatcher.CheckAccess())
+            {
+                dispatcher.Invoke(() => ShowWarning(message, caption));
+                return;
+            }
+
             MessageBox.Show(Application.Current?.MainWindow, message ?? string.Empty, caption ?? string.Empty, MessageBoxButton.OK, MessageBoxImage.Warning);
+        }
     }
 
     /// <summary>
