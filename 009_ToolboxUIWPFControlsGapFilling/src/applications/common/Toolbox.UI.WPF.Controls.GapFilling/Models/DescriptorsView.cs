@@ -63,6 +63,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Models
             PossibleDescriptors = new ObservableCollection<Descriptor>(possible);
             ActiveDescriptors.CollectionChanged += (s, a) => IsMoveable = GetActiveState();
             available.ForEach(a => ActiveDescriptors.Add(a));
+            IsMoveable = GetActiveState();
             CollectDataPointsCommand = new ParameterCommand(a => Collect(a, DataCollectType.DataPoints));
             CollectCorrCommand = new ParameterCommand(a => Collect(a, DataCollectType.Corr));
             CollectInfoCommand = new ParameterCommand(a => Collect(a, DataCollectType.Information));
