@@ -250,7 +250,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             var options      = stateList.AllStates.First().Descriptors.DescriptorMetaDataImplementations;
             var tt = new UoMSelectionItemsController(Container
                 .GetInstance<ISelectionController<Quantity>>());
-            tt.RootXmlResource = XDocument.Parse(options.Select(d => d.QuantitySelectionNode).ToArray().Single());
+            tt.RootXmlResource = XDocument.Parse(options.Select(d => d.QuantitySelectionNode).ToArray().First());
             var l            = stateList.AllStates.First().Structures?.CompoundIDLabel;
             var g = new List<CompoundIdentity>();
             g.AddRange(stateList.AllStates.First().Structures?.ChemicalIdentifiers ?? Enumerable.Empty<CompoundIdentity>());
