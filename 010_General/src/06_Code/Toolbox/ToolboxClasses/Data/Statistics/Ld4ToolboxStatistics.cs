@@ -104,6 +104,9 @@ namespace Toolbox.General.Data
             _fisher = null;
             _confLevel = null;
             _fisherCritical = null;
+            _lof = null;
+            _aic = null;
+            _fit = null;
         }
 
         #endregion
