@@ -156,7 +156,7 @@ namespace Toolbox.General
             return SignificantDigits != tbFormat.SignificantDigits || ListSeparator != tbFormat.ListSeparator ||
                 RangeSeparator != tbFormat.RangeSeparator || CasAddDashes != tbFormat.CasAddDashes ||
                 !CurrentCulture.Equals(tbFormat.CurrentCulture) || !CurrentUiCulture.Equals(tbFormat.CurrentUiCulture) ||
-                !Conversion.Equals(tbFormat.Conversion);
+                !Equals(Conversion, tbFormat.Conversion);
         }
     }
 }
