@@ -140,7 +140,7 @@ namespace Toolbox.General.Extensions
             {
                 hardPath.Add(current.Name);
                 if (!current.Children.Any())
-                    break;
+                    return new RigidPath(hardPath);
 
                 current = current.Children[0];
             }
