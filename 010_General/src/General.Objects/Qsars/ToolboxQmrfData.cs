@@ -480,7 +480,7 @@ namespace Toolbox.General.Objects.Qsars
                         {
                             var formats = new[] { "dd/MM/yyyy", "MM/dd/yyyy", "yyyy-MM-dd" };
 
-                            if (DateTime.TryParseExact(value, formats, null, global::System.Globalization.DateTimeStyles.None, out var dt))
+                            if (DateTime.TryParseExact(value, formats, global::System.Globalization.CultureInfo.InvariantCulture, global::System.Globalization.DateTimeStyles.None, out var dt))
                             {
                                 propertyInfo.SetValue(qsarData, dt);
                             }
