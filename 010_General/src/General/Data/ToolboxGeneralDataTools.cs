@@ -232,9 +232,9 @@ namespace Toolbox.General.Data
       return new ToolboxData(valueC,
                              convertedOwnQualifier,
                              toUnit,
-                             minValueC,
-                             convertedMaxQualifier,
                              maxValueC,
+                             convertedMaxQualifier,
+                             minValueC,
                              convertedMinQualifier);
     }
 
@@ -767,7 +767,7 @@ namespace Toolbox.General.Data
         nonAvgData.Add((double?)u);
       }
 
-      return ValueToCategoricalScalarData(AggregateValues(nonAvgData,aggregationType,true),toFamily);
+      return ValueToCategoricalScalarData(AggregateValues(nonAvgData,aggregationType,false),toFamily);
     }
 
     private static IScalarData AggregateContinuousDataManyValues(IUnitInfo toUnit,IEnumerable<IScalarData> entryData,DataAggregationType aggregationType,string structure)
