@@ -104,7 +104,7 @@ namespace Toolbox.General.Substance
         {
             _smiles = smiles;
             if (composition != null)
-                _compositions = new List<Composition<AbstractSubstance<T, TK>, TK>>() { composition };
+                SetDefaultComposition(composition);
             IdCollection = idCollection;
         }
 
