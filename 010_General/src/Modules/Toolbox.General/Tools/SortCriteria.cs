@@ -118,7 +118,7 @@ namespace Toolbox.General.Tools
             }
             else
             {
-                sb.Append(IsContinuousUnit ? string.Format("{0} ({1})", _unit.Unit.Family.Name, _unit.Unit.Unit) : $"{Family.Name}");
+                sb.Append(IsContinuousUnit ? string.Format("{0} ({1})", _unit.Unit.Family.Name, _unit.Unit.Unit) : $"{Family?.Name}");
             }
 
             sb.Append($" [Ch {ChemicalsCount}/data {DataCount}]");
