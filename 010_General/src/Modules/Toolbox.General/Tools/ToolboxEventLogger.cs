@@ -81,7 +81,7 @@ namespace Toolbox.General.Tools
             FailureTxt(failText);
         }
 
-        [Event(1, Message = "Application Failure: {0}", Level = EventLevel.Critical, Keywords = Keywords.Diagnostic)]
+        [Event(3, Message = "Application Failure: {0}", Level = EventLevel.Critical, Keywords = Keywords.Diagnostic)]
         public void FailureTxt(string error)
         {
             LogInfo log = new LogInfo(error, LogInfoType.Error);
@@ -91,7 +91,7 @@ namespace Toolbox.General.Tools
             }
 
             FailureEvent?.Invoke(this, log);
-            WriteEvent(1, error);
+            WriteEvent(3, error);
         }
 
         private static event EventHandler<LogInfo> FailureEvent;
