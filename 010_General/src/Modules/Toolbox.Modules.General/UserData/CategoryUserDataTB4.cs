@@ -22,7 +22,13 @@ namespace Toolbox.General.UserData
         PhysicochemicalPropertiesJustification = other.PhysicochemicalPropertiesJustification;
         StructureSimilarityJustification = other.StructureSimilarityJustification;
         MechanisticSimilarityJustification = other.MechanisticSimilarityJustification;
+        ExperimenatalDataJustification = other.ExperimenatalDataJustification;
         SummaryJustificationFreeText = other.SummaryJustificationFreeText;
+        PhysicochemicalSimilarityComments = other.PhysicochemicalSimilarityComments;
+        StructureSimilarityComments = other.StructureSimilarityComments;
+        MechanisticSimilarityComments = other.MechanisticSimilarityComments;
+        AdditionalEndpointsComments = other.AdditionalEndpointsComments;
+        AdditionalComments = other.AdditionalComments;
       }
     }
     private string _hypothesis;
