@@ -126,7 +126,7 @@ namespace Toolbox.General.Objects.Profiling
             return
                 profilingResults.Where(
                     item =>
-                        !profilingResults.Any(lesserNode => lesserNode.Length < item.Length && (item + HierarchicalCategorySeparator).StartsWith(lesserNode))).
+                        !profilingResults.Any(lesserNode => lesserNode.Length < item.Length && item.StartsWith(lesserNode + HierarchicalCategorySeparator))).
                     ToList();
         }
 
