@@ -91,10 +91,11 @@ namespace Toolbox.General.Helper
         public static IReadOnlyList<string> DissimilaritySimilarCategories(int threshold)
         {
             var ret = new List<string>();
-            for (int i = 0; i < SimilarityProfilerCategoriesLowRange.Count; i++)
+            int top = SimilarityProfilerCategoriesHighRange[SimilarityProfilerCategoriesHighRange.Count - 1];
+            for (int i = SimilarityProfilerCategoriesLowRange.Count - 1; i >= 0; i--)
             {
-                ret.Add(SimilarityProfilerCategories[i]);
-                if(threshold <= SimilarityProfilerCategoriesHighRange[i])
+                ret.Insert(0, SimilarityProfilerCategories[i]);
+                if(threshold <= top - SimilarityProfilerCategoriesLowRange[i])
                 {
                     break;
                 }
