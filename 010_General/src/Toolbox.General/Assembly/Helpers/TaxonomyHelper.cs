@@ -46,7 +46,7 @@ namespace Toolbox.General.Helper
                 if (existTaxOrdered.Keys.Any(o => o > insNameOrder))
                 {
                     // take the nearest higher taxonomy rank existing order 
-                    var exName = existTaxOrdered.First(o => o.Key > insNameOrder).Value;
+                    var exName = existTaxOrdered.Where(o => o.Key > insNameOrder).OrderBy(o => o.Key).First().Value;
                     var exNameIdx = namesOrdered.IndexOf(exName);
                     namesOrdered.Insert(exNameIdx, insName);
                 }
