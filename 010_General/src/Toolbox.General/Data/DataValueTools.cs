@@ -194,7 +194,7 @@ public static class DataValueTools
             return notApplicableStr;
         }
         string flt = FormatDouble(min.Value.Value, formatOptions);
-        if (object.Equals(min.Value, max.Value))
+        if (max == null || !max.Value.HasValue || object.Equals(min.Value, max.Value))
         {
             return flt;
         }
