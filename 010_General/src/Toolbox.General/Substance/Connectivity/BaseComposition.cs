@@ -125,8 +125,8 @@ public abstract class BaseComposition : IQuantitativeRange, IIUCLIDNamedEntity, 
 
     public virtual void FillData(StringBuilder sbuilder, Func<BaseSubstance, string> structKeySelector)
     {
-        sbuilder.Append(DegreeOfPuritiMin);
-        sbuilder.Append(DegreeOfPuritiMax);
+        sbuilder.Append(DegreeOfPuritiMin).Append('|');
+        sbuilder.Append(DegreeOfPuritiMax).Append('|');
         sbuilder.Append(Units);
     }
 }
