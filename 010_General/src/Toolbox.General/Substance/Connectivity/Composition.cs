@@ -82,6 +82,8 @@ namespace Toolbox.General.Substance.Connectivity
                     yield return additive;
                 foreach (var impurity in Impurities)
                     yield return impurity;
+                foreach (var undefined in Undefined)
+                    yield return undefined;
             }
         }
 
