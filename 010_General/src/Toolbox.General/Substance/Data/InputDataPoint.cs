@@ -42,6 +42,12 @@ public class InputDataPoint : ToolboxData, ITestMaterial, IIUCLIDIds
         }
 
         _equalToSubstance = source.TestMaterialEqualToSubstance;
+        _testMatirial = source._testMatirial;
+
+        foreach (var id in source.IUCLIDId)
+        {
+            AddIUCLIDId(id);
+        }
     }
 
     public InputDataPoint(List<LabeledData> descriptors, List<TextData> metaData)
