@@ -35,6 +35,11 @@ namespace Toolbox.General.Substance.Storage
     /// <inheritdoc />
     public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
     {
+      if (reader.TokenType == JsonToken.Null)
+      {
+        return null;
+      }
+
       var jobj = JObject.Load(reader);
       var nVersion = jobj.SelectToken("version").Value<int>();
       SubstanceReader substanceReader;
