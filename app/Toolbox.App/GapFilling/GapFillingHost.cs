@@ -105,7 +105,17 @@ namespace Toolbox.App.GapFilling
                 control = Container.GetExportedValue<GapFillingSessionControl>();
                 control.PredictionAccepted += OnPredictionAccepted;
                 control.ApproachChangeRequested += OnApproachChangeRequested;
-                control.SubcategorizeRequested += async (sender, e) => await GapFillingSubcategorize((IGapFillingStateList)e.ChemicalList);
+                control.SubcategorizeRequested += async (sender, e) =>
+                {
+                    try
+                    {
+                        await GapFillingSubcategorize((IGapFillingStateList)e.ChemicalList);
+                    }
+                    catch (InvalidOperationException exception)
+                    {
+                        DialogService.ShowMessage(exception.Message, Caption, null, TextAlignment.Center);
+                    }
+                };
                 control.DetailsWindowForPointRequested += OnDetailsWindowForPointRequested;
                 control.MarkByWsRequested += OnMarkByWsRequested;
                 control.FilterPointsRequested += OnFilterPointsRequested;
