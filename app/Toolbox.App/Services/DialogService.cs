@@ -106,7 +106,19 @@ namespace Toolbox.App.Services
                 text = input.Text;
                 return ok;
             });
-            result = accepted ? (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromString(text) : defaultValue;
+            result = defaultValue;
+            if (accepted)
+            {
+                try
+                {
+                    result = (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromString(text);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
+            }
+
             return accepted;
         }
 
