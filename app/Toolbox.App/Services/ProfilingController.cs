@@ -42,6 +42,7 @@ namespace Toolbox.App.Services
             ApplyCommand = new DelegateCommand(() => { }, () => false);
             ViewProfilerCommand = new DelegateCommand(() => _aboutVisualizer.ShowAbout(ProfilingMethods.SelectedItem?.ToolboxObject),
                 () => ProfilingMethods.SelectedItem?.ToolboxObject != null);
+            ProfilingMethods.SelectedItemChanged += (s, e) => ViewProfilerCommand.RaiseCanExecuteChanged();
         }
 
         public DelegateCommand ApplyCommand { get; }
