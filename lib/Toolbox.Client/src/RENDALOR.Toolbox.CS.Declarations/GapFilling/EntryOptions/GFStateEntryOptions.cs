@@ -47,7 +47,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions
         /// <summary>
         /// Gets the descriptors chosen by their periodic table group (neighbouring parameters).
         /// </summary>
-        public List<GfDataOptions> SelectedXNParameters { get; } = new List<GfDataOptions>();
+        public List<GfDataOptions> SelectedXNParameters { get; private set; } = new List<GfDataOptions>();
 
         /// <summary>
         /// Gets or sets how the data of the unknown chemicals, of the testing sets and of the training set are taken.
@@ -73,6 +73,7 @@ namespace RENDALOR.Toolbox.CS.Declarations.GapFilling.EntryOptions
         {
             var clone = (GFStateEntryOptions)base.Clone();
             clone.CalcOptions = new GfCalculationOptions { DataAggregationType = CalcOptions.DataAggregationType };
+            clone.SelectedXNParameters = new List<GfDataOptions>(SelectedXNParameters);
             return clone;
         }
     }
