@@ -169,7 +169,17 @@ namespace Toolbox.Controls.IUCLID.Search.Advanced
             buttons.Children.Add(load);
             buttons.Children.Add(save);
             Panel.Children.Add(buttons);
-            Closing += (s, e) => { if (DialogResult == true) { Apply(); } };
+            Closing += (s, e) =>
+            {
+                if (DialogResult == true && !string.IsNullOrWhiteSpace(_cas.Text) && !CasNumber.TryParse(_cas.Text, out _))
+                {
+                    MessageBox.Show(this, "The CAS number is not valid.", Title, MessageBoxButton.OK, MessageBoxImage.Warning);
+                    e.Cancel = true;
+                    return;
+                }
+
+                if (DialogResult == true) { Apply(); }
+            };
         }
 
         /// <summary>The user asks to load a saved search into the dialog.</summary>
