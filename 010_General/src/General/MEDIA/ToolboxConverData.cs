@@ -47,7 +47,11 @@ namespace Toolbox.General.Data
       if ((Unit != null) && (MathOperationClass.ShouldSwapMinMax(Unit.Operations, otherUnit.Operations)))
       {
         Qualifier = Qualifier.GetReversedDataQualifier();
-        if (CheckOrderOfValues()) return;
+        if (CheckOrderOfValues())
+        {
+          (MinQualifier, MaxQualifier) = (MaxQualifier.GetReversedDataQualifier(), MinQualifier.GetReversedDataQualifier());
+          return;
+        }
         if (MinQualifier != DataQualifier.None)
         {
           MaxQualifier = MinQualifier.GetReversedDataQualifier();
