@@ -179,6 +179,11 @@ namespace Toolbox.App.GapFilling
             }
 
             var category = await client.CreateSubListAsync(name, ChemListType.UserSelection, string.Empty, gfList.Document, gfList, left);
+            if (category == null)
+            {
+                return;
+            }
+
             var entry = gfList.StateEntryOption;
             var list = await client.CreateGapFillingListAsync(category, gfList.TargetChemical.ChemRef, entry.EndpointPath, entry.XDescriptors.First().Item1.Name,
                 entry.PredictionOptions.approach);

@@ -283,7 +283,7 @@ namespace Toolbox.Client
             }
 
             var list = await CreateSubListAsync(result.Caption ?? found.Caption, ChemListType.UserSelection, null, document, null, chemicals);
-            if (inDocument)
+            if (inDocument && list != null)
             {
                 await DeleteChemicalListAsync(found);
             }
