@@ -213,6 +213,7 @@ namespace Toolbox.Tests.ClientServer
         {
             var task = _toolbox.GetTask("Import", new TaskCondition(StereoMode.AccountStereo), _f.Token, null, 10, true);
             Assert.True(task.StereoMode);
+            Assert.True(task.CreateSubWorkTask("Part", 5, true).StereoMode);
             var chemical = task.CreateChemical("OCC", out string problem);
             Assert.Equal(_f.Chem(64175).Id, chemical.Id);
 

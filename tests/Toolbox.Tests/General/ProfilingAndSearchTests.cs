@@ -41,6 +41,7 @@ namespace Toolbox.Tests.General
             Assert.Equal(new[] { "Protein binding >> Michael addition", "DNA binding" },
                 HierarchicalProfilerCategoriesTools.StripUpperLevelProfilingResults(results));
             Assert.Equal(new[] { "Protein binding", "DNA binding" }, HierarchicalProfilerCategoriesTools.StripLowerLevelProfilingResults(results));
+            Assert.Equal(new[] { "Aldehyde", "Aldehydes" }, HierarchicalProfilerCategoriesTools.StripLowerLevelProfilingResults(new[] { "Aldehyde", "Aldehydes" }));
         }
 
         [Fact]
