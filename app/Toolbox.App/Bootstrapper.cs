@@ -28,7 +28,7 @@ namespace Toolbox.App
     public class Bootstrapper
     {
         /// <summary>
-        /// The module assemblies of the MEF catalog; each module's issue adds its assembly here.
+        /// The module assemblies of the MEF catalog.
         /// </summary>
         private static readonly Assembly[] ModuleAssemblies =
         {

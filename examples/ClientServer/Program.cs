@@ -1,4 +1,4 @@
-// Looks chemicals up by CAS number through the server API facade of part 001 (ToolboxClientServer, an
+// Looks chemicals up by CAS number through the server API facade of ClientServer (ToolboxClientServer, an
 // IToolboxServer over the program's client) and prints, for each, its names, SMILES and data with their units.
 // The client talks to the Toolbox server stand-in (stubs/ToolboxServer), registered as the program's start does.
 // Usage: ClientServer <CAS> [<CAS> ...]   (50-00-0 or 50000)

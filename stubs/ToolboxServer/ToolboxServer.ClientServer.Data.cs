@@ -1,4 +1,4 @@
-// Stands in for the Toolbox server: the session calls of the server API facade (part 001, ClientServer) about the
+// Stands in for the Toolbox server: the session calls of the server API facade (ClientServer) about the
 // endpoint tree and the store's data: endpoints, metadata labels and values, units, data of a chemical, databases
 // relevant to an endpoint; and the export of chemicals to a SMILES file, toolbox object hashes, the session options.
 using System;

@@ -1,4 +1,4 @@
-// Stands in for the Toolbox server: the session calls of the server API facade (part 001, ClientServer) that run the
+// Stands in for the Toolbox server: the session calls of the server API facade (ClientServer) that run the
 // store's toolbox objects on a chemical: calculators, profilers, metabolism simulators, grouping, QSARs and their
 // domains and relevancies, workflows, prediction and QMRF reports, extra actions. Each works from the chemical's structure
 // (see Molecule); the fish QSAR is fitted on the store's own measured values.

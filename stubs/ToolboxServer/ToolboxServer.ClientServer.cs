@@ -1,4 +1,4 @@
-// Stands in for the Toolbox server: the session calls of the server API facade (part 001, ClientServer) that search
+// Stands in for the Toolbox server: the session calls of the server API facade (ClientServer) that search
 // the store's chemicals, list its sources and give the identity of a chemical (CAS, names, SMILES, type).
 // Chemicals made from a SMILES that the store does not hold are kept for the session.
 using System;

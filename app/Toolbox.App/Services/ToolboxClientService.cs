@@ -69,7 +69,7 @@ namespace Toolbox.App.Services
         public void UpdateGeneralOptions(GeneralOptions options) => throw NotYet(nameof(UpdateGeneralOptions));
 
         /// <summary>
-        /// A member whose session call the client does not make yet: the part that first needs it brings it in.
+        /// A member whose session call the client does not make.
         /// </summary>
         private static NotSupportedException NotYet(string member)
         {

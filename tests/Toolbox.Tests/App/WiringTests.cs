@@ -22,10 +22,10 @@ namespace Toolbox.Tests.App
         private static readonly string[] ExportedByTheBootstrapper = { "System.ComponentModel.Composition.Hosting.CompositionContainer" };
 
         /// <summary>
-        /// The contracts that 001-009 and the app fetch one at a time by code (ServiceLocator.Current.GetInstance,
-        /// GetExportedValue). Left out, as only dead code fetches them: ISearchByDepictionDialog (006's
+        /// The contracts that the libraries, the modules and the app fetch one at a time by code (ServiceLocator.Current.GetInstance,
+        /// GetExportedValue). Left out, as only dead code fetches them: ISearchByDepictionDialog (Toolbox.Modules.Input's
         /// InputModuleController.ExecuteSearchByDepictionAsync, private and never called) and ISelectionController&lt;Quantity&gt;
-        /// (009's OptionsModulesLoader.ChangeDescriptorUnitsAsync, private and never called).
+        /// (Toolbox.UI.WPF.Controls.GapFilling's OptionsModulesLoader.ChangeDescriptorUnitsAsync, private and never called).
         /// </summary>
         private static readonly string[] FetchedByCode =
         {

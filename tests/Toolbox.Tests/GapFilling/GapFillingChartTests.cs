@@ -20,7 +20,7 @@ namespace Toolbox.Tests.GapFilling
 {
     /// <summary>
     /// The drawn views of a gap filling: the pictures (drawn by the OxyPlot.Wpf stand-in's exporter), the clicks and
-    /// regions on the plot and the legend, through 009's drawing layer and its options loader.
+    /// regions on the plot and the legend, through Toolbox.UI.WPF.Controls.GapFilling's drawing layer and its options loader.
     /// </summary>
     public class GapFillingChartTests
     {

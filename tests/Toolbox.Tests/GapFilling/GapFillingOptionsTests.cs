@@ -12,7 +12,7 @@ using Xunit;
 namespace Toolbox.Tests.GapFilling
 {
     /// <summary>
-    /// The options of a gap filling session (009's loader), the views drawn by the session control's view factory, and
+    /// The options of a gap filling session (Toolbox.UI.WPF.Controls.GapFilling's loader), the views drawn by the session control's view factory, and
     /// the details of data points.
     /// </summary>
     public class GapFillingOptionsTests

@@ -91,7 +91,7 @@ namespace Toolbox.Tests.GapFilling
     }
 
     /// <summary>
-    /// The actions of a gap filling session through 009's view model and options loader with the host's views: fish LC50
+    /// The actions of a gap filling session through Toolbox.UI.WPF.Controls.GapFilling's view model and options loader with the host's views: fish LC50
     /// (mg/L) against log Kow.
     /// </summary>
     public class GapFillingSessionTests

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Toolbox.Tests.General
 {
-    /// <summary>Qualifiers, unit conversion and aggregation of data values (010's data tools).</summary>
+    /// <summary>Qualifiers, unit conversion and aggregation of data values (Toolbox.General's data tools).</summary>
     public class DataValueTests
     {
         [Theory]

@@ -5,7 +5,7 @@ using Toolbox.General.Helper;
 namespace Toolbox.Tests.General
 {
     /// <summary>
-    /// The unit families as the program's start registers them in its container, where 010 takes them from
+    /// The unit families as the program's start registers them in its container, where Toolbox.General takes them from
     /// (UnitOperations.FamilyGroup).
     /// </summary>
     internal static class TestUnits

@@ -6,7 +6,7 @@ using static Toolbox.Tests.Infrastructure.MasterViewItems;
 namespace Toolbox.Tests.Infrastructure
 {
     /// <summary>
-    /// Sorting and grouping of the subcategorization dialog's master views (99_PredefinedStates/Subcategorization).
+    /// Sorting and grouping of the subcategorization dialog's master views (Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Subcategorization).
     /// </summary>
     public class SubcategorizationOptionsTests
     {

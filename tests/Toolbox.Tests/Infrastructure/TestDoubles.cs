@@ -11,7 +11,7 @@ using Xunit;
 namespace Toolbox.Tests.Infrastructure
 {
     /// <summary>
-    /// The service locator the 005 code resolves its services from (ServiceLocator.Current).
+    /// The service locator the Toolbox.Infrastructure code resolves its services from (ServiceLocator.Current).
     /// </summary>
     internal class Locator : ServiceLocatorImplBase
     {

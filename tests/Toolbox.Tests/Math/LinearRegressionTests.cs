@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Toolbox.Tests.Math
 {
-    /// <summary>LinearRegression on basis functions (part 003) and the checks of MathModel (part 002).</summary>
+    /// <summary>LinearRegression on basis functions (RENDALOR.Math.Regression.Linear) and the checks of MathModel (RENDALOR.Math.Model).</summary>
     public class LinearRegressionTests
     {
         // Student t, two-tailed 95%, 2 degrees of freedom: closed form t = (2q - 1) / sqrt(2q(1 - q)) at q = 0.975

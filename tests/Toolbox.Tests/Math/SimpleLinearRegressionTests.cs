@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Toolbox.Tests.Math
 {
-    /// <summary>SimpleLinearRegression (part 004) checked against the closed-form formulas of a one-predictor fit.</summary>
+    /// <summary>SimpleLinearRegression (RENDALOR.Math.Regression.SimpleLinear) checked against the closed-form formulas of a one-predictor fit.</summary>
     public class SimpleLinearRegressionTests
     {
         private static readonly double[] X = { 1, 2, 3, 4, 5, 6 };

@@ -30,7 +30,7 @@ using Xunit;
 namespace Toolbox.Tests.Menus
 {
     /// <summary>
-    /// The menu items of part 007 run as the program runs them: each provider made anew with the program's services and
+    /// The menu items of the Menus module run as the program runs them: each provider made anew with the program's services and
     /// the context of a data matrix cell, its item's action run through the program's client over the server stand-in.
     /// What follows a dialog (the program's dialogs are WPF windows) is checked by reading.
     /// </summary>

@@ -14,7 +14,7 @@ using Xunit;
 namespace Toolbox.Tests.Menus
 {
     /// <summary>
-    /// The ids that the data cell's "Delete predictions" and "Transfer to target" (part 007) rest on, over the program's
+    /// The ids that the data cell's "Delete predictions" and "Transfer to target" (the Menus module) rest on, over the program's
     /// client and the stand-in. Their menu items, the document tree and the dialogs are WPF: the steps without them run here.
     /// </summary>
     public class PredictionMenusTests

@@ -22,7 +22,7 @@ using Xunit;
 namespace Toolbox.Tests.Report
 {
     /// <summary>
-    /// The Report tab's reports through the report service (part 008) over the program's client and the stand-in. The
+    /// The Report tab's reports through the report service (Toolbox.Modules.Report) over the program's client and the stand-in. The
     /// wizards are WPF windows: a test sends through the service's ReportAsync what a wizard's Finish sends. The tab's
     /// controller reads the document tree and the data matrix, which are WPF: it is read.
     /// </summary>
