@@ -6,7 +6,6 @@ using RENDALOR.StructureMap2;
 using RENDALOR.Toolbox.CS.Declarations.Session;
 using RENDALOR.Toolbox.CS.Declarations.Target;
 using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
-using Toolbox.Client;
 using Toolbox.Client.Declarations;
 using Toolbox.General.Substance.Id;
 using Toolbox.Infrastructure.Declarations;
@@ -21,7 +20,7 @@ namespace Toolbox.App.Services
     [Export(typeof(IToolboxClientService))]
     public class ToolboxClientService : IToolboxClientService
     {
-        private readonly ToolboxClient client = (ToolboxClient)StructureMapContainer.Container.GetInstance<IToolboxClient>();
+        private readonly IToolboxClient client = StructureMapContainer.Container.GetInstance<IToolboxClient>();
 
         public IToolboxClient Client => this.client;
 
