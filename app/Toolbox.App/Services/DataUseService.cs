@@ -8,6 +8,7 @@ using RENDALOR.Toolbox.CS.Declarations.Results;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Services;
 using Toolbox.General.EndpointTree.Endpoint;
+using Toolbox.Infrastructure.Generic;
 using Toolbox.Infrastructure.Services;
 
 namespace Toolbox.App.Services
@@ -41,7 +42,7 @@ namespace Toolbox.App.Services
 
             var units = points.GroupBy(p => p.Result.Data.Unit?.FullString).OrderByDescending(g => g.Count()).Select(g => new UnitChoice(g)).ToList<object>();
             object unit = units.FirstOrDefault();
-            if (singleUnit && showDialog && units.Count > 1 && !DialogService.SelectOne(caption, "SingleSelection_List", units, ref unit))
+            if (singleUnit && showDialog && units.Count > 1 && !DialogService.SelectOne(caption, SingleSelectionType.List, units, ref unit))
             {
                 return Task.FromResult<DataDistributionResult>(null);
             }

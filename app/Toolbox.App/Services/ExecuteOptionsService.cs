@@ -6,6 +6,7 @@ using RENDALOR.Toolbox.CS.Declarations.ToolboxObjectsMetadata;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Services;
 using Toolbox.General.Objects;
+using Toolbox.Infrastructure.Generic;
 using Toolbox.Infrastructure.Services;
 
 namespace Toolbox.App.Services
@@ -37,7 +38,7 @@ namespace Toolbox.App.Services
 
             var lines = current.Options.Select(o => $"{o.Key}: {o.Value}").ToList<object>();
             object chosen = lines.FirstOrDefault();
-            if (!DialogService.SelectOne(caption, "SingleSelection_List", lines, ref chosen) || chosen == null)
+            if (!DialogService.SelectOne(caption, SingleSelectionType.List, lines, ref chosen) || chosen == null)
             {
                 return;
             }

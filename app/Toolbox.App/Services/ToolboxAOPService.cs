@@ -5,6 +5,7 @@ using RENDALOR.Toolbox.CS.Declarations.Results;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.AOP;
 using RENDALOR.UI.WPF.Controls;
 using Toolbox.Client.Declarations;
+using Toolbox.Infrastructure.Generic;
 using Toolbox.Infrastructure.Services;
 
 namespace Toolbox.App.Services
@@ -45,7 +46,7 @@ namespace Toolbox.App.Services
         {
             var aops = ClientService.Client.GetEndpointAOPs(producer);
             object chosen = aops.FirstOrDefault();
-            if (aops.Count > 1 && !DialogService.SelectOne("Adverse outcome pathway", "SingleSelection_List", aops, ref chosen))
+            if (aops.Count > 1 && !DialogService.SelectOne("Adverse outcome pathway", SingleSelectionType.List, aops, ref chosen))
             {
                 return;
             }

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using RENDALOR.Toolbox.CS.Declarations.Session.SessionAPIParameters.AOP;
 using Toolbox.Client.Declarations;
+using Toolbox.Infrastructure.Generic;
 using Toolbox.Infrastructure.Services;
 
 namespace Toolbox.App.Services
@@ -29,7 +30,7 @@ namespace Toolbox.App.Services
             }
 
             object chosen = aops.First();
-            if (aops.Count > 1 && !DialogService.SelectOne("Effectopedia", "SingleSelection_List", aops, ref chosen))
+            if (aops.Count > 1 && !DialogService.SelectOne("Effectopedia", SingleSelectionType.List, aops, ref chosen))
             {
                 return;
             }
