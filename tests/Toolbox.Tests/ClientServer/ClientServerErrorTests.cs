@@ -17,18 +17,18 @@ namespace Toolbox.Tests.ClientServer
     /// </summary>
     public class ClientServerErrorTests
     {
-        private readonly ClientServerFixture _f = new ClientServerFixture();
+        private readonly ClientServerFixture _fixture = new ClientServerFixture();
         private readonly ToolboxClientServer _toolbox;
 
         public ClientServerErrorTests()
         {
-            _toolbox = _f.Toolbox;
+            _toolbox = _fixture.Toolbox;
         }
 
         [Fact]
         public void FailedCall_ItsMessageIsPassedOnWhereTheResultHasOne()
         {
-            var search = _toolbox.SearchBySmarts(_f.Condition, "C1CC", null);
+            var search = _toolbox.SearchBySmarts(_fixture.Condition, "C1CC", null);
             Assert.False(search.Result);
             Assert.Equal("The SMILES C1CC has a branch or a ring that is not closed.", search.Message);
 
@@ -43,17 +43,17 @@ namespace Toolbox.Tests.ClientServer
         {
             var calculator = _toolbox.GetCalculators(false).Single(c => c.Unit.Unit == "mg/L");
             var chloroform = _toolbox.CreateChem("ClC(Cl)Cl", null, out _);
-            Assert.Null(_toolbox.Calculate(calculator, chloroform, _f.Token, null));
-            Assert.Null(_toolbox.GetData(new TaskChem(Guid.NewGuid()), new Toolbox.General.EndpointTree.Designation(), _f.Token, null));
+            Assert.Null(_toolbox.Calculate(calculator, chloroform, _fixture.Token, null));
+            Assert.Null(_toolbox.GetData(new TaskChem(Guid.NewGuid()), new Toolbox.General.EndpointTree.Designation(), _fixture.Token, null));
 
             var extraAction = new ExtraActionInfo(calculator.Guid, "Options", Guid.NewGuid(), default(ToolboxPluginBindingTarget), false, null, false, null);
-            Assert.Null(_toolbox.ExecuteExtraAction(calculator.Guid, 0, null, _f.Chem(50000), extraAction, _f.Token, null));
+            Assert.Null(_toolbox.ExecuteExtraAction(calculator.Guid, 0, null, _fixture.Chem(50000), extraAction, _fixture.Token, null));
         }
 
         [Fact]
         public void AllData_AndInventories_AreAskedForWhatTheyName()
         {
-            Assert.Equal(3, _toolbox.GetAllData(_f.Chem(71432), _f.Token, null).Count());
+            Assert.Equal(3, _toolbox.GetAllData(_fixture.Chem(71432), _fixture.Token, null).Count());
             var sources = _toolbox.GetSources().ToList();
             Assert.Equal(sources[0].Name, ((ToolboxObjectInfo)_toolbox.GetDatabases().Single()).Caption);
             Assert.Equal(sources[1].Name, ((ToolboxObjectInfo)_toolbox.GetInventories().Single()).Caption);
