@@ -21,7 +21,7 @@ namespace ClientServer.Server
         private int _progressLevel;
         private bool _meaningfulProgress;
         private readonly DateTime _timeStamp;
-        private readonly string _subTaskCaption;
+        private readonly string _caption;
         private readonly IToolboxUser _user;
         private string _status;
         private readonly ITbCancellationToken _cancellationToken;
@@ -29,7 +29,7 @@ namespace ClientServer.Server
 
         public ClientWorkTask(string taskCaption, ICondition condition, System.Threading.CancellationToken token, IToolboxUser user, IToolboxClient tbClient, IToolboxClientSerever clientServer, int maxProgress, bool meaningfulProgress)
         {
-            _subTaskCaption = taskCaption;
+            _caption = taskCaption;
             _user = user;
             _tbClient = tbClient;
             _tbServer = clientServer;
@@ -69,7 +69,7 @@ namespace ClientServer.Server
 
         public DateTime StartedAt { get => _timeStamp; }
 
-        public string Caption { get => _subTaskCaption; }
+        public string Caption { get => _caption; }
 
         public IToolboxUser User { get => _user; }
 

@@ -140,7 +140,7 @@ namespace ClientServer
 		{
 			var smartsParams = new SearchBySmartsAPIParameters(condition,smarts);
 
-			var result= this.TriggerPrism<SearchBySmartsAPIParameters, SearchBySmartsAPIResult>(smartsParams);
+			var result= this.CallSessionApi<SearchBySmartsAPIParameters, SearchBySmartsAPIResult>(smartsParams);
 			return new SearchTaskChemResult(result.ResultChemicals)
 			{
 				Message = result.Message,
@@ -151,7 +151,7 @@ namespace ClientServer
 		{
 			var smilesParams = new SearchBySmilesAPIParameters(condition, smiles);
 
-			var result = this.TriggerPrism <SearchBySmilesAPIParameters, SearchBySmilesAPIResult>(smilesParams);
+			var result = this.CallSessionApi <SearchBySmilesAPIParameters, SearchBySmilesAPIResult>(smilesParams);
 			return new SearchTaskChemResult(result.ResultChemicals)
 			{
 				Message = result.Message,
@@ -160,26 +160,26 @@ namespace ClientServer
 
 		public IEnumerable<IChem> SearchByCas(ICondition condition, int cas, IToolboxUser user)
 		{
-			var smilesParams = new SearchByCasAPIParameters(condition, cas);
+			var casParams = new SearchByCasAPIParameters(condition, cas);
 
-			var r=this.TriggerPrism<SearchByCasAPIParameters, SearchByCasAPIResult>(smilesParams);
+			var r=this.CallSessionApi<SearchByCasAPIParameters, SearchByCasAPIResult>(casParams);
 			return r.ResultChemicals;
 		}
 
 		public IEnumerable<IChem> SearchByEcNumber(ICondition condition, long ecnumber, IToolboxUser user)
 		{
-			var smilesParams = new SearchByEcNumberAPIParameters(condition, ecnumber);
+			var ecNumberParams = new SearchByEcNumberAPIParameters(condition, ecnumber);
 
-			var r=this.TriggerPrism<SearchByEcNumberAPIParameters, SearchByEcNumberAPIResult>(smilesParams);
+			var r=this.CallSessionApi<SearchByEcNumberAPIParameters, SearchByEcNumberAPIResult>(ecNumberParams);
 
 			return r.ResultChemicals;
 		}
 
 		public IEnumerable<IChem> SearchByCasSmiles(ICondition condition, int cas, string smiles, IToolboxUser user)
 		{
-			var smilesParams = new SearchByCasSmilesAPIParameters(condition, cas, smiles);
+			var casSmilesParams = new SearchByCasSmilesAPIParameters(condition, cas, smiles);
 
-			var r=this.TriggerPrism<SearchByCasSmilesAPIParameters, SearchByCasSmilesAPIResult>(smilesParams);
+			var r=this.CallSessionApi<SearchByCasSmilesAPIParameters, SearchByCasSmilesAPIResult>(casSmilesParams);
 			return r.ResultChemicals;
 		}
 
@@ -187,21 +187,21 @@ namespace ClientServer
 		{
 			var byNameParams = new SearchByNameAPIParameters(condition, chemName, options);
 
-			var r=TriggerPrism<SearchByNameAPIParameters, SearchByNameAPIResult>(byNameParams);
+			var r=CallSessionApi<SearchByNameAPIParameters, SearchByNameAPIResult>(byNameParams);
 			return r.ResultChemicals;
 		}
 
 		public IEnumerable<IChemIUCLID> IUCLIDSearchEntity(IUCLIDSearchParams parameters, RENDALOR.SearchQuery.IUCLID.IUCLIDTargetSearch entity)
         {
 			IUCLIDSearchEntityParameters apiParameters = new IUCLIDSearchEntityParameters(entity, parameters);
-            var apiResult = TriggerPrism<IUCLIDSearchEntityParameters, IUCLIDSearchResult>(apiParameters);
+            var apiResult = CallSessionApi<IUCLIDSearchEntityParameters, IUCLIDSearchResult>(apiParameters);
 			return apiResult.ResultChemicals;
         }
 
 		public IEnumerable<IChemIUCLID> IUCLIDSearchSubstanceType(IUCLIDSearchParams parameters, RENDALOR.SearchQuery.IUCLID.SearchSubstanceType type)
         {
             var apiParameters = new IUCLIDSearchSubstanceTypeParameters(type, parameters);
-            var apiResult = TriggerPrism<IUCLIDSearchSubstanceTypeParameters, IUCLIDSearchResult>(apiParameters);
+            var apiResult = CallSessionApi<IUCLIDSearchSubstanceTypeParameters, IUCLIDSearchResult>(apiParameters);
 
             return apiResult.ResultChemicals;
         }
@@ -209,21 +209,21 @@ namespace ClientServer
         public IEnumerable<IChemIUCLID> IUCLIDSearchSmiles(IUCLIDSearchParams parameters, string smiles, bool isSubfragmentSearch)
         {
             IUCLIDSearchSmilesParameters apiParameters = new IUCLIDSearchSmilesParameters(smiles, isSubfragmentSearch, parameters);
-			var apiResult = TriggerPrism<IUCLIDSearchSmilesParameters, IUCLIDSearchResult>(apiParameters);
+			var apiResult = CallSessionApi<IUCLIDSearchSmilesParameters, IUCLIDSearchResult>(apiParameters);
 			return apiResult.ResultChemicals;
 		}
 
 		public IEnumerable<IChemIUCLID> IUCLIDSearch(IUCLIDSearchParams parameters)
         {
             IUCLIDSearchParametersData apiParameters = new IUCLIDSearchParametersData(parameters);
-			var apiResult = TriggerPrism<IUCLIDSearchParametersData, IUCLIDSearchResult>(apiParameters);
+			var apiResult = CallSessionApi<IUCLIDSearchParametersData, IUCLIDSearchResult>(apiParameters);
 			return apiResult.ResultChemicals;
 		}
 
         public IEnumerable<IChemIUCLID> IUCLIDSearchNames(IUCLIDSearchParams parameters, IEnumerable<string> names)
         {
             IUCLIDSearchNamesParameters apiParameters = new IUCLIDSearchNamesParameters(names, parameters);
-			var apiResult = TriggerPrism<IUCLIDSearchNamesParameters, IUCLIDSearchResult>(apiParameters);
+			var apiResult = CallSessionApi<IUCLIDSearchNamesParameters, IUCLIDSearchResult>(apiParameters);
 
 			return apiResult.ResultChemicals;
 		}
@@ -231,28 +231,28 @@ namespace ClientServer
         public IEnumerable<IChemIUCLID> IUCLIDSearchCas(IUCLIDSearchParams parameters, long cas)
         {
             IUCLIDSearchCasParameters apiParameters = new IUCLIDSearchCasParameters(cas, parameters);
-			var apiResult = TriggerPrism<IUCLIDSearchCasParameters, IUCLIDSearchResult>(apiParameters);
+			var apiResult = CallSessionApi<IUCLIDSearchCasParameters, IUCLIDSearchResult>(apiParameters);
 			return apiResult.ResultChemicals;
 		}
 
         public IEnumerable<IChemIUCLID> IUCLIDSearchEC(IUCLIDSearchParams parameters, long ec)
         {
             IUCLIDSearchECParameters apiParameters = new IUCLIDSearchECParameters(ec, parameters);
-			var apiResult = TriggerPrism<IUCLIDSearchECParameters, IUCLIDSearchResult>(apiParameters);
+			var apiResult = CallSessionApi<IUCLIDSearchECParameters, IUCLIDSearchResult>(apiParameters);
 			return apiResult.ResultChemicals;
 		}
 
         public IEnumerable<IChemIUCLID> IUCLIDSearchTypicalConcentration(IUCLIDSearchParams parameters, float? minValue, float? maxValue, string unit)
         {
             IUCLIDSearchTypicalConcentrationParameters apiParameters = new IUCLIDSearchTypicalConcentrationParameters(minValue, maxValue, unit, parameters);
-			var apiResult = TriggerPrism<IUCLIDSearchTypicalConcentrationParameters, IUCLIDSearchResult>(apiParameters);
+			var apiResult = CallSessionApi<IUCLIDSearchTypicalConcentrationParameters, IUCLIDSearchResult>(apiParameters);
 			return apiResult.ResultChemicals;
 		}
 
         public IEnumerable<IChemIUCLID> IUCLIDSearchConcentrationRange(IUCLIDSearchParams parameters, float? minValue, float? maxValue, string unit, IToolboxUser user)
         {
             IUCLIDSearchConcentrationRangeParameters apiParameters = new IUCLIDSearchConcentrationRangeParameters(minValue, maxValue, unit, parameters);
-			var apiResult = TriggerPrism<IUCLIDSearchConcentrationRangeParameters, IUCLIDSearchResult>(apiParameters);
+			var apiResult = CallSessionApi<IUCLIDSearchConcentrationRangeParameters, IUCLIDSearchResult>(apiParameters);
 			return apiResult.ResultChemicals;
 		}
 
@@ -274,7 +274,7 @@ namespace ClientServer
 		{
 			var apiParameters = new GetRelevantDatabasesAPIParameters(new RigidPath((IEnumerable<string>)rigidPath, false), endpoint);
 
-			var relevantResult = TriggerPrism<GetRelevantDatabasesAPIParameters, GetRelevantDatabasesAPIResult>(apiParameters);
+			var relevantResult = CallSessionApi<GetRelevantDatabasesAPIParameters, GetRelevantDatabasesAPIResult>(apiParameters);
 
 			var databases = this.GetSources();
 			return databases.Where(s => relevantResult.Sources.Any(
@@ -284,7 +284,7 @@ namespace ClientServer
 		public IEnumerable<IChem> GetSourceIds(ICondition condition, ISubstanceSourceExtended source)
 		{
 			var apiParams = new NonSessionSourceSubstancesIdsParameters(condition, source.Name);
-			var apiResult = TriggerPrism<NonSessionSourceSubstancesIdsParameters, NonSessionSourceSubstancesIdsResult>(apiParams);
+			var apiResult = CallSessionApi<NonSessionSourceSubstancesIdsParameters, NonSessionSourceSubstancesIdsResult>(apiParams);
 
 			return apiResult.ChemicalIds;
 		}
@@ -292,7 +292,7 @@ namespace ClientServer
 		public IEnumerable<IChem> Group(IChem target, Guid profilerGuid, IEnumerable<string> sources, System.Threading.CancellationToken token, IToolboxUser user, string profilerOptions = null)
 		{
 			var apiParams = new GroupApiParameters(target.Id, profilerGuid, sources, profilerOptions);
-			var apiResult = TriggerPrism<GroupApiParameters, GroupApiResult>(apiParams);
+			var apiResult = CallSessionApi<GroupApiParameters, GroupApiResult>(apiParams);
 
 			var result = apiResult.Chemicals;
 			return result;
@@ -302,9 +302,9 @@ namespace ClientServer
 		{
 			var createChemicalAPIParameters = new CreateChemicalAPIParameters(nonCanonicSmiles);
 
-			var c2 = TriggerPrism<CreateChemicalAPIParameters, CreateChemicalAPIResult>(createChemicalAPIParameters);
-			problem = c2.Problem;
-			return c2.Chem;
+			var createResult = CallSessionApi<CreateChemicalAPIParameters, CreateChemicalAPIResult>(createChemicalAPIParameters);
+			problem = createResult.Problem;
+			return createResult.Chem;
 		}
 
 		public IUnitInfo GetUnitInfo(string unit)
@@ -320,7 +320,7 @@ namespace ClientServer
 		public IEnumerable<string> GetMetaDataLabels(IRigidPath rigidPath, string endpoint)
 		{
 			var apiParams = new GetMetaDataLabelsApiParameters(rigidPath, endpoint);
-			var apiResult = TriggerPrism<GetMetaDataLabelsApiParameters, GetMetaDataLabelsApiResult>(apiParams);
+			var apiResult = CallSessionApi<GetMetaDataLabelsApiParameters, GetMetaDataLabelsApiResult>(apiParams);
 
 			return apiResult.MetaDataLabels;
 		}
@@ -329,7 +329,7 @@ namespace ClientServer
 		{
 			var apiParams = new GetMetaDataValuesApiParameters(rigidPath, metadataLabel, endpoint);
 
-			var apiResult = TriggerPrism<GetMetaDataValuesApiParameters, GetMetaDataValuesApiResult>(apiParams);
+			var apiResult = CallSessionApi<GetMetaDataValuesApiParameters, GetMetaDataValuesApiResult>(apiParams);
 
 			return apiResult.MetaDataValues;
 		}
@@ -347,21 +347,21 @@ namespace ClientServer
 		public string GetSmiles(IChem chemical)
 		{
 			var apiParams = new GetSmilesAPIParameters(new TaskChem(chemical));
-			var apiResult = TriggerPrism<GetSmilesAPIParameters, GetSmilesAPIResult>(apiParams);
+			var apiResult = CallSessionApi<GetSmilesAPIParameters, GetSmilesAPIResult>(apiParams);
 			return apiResult.Smiles;
 		}
 
 		public long GetCas(IChem chemical)
 		{
 			var apiParams = new GetCasAPIParameters(new TaskChem(chemical));
-			var apiResult = TriggerPrism<GetCasAPIParameters, GetCasAPIResult>(apiParams);
+			var apiResult = CallSessionApi<GetCasAPIParameters, GetCasAPIResult>(apiParams);
 			return apiResult.Cas;
 		}
 
 		public IEnumerable<string> GetNames(IChem chemical, IToolboxUser user)
 		{
 			var apiParams = new GetChemicalNamesAPIParameters(new TaskChem(chemical));
-			var apiResult = TriggerPrism<GetChemicalNamesAPIParameters, GetChemicalNamesAPIResult>(apiParams);
+			var apiResult = CallSessionApi<GetChemicalNamesAPIParameters, GetChemicalNamesAPIResult>(apiParams);
 			return apiResult.ChemNames;
 		}
 
@@ -369,14 +369,14 @@ namespace ClientServer
 		public CasSmiRelation GetCasSmiRelation(IChem chemical, IToolboxUser user)
 		{
 			var apiParams = new GetCasSmilesRelationAPIParameters(new TaskChem(chemical));
-			var apiResult = TriggerPrism <GetCasSmilesRelationAPIParameters, GetCasSmilesRelationAPIResult>(apiParams);
+			var apiResult = CallSessionApi <GetCasSmilesRelationAPIParameters, GetCasSmilesRelationAPIResult>(apiParams);
 			return apiResult.Relation.ToApiRelation();
 		}
 
 		public SubstanceType GetSubstanceType(IChem chemical, IToolboxUser user)
 		{
 			var apiParams = new GetSubstanceTypeApiParameters(new TaskChem(chemical));
-			var apiResult = TriggerPrism<GetSubstanceTypeApiParameters, GetSubstanceTypeApiResult>(apiParams);
+			var apiResult = CallSessionApi<GetSubstanceTypeApiParameters, GetSubstanceTypeApiResult>(apiParams);
 			return apiResult.SubstanceType;
 		}
 
@@ -402,8 +402,8 @@ namespace ClientServer
 			var calcCovered= new CalculatorToolboxObjectInfo(calc);
 			var chem = new TaskChem(chemical);
 			var unit = new SerializableUnitInfo(targetUnit);
-			var targs = new CalcInUnitAPIParameters(calcCovered,chem,unit);
-			var calcRes =TriggerPrism <CalcInUnitAPIParameters, CalcInUnitAPIResult>(targs);
+			var apiParams = new CalcInUnitAPIParameters(calcCovered,chem,unit);
+			var calcRes =CallSessionApi <CalcInUnitAPIParameters, CalcInUnitAPIResult>(apiParams);
 
 			return calcRes.DataPoint;
 		}
@@ -417,8 +417,8 @@ namespace ClientServer
 		{
 			var calcCovered = new CalculatorToolboxObjectInfo(calc);
 			var chem =new TaskChem(chemical);
-			var targs = new CalculateAPIParameters(calcCovered, chem, options);
-			var calcRes= TriggerPrism < CalculateAPIParameters, CalculateAPIResult> (targs);
+			var apiParams = new CalculateAPIParameters(calcCovered, chem, options);
+			var calcRes= CallSessionApi < CalculateAPIParameters, CalculateAPIResult> (apiParams);
 			return calcRes.DataPoint;
 		}
 
@@ -447,7 +447,7 @@ namespace ClientServer
 		public TbDomainStatus CheckDomain(Guid domainGuid, IChem chemical, System.Threading.CancellationToken token, IToolboxUser user)
 		{
 			var apiParams = new CheckDomainApiParameters(new TaskChem(chemical), domainGuid);
-			var apiresult = TriggerPrism<CheckDomainApiParameters, CheckDomainApiResult>(apiParams);
+			var apiresult = CallSessionApi<CheckDomainApiParameters, CheckDomainApiResult>(apiParams);
 			return apiresult.DomainStatus;
 		}
 
@@ -461,7 +461,7 @@ namespace ClientServer
 		{
             var apiParams = new GetCategoriesForASingleChemicalStatelessAPIParameters(new TaskChem(chemical),
                                     profiler, options, metabolism);
-			var apiResult = TriggerPrism<GetCategoriesForASingleChemicalStatelessAPIParameters, GetCategoriesForASingleChemicalStatelessAPIResult>(apiParams);
+			var apiResult = CallSessionApi<GetCategoriesForASingleChemicalStatelessAPIParameters, GetCategoriesForASingleChemicalStatelessAPIResult>(apiParams);
 			return apiResult.AllCategories;
 		}
 
@@ -469,7 +469,7 @@ namespace ClientServer
 																	IProfilerToolboxObjectInfo profiler, System.Threading.CancellationToken token, IToolboxUser user, string profOptions = null)
 		{
 			var apiParams = new GetCategoriesForASingleChemicalStatelessAPIParameters(new TaskChem(chemical), profiler, profOptions, metabolism);
-			var apiResult = TriggerPrism<GetCategoriesForASingleChemicalStatelessAPIParameters, GetCategoriesForASingleChemicalStatelessAPIResult>(apiParams);
+			var apiResult = CallSessionApi<GetCategoriesForASingleChemicalStatelessAPIParameters, GetCategoriesForASingleChemicalStatelessAPIResult>(apiParams);
 			return apiResult.Categories;
 		}
 
@@ -503,7 +503,7 @@ namespace ClientServer
 		{
 			var apiParams = new GetMetabolitesOfAPIParameters(simulator, new TaskChem(chemical));
 
-			var result = TriggerPrism <GetMetabolitesOfAPIParameters, GetMetabolitesOfAPIResult>(apiParams);
+			var result = CallSessionApi <GetMetabolitesOfAPIParameters, GetMetabolitesOfAPIResult>(apiParams);
 			return result.MetabolismResult;
 		}
 
@@ -539,14 +539,14 @@ namespace ClientServer
 		public IEnumerable<string> GetEndpointsAtPosition(IRigidPath position)
 		{
 			GetEndpointsAtPositionParameters apiParams = new GetEndpointsAtPositionParameters(position);
-			var apiresult= TriggerPrism<GetEndpointsAtPositionParameters, GetEndpointsAtPositionResult>(apiParams);
+			var apiresult= CallSessionApi<GetEndpointsAtPositionParameters, GetEndpointsAtPositionResult>(apiParams);
 			return apiresult.Endpoints;
 		}
 
 		public IEnumerable<IUnitInfo> GetDataUnitsAtPosition(IRigidPath position, string endpoint)
 		{
 			GetDataUnitsForPathApiParameters apiParams = new GetDataUnitsForPathApiParameters(position, endpoint);
-			var apiresult = TriggerPrism<GetDataUnitsForPathApiParameters, GetDataUnitsForPathApiResult>(apiParams);
+			var apiresult = CallSessionApi<GetDataUnitsForPathApiParameters, GetDataUnitsForPathApiResult>(apiParams);
 			return apiresult.Units;
 		}
 
@@ -554,7 +554,7 @@ namespace ClientServer
 		{
 			GetDataApiParameters apiParams = new GetDataApiParameters(new TaskChem(chemical), new Designation(restrictions));
 
-			var result = TriggerPrism <GetDataApiParameters, GetDataApiResult> (apiParams);
+			var result = CallSessionApi <GetDataApiParameters, GetDataApiResult> (apiParams);
 			return result.DataPoints;
 		}
 
@@ -582,8 +582,8 @@ namespace ClientServer
 		public int? GetObjectHash(Guid objectGuid)
 		{
 			GetObjectHashParameters apiParams = new GetObjectHashParameters(objectGuid);
-			var secOptions = TriggerPrism<GetObjectHashParameters, GetObjectHashResult>(apiParams);
-			return secOptions.ObjectHash;
+			var hashResult = CallSessionApi<GetObjectHashParameters, GetObjectHashResult>(apiParams);
+			return hashResult.ObjectHash;
 		}
 
 		public IEnumerable<IQsarToolboxObjectInfo> GetQsars(bool applyDefaultPolicy)
@@ -608,22 +608,22 @@ namespace ClientServer
             System.Threading.CancellationToken token, IToolboxUser user, out WorkflowStatus status)
 		{
 			var apiParams = new ExecuteWorkflowForOneChemApiParameters(bootstrapperId, workflowGuid,chemical.Id);
-			var apiResult = TriggerPrism<ExecuteWorkflowForOneChemApiParameters, ExecuteWorkflowForOneChemApiResult>(apiParams);
+			var apiResult = CallSessionApi<ExecuteWorkflowForOneChemApiParameters, ExecuteWorkflowForOneChemApiResult>(apiParams);
             status = apiResult.Status;
 			return apiResult.Prediction;
 		}
 
-        private TbApiCallResult TriggerPrism < TSessionApiResult,TbApiCallResult>(TSessionApiResult calls, System.Threading.CancellationToken c,IToolboxUser d) where TSessionApiResult: SessionBasicParameters where TbApiCallResult : SessionBasicResult
+        private TApiResult CallSessionApi < TApiParams,TApiResult>(TApiParams apiParams, System.Threading.CancellationToken token,IToolboxUser user) where TApiParams: SessionBasicParameters where TApiResult : SessionBasicResult
 		{
-			var s = new SessionApiCallBack<TSessionApiResult,TbApiCallResult> (calls, c);
+			var callBack = new SessionApiCallBack<TApiParams,TApiResult> (apiParams, token);
 
-			var w= StructureMapContainer.Container.GetInstance<ISessionApi>();
+			var sessionApi= StructureMapContainer.Container.GetInstance<ISessionApi>();
 
-			return w.ExecuteSessionMethodAsync<TSessionApiResult,TbApiCallResult>(calls, s).Result;
+			return sessionApi.ExecuteSessionMethodAsync<TApiParams,TApiResult>(apiParams, callBack).Result;
 		}
 
 
-		private TApiResult TriggerPrism<TApiParams, TApiResult>(TApiParams apiParams)
+		private TApiResult CallSessionApi<TApiParams, TApiResult>(TApiParams apiParams)
         where TApiParams : SessionBasicParameters
         where TApiResult : SessionBasicResult
 		{
@@ -757,8 +757,8 @@ namespace ClientServer
 		{
 			PredictByQsarApiParameters apiParams = new PredictByQsarApiParameters(new TaskChem(chemical), qsarGuid);
 
-			var secOptions = TriggerPrism<PredictByQsarApiParameters, PredictByQsarApiResult>(apiParams);
-			return secOptions.PredictionDataPoint;
+			var predictionResult = CallSessionApi<PredictByQsarApiParameters, PredictByQsarApiResult>(apiParams);
+			return predictionResult.PredictionDataPoint;
 		}
 		#endregion
 
@@ -779,7 +779,7 @@ namespace ClientServer
 		{
 			var chem = new TaskChem(chemical);
 			var apiParams = new CheckQsarDomainApiParameters(chem, qsarGuid);
-			var checkResult = TriggerPrism<CheckQsarDomainApiParameters, CheckQsarDomainApiResult>(apiParams);
+			var checkResult = CallSessionApi<CheckQsarDomainApiParameters, CheckQsarDomainApiResult>(apiParams);
 			return checkResult.DomainStatus;
 		}
 
@@ -802,7 +802,7 @@ namespace ClientServer
 		public byte[] ExportSmi(IEnumerable<IChem> chemicals, System.Threading.CancellationToken token, IToolboxUser user, out int restricted)
 		{
 			ExportSmiApiParameters apiParams = new ExportSmiApiParameters(chemicals.Select(c => new TaskChem(c)));
-			var result = TriggerPrism<ExportSmiApiParameters, ExportSmiApiResult>(apiParams);
+			var result = CallSessionApi<ExportSmiApiParameters, ExportSmiApiResult>(apiParams);
 			restricted = result.RestrictedChemicals;
 			return result.Bytes;
 		}
@@ -816,7 +816,7 @@ namespace ClientServer
             IToolboxUser user, ClientSource clientSource)
 		{
 			var apiParams = new CreatePredictionAndReportAPIParameters(new TaskChem(chemical), -1, qsarId, true, comment, clientSource);
-            var reportResult = TriggerPrism<CreatePredictionAndReportAPIParameters, CreatePredictionAndReportAPIResult>(apiParams);
+            var reportResult = CallSessionApi<CreatePredictionAndReportAPIParameters, CreatePredictionAndReportAPIResult>(apiParams);
 			return reportResult.ReportResult;
 		}
 
@@ -825,7 +825,7 @@ namespace ClientServer
             IToolboxUser user, ClientSource clientSource)
 		{
 			var apiParams = new CreatePredictionAndReportAPIParameters(new TaskChem(chemical), bootstrapperId, workflowId, false, comment, clientSource);
-			var reportResult = TriggerPrism<CreatePredictionAndReportAPIParameters, CreatePredictionAndReportAPIResult>(apiParams);
+			var reportResult = CallSessionApi<CreatePredictionAndReportAPIParameters, CreatePredictionAndReportAPIResult>(apiParams);
 
 			return reportResult.ReportResult;
 		}
@@ -834,10 +834,10 @@ namespace ClientServer
 		{
 			GetDefaultQmrfReportLayoutAPIParameters apiLayoutParams = new GetDefaultQmrfReportLayoutAPIParameters(qsarId);
 			GetDefaultQmrfReportLayoutAPIResult apiLayoutResult =
-				TriggerPrism<GetDefaultQmrfReportLayoutAPIParameters, GetDefaultQmrfReportLayoutAPIResult>(apiLayoutParams);
+				CallSessionApi<GetDefaultQmrfReportLayoutAPIParameters, GetDefaultQmrfReportLayoutAPIResult>(apiLayoutParams);
 
 			CreateQmrfReportAPIParameters apiParams = new CreateQmrfReportAPIParameters(-1, qsarId, apiLayoutResult.QmrfData, apiLayoutResult.ReportLayout);
-			CreateQmrfReportAPIResult result = TriggerPrism<CreateQmrfReportAPIParameters, CreateQmrfReportAPIResult>(apiParams);
+			CreateQmrfReportAPIResult result = CallSessionApi<CreateQmrfReportAPIParameters, CreateQmrfReportAPIResult>(apiParams);
 
 			return new QmrfReportResult(result.FullContent, result.Url, result.NoQmrfMsg);
 		}
@@ -847,7 +847,7 @@ namespace ClientServer
 		{
 			ExecuteExtraActionParameters apiParams = new ExecuteExtraActionParameters(null, //treenode id
 				new ChemicalId(-1, -1, chemical.Id), extraInfo, command, payload);
-			return TriggerPrism<ExecuteExtraActionParameters, ExecuteExtraActionResult>(apiParams).ExtraActionResult;
+			return CallSessionApi<ExecuteExtraActionParameters, ExecuteExtraActionResult>(apiParams).ExtraActionResult;
 		}
 
 		#endregion
