@@ -272,7 +272,7 @@ namespace ClientServer
 
 		public IEnumerable<ISubstanceSource> GetRelevantDatabases(IRigidPath rigidPath, string endpoint)
 		{
-			var apiParameters = new GetRelevantDatabasesAPIParameters(new RigidPath((IEnumerable<string>)rigidPath, false), endpoint);
+			var apiParameters = new GetRelevantDatabasesAPIParameters(new RigidPath(rigidPath, false), endpoint);
 
 			var relevantResult = CallSessionApi<GetRelevantDatabasesAPIParameters, GetRelevantDatabasesAPIResult>(apiParameters);
 
@@ -294,8 +294,7 @@ namespace ClientServer
 			var apiParams = new GroupApiParameters(target.Id, profilerGuid, sources, profilerOptions);
 			var apiResult = CallSessionApi<GroupApiParameters, GroupApiResult>(apiParams);
 
-			var result = apiResult.Chemicals;
-			return result;
+			return apiResult.Chemicals;
 		}
 
 		public IChem CreateChem(string nonCanonicSmiles, IToolboxUser user, out string problem)
@@ -660,11 +659,10 @@ namespace ClientServer
 					{
 						if (!string.IsNullOrEmpty(smiles))
 							combList.Insert(0, chemical != null ? smiles : string.Empty);
-						var theDialog = new ChemicalListExplorerDialog(combList, ExplorerOptions.AddThisAddBase);
-						theDialog.Title = Lang.ResourceManager.Translate("ChemicalExplorer.Title");
-						theDialog.Owner = Application.Current.MainWindow;
-						theDialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-						var dialog = theDialog;
+						var dialog = new ChemicalListExplorerDialog(combList, ExplorerOptions.AddThisAddBase);
+						dialog.Title = Lang.ResourceManager.Translate("ChemicalExplorer.Title");
+						dialog.Owner = Application.Current.MainWindow;
+						dialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
 						ActiveWindowMonitor.EnsureOwnership(dialog);
 						if (dialog.ShowDialog() == true)
 						{
