@@ -894,22 +894,22 @@ namespace RENDALOR.Math.Model
             //
             for (int i = 0; i < _trainDataCount; ++i)
             {
-                GetPredictorsTrainData(i, out var pxt);
+                GetPredictorsTrainData(i, out var predictorsData);
 
                 // If no predictors available (independent model for response)
-                if (pxt == null)
+                if (predictorsData == null)
                 {
-                    GetPrediction(null, out var pducv);
-                    _responsePrediction[i] = pducv;
+                    GetPrediction(null, out var independentPrediction);
+                    _responsePrediction[i] = independentPrediction;
                     continue;
                 }
 
                 // Convert nullable input data into double value
                 double[] predictors = null;
-                MathTools.MakeNotNullableData(pxt, ref predictors);
+                MathTools.MakeNotNullableData(predictorsData, ref predictors);
 
-                GetPrediction(predictors, out var pdc);
-                _responsePrediction[i] = pdc;
+                GetPrediction(predictors, out var prediction);
+                _responsePrediction[i] = prediction;
             }
 
             // Compute model statistics and predictions validation
