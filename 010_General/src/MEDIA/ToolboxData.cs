@@ -95,7 +95,7 @@ namespace Toolbox.General.Data
 
     public override object Clone()
     {
-      return new ToolboxData((IData)this);
+      return new ToolboxData(this);
     }
 
     public override void Clear()

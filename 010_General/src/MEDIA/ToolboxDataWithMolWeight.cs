@@ -9,7 +9,7 @@ namespace Toolbox.General.Data
     private readonly double? _molWeight;
 
     public ToolboxDataWithMolWeight(IDataWithMolWeight other)
-      : base((IData)other)
+      : base(other)
     {
       _molWeight = other.MolWeight;
     }

@@ -764,7 +764,7 @@ namespace Toolbox.General.Data
         int? u = ConvertCategoricalDataToUnit(i_data,
                                               toFamily,
                                               structure);
-        nonAvgData.Add((double?)u);
+        nonAvgData.Add(u);
       }
 
       return ValueToCategoricalScalarData(AggregateValues(nonAvgData,aggregationType,false),toFamily);

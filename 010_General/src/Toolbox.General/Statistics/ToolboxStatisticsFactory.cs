@@ -20,7 +20,7 @@ namespace Toolbox.General.Statistics
             switch (inputStatistics)
             {
                 case IToolboxRatioModelStatistics iratio:
-                    return new ToolboxRatioModelStatistics(iratio as IToolboxRatioModelStatistics);
+                    return new ToolboxRatioModelStatistics(iratio);
                 default:
                     return new ToolboxModelStatistics(inputStatistics);
             }

@@ -76,7 +76,7 @@ namespace Toolbox.General.Tools
             }
 
             watch.Stop();
-            loadTimes.Add((string) $"ModuleScanner: {watch.Elapsed} ");
+            loadTimes.Add($"ModuleScanner: {watch.Elapsed} ");
         }
 
         private static void ScanAssemblies(IContainer container, ISet<string> alreadyScanned, string folderPath, Action<string> logErrors)

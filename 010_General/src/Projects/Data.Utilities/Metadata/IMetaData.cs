@@ -128,7 +128,7 @@ namespace Toolbox.General.Metadata
 
         public override object Clone()
         {
-            return new MeasuredData((IDataMetaData)this);
+            return new MeasuredData(this);
         }
 
 

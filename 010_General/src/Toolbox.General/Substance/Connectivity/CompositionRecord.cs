@@ -55,7 +55,7 @@ namespace Toolbox.General.Substance.Connectivity
         /// </summary>
         public virtual string UnitRealAsText =>
             UnitReal is string ? (string)Convert.ChangeType(UnitReal, typeof(string))
-            : UnitReal == null ? "" : (string)UnitReal.ToString();   // direct conversion to string of single values
+            : UnitReal == null ? "" : UnitReal.ToString();   // direct conversion to string of single values
 
        
         /// <summary>
@@ -76,7 +76,7 @@ namespace Toolbox.General.Substance.Connectivity
         /// </summary>
         public virtual string UnitTypicalAsText =>
             UnitTypical is string ? (string)Convert.ChangeType(UnitTypical, typeof(string))
-            : UnitTypical == null ? "" : (string)UnitTypical.ToString();   // direct conversion to string of single values
+            : UnitTypical == null ? "" : UnitTypical.ToString();   // direct conversion to string of single values
 
         /// <summary>
         /// <see cref="UnitReal"/>

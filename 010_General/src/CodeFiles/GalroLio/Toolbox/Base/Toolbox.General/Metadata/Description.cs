@@ -261,14 +261,14 @@ namespace Toolbox.General.Metadata
 		private void MergeData(IData data1, IData data2, out double? mean, out double? min, out double? max)
 		{
 			mean = null;
-			min = data1.MinValue ?? (double?)(data1 as IScalarData)?.Value;
-			max = data1.MaxValue ?? (double?)(data1 as IScalarData)?.Value;
-			double? otherMin = data2.MinValue ?? (double?)(data2 as IScalarData)?.Value;
+			min = data1.MinValue ?? (data1 as IScalarData)?.Value;
+			max = data1.MaxValue ?? (data1 as IScalarData)?.Value;
+			double? otherMin = data2.MinValue ?? (data2 as IScalarData)?.Value;
 			if (!min.HasValue || min > otherMin)
 			{
 				min = otherMin;
 			}
-			double? otherMax = data2.MaxValue ?? (double?)(data2 as IScalarData)?.Value;
+			double? otherMax = data2.MaxValue ?? (data2 as IScalarData)?.Value;
 			if (!max.HasValue || max < otherMax)
 			{
 				max = otherMax;
@@ -318,9 +318,9 @@ namespace Toolbox.General.Metadata
 					return;
 				}
 				IData updated = data;
-				if (Equals(((IData)data).Unit, ((IData)md).Unit) == false) // convert data
+				if (Equals(data.Unit, md.Unit) == false) // convert data
 				{
-					updated = ((IData)data).ConvertData(((IData)md).Unit, String.Empty);
+					updated = data.ConvertData(md.Unit, String.Empty);
 				}
 
 				if (updated == null)
@@ -330,7 +330,7 @@ namespace Toolbox.General.Metadata
 
 				MergeData(md, updated, out double? mean, out double? min, out double? max);
 
-				_dataMetaData[metadataCaption] = new MeasuredData(metadataCaption, new ToolboxData(mean, DataQualifier.None, ((IData)md).Unit, min,DataQualifier.None, max, DataQualifier.None));
+				_dataMetaData[metadataCaption] = new MeasuredData(metadataCaption, new ToolboxData(mean, DataQualifier.None, md.Unit, min,DataQualifier.None, max, DataQualifier.None));
 			}
 			else
 			{
