@@ -68,14 +68,8 @@ namespace Toolbox.Modules.Input
         readonly List<string> mSEditedFileNames = new List<string>();
         EventHandler<UIWorkflowTypeChangedEventArgs> mSWorkflowTypeChanged;
 
-        // The one client (IToolboxClientService.Client) under the names the partial class reaches it by
-        IToolboxClientService UMyGSVV2tb4 => mSClient;
-        IToolboxClientService clientHost => mSClient;
-        IToolboxClientService RemoteSessionsClientFactory => mSClient;
-        IToolboxClientService ModuleContext => mSClient;
-        IToolboxClientService Session => mSClient;
+        // The one client (IToolboxClientService.Client) under the name the partial class reaches it by
         IToolboxClientService ClientService => mSClient;
-        IToolboxClientService ClientProvider => mSClient;
 
         // The fields above under the names the other files of the partial class use
         UIWorkflowType KUVGS6JMttX { get => mSCurrentWorkflowMode; set => mSCurrentWorkflowMode = value; }

@@ -27,7 +27,7 @@ namespace Toolbox.Modules.Input
 
             try
             {
-                foreach (var doc in this.ModuleContext.Client.Documents)
+                foreach (var doc in this.ClientService.Client.Documents)
                 {
                     bool? mouStatus = await SaveDocumentIfChangedAsync(doc);
                     if (mouStatus == null)
@@ -133,31 +133,31 @@ namespace Toolbox.Modules.Input
         async void ExecuteNameSearch()
         {
             IDocument document = DocumentTree.SelectedDocument;
-            await this.ModuleContext.Client.UIExecuteNameSearchAsync(document);
+            await this.ClientService.Client.UIExecuteNameSearchAsync(document);
         }
 
         async void ExecuteCasSearch()
         {
             IDocument document = DocumentTree.SelectedDocument;
-            await (this.ModuleContext.Client).UIExecuteCasSearchAsync(document);
+            await (this.ClientService.Client).UIExecuteCasSearchAsync(document);
         }
 
         async void ExecuteIUCLIDIdSearch()
         {
             IDocument document = DocumentTree.SelectedDocument;
-            await (this.ModuleContext.Client).UIExecuteIUCLIDIdSearchAsync(document);
+            await (this.ClientService.Client).UIExecuteIUCLIDIdSearchAsync(document);
         }
 
         async void ExecuteCustomIdSearch()
         {
             IDocument document = DocumentTree.SelectedDocument;
-            await (this.ModuleContext.Client).UIExecuteCustomIdSearchAsync(document);
+            await (this.ClientService.Client).UIExecuteCustomIdSearchAsync(document);
         }
 
         async void SmartSearch()
         {
             IDocument document = DocumentTree.SelectedDocument;
-            await this.ModuleContext.Client.UISearchBySmartAsync(document);
+            await this.ClientService.Client.UISearchBySmartAsync(document);
         }
 
         #endregion

@@ -65,7 +65,7 @@ namespace Toolbox.Modules.Input
             //add chemicals to the list, which is maintained by the content provider
             if (searchResult != null)
             {
-                await ClientProvider.Client.AddToCategoryAsync(targetChemList, searchResult);
+                await ClientService.Client.AddToCategoryAsync(targetChemList, searchResult);
                 //after the search results have been added, the temporary list can be deleted
                 if (isTempList)
                 {
@@ -77,7 +77,7 @@ namespace Toolbox.Modules.Input
 
         public async Task CloseDocument(IDocument exceptThis)
         {
-            var collection = ClientProvider.Client.Documents.ToList();
+            var collection = ClientService.Client.Documents.ToList();
             try
             {
                 TaskbarToplevelProgress = true;
@@ -114,8 +114,8 @@ namespace Toolbox.Modules.Input
             {
                 isClosingDocument = false;
             }
-            await ClientProvider.Client.CloseDocumentAsync(document);
-            if (ClientProvider.Client.Documents.Count == 0)
+            await ClientService.Client.CloseDocumentAsync(document);
+            if (ClientService.Client.Documents.Count == 0)
             {
                 DocumentTree.SelectedChemicalList = null;
                 DocumentTree.SelectedDocument = null;

@@ -39,7 +39,7 @@ namespace Toolbox.Modules.Input
             OpenFileResult result;
             using (progressScope.Progress)
             {
-                result = await clientHost.Client.UIOpenFileAsyncAsync(document, "", progressScope.Progress.CancellationToken, progressScope.ReportProgress, progressScope.Complete, opt.LoadOnlySelectedChems);
+                result = await ClientService.Client.UIOpenFileAsyncAsync(document, "", progressScope.Progress.CancellationToken, progressScope.ReportProgress, progressScope.Complete, opt.LoadOnlySelectedChems);
                 if (progressScope.Progress.CancellationToken.IsCancellationRequested)
                     return null;
                 if (result is null)
@@ -102,7 +102,7 @@ namespace Toolbox.Modules.Input
             }
             else if (!calledFromSui)
             {
-                var dialogQuery = new SelectChemicalsDialog(clientHost, DocumentTree, SettingsService);
+                var dialogQuery = new SelectChemicalsDialog(ClientService, DocumentTree, SettingsService);
                 dialogQuery.SearchDialogControl.LoadChemicalList(chemicalList, null, false, data.SearchSmilesAdded);
 
                 if (!await DialogService.ShowDialogAsync(dialogQuery))
@@ -119,7 +119,7 @@ namespace Toolbox.Modules.Input
 
         private async void DefineSubstance()
         {
-            var result = await clientHost.Client.UISubstanceSearchAsync(
+            var result = await ClientService.Client.UISubstanceSearchAsync(
                 DocumentTree.SelectedDocument,
                 (DocumentTree.SelectedChemicalList != null) ? DefineSubstanceMode.Default : DefineSubstanceMode.NewList
             );
@@ -145,7 +145,7 @@ namespace Toolbox.Modules.Input
                 using var memoryStream = fileStream.ToMemoryStream();
                 memoryStream.Position = 0;
 
-                var result = await clientHost.Client.OpenDocumentAsync(memoryStream, Path.GetFileName(fileName));
+                var result = await ClientService.Client.OpenDocumentAsync(memoryStream, Path.GetFileName(fileName));
                 if (result == null)
                     return;
 
@@ -203,7 +203,7 @@ namespace Toolbox.Modules.Input
                     if (!DialogService.SaveFile(string.Empty, ".tb4", out filePath, documentFileFilter, saveFile))
                         return null;
 
-                    var stream = await clientHost.Client.SaveDocumentAsync(document);
+                    var stream = await ClientService.Client.SaveDocumentAsync(document);
                     using (var fileStream = new FileStream(filePath, FileMode.Create, FileAccess.Write))
                         stream.WriteTo(fileStream);
 

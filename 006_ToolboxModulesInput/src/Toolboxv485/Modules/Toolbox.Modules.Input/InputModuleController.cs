@@ -124,7 +124,7 @@ namespace Toolbox.Modules.Input
             var document = DocumentTree.SelectedDocument;
             if (document is not null && !document.IsTaskRunning && !WorkflowService.Value.IsWorkflowRunning)
             {
-                UMyGSVV2tb4.Client.UnDoAsync(document);
+                ClientService.Client.UnDoAsync(document);
             }
         }
 
@@ -133,7 +133,7 @@ namespace Toolbox.Modules.Input
             var document = DocumentTree.SelectedDocument;
             if (document is not null && !document.IsTaskRunning && !WorkflowService.Value.IsWorkflowRunning)
             {
-                UMyGSVV2tb4.Client.ReDoAsync(document);
+                ClientService.Client.ReDoAsync(document);
             }
         }
         #endregion
@@ -149,7 +149,7 @@ namespace Toolbox.Modules.Input
         private async void CreateNewDocument()
         {
             await CloseAllDocumentsAsync();
-            UMyGSVV2tb4.Client.NewDocumentAsync();
+            ClientService.Client.NewDocumentAsync();
         }
 
         #endregion Document
@@ -203,11 +203,11 @@ namespace Toolbox.Modules.Input
 
         public async Task CloseAllDocumentsAsync(IDocument exceptThis = null)
         {
-            if (UMyGSVV2tb4.Client.Documents == null)
+            if (ClientService.Client.Documents == null)
             {
                 return;
             }
-            var docs = UMyGSVV2tb4.Client.Documents.ToList();
+            var docs = ClientService.Client.Documents.ToList();
 
             if (exceptThis != null)
             {
@@ -248,7 +248,7 @@ namespace Toolbox.Modules.Input
 
             var directoryName = selectedDirectory.ToString();
 
-            await UMyGSVV2tb4.Client.OpenDatabaseAsync(directoryName);
+            await ClientService.Client.OpenDatabaseAsync(directoryName);
         }
 
         #endregion Database
@@ -257,14 +257,14 @@ namespace Toolbox.Modules.Input
 
         private void SearchByCAS()
         {
-            _dialogWorkshop.SelectCasToolboxSearchAndContinue(UMyGSVV2tb4);
+            _dialogWorkshop.SelectCasToolboxSearchAndContinue(ClientService);
         }
         public async void SearchByCustomIdAsync()
         {
             var queryToolViewModel = new QueryToolMF(
                                                         QueryToolMode.PropertyValue)
             {
-                PropertyIds = (await UMyGSVV2tb4.Client.GetAddIdentifierGroupPropertiesAsync()).Select(x => x.Meta.Id).ToList(),
+                PropertyIds = (await ClientService.Client.GetAddIdentifierGroupPropertiesAsync()).Select(x => x.Meta.Id).ToList(),
             };
 
             if (DocumentTree.SelectedDocument == null)
@@ -334,7 +334,7 @@ namespace Toolbox.Modules.Input
                     return;
                 }
 
-                await UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Database, abstractPath, remoteAddr);
+                await ClientService.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Database, abstractPath, remoteAddr);
                 DialogService.RefreshAll();
             }
             catch (Exception ex)
@@ -370,7 +370,7 @@ namespace Toolbox.Modules.Input
                     return;
                 }
 
-                await UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.MetaboliteDatabase, abstractPath, remoteAddr);
+                await ClientService.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.MetaboliteDatabase, abstractPath, remoteAddr);
 
                 DialogService.RefreshAll();
             }
@@ -414,15 +414,15 @@ namespace Toolbox.Modules.Input
             {
                 case SubstanceSourceType.Inventory:
                     title = Lang.ResourceManager.Translate("OpenInventoryDialog.Title");
-                    infos = UMyGSVV2tb4.Client.Inventories.ToList();
+                    infos = ClientService.Client.Inventories.ToList();
                     break;
                 case SubstanceSourceType.Database:
                     title = Lang.ResourceManager.Translate("OpenDatabaseDialog.Title");
-                    infos = UMyGSVV2tb4.Client.Databases.ToList();
+                    infos = ClientService.Client.Databases.ToList();
                     break;
                 case SubstanceSourceType.MetaboliteDatabase:
                     title = Lang.ResourceManager.Translate("OpenMetaboliteDatabaseDialog.Title");
-                    infos = UMyGSVV2tb4.Client.MetaboliteDatabases.ToList();
+                    infos = ClientService.Client.MetaboliteDatabases.ToList();
                     break;
                 default:
                     throw new NotImplementedException();
@@ -450,37 +450,37 @@ namespace Toolbox.Modules.Input
         private void OpenSourceFromList()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Database, null, null);
+            ClientService.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Database, null, null);
         }
 
 
         private void OpenInventory()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Inventory, null, null);
+            ClientService.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.Inventory, null, null);
         }
         private void OpenMetaboliteDatabase()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.MetaboliteDatabase, null, null);
+            ClientService.Client.UIOpenSourceAsync(selectedDocument, SubstanceSourceType.MetaboliteDatabase, null, null);
         }
 
         private void SelectFromSourceFromList()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.Database);
+            ClientService.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.Database);
         }
 
         private void SelectFromMetaboliteList()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.MetaboliteDatabase);
+            ClientService.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.MetaboliteDatabase);
         }
 
         private void SelectFromInventory()
         {
             var selectedDocument = DocumentTree.SelectedDocument;
-            UMyGSVV2tb4.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.Inventory);
+            ClientService.Client.UISelectFromSourceAsync(selectedDocument, SubstanceSourceType.Inventory);
         }
 
         #endregion
@@ -492,7 +492,7 @@ namespace Toolbox.Modules.Input
 
         public void DeleteList(IChemicalList list)
         {
-            UMyGSVV2tb4.Client.DeleteChemicalListAsync(list);
+            ClientService.Client.DeleteChemicalListAsync(list);
         }
 
 
@@ -503,7 +503,7 @@ namespace Toolbox.Modules.Input
         /// </summary>
         public void DeleteAllLists(int documentId, Func<IChemicalList, bool> canBeDeletedStatement = null, IChemicalList exceptThis = null)
         {
-            var doc = UMyGSVV2tb4.Client.FindDocument(documentId);
+            var doc = ClientService.Client.FindDocument(documentId);
             List<IChemicalList> listsToRemove;
             if(exceptThis is null)
             {
@@ -518,7 +518,7 @@ namespace Toolbox.Modules.Input
 
             foreach (var list in listsToRemove.Where(list => canBeDeletedStatement == null || canBeDeletedStatement(list)))
             {
-                UMyGSVV2tb4.Client.DeleteChemicalListAsync(list);
+                ClientService.Client.DeleteChemicalListAsync(list);
             }
         }
         public async Task SelectTargetEndpointAsync(object arg)

@@ -71,7 +71,7 @@ namespace Toolbox.Modules.Input
 
             SessionSmartsSearchRequest request =
                 new SessionSmartsSearchRequest(smarts, DocumentTree.SelectedDocument.Id, caption);
-            var executeSessionAction = (IExecuteSessionAction)this.RemoteSessionsClientFactory.Client;
+            var executeSessionAction = (IExecuteSessionAction)this.ClientService.Client;
             SessionSmartsSearchResult result = null;
             result = await executeSessionAction.ExecuteSessionActionAsync<SessionSmartsSearchRequest, SessionSmartsSearchResult>("SMARTs " + Lang.Action_SmartSearch,
                 document, null, request, true);
@@ -207,7 +207,7 @@ namespace Toolbox.Modules.Input
 
         public async void SearchPropertyByStructureCDKAsync()
         {
-            await this.RemoteSessionsClientFactory.Client.UISMILESNameSearchAsync(this.DocumentTree.SelectedDocument);
+            await this.ClientService.Client.UISMILESNameSearchAsync(this.DocumentTree.SelectedDocument);
         }
 
         public async Task<UISearchResult> SelectChemicalListAsync(IChemicalList list, IReadOnlyList<ChemicalStatus> chemStatuses, bool autoSelected, string dialogCaption)

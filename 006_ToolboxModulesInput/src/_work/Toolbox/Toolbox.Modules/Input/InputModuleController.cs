@@ -76,7 +76,7 @@ namespace Toolbox.Modules.Input
 		/// </summary>
 		public async void ShowUISubstancesSearch()
 		{
-			IChemicalList chemicalsFilter = await this.Session.Client.UISubstanceSearchAsync(this.DocumentTree.SelectedDocument, DefineSubstanceMode.FILTER_INVERTED);
+			IChemicalList chemicalsFilter = await this.ClientService.Client.UISubstanceSearchAsync(this.DocumentTree.SelectedDocument, DefineSubstanceMode.FILTER_INVERTED);
 		}
 
 		/// <summary>
@@ -89,7 +89,7 @@ namespace Toolbox.Modules.Input
 			IEnumerable<int> l_indices = null;
 			bool l_selected = false;
 
-			Toolbox.Modules.Input.Dialogs.SearchDialogs.SelectChemicalsDialog selectChemcialsDialog = new Dialogs.SearchDialogs.SelectChemicalsDialog(this.Session, this.DocumentTree, this.SettingsService) { Title = title };
+			Toolbox.Modules.Input.Dialogs.SearchDialogs.SelectChemicalsDialog selectChemcialsDialog = new Dialogs.SearchDialogs.SelectChemicalsDialog(this.ClientService, this.DocumentTree, this.SettingsService) { Title = title };
 			selectChemcialsDialog.SearchDialogControl.LoadChemicalList(l_filterCopy, null, false);
 			if(this.DialogService.ShowDialog(selectChemcialsDialog, WindowStartupLocation.CenterOwner) == true)
 			{
@@ -105,7 +105,7 @@ namespace Toolbox.Modules.Input
 		/// </summary>
 		private async Task<IChemicalList> SelectChemicalsByFileDialog()
 		{
-			return await this.Session.Client.UISelectFromSourceAsync(this.DocumentTree.SelectedDocument);
+			return await this.ClientService.Client.UISelectFromSourceAsync(this.DocumentTree.SelectedDocument);
 		}
 
 		/// <summary>
@@ -178,7 +178,7 @@ namespace Toolbox.Modules.Input
 				{
 					ProgressPanel.SetIndeterminate(l_statusText, true, true);
 				}
-				querySearchResult = await this.Session.Client.QuerySearchAsync(this.SelectedDocument, this.m_SearchGraph, this.InitialChemicalList, this.m_SuggestedListName, this.m_SelectedQueryChemIds);
+				querySearchResult = await this.ClientService.Client.QuerySearchAsync(this.SelectedDocument, this.m_SearchGraph, this.InitialChemicalList, this.m_SuggestedListName, this.m_SelectedQueryChemIds);
 			}
 			finally
 			{
