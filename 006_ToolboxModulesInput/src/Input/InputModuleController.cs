@@ -190,16 +190,16 @@ namespace Toolbox.Modules.Input
 
 		private void SubscribeToListChanges(IChemicalList activeList)
 		{
-			if (n4OGSwWkiIG != null)
+			if (_selectedDocumentList != null)
 			{
-				n4OGSwWkiIG.StateChanged -= _activeChemicalList_StateChanged;
+				_selectedDocumentList.StateChanged -= _activeChemicalList_StateChanged;
 			}
 
-			n4OGSwWkiIG = activeList;
+			_selectedDocumentList = activeList;
 
-			if (n4OGSwWkiIG != null)
+			if (_selectedDocumentList != null)
 			{
-				n4OGSwWkiIG.StateChanged += _activeChemicalList_StateChanged;
+				_selectedDocumentList.StateChanged += _activeChemicalList_StateChanged;
 			}
 		}
 
@@ -213,7 +213,7 @@ namespace Toolbox.Modules.Input
 
 		private void SetColorModeForActiveList()
 		{
-			var endpointName = n4OGSwWkiIG?.TargetEndpoint?.Producer != null 
+			var endpointName = _selectedDocumentList?.TargetEndpoint?.Producer != null 
 				? Properties.Lang.ResourceManager.Translate("VO_TargetEndpoint") 
 				: Properties.Lang.ResourceManager.Translate("VO_SelectedEndpoint");
 

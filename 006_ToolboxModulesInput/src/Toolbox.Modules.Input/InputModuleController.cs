@@ -72,12 +72,8 @@ namespace Toolbox.Modules.Input
         IToolboxClientService ClientService => mSClient;
 
         // The fields above under the names the other files of the partial class use
-        UIWorkflowType KUVGS6JMttX { get => mSCurrentWorkflowMode; set => mSCurrentWorkflowMode = value; }
-        EventHandler<UIWorkflowTypeChangedEventArgs> amxGS9cIhXv { get => mSWorkflowTypeChanged; set => mSWorkflowTypeChanged = value; }
-        IToolboxSettingsService qyiGSdmfLo4 { get => mSSettingsService; set => mSSettingsService = value; }
         List<string> HjVGSb476ZJ { set { mSEditedFileNames.Clear(); mSEditedFileNames.AddRange(value); } }
         List<string> HistoryDocumentsService => mSEditedFileNames;
-        IChemicalList n4OGSwWkiIG { get => _selectedDocumentList; set => _selectedDocumentList = value; }
         string documentFileFilter => mSdFileFilter;
         // the file the file dialog takes without asking, and the directory it starts in
         string DocumentFileName { get => mSManualServiceBaseUrl; set => mSManualServiceBaseUrl = value; }

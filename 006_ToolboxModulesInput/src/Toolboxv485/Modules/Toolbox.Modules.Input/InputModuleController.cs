@@ -33,23 +33,23 @@ namespace Toolbox.Modules.Input
         { 
             get
             {
-                return KUVGS6JMttX;
+                return mSCurrentWorkflowMode;
             }
             set 
             {
-                KUVGS6JMttX = value;
-                amxGS9cIhXv?.Invoke(this, new UIWorkflowTypeChangedEventArgs(KUVGS6JMttX));
+                mSCurrentWorkflowMode = value;
+                mSWorkflowTypeChanged?.Invoke(this, new UIWorkflowTypeChangedEventArgs(mSCurrentWorkflowMode));
             }
         }
         public event EventHandler<UIWorkflowTypeChangedEventArgs> WorkflowTypeChanged
         {
             add
             {
-                amxGS9cIhXv += value;
+                mSWorkflowTypeChanged += value;
             }
             remove
             {
-                amxGS9cIhXv -= value;
+                mSWorkflowTypeChanged -= value;
             }
         }
         #endregion
@@ -89,14 +89,14 @@ namespace Toolbox.Modules.Input
         {
             get
             {
-                return qyiGSdmfLo4;
+                return mSSettingsService;
             }
             set
             {
-                qyiGSdmfLo4 = value;
-                if (qyiGSdmfLo4 != null)
+                mSSettingsService = value;
+                if (mSSettingsService != null)
                 {
-                    HjVGSb476ZJ = qyiGSdmfLo4.GetValue<List<string>>(sManualServiceUrlsKey) ?? new List<string>();
+                    HjVGSb476ZJ = mSSettingsService.GetValue<List<string>>(sManualServiceUrlsKey) ?? new List<string>();
                 }
             }
         }
