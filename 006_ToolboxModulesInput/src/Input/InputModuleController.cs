@@ -35,7 +35,7 @@ namespace Toolbox.Modules.Input
 	{
 		static InputModuleController()
 		{
-			sManualServiceUrlsKey = "General_Recent_UsedFiles";
+			sLastUsedFilesKey = "General_Recent_UsedFiles";
 		}
 
 		#region Ribbon Commands

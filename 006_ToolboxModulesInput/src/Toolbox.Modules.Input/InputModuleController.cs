@@ -49,7 +49,7 @@ namespace Toolbox.Modules.Input
     public partial class InputModuleController
         : ICurrentUIStateService, IInputModuleController, IMenuItemsProvider<DM_DepictionCellContext>
     {
-        static readonly string sManualServiceUrlsKey;
+        static readonly string sLastUsedFilesKey;
         readonly string mSdFileFilter = "Toolbox documents (*.tb4)|*.tb4";
 
         bool mSFlipVertical = false,
@@ -65,15 +65,14 @@ namespace Toolbox.Modules.Input
         IToolboxSettingsService mSSettingsService;
         IToolboxClientService mSClient;
         IChemicalList _selectedDocumentList;
-        readonly List<string> mSEditedFileNames = new List<string>();
+        readonly List<string> mSLastUsedFileNames = new List<string>();
         EventHandler<UIWorkflowTypeChangedEventArgs> mSWorkflowTypeChanged;
 
         // The one client (IToolboxClientService.Client) under the name the partial class reaches it by
         IToolboxClientService ClientService => mSClient;
 
         // The fields above under the names the other files of the partial class use
-        List<string> HjVGSb476ZJ { set { mSEditedFileNames.Clear(); mSEditedFileNames.AddRange(value); } }
-        List<string> HistoryDocumentsService => mSEditedFileNames;
+        List<string> LastUsedFileNames { set { mSLastUsedFileNames.Clear(); mSLastUsedFileNames.AddRange(value); } }
         string documentFileFilter => mSdFileFilter;
         // the file the file dialog takes without asking, and the directory it starts in
         string DocumentFileName { get => mSManualServiceBaseUrl; set => mSManualServiceBaseUrl = value; }
@@ -501,11 +500,11 @@ namespace Toolbox.Modules.Input
                 DialogService.LastOpenFileDir = System.IO.Path.GetDirectoryName(fileName);
             }
 
-            if (!mSEditedFileNames.Contains(fileName))
+            if (!mSLastUsedFileNames.Contains(fileName))
             {
-                mSEditedFileNames.Add(fileName);
+                mSLastUsedFileNames.Add(fileName);
 
-                SettingsService.SetValue(sManualServiceUrlsKey, mSEditedFileNames);
+                SettingsService.SetValue(sLastUsedFilesKey, mSLastUsedFileNames);
             }
 
             return true;

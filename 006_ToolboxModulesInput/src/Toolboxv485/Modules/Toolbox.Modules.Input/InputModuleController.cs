@@ -96,7 +96,7 @@ namespace Toolbox.Modules.Input
                 mSSettingsService = value;
                 if (mSSettingsService != null)
                 {
-                    HjVGSb476ZJ = mSSettingsService.GetValue<List<string>>(sManualServiceUrlsKey) ?? new List<string>();
+                    LastUsedFileNames = mSSettingsService.GetValue<List<string>>(sLastUsedFilesKey) ?? new List<string>();
                 }
             }
         }

@@ -142,9 +142,9 @@ namespace Toolbox.Modules.Input
         /// </summary>
         private async void LoadLastUsedDocument(object arg)
         {
-            if (HistoryDocumentsService.Any())
+            if (mSLastUsedFileNames.Any())
             {
-                List<string> sList = HistoryDocumentsService.ToList();
+                List<string> sList = mSLastUsedFileNames.ToList();
                 sList.Reverse();
                 object selectedfile = null;
                 if (DialogService.SelectOne(Toolbox.Modules.Input.Properties.Lang.LastUsedFiles,
