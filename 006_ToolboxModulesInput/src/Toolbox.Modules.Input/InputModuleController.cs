@@ -50,13 +50,14 @@ namespace Toolbox.Modules.Input
         : ICurrentUIStateService, IInputModuleController, IMenuItemsProvider<DM_DepictionCellContext>
     {
         static readonly string sLastUsedFilesKey;
-        readonly string mSdFileFilter = "Toolbox documents (*.tb4)|*.tb4";
+        readonly string documentFileFilter = "Toolbox documents (*.tb4)|*.tb4";
 
         bool mSFlipVertical = false,
             mSFlipHorizontal = false;
 
-        private string mSManualServiceBaseUrl = null,
-            mSManualServiceTransferUrl = null,
+        // the file the file dialog takes without asking, and the directory it starts in
+        private string mSFileToOpen = null,
+            mSOpenFileDirectory = null,
             mSManualServiceSearchUrl = null;
 
         private UIWorkflowType mSCurrentWorkflowMode;
@@ -71,12 +72,8 @@ namespace Toolbox.Modules.Input
         // The one client (IToolboxClientService.Client) under the name the partial class reaches it by
         IToolboxClientService ClientService => mSClient;
 
-        // The fields above under the names the other files of the partial class use
+        // Fills the list of last used files anew
         List<string> LastUsedFileNames { set { mSLastUsedFileNames.Clear(); mSLastUsedFileNames.AddRange(value); } }
-        string documentFileFilter => mSdFileFilter;
-        // the file the file dialog takes without asking, and the directory it starts in
-        string DocumentFileName { get => mSManualServiceBaseUrl; set => mSManualServiceBaseUrl = value; }
-        string ChemicalListFileName { get => mSManualServiceTransferUrl; set => mSManualServiceTransferUrl = value; }
 
         // Backing fields of the imports and commands
         IDocumentTree IhdGSzGyW01;
@@ -464,9 +461,9 @@ namespace Toolbox.Modules.Input
         /// <returns></returns>
         private bool UiShowFileOpenDialog(out string fileName)
         {
-            if (mSManualServiceBaseUrl != null)
+            if (mSFileToOpen != null)
             {
-                fileName = mSManualServiceBaseUrl;
+                fileName = mSFileToOpen;
                 return true;
             }
 
@@ -476,9 +473,9 @@ namespace Toolbox.Modules.Input
             dlg.Filter = @"All supported formats|*.smi;*.sdf;*.mol;*.txt|SMILES files|*.smi|SDF files|*.sdf|MOL files|*.mol|Text files|*.txt";
             dlg.CheckPathExists = true;
 
-            if (!string.IsNullOrEmpty(mSManualServiceTransferUrl))
+            if (!string.IsNullOrEmpty(mSOpenFileDirectory))
             {
-                dlg.InitialDirectory = mSManualServiceTransferUrl;
+                dlg.InitialDirectory = mSOpenFileDirectory;
             }
             else
             {
@@ -495,7 +492,7 @@ namespace Toolbox.Modules.Input
 
             fileName = dlg.FileName;
 
-            if (string.IsNullOrEmpty(mSManualServiceTransferUrl))
+            if (string.IsNullOrEmpty(mSOpenFileDirectory))
             {
                 DialogService.LastOpenFileDir = System.IO.Path.GetDirectoryName(fileName);
             }

@@ -47,12 +47,12 @@ namespace Toolbox.Modules.Input
             }
             try
             {
-                ChemicalListFileName = examples;
+                mSOpenFileDirectory = examples;
                 await this.OpenFileAsync(new OpenFileParams()).ConfigureAwait(true);
             }
             finally
             {
-                ChemicalListFileName = null;
+                mSOpenFileDirectory = null;
             }
         }
 
@@ -160,14 +160,14 @@ namespace Toolbox.Modules.Input
                         {
                             try
                             {
-                                DocumentFileName = path;
+                                mSFileToOpen = path;
 
                                 await this.OpenFileAsync(new OpenFileParams()).ConfigureAwait(true);
 
                             }
                             finally
                             {
-                                DocumentFileName = null;
+                                mSFileToOpen = null;
                             }
                         }
                     }
