@@ -44,31 +44,31 @@ namespace Toolbox.Modules.Input
 
 		public DelegateCommand SearchByNameCommand
 		{
-			get { return d7KGJhxStfH; }
-			private set { d7KGJhxStfH = value; }
+			get { return _searchByNameCommand; }
+			private set { _searchByNameCommand = value; }
 		}
 		public DelegateCommand SearchByStructureCommand
 		{
-			get { return jaJGJckbe0G; }
-			private set { jaJGJckbe0G = value; }
+			get { return _searchByStructureCommand; }
+			private set { _searchByStructureCommand = value; }
 		}
 		public DelegateCommand SearchBySubstructureCommand
 		{
-			get { return EfyGJnXiEh5; }
-			private set { EfyGJnXiEh5 = value; }
+			get { return _searchBySubstructureCommand; }
+			private set { _searchBySubstructureCommand = value; }
 		}
 		public DelegateCommand OpenFileCommand
 		{
-			get { return cYHGJKCgCLs; }
-			private set { cYHGJKCgCLs = value; }
+			get { return _openFileCommand; }
+			private set { _openFileCommand = value; }
 		}
 
 		#endregion
 
 		public DelegateCommand InterruptCurrentTaskCommand
 		{
-			get { return zyJGJDqkH4E; }
-			private set { zyJGJDqkH4E = value; }
+			get { return _interruptCurrentTaskCommand; }
+			private set { _interruptCurrentTaskCommand = value; }
 		}
 
 		#endregion
@@ -77,28 +77,28 @@ namespace Toolbox.Modules.Input
 
 		public DelegateCommand InputChemicalCommand
 		{
-			get { return dueGJsMUXea; }
-			private set { dueGJsMUXea = value; }
+			get { return _inputChemicalCommand; }
+			private set { _inputChemicalCommand = value; }
 		}
 		public DelegateCommand InputMixtureCommand
 		{
-			get { return AJ1GJSKSnOD; }
-			private set { AJ1GJSKSnOD = value; }
+			get { return _inputMixtureCommand; }
+			private set { _inputMixtureCommand = value; }
 		}
 		public DelegateCommand QuerySearchCommand
 		{
-			get { return lBaGJJwFj1c; }
-			private set { lBaGJJwFj1c = value; }
+			get { return _querySearchCommand; }
+			private set { _querySearchCommand = value; }
 		}
 		public DelegateCommand IUCLIDSimpleSearchCommand
 		{
-			get { return pYVGJj88FMO; }
-			private set { pYVGJj88FMO = value; }
+			get { return _iuclidSimpleSearchCommand; }
+			private set { _iuclidSimpleSearchCommand = value; }
 		}
 		public DelegateCommand IUCLIDAdvancedSearchCommand
 		{
-			get { return vFvGJ7Zo18W; }
-			private set { vFvGJ7Zo18W = value; }
+			get { return _iuclidAdvancedSearchCommand; }
+			private set { _iuclidAdvancedSearchCommand = value; }
 		}
 
 		#endregion
@@ -107,23 +107,23 @@ namespace Toolbox.Modules.Input
 
 		public DelegateCommand SelectFromFileCommand
 		{
-			get { return jZdGJttJ2ad; }
-			private set { jZdGJttJ2ad = value; }
+			get { return _selectFromFileCommand; }
+			private set { _selectFromFileCommand = value; }
 		}
 		public DelegateCommand SelectFromLastUsedFilesCommand
 		{
-			get { return U2SGJ4YDUcj; }
-			private set { U2SGJ4YDUcj = value; }
+			get { return _selectFromLastUsedFilesCommand; }
+			private set { _selectFromLastUsedFilesCommand = value; }
 		}
 		public DelegateCommand SelectFromLastUsedChemicalsCommand
 		{
-			get { return KyeGJYfd3NX; }
-			private set { KyeGJYfd3NX = value; }
+			get { return _selectFromLastUsedChemicalsCommand; }
+			private set { _selectFromLastUsedChemicalsCommand = value; }
 		}
 		public DelegateCommand SelectFromExampleFolderCommand
 		{
-			get { return a5bGJPxPlad; }
-			private set { a5bGJPxPlad = value; }
+			get { return _selectFromExampleFolderCommand; }
+			private set { _selectFromExampleFolderCommand = value; }
 		}
 
 		#endregion
@@ -132,13 +132,13 @@ namespace Toolbox.Modules.Input
 
 		public DelegateCommand UndoCommand
 		{
-			get { return HOFGJuu1vh3; }
-			private set { HOFGJuu1vh3 = value; }
+			get { return _undoCommand; }
+			private set { _undoCommand = value; }
 		}
 		public DelegateCommand RedoCommand
 		{
-			get { return MymGJxP8kSy; }
-			private set { MymGJxP8kSy = value; }
+			get { return _redoCommand; }
+			private set { _redoCommand = value; }
 		}
 
 		#endregion
@@ -146,14 +146,14 @@ namespace Toolbox.Modules.Input
 		#region Results Tab
 		public DelegateCommand AboutCommand
 		{
-			get { return sEbGJ2AKPrZ; }
-			private set { sEbGJ2AKPrZ = value; }
+			get { return _aboutCommand; }
+			private set { _aboutCommand = value; }
 		}
 
 		public ParameterCommand SelectTargetEndpointCommand
 		{
-			get { return ufBGJruG1m7; }
-			private set { ufBGJruG1m7 = value; }
+			get { return _selectTargetEndpointCommand; }
+			private set { _selectTargetEndpointCommand = value; }
 		}
 		#endregion
 
@@ -161,11 +161,11 @@ namespace Toolbox.Modules.Input
 		{
 			get
 			{
-				return smFGJUtQXqG;
+				return _eventAggregator;
 			}
 			set
 			{
-				smFGJUtQXqG = value;
+				_eventAggregator = value;
 			}
 		}
 
@@ -173,11 +173,11 @@ namespace Toolbox.Modules.Input
 		{
 			get
 			{
-				return pMgGJBDv8oT;
+				return _commandInvokeService;
 			}
 			private set
 			{
-				pMgGJBDv8oT = value;
+				_commandInvokeService = value;
 			}
 		}
 
@@ -254,11 +254,11 @@ namespace Toolbox.Modules.Input
         {
             get
             {
-                return uUrGJHCPdyX;
+                return _context;
             }
             set
             {
-                uUrGJHCPdyX = value;
+                _context = value;
             }
         }
 
@@ -366,7 +366,7 @@ namespace Toolbox.Modules.Input
 
 		private void InputChemical(object ignore = null)
 		{
-			if(!AhvGJ1YLdig)
+			if(!_simpleLegendSkipped)
 			{
 				var dlg = ToolboxColorLegendDialog.SimpleLegend();
 
@@ -374,7 +374,7 @@ namespace Toolbox.Modules.Input
 				{
 					if(dlg.ShouldSkipLegend)
 					{
-						AhvGJ1YLdig = dlg.CanSkipLegend;
+						_simpleLegendSkipped = dlg.CanSkipLegend;
 					}
 				}
 			}

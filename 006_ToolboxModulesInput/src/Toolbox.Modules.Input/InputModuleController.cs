@@ -76,23 +76,23 @@ namespace Toolbox.Modules.Input
         List<string> LastUsedFileNames { set { mSLastUsedFileNames.Clear(); mSLastUsedFileNames.AddRange(value); } }
 
         // Backing fields of the imports and commands
-        IDocumentTree IhdGSzGyW01;
-        IDialogService TUrGJoYl21s;
-        CompositionContainer d9uGJm67O3P;
-        IProgressPanel MP8GJaLn6kp;
-        IToolboxNotificationService Jb6GJFr7biv;
-        IKeyboardShortcutsService cKdGJ8bMuu0;
-        Lazy<IWorkflowService> P66GJ0AYW75;
-        IEventAggregator smFGJUtQXqG;
-        IToolboxCommandInvokeService pMgGJBDv8oT;
-        DM_DepictionCellContext uUrGJHCPdyX;
-        DelegateCommand P87GJCrxutc, IDpGJXMBODg, X10GJpLXoNn, RcxGJvAZKMT, OMBGJf4wWcj, LXKGJRV53VF, ujoGJIpfN7t, VUtGJ54iL2u, OiIGJyR0uIH,
-            Da2GJA2RhMm, Sa1GJ3sHxNj, d7KGJhxStfH, jaJGJckbe0G, EfyGJnXiEh5, cYHGJKCgCLs, zyJGJDqkH4E, dueGJsMUXea, AJ1GJSKSnOD, lBaGJJwFj1c,
-            pYVGJj88FMO, vFvGJ7Zo18W, jZdGJttJ2ad, U2SGJ4YDUcj, KyeGJYfd3NX, a5bGJPxPlad, HOFGJuu1vh3, MymGJxP8kSy, sEbGJ2AKPrZ;
-        ParameterCommand KsnGJLhwueE, uL3GJOcnbYS, ufBGJruG1m7;
+        IDocumentTree _documentTree;
+        IDialogService _dialogService;
+        CompositionContainer _compositionContainer;
+        IProgressPanel _progressPanel;
+        IToolboxNotificationService _notificationService;
+        IKeyboardShortcutsService _shortcutService;
+        Lazy<IWorkflowService> _workflowService;
+        IEventAggregator _eventAggregator;
+        IToolboxCommandInvokeService _commandInvokeService;
+        DM_DepictionCellContext _context;
+        DelegateCommand _newDocumentCommand, _openDocumentCommand, _searchByCASCommand, _searchByCustomIdCommand, _searchByIUCLIDIdCommand, _openDataBaseCommand, _selectFromDatabaseCommand, _selectFromMetaboliteDatabaseCommand, _selectFromInventoryCommand,
+            _openInventoryCommand, _openMetaboliteDatabaseCommand, _searchByNameCommand, _searchByStructureCommand, _searchBySubstructureCommand, _openFileCommand, _interruptCurrentTaskCommand, _inputChemicalCommand, _inputMixtureCommand, _querySearchCommand,
+            _iuclidSimpleSearchCommand, _iuclidAdvancedSearchCommand, _selectFromFileCommand, _selectFromLastUsedFilesCommand, _selectFromLastUsedChemicalsCommand, _selectFromExampleFolderCommand, _undoCommand, _redoCommand, _aboutCommand;
+        ParameterCommand _closeDocumentCommand, _saveDocumentCommand, _selectTargetEndpointCommand;
 
         // State of the commands
-        bool AhvGJ1YLdig;   // the simple colour legend is not shown again
+        bool _simpleLegendSkipped;   // the simple colour legend is not shown again
         [Import]
         DialogWorkshop _dialogWorkshop;
         DocumentSaveService _documentSaveService => new DocumentSaveService(mSClient, DialogService);

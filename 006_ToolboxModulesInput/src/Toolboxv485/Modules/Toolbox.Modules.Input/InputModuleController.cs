@@ -61,11 +61,11 @@ namespace Toolbox.Modules.Input
         {
             get
             {
-                return IhdGSzGyW01;
+                return _documentTree;
             }
             set
             {
-                IhdGSzGyW01 = value;
+                _documentTree = value;
             }
         }
 
@@ -75,11 +75,11 @@ namespace Toolbox.Modules.Input
         {
             get
             {
-                return TUrGJoYl21s;
+                return _dialogService;
             }
             set
             {
-                TUrGJoYl21s = value;
+                _dialogService = value;
             }
         }
 
@@ -102,20 +102,20 @@ namespace Toolbox.Modules.Input
         }
 
         [Import]
-        public CompositionContainer CompositionContainer { get { return d9uGJm67O3P; } set { d9uGJm67O3P = value; } }
+        public CompositionContainer CompositionContainer { get { return _compositionContainer; } set { _compositionContainer = value; } }
 
         [Import]
-        public IProgressPanel ProgressPanel { get { return MP8GJaLn6kp; } set { MP8GJaLn6kp = value; } }
+        public IProgressPanel ProgressPanel { get { return _progressPanel; } set { _progressPanel = value; } }
 
         [Import]
-        public IToolboxNotificationService NotificationService { get { return Jb6GJFr7biv; } set { Jb6GJFr7biv = value; } }
+        public IToolboxNotificationService NotificationService { get { return _notificationService; } set { _notificationService = value; } }
 
 
         [Import]
-        public IKeyboardShortcutsService ShortcutService { get { return cKdGJ8bMuu0; } set { cKdGJ8bMuu0 = value; } }
+        public IKeyboardShortcutsService ShortcutService { get { return _shortcutService; } set { _shortcutService = value; } }
 
         [Import(AllowDefault = true, AllowRecomposition = true)]
-        public Lazy<IWorkflowService> WorkflowService { get { return P66GJ0AYW75; } set { P66GJ0AYW75 = value; } }
+        public Lazy<IWorkflowService> WorkflowService { get { return _workflowService; } set { _workflowService = value; } }
         #endregion
 
         #region Undo-Redo btn
@@ -389,19 +389,19 @@ namespace Toolbox.Modules.Input
         #endregion
 
         #region Select From Inventory
-        public DelegateCommand NewDocumentCommand { get { return P87GJCrxutc; } private set { P87GJCrxutc = value; } }
-        public ParameterCommand CloseDocumentCommand { get { return KsnGJLhwueE; } private set { KsnGJLhwueE = value; } }
-        public ParameterCommand SaveDocumentCommand { get { return uL3GJOcnbYS; } private set { uL3GJOcnbYS = value; } }
-        public DelegateCommand OpenDocumentCommand { get { return IDpGJXMBODg; } private set { IDpGJXMBODg = value; } }
-        public DelegateCommand SearchByCASCommand { get { return X10GJpLXoNn; } private set { X10GJpLXoNn = value; } }
-        public DelegateCommand SearchByCustomIdCommand { get { return RcxGJvAZKMT; } private set { RcxGJvAZKMT = value; } }
-        public DelegateCommand SearchByIUCLIDIdCommand { get { return OMBGJf4wWcj; } private set { OMBGJf4wWcj = value; } }
-        public DelegateCommand OpenDataBaseCommand { get { return LXKGJRV53VF; } private set { LXKGJRV53VF = value; } }
-        public DelegateCommand SelectFromDatabaseCommand { get { return ujoGJIpfN7t; } private set { ujoGJIpfN7t = value; } }
-        public DelegateCommand SelectFromMetaboliteDatabaseCommand { get { return VUtGJ54iL2u; } private set { VUtGJ54iL2u = value; } }
-        public DelegateCommand SelectFromInventoryCommand { get { return OiIGJyR0uIH; } private set { OiIGJyR0uIH = value; } }
-        public DelegateCommand OpenInventoryCommand { get { return Da2GJA2RhMm; } private set { Da2GJA2RhMm = value; } }
-        public DelegateCommand OpenMetaboliteDatabaseCommand { get { return Sa1GJ3sHxNj; } private set { Sa1GJ3sHxNj = value; } }
+        public DelegateCommand NewDocumentCommand { get { return _newDocumentCommand; } private set { _newDocumentCommand = value; } }
+        public ParameterCommand CloseDocumentCommand { get { return _closeDocumentCommand; } private set { _closeDocumentCommand = value; } }
+        public ParameterCommand SaveDocumentCommand { get { return _saveDocumentCommand; } private set { _saveDocumentCommand = value; } }
+        public DelegateCommand OpenDocumentCommand { get { return _openDocumentCommand; } private set { _openDocumentCommand = value; } }
+        public DelegateCommand SearchByCASCommand { get { return _searchByCASCommand; } private set { _searchByCASCommand = value; } }
+        public DelegateCommand SearchByCustomIdCommand { get { return _searchByCustomIdCommand; } private set { _searchByCustomIdCommand = value; } }
+        public DelegateCommand SearchByIUCLIDIdCommand { get { return _searchByIUCLIDIdCommand; } private set { _searchByIUCLIDIdCommand = value; } }
+        public DelegateCommand OpenDataBaseCommand { get { return _openDataBaseCommand; } private set { _openDataBaseCommand = value; } }
+        public DelegateCommand SelectFromDatabaseCommand { get { return _selectFromDatabaseCommand; } private set { _selectFromDatabaseCommand = value; } }
+        public DelegateCommand SelectFromMetaboliteDatabaseCommand { get { return _selectFromMetaboliteDatabaseCommand; } private set { _selectFromMetaboliteDatabaseCommand = value; } }
+        public DelegateCommand SelectFromInventoryCommand { get { return _selectFromInventoryCommand; } private set { _selectFromInventoryCommand = value; } }
+        public DelegateCommand OpenInventoryCommand { get { return _openInventoryCommand; } private set { _openInventoryCommand = value; } }
+        public DelegateCommand OpenMetaboliteDatabaseCommand { get { return _openMetaboliteDatabaseCommand; } private set { _openMetaboliteDatabaseCommand = value; } }
 
         private bool SelectSourceFromList(out string abstractPath, out string remoteAddr, SubstanceSourceType pSource)
         {
