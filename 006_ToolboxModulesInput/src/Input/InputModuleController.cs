@@ -190,16 +190,16 @@ namespace Toolbox.Modules.Input
 
 		private void SubscribeToListChanges(IChemicalList activeList)
 		{
-			if (_selectedDocumentList != null)
+			if (_activeChemicalList != null)
 			{
-				_selectedDocumentList.StateChanged -= _activeChemicalList_StateChanged;
+				_activeChemicalList.StateChanged -= _activeChemicalList_StateChanged;
 			}
 
-			_selectedDocumentList = activeList;
+			_activeChemicalList = activeList;
 
-			if (_selectedDocumentList != null)
+			if (_activeChemicalList != null)
 			{
-				_selectedDocumentList.StateChanged += _activeChemicalList_StateChanged;
+				_activeChemicalList.StateChanged += _activeChemicalList_StateChanged;
 			}
 		}
 
@@ -213,7 +213,7 @@ namespace Toolbox.Modules.Input
 
 		private void SetColorModeForActiveList()
 		{
-			var endpointName = _selectedDocumentList?.TargetEndpoint?.Producer != null 
+			var endpointName = _activeChemicalList?.TargetEndpoint?.Producer != null 
 				? Properties.Lang.ResourceManager.Translate("VO_TargetEndpoint") 
 				: Properties.Lang.ResourceManager.Translate("VO_SelectedEndpoint");
 
@@ -364,7 +364,7 @@ namespace Toolbox.Modules.Input
 
 		#region Input Ribbon Tabs functionality
 
-		private void InputChemical(object ignore = null)
+		private void ShowSimpleColorLegend(object ignore = null)
 		{
 			if(!_simpleLegendSkipped)
 			{
@@ -380,7 +380,7 @@ namespace Toolbox.Modules.Input
 			}
 		}
 
-		private void InputMixture(object ignore)
+		private void ShowFullColorLegend(object ignore)
 		{
 			var dlg = ToolboxColorLegendDialog.FullLegend();
 

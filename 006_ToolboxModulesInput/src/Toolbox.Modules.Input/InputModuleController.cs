@@ -65,7 +65,7 @@ namespace Toolbox.Modules.Input
 
         IToolboxSettingsService mSSettingsService;
         IToolboxClientService mSClient;
-        IChemicalList _selectedDocumentList;
+        IChemicalList _activeChemicalList;
         readonly List<string> mSLastUsedFileNames = new List<string>();
         EventHandler<UIWorkflowTypeChangedEventArgs> mSWorkflowTypeChanged;
 
@@ -142,11 +142,11 @@ namespace Toolbox.Modules.Input
 
             service.Register(
                 ToolboxConstants.IC_ShowSimpleColorLegend,
-                new ParameterCommand(InputChemical));
+                new ParameterCommand(ShowSimpleColorLegend));
 
             service.Register(
                 ToolboxConstants.IC_ShowFullColorLegend,
-                new ParameterCommand(InputMixture));
+                new ParameterCommand(ShowFullColorLegend));
 
             service.Register(
                 ToolboxConstants.IC_QueryToolEx,
@@ -154,7 +154,7 @@ namespace Toolbox.Modules.Input
 
             service.Register(
                 ToolboxConstants.IC_SaveWork,
-                new ParameterCommand(postAction => _ = AddFromClipboard(postAction as Action)));
+                new ParameterCommand(postAction => _ = SaveWorkAsync(postAction as Action)));
 
             service.Register(
                 ToolboxConstants.IC_EditComposition,
@@ -227,7 +227,7 @@ namespace Toolbox.Modules.Input
             QuerySearchCommand = new DelegateCommand(QuerySearch);
             IUCLIDSimpleSearchCommand = new DelegateCommand(IUCLIDSimpleSearch);
             IUCLIDAdvancedSearchCommand = new DelegateCommand(IUCLIDAdvancedSearch);
-            SelectFromFileCommand = new DelegateCommand(() => EditLastChemical(null));
+            SelectFromFileCommand = new DelegateCommand(() => SelectFromFile(null));
             SelectFromLastUsedFilesCommand = new DelegateCommand(() => LoadLastUsedDocument(null));
             SelectFromLastUsedChemicalsCommand = new DelegateCommand(() => ConstructListNew(null));
             SelectFromExampleFolderCommand = new DelegateCommand(() => LoadExampleEndpointStudies(null));

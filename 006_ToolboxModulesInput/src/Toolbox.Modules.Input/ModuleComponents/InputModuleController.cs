@@ -21,7 +21,7 @@ namespace Toolbox.Modules.Input
     {
         #region Other Methods
 
-        async Task AddFromClipboard(Action postAction = null)
+        async Task SaveWorkAsync(Action postAction = null)
         {
             IsMainWindowEnabled = false;
 

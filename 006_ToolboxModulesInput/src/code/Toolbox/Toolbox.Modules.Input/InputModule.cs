@@ -26,7 +26,7 @@ namespace Toolbox.Modules.Input
 
     public partial class InputModuleController : ICurrentUIStateService, IInputModuleController, IMenuItemsProvider<DM_DepictionCellContext>
     {
-        private async void EditLastChemical(object arg)
+        private async void SelectFromFile(object arg)
         {
             await OpenFileAsync(new OpenFileParams() { LoadOnlySelectedChems = true }).ConfigureAwait(true);
         }
