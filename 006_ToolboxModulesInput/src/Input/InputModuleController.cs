@@ -370,7 +370,7 @@ namespace Toolbox.Modules.Input
 			{
 				var dlg = ToolboxColorLegendDialog.SimpleLegend();
 
-				if(((ITbDialogService)DialogService).ShowDialog(dlg, WindowStartupLocation.CenterOwner))
+				if(DialogService.ShowDialog(dlg, WindowStartupLocation.CenterOwner))
 				{
 					if(dlg.ShouldSkipLegend)
 					{
@@ -384,7 +384,7 @@ namespace Toolbox.Modules.Input
 		{
 			var dlg = ToolboxColorLegendDialog.FullLegend();
 
-			((ITbDialogService)DialogService).ShowDialog(dlg, WindowStartupLocation.CenterOwner);
+			DialogService.ShowDialog(dlg, WindowStartupLocation.CenterOwner);
 		}
 
         public async Task<Tuple<IChemicalList, List<int>, bool>> GetListWithSearchBySmilesResults(string smiles, bool displaySelectionDialog, bool calledFromSui = false)

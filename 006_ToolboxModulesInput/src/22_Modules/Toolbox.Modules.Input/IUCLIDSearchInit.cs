@@ -108,7 +108,7 @@ namespace Toolbox.Modules.Input
 
             if (!allChoices.Any())
             {
-                ((ITbDialogService)dlgService).ShowMessage(Lang.ResourceManager.Translate("Message.NoDatabasesImported"), Lang.ResourceManager.Translate("Toolbox"), null, TextAlignment.Center);
+                dlgService.ShowMessage(Lang.ResourceManager.Translate("Message.NoDatabasesImported"), Lang.ResourceManager.Translate("Toolbox"), null, TextAlignment.Center);
                 return false;
             }
 
@@ -138,7 +138,7 @@ namespace Toolbox.Modules.Input
 
             searchDlgWrapper = searchDlg as ISubstanceCompositionSearchDialog;
 
-            bool res = ((ITbDialogService)dlgService).ShowDialog(searchDlg, WindowStartupLocation.CenterOwner);
+            bool res = dlgService.ShowDialog(searchDlg, WindowStartupLocation.CenterOwner);
             if (res == false) return false;
 
             SubstanceToCompositionQuery toQuery = new SubstanceToCompositionQuery();

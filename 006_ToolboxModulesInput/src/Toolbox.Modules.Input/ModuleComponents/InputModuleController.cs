@@ -107,13 +107,13 @@ namespace Toolbox.Modules.Input
                     switch (dialogResult.SearchByNameOption)
                     {
                         case SearchNameOptions.Contains:
-                            name = Lang.ResourceManager.Format("SearchDialog.Format.ListName.ByName.Contains", (object)dialogResult.SearchedName);
+                            name = Lang.ResourceManager.Format("SearchDialog.Format.ListName.ByName.Contains", dialogResult.SearchedName);
                             break;
                         case SearchNameOptions.StartWith:
-                            name = Lang.ResourceManager.Format("SearchDialog.Format.ListName.ByName.StartsWith", (object)dialogResult.SearchedName);
+                            name = Lang.ResourceManager.Format("SearchDialog.Format.ListName.ByName.StartsWith", dialogResult.SearchedName);
                             break;
                         case SearchNameOptions.ExactMatch:
-                            name = Lang.ResourceManager.Format("SearchDialog.Format.ListName.ByName.ExactMatch", (object)dialogResult.SearchedName);
+                            name = Lang.ResourceManager.Format("SearchDialog.Format.ListName.ByName.ExactMatch", dialogResult.SearchedName);
                             break;
                     }
 
@@ -139,19 +139,19 @@ namespace Toolbox.Modules.Input
         async void ExecuteCasSearch()
         {
             IDocument document = DocumentTree.SelectedDocument;
-            await (this.ClientService.Client).UIExecuteCasSearchAsync(document);
+            await this.ClientService.Client.UIExecuteCasSearchAsync(document);
         }
 
         async void ExecuteIUCLIDIdSearch()
         {
             IDocument document = DocumentTree.SelectedDocument;
-            await (this.ClientService.Client).UIExecuteIUCLIDIdSearchAsync(document);
+            await this.ClientService.Client.UIExecuteIUCLIDIdSearchAsync(document);
         }
 
         async void ExecuteCustomIdSearch()
         {
             IDocument document = DocumentTree.SelectedDocument;
-            await (this.ClientService.Client).UIExecuteCustomIdSearchAsync(document);
+            await this.ClientService.Client.UIExecuteCustomIdSearchAsync(document);
         }
 
         async void SmartSearch()

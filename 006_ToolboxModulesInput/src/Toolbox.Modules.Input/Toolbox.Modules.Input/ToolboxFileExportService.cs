@@ -130,7 +130,7 @@ public class ToolboxFileExportService : IToolboxFileExportService
             var sdfWriter = new SdfWriter();
 
 			var writeFileTask = Task.Run(() => new Tuple<bool, ConcurrentDictionary<string, string>, int>(
-				sdfWriter.WriteFile((IEnumerable<IStructure>)substances, filePath, progressToken.CancellationToken, ref conversionFailures),
+				sdfWriter.WriteFile(substances, filePath, progressToken.CancellationToken, ref conversionFailures),
 				conversionFailures,
 				missingCount));
 

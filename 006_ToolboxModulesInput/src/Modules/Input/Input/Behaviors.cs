@@ -112,7 +112,7 @@ namespace Toolbox.Modules.Input
 
         public object SelectedItem
         {
-            get { return (object)GetValue(SelectedItemProperty); }
+            get { return GetValue(SelectedItemProperty); }
             set { SetValue(SelectedItemProperty, value); }
         }
 
@@ -160,7 +160,7 @@ namespace Toolbox.Modules.Input
 
         public object SelectedItem
         {
-            get { return (object)GetValue(SelectedItemProperty); }
+            get { return GetValue(SelectedItemProperty); }
             set { SetValue(SelectedItemProperty, value); }
         }
 
@@ -184,7 +184,7 @@ namespace Toolbox.Modules.Input
 
         private void OnSelectedItemChanged()
         {
-            if ((AssociatedObject as System.Windows.Controls.TreeView).IsLoaded == false)
+            if (AssociatedObject.IsLoaded == false)
             {
                 selectedItemStored = SelectedItem;
                 return;

@@ -159,7 +159,7 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
                 int i = 0;
                 foreach (var item in checkableListViewItems)
                 {
-                    var cas = (CasNumber)(long)item.CAS;
+                    var cas = (CasNumber)item.CAS;
                     string s =
                         $"{item.DisplayIndex}\t{cas}\t{item.Name}\t{item.Smiles}\t{item.QsCasSmilesRelation}\t{item.Substance}\t{item.Composition}\t{item.Sources}\t{item.Comments}";
                     s = s.Replace(Environment.NewLine, ";");
@@ -776,13 +776,13 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
             CancellationTokenSource cancellationTokenSource, IReadOnlyList<ChemicalStatus> chemStatuses, bool autoSelected, bool discoMode = false)
         {
             ChemicalDataProviderOnDemand dataSource = new ChemicalDataProviderOnDemand(list, toolboxClientService.Client);
-            var count = ((IReadOnlyCollection<ChemicalRef>)list).Count;
+            var count = list.Count;
             // list itself contains some kind of empty elements:
             // Every Chemical Item holds reference to additional list, which indicates if the items are loaded or not yet.
             // his extremely important to limit the scope of returned items. It also would require lots of resources.
             var chList = new List<CheckableListViewItem>(count);
 
-            if (chemStatuses != null && chemStatuses.Count != ((IReadOnlyCollection<ChemicalRef>)list).Count)
+            if (chemStatuses != null && chemStatuses.Count != list.Count)
             {
                 throw new ArgumentException("Chemicals count different than statuses count!");
             }
@@ -918,10 +918,10 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
             var newCh = new List<CheckableListViewItem>();
             foreach (var chemItem in firstList)
             {
-                if (!addedUniqueIds.Contains(((IChemical)chemItem.Chemical).Id))
+                if (!addedUniqueIds.Contains(chemItem.Chemical.Id))
                 {
                     newCh.Add(chemItem);
-                    addedUniqueIds.Add(((IChemical)chemItem.Chemical).Id);
+                    addedUniqueIds.Add(chemItem.Chemical.Id);
                 }
             }
 

@@ -68,7 +68,7 @@ namespace Toolbox.Modules.Input
             string name = result.Item2;
 
             bool ok = false;
-            var chemicals = (IReadOnlyList<RENDALOR.Toolbox.CS.Declarations.Substance.ChemicalRef>)null;
+            IReadOnlyList<RENDALOR.Toolbox.CS.Declarations.Substance.ChemicalRef> chemicals = null;
             await Application.Current.Dispatcher.InvokeAsync(() => { ok = selectedChemicalList.UISelectChemicals(out chemicals); });
             if (ok == false || chemicals.Any() == false)
             {
@@ -245,9 +245,9 @@ namespace Toolbox.Modules.Input
                 producerEndpoint.Description, producerEndpoint.FlexPathNames);
             }
 
-            if ((window as IEndpointSelectionDialogWithSupportingEndpoint) != null)
+            if (x != null)
             {
-                (window as IEndpointSelectionDialogWithSupportingEndpoint).SupportingEndpoints = selectedList.TargetEndpoint.RelevantProducers.Select(producer => new DesignationOrdered(producer.RigidPath, producer.Description, producer.FlexPathNames)).ToList();
+                x.SupportingEndpoints = selectedList.TargetEndpoint.RelevantProducers.Select(producer => new DesignationOrdered(producer.RigidPath, producer.Description, producer.FlexPathNames)).ToList();
             }
 
             bool res = dialogService.ShowDialog(window as Window);
