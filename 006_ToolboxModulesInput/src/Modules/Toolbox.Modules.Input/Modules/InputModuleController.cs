@@ -86,12 +86,10 @@ namespace Toolbox.Modules.Input
                 }
             }
 
-            bool calledFromSuiCopy = !calledFromSui;
             var smilesParams = new SessionSmilesSearchParameters(smiles, ignoreStereo,
                 DocumentTree.SelectedDocument.Id, title,
-                calledFromSuiCopy);
-            var response = await sessionClient.ExecuteSessionMethodAsync<SessionSmilesSearchParameters, SessionSmilesSearchResult>(smilesParams);
-            var data = response;
+                !calledFromSui);
+            var data = await sessionClient.ExecuteSessionMethodAsync<SessionSmilesSearchParameters, SessionSmilesSearchResult>(smilesParams);
             IChemicalList chemicalList = new ChemicalList(DocumentTree.SelectedDocument, null, false, data.ChemicalList);
             var selectedIndexes = new List<int>();
 
@@ -119,7 +117,7 @@ namespace Toolbox.Modules.Input
 
         private async void DefineSubstance()
         {
-            var result = await ClientService.Client.UISubstanceSearchAsync(
+            await ClientService.Client.UISubstanceSearchAsync(
                 DocumentTree.SelectedDocument,
                 (DocumentTree.SelectedChemicalList != null) ? DefineSubstanceMode.Default : DefineSubstanceMode.NewList
             );

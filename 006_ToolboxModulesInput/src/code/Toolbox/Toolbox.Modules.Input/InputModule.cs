@@ -202,7 +202,7 @@ namespace Toolbox.Modules.Input
             try
             {
                 IDocument currentDocument = this.DocumentTree.SelectedDocument;
-                IChemicalList newList = await this.ClientService.Client.UISelectFromLastUsedChemicalsAsync(currentDocument).ConfigureAwait(true);
+                await this.ClientService.Client.UISelectFromLastUsedChemicalsAsync(currentDocument).ConfigureAwait(true);
             }
             finally
             {

@@ -71,9 +71,7 @@ namespace Toolbox.Modules.Input
 
             SessionSmartsSearchRequest request =
                 new SessionSmartsSearchRequest(smarts, DocumentTree.SelectedDocument.Id, caption);
-            var executeSessionAction = (IExecuteSessionAction)this.ClientService.Client;
-            SessionSmartsSearchResult result = null;
-            result = await executeSessionAction.ExecuteSessionActionAsync<SessionSmartsSearchRequest, SessionSmartsSearchResult>("SMARTs " + Lang.Action_SmartSearch,
+            SessionSmartsSearchResult result = await this.ClientService.Client.ExecuteSessionActionAsync<SessionSmartsSearchRequest, SessionSmartsSearchResult>("SMARTs " + Lang.Action_SmartSearch,
                 document, null, request, true);
 
             if (result.ChemicalList == null)

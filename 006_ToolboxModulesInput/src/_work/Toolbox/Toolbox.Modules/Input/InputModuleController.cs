@@ -76,7 +76,7 @@ namespace Toolbox.Modules.Input
 		/// </summary>
 		public async void ShowUISubstancesSearch()
 		{
-			IChemicalList chemicalsFilter = await this.ClientService.Client.UISubstanceSearchAsync(this.DocumentTree.SelectedDocument, DefineSubstanceMode.FILTER_INVERTED);
+			await this.ClientService.Client.UISubstanceSearchAsync(this.DocumentTree.SelectedDocument, DefineSubstanceMode.FILTER_INVERTED);
 		}
 
 		/// <summary>
