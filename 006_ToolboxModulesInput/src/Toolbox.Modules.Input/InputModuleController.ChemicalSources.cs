@@ -213,12 +213,12 @@ namespace Toolbox.Modules.Input
 
         private async static Task<bool> ConfigureChemicalList(CompositionContainer compositionContainer, object arg)
         {
-            IDocumentTree ct = compositionContainer.GetExportedValue<IDocumentTree>();
+            IDocumentTree documentTree = compositionContainer.GetExportedValue<IDocumentTree>();
             IDialogService dialogService = compositionContainer.GetExportedValue<IDialogService>();
             IToolboxClientService clientService = compositionContainer.GetExportedValue<IToolboxClientService>();
 
 
-            IChemicalList selectedList = ct.SelectedChemicalList;
+            IChemicalList selectedList = documentTree.SelectedChemicalList;
 
             if (selectedList == null || selectedList.IsTaskRunning) return false;
 
@@ -231,10 +231,10 @@ namespace Toolbox.Modules.Input
             var window = compositionContainer.GetExportedValue<IFactoryEndpointSelection>().CreateLatest();
             window.ApplyTreeHierarchyOnActiveList = true;
 
-            var x = window as IEndpointSelectionDialogWithSupportingEndpoint;
-            if (x != null)
+            var supportingEndpointsDialog = window as IEndpointSelectionDialogWithSupportingEndpoint;
+            if (supportingEndpointsDialog != null)
             {
-                x.ShowUseSupportingEndpointsUI();
+                supportingEndpointsDialog.ShowUseSupportingEndpointsUI();
             }
 
             window.AllowMixedEndpoint = true;
@@ -245,9 +245,9 @@ namespace Toolbox.Modules.Input
                 producerEndpoint.Description, producerEndpoint.FlexPathNames);
             }
 
-            if (x != null)
+            if (supportingEndpointsDialog != null)
             {
-                x.SupportingEndpoints = selectedList.TargetEndpoint.RelevantProducers.Select(producer => new DesignationOrdered(producer.RigidPath, producer.Description, producer.FlexPathNames)).ToList();
+                supportingEndpointsDialog.SupportingEndpoints = selectedList.TargetEndpoint.RelevantProducers.Select(producer => new DesignationOrdered(producer.RigidPath, producer.Description, producer.FlexPathNames)).ToList();
             }
 
             bool res = dialogService.ShowDialog(window as Window);
@@ -268,7 +268,7 @@ namespace Toolbox.Modules.Input
             }
             var selectedEndpoint = selectedEndpointAvailable ? new DesignationOrdered(selectedEndpointTmp.RigidPath, selectedEndpointTmp.Description, orderedMetadataLabels) : null;
 
-            await clientService.Client.SetTargetEndpointAsync(selectedList, new DesignationOrderedWithRelevant(selectedEndpoint, (x != null && x.UseSupportingEndpoints ? x.SupportingEndpoints : null)), false);
+            await clientService.Client.SetTargetEndpointAsync(selectedList, new DesignationOrderedWithRelevant(selectedEndpoint, (supportingEndpointsDialog != null && supportingEndpointsDialog.UseSupportingEndpoints ? supportingEndpointsDialog.SupportingEndpoints : null)), false);
             return selectedEndpointAvailable;
         }
 

@@ -10,17 +10,17 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
 {
     public class ChemicalListIconConverter : IValueConverter
     {
-        static IToolboxContentService _cs;
+        static IToolboxContentService _contentService;
         static IToolboxContentService ContentService 
         {
             get 
             {
-                if (_cs == null)
+                if (_contentService == null)
                 {
-                    _cs = ServiceLocator.Current.GetInstance<IToolboxContentService>();
+                    _contentService = ServiceLocator.Current.GetInstance<IToolboxContentService>();
                 }
 
-                return _cs;
+                return _contentService;
             }
         }
 

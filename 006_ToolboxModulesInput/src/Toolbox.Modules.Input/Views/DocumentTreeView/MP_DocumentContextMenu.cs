@@ -47,28 +47,28 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
         {
             get 
             {
-                List<object> v = new List<object>();
-                v.Add(new Separator());
+                List<object> items = new List<object>();
+                items.Add(new Separator());
 
-                v.Add(new MenuItem()
+                items.Add(new MenuItem()
                 {
                     Header = RENDALOR.Localization.ResourceManagerExtensions.Translate(Lang.ResourceManager, "MenuItem.Close"),
                     Command = new ActionCommand(()=>CloseDocumentItem(), ()=>CanCloseDocumentItem())
                 });
 
-                v.Add(new MenuItem()
+                items.Add(new MenuItem()
                 {
                     Header = RENDALOR.Localization.ResourceManagerExtensions.Translate(Lang.ResourceManager, "MenuItem.CloseAll"),
                     Command = new ActionCommand(()=>CloseAll(), ()=>CanCloseAll())
                 });
 
-                v.Add(new MenuItem()
+                items.Add(new MenuItem()
                 {
                     Header = RENDALOR.Localization.ResourceManagerExtensions.Translate(Lang.ResourceManager, "MenuItem.CloseAllButThis"),
                     Command = new ActionCommand(()=>CloseAllButThis(), ()=>CanCloseByPassingContext())
                 });
 
-                return v;
+                return items;
             }
         }
 
@@ -100,10 +100,10 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
         {
             if (ControlFlowService.CurrentControlFlow != ToolboxControlFlow.None) return false;
 
-            var _oc = ClientService.Client.Documents;
-            if(_oc.Count > 1)
+            var documents = ClientService.Client.Documents;
+            if(documents.Count > 1)
             {
-                return (!_oc.Any(x=>x.IsTaskRunning));
+                return (!documents.Any(x=>x.IsTaskRunning));
             }
             return false;
         }
@@ -123,10 +123,10 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
         {
             if (ControlFlowService.CurrentControlFlow != ToolboxControlFlow.None) return false;
 
-            var _oc = ClientService.Client.Documents;
-            if (_oc.Count > 1)
+            var documents = ClientService.Client.Documents;
+            if (documents.Count > 1)
             {
-                return (!_oc.Any(x => ((x != Context) && x.IsTaskRunning)));
+                return (!documents.Any(x => ((x != Context) && x.IsTaskRunning)));
             }
             return false;
         }
@@ -166,15 +166,15 @@ namespace Toolbox.Modules.Input.Views.DocumentTreeView
         {
             get 
             {
-                List<object> _v = new List<object>();
+                List<object> items = new List<object>();
 
-                _v.Add(new MenuItem()
+                items.Add(new MenuItem()
                 {
                     Header = RENDALOR.Localization.ResourceManagerExtensions.Translate(Lang.ResourceManager, "MenuItem.RenameHeader"),
                     Command = new ActionCommand(() => RenameByDialog(), () => CanRenameByDialog())
                 });
 
-                return _v; 
+                return items; 
             }
         }
 
