@@ -49,14 +49,15 @@ namespace Toolbox.Modules.Input
     public partial class InputModuleController
         : ICurrentUIStateService, IInputModuleController, IMenuItemsProvider<DM_DepictionCellContext>
     {
-        static readonly string sManualServiceUrlsKey;
-        readonly string mSdFileFilter = "Toolbox documents (*.tb4)|*.tb4";
+        static readonly string sLastUsedFilesKey;
+        readonly string documentFileFilter = "Toolbox documents (*.tb4)|*.tb4";
 
         bool mSFlipVertical = false,
             mSFlipHorizontal = false;
 
-        private string mSManualServiceBaseUrl = null,
-            mSManualServiceTransferUrl = null,
+        // the file the file dialog takes without asking, and the directory it starts in
+        private string mSFileToOpen = null,
+            mSOpenFileDirectory = null,
             mSManualServiceSearchUrl = null;
 
         private UIWorkflowType mSCurrentWorkflowMode;
@@ -64,49 +65,34 @@ namespace Toolbox.Modules.Input
 
         IToolboxSettingsService mSSettingsService;
         IToolboxClientService mSClient;
-        IChemicalList _selectedDocumentList;
-        readonly List<string> mSEditedFileNames = new List<string>();
+        IChemicalList _activeChemicalList;
+        readonly List<string> mSLastUsedFileNames = new List<string>();
         EventHandler<UIWorkflowTypeChangedEventArgs> mSWorkflowTypeChanged;
 
-        // The one client (IToolboxClientService.Client) under the names the partial class reaches it by
-        IToolboxClientService UMyGSVV2tb4 => mSClient;
-        IToolboxClientService clientHost => mSClient;
-        IToolboxClientService RemoteSessionsClientFactory => mSClient;
-        IToolboxClientService ModuleContext => mSClient;
-        IToolboxClientService Session => mSClient;
+        // The one client (IToolboxClientService.Client) under the name the partial class reaches it by
         IToolboxClientService ClientService => mSClient;
-        IToolboxClientService ClientProvider => mSClient;
 
-        // The fields above under the names the other files of the partial class use
-        UIWorkflowType KUVGS6JMttX { get => mSCurrentWorkflowMode; set => mSCurrentWorkflowMode = value; }
-        EventHandler<UIWorkflowTypeChangedEventArgs> amxGS9cIhXv { get => mSWorkflowTypeChanged; set => mSWorkflowTypeChanged = value; }
-        IToolboxSettingsService qyiGSdmfLo4 { get => mSSettingsService; set => mSSettingsService = value; }
-        List<string> HjVGSb476ZJ { set { mSEditedFileNames.Clear(); mSEditedFileNames.AddRange(value); } }
-        List<string> HistoryDocumentsService => mSEditedFileNames;
-        IChemicalList n4OGSwWkiIG { get => _selectedDocumentList; set => _selectedDocumentList = value; }
-        string documentFileFilter => mSdFileFilter;
-        // the file the file dialog takes without asking, and the directory it starts in
-        string DocumentFileName { get => mSManualServiceBaseUrl; set => mSManualServiceBaseUrl = value; }
-        string ChemicalListFileName { get => mSManualServiceTransferUrl; set => mSManualServiceTransferUrl = value; }
+        // Fills the list of last used files anew
+        List<string> LastUsedFileNames { set { mSLastUsedFileNames.Clear(); mSLastUsedFileNames.AddRange(value); } }
 
         // Backing fields of the imports and commands
-        IDocumentTree IhdGSzGyW01;
-        IDialogService TUrGJoYl21s;
-        CompositionContainer d9uGJm67O3P;
-        IProgressPanel MP8GJaLn6kp;
-        IToolboxNotificationService Jb6GJFr7biv;
-        IKeyboardShortcutsService cKdGJ8bMuu0;
-        Lazy<IWorkflowService> P66GJ0AYW75;
-        IEventAggregator smFGJUtQXqG;
-        IToolboxCommandInvokeService pMgGJBDv8oT;
-        DM_DepictionCellContext uUrGJHCPdyX;
-        DelegateCommand P87GJCrxutc, IDpGJXMBODg, X10GJpLXoNn, RcxGJvAZKMT, OMBGJf4wWcj, LXKGJRV53VF, ujoGJIpfN7t, VUtGJ54iL2u, OiIGJyR0uIH,
-            Da2GJA2RhMm, Sa1GJ3sHxNj, d7KGJhxStfH, jaJGJckbe0G, EfyGJnXiEh5, cYHGJKCgCLs, zyJGJDqkH4E, dueGJsMUXea, AJ1GJSKSnOD, lBaGJJwFj1c,
-            pYVGJj88FMO, vFvGJ7Zo18W, jZdGJttJ2ad, U2SGJ4YDUcj, KyeGJYfd3NX, a5bGJPxPlad, HOFGJuu1vh3, MymGJxP8kSy, sEbGJ2AKPrZ;
-        ParameterCommand KsnGJLhwueE, uL3GJOcnbYS, ufBGJruG1m7;
+        IDocumentTree _documentTree;
+        IDialogService _dialogService;
+        CompositionContainer _compositionContainer;
+        IProgressPanel _progressPanel;
+        IToolboxNotificationService _notificationService;
+        IKeyboardShortcutsService _shortcutService;
+        Lazy<IWorkflowService> _workflowService;
+        IEventAggregator _eventAggregator;
+        IToolboxCommandInvokeService _commandInvokeService;
+        DM_DepictionCellContext _context;
+        DelegateCommand _newDocumentCommand, _openDocumentCommand, _searchByCASCommand, _searchByCustomIdCommand, _searchByIUCLIDIdCommand, _openDataBaseCommand, _selectFromDatabaseCommand, _selectFromMetaboliteDatabaseCommand, _selectFromInventoryCommand,
+            _openInventoryCommand, _openMetaboliteDatabaseCommand, _searchByNameCommand, _searchByStructureCommand, _searchBySubstructureCommand, _openFileCommand, _interruptCurrentTaskCommand, _inputChemicalCommand, _inputMixtureCommand, _querySearchCommand,
+            _iuclidSimpleSearchCommand, _iuclidAdvancedSearchCommand, _selectFromFileCommand, _selectFromLastUsedFilesCommand, _selectFromLastUsedChemicalsCommand, _selectFromExampleFolderCommand, _undoCommand, _redoCommand, _aboutCommand;
+        ParameterCommand _closeDocumentCommand, _saveDocumentCommand, _selectTargetEndpointCommand;
 
         // State of the commands
-        bool AhvGJ1YLdig;   // the simple colour legend is not shown again
+        bool _simpleLegendSkipped;   // the simple colour legend is not shown again
         [Import]
         DialogWorkshop _dialogWorkshop;
         DocumentSaveService _documentSaveService => new DocumentSaveService(mSClient, DialogService);
@@ -156,11 +142,11 @@ namespace Toolbox.Modules.Input
 
             service.Register(
                 ToolboxConstants.IC_ShowSimpleColorLegend,
-                new ParameterCommand(InputChemical));
+                new ParameterCommand(ShowSimpleColorLegend));
 
             service.Register(
                 ToolboxConstants.IC_ShowFullColorLegend,
-                new ParameterCommand(InputMixture));
+                new ParameterCommand(ShowFullColorLegend));
 
             service.Register(
                 ToolboxConstants.IC_QueryToolEx,
@@ -168,7 +154,7 @@ namespace Toolbox.Modules.Input
 
             service.Register(
                 ToolboxConstants.IC_SaveWork,
-                new ParameterCommand(postAction => _ = AddFromClipboard(postAction as Action)));
+                new ParameterCommand(postAction => _ = SaveWorkAsync(postAction as Action)));
 
             service.Register(
                 ToolboxConstants.IC_EditComposition,
@@ -241,7 +227,7 @@ namespace Toolbox.Modules.Input
             QuerySearchCommand = new DelegateCommand(QuerySearch);
             IUCLIDSimpleSearchCommand = new DelegateCommand(IUCLIDSimpleSearch);
             IUCLIDAdvancedSearchCommand = new DelegateCommand(IUCLIDAdvancedSearch);
-            SelectFromFileCommand = new DelegateCommand(() => EditLastChemical(null));
+            SelectFromFileCommand = new DelegateCommand(() => SelectFromFile(null));
             SelectFromLastUsedFilesCommand = new DelegateCommand(() => LoadLastUsedDocument(null));
             SelectFromLastUsedChemicalsCommand = new DelegateCommand(() => ConstructListNew(null));
             SelectFromExampleFolderCommand = new DelegateCommand(() => LoadExampleEndpointStudies(null));
@@ -475,9 +461,9 @@ namespace Toolbox.Modules.Input
         /// <returns></returns>
         private bool UiShowFileOpenDialog(out string fileName)
         {
-            if (mSManualServiceBaseUrl != null)
+            if (mSFileToOpen != null)
             {
-                fileName = mSManualServiceBaseUrl;
+                fileName = mSFileToOpen;
                 return true;
             }
 
@@ -487,9 +473,9 @@ namespace Toolbox.Modules.Input
             dlg.Filter = @"All supported formats|*.smi;*.sdf;*.mol;*.txt|SMILES files|*.smi|SDF files|*.sdf|MOL files|*.mol|Text files|*.txt";
             dlg.CheckPathExists = true;
 
-            if (!string.IsNullOrEmpty(mSManualServiceTransferUrl))
+            if (!string.IsNullOrEmpty(mSOpenFileDirectory))
             {
-                dlg.InitialDirectory = mSManualServiceTransferUrl;
+                dlg.InitialDirectory = mSOpenFileDirectory;
             }
             else
             {
@@ -506,16 +492,16 @@ namespace Toolbox.Modules.Input
 
             fileName = dlg.FileName;
 
-            if (string.IsNullOrEmpty(mSManualServiceTransferUrl))
+            if (string.IsNullOrEmpty(mSOpenFileDirectory))
             {
                 DialogService.LastOpenFileDir = System.IO.Path.GetDirectoryName(fileName);
             }
 
-            if (!mSEditedFileNames.Contains(fileName))
+            if (!mSLastUsedFileNames.Contains(fileName))
             {
-                mSEditedFileNames.Add(fileName);
+                mSLastUsedFileNames.Add(fileName);
 
-                SettingsService.SetValue(sManualServiceUrlsKey, mSEditedFileNames);
+                SettingsService.SetValue(sLastUsedFilesKey, mSLastUsedFileNames);
             }
 
             return true;
