@@ -38,35 +38,35 @@ namespace Toolbox.Infrastructure
                 return;
             }
 
-            bool il;
+            bool isAvailable;
             switch (_commandApartment)
             {
                 case CommandApartment.DocumentSingleAccessApartment:
-                    il = IsSelectedDocumentsAvailable(documentTree, dialogService);
+                    isAvailable = IsSelectedDocumentsAvailable(documentTree, dialogService);
                     break;
                 case CommandApartment.DocumentMultiAccessApartment:
-                    il = IsDocumentAvailable(documentTree, dialogService);
+                    isAvailable = IsDocumentAvailable(documentTree, dialogService);
                     break;
                 case CommandApartment.ListSingleAccessApartment:
-                    il = IsSelectedListAvailable(documentTree, dialogService);
+                    isAvailable = IsSelectedListAvailable(documentTree, dialogService);
                     break;
                 case CommandApartment.ListSingleAccessNotGapFillingListApartment:
-                    il = CheckIsGapFillingList(documentTree, dialogService);
+                    isAvailable = CheckIsGapFillingList(documentTree, dialogService);
                     break;
                 case CommandApartment.ListMultiAccessApartment:
-                    il = IsListSelected(documentTree, dialogService);
+                    isAvailable = IsListSelected(documentTree, dialogService);
                     break;
 
                 case CommandApartment.QueryToolApartment:
-                    il = IsDocumentSelected(documentTree) || IsSelectedListAvailable(documentTree, dialogService);
+                    isAvailable = IsDocumentSelected(documentTree) || IsSelectedListAvailable(documentTree, dialogService);
                     break;
 
                 default:
-                    il = true;
+                    isAvailable = true;
                     break;
             }
 
-            if (il)
+            if (isAvailable)
                 _command.Execute(parameter);
 
             #region help functions

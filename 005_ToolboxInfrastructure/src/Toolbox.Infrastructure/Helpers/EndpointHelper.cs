@@ -46,14 +46,14 @@ namespace Toolbox.Infrastructure.Helpers
 
 
 
-	    private static IResultProducer FindClosestProducer(IDesignation designation, IEnumerable<IResultProducer> producer, bool returnBestMatch)
+	    private static IResultProducer FindClosestProducer(IDesignation designation, IEnumerable<IResultProducer> producers, bool returnBestMatch)
 	    {
 		    int pos = 0;
 		    IResultProducer bestExactMatch = null;
 
 		     while (true)
 		     {
-			     var matches = producer.Where(p => p is ITreeNodeEndpoint).Cast<ITreeNodeEndpoint>();
+			     var matches = producers.Where(p => p is ITreeNodeEndpoint).Cast<ITreeNodeEndpoint>();
 				 var match = EndpointMatchHelper.GetBestMatches(designation, matches).FirstOrDefault();
 
 			     if (match != null)
@@ -78,7 +78,7 @@ namespace Toolbox.Infrastructure.Helpers
 					     return null;
 				 }
 
-			     producer = bestExactMatch.ChildNodes;
+			     producers = bestExactMatch.ChildNodes;
 		     }
 	    }
 
@@ -88,11 +88,11 @@ namespace Toolbox.Infrastructure.Helpers
 	    {
 		    if (metadata == null) return "";
 
-		    if (metadata is IStringMetaData sd) return sd.Value;
-		    if (metadata is IDataMetaData mmd) return DataValueTools.DataPointText((IScalarData)mmd, new ToolboxFormatOptions((CultureInfo)null), "", out _, true, false, true, "???");
+		    if (metadata is IStringMetaData stringMetadata) return stringMetadata.Value;
+		    if (metadata is IDataMetaData dataMetadata) return DataValueTools.DataPointText((IScalarData)dataMetadata, new ToolboxFormatOptions((CultureInfo)null), "", out _, true, false, true, "???");
 
-		    var tmp = metadata.ToString();
-		    return tmp.Substring(tmp.IndexOf('=') + 1);
+		    var text = metadata.ToString();
+		    return text.Substring(text.IndexOf('=') + 1);
 	    }
 	}
 }

@@ -17,7 +17,7 @@ namespace Toolbox.Infrastructure.Ribbon
         private System.Windows.Input.ICommand _command;
         private string _helpTopic;
         private DynamicString _name;
-        private string _tabGuid;
+        private string _artworkId;
         private string _invokeName;
         private Key _hotKey;
         private ModifierKeys _modifier;
@@ -133,8 +133,8 @@ namespace Toolbox.Infrastructure.Ribbon
         /// </summary>
         public string ArtworkId
         {
-            get => _tabGuid;
-            set => _tabGuid = value;
+            get => _artworkId;
+            set => _artworkId = value;
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace Toolbox.Infrastructure.TTSC
         TwoTierSelectionExtendedItem SelectedItem { get; set; }
 
         Tuple<List<TwoTierSelectionExtendedItem>, ITwoTierSelection> CloneModel(
-            Func<List<TwoTierSelectionExtendedItem>> tcc);
+            Func<List<TwoTierSelectionExtendedItem>> getItems);
 
         List<TwoTierSelectionExtendedItem> GetItems();
 

@@ -12,9 +12,9 @@ namespace Toolbox.Infrastructure.TTSC
     {
         private GapFillingStateInformation _stateInformation;
 
-        public ExtendedStatisticsItemContainer(IQualifiable workObject, string category, string name, ToolboxObjectInfo toolboxObject, bool? isSelected,
+        public ExtendedStatisticsItemContainer(IQualifiable queryObject, string category, string name, ToolboxObjectInfo toolboxObject, bool? isSelected,
             IGapFillingStateList sourceList, Dictionary<string, bool> qualifiers, Dictionary<string, int> sortingQualifiers)
-            : base(workObject, category, name, toolboxObject, isSelected, sourceList, qualifiers, sortingQualifiers)
+            : base(queryObject, category, name, toolboxObject, isSelected, sourceList, qualifiers, sortingQualifiers)
         {
         }
 
@@ -140,10 +140,10 @@ namespace Toolbox.Infrastructure.TTSC
 
             foreach (ITwoTierSelectionItem i in items)
             {
-                TwoTierSelectionExtendedItem r = i as TwoTierSelectionExtendedItem;
-                if (r != null)
+                TwoTierSelectionExtendedItem extendedItem = i as TwoTierSelectionExtendedItem;
+                if (extendedItem != null)
                 {
-                    if (r.IsSelected == true)
+                    if (extendedItem.IsSelected == true)
                     {
                         if (i.ToolboxObject is DatabaseToolboxObjectInfo)
                         {

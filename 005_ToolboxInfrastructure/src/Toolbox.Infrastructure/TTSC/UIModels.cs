@@ -79,11 +79,11 @@ namespace Toolbox.Infrastructure.TTSC
         private Dictionary<string, bool> _groupingQualifiers;
         private WeakReference<IGapFillingStateList> _weakSourceList;
 
-        public TwoTierStatisticsItemContainer(IQualifiable workObject, string category, string name,
+        public TwoTierStatisticsItemContainer(IQualifiable queryObject, string category, string name,
            ToolboxObjectInfo toolboxObject, bool? isSelected, IGapFillingStateList sourceList,
             Dictionary<string, bool> qualifiers, Dictionary<string, int> sortingQualifiers) : base(category, name, toolboxObject, isSelected, true)
         {
-            QueryObject = workObject;
+            QueryObject = queryObject;
             WeakSourceList = new WeakReference<IGapFillingStateList>(sourceList);
             Name = name;
             GroupingQualifiers = qualifiers;

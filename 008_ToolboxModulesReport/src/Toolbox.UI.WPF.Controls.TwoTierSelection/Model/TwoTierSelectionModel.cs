@@ -79,9 +79,9 @@ namespace Toolbox.UI.WPF.Controls.TwoTierSelection.Model
 
         public List<TwoTierSelectionExtendedItem> GetItems() => _items;
 
-        public Tuple<List<TwoTierSelectionExtendedItem>, ITwoTierSelection> CloneModel(Func<List<TwoTierSelectionExtendedItem>> tcc)
+        public Tuple<List<TwoTierSelectionExtendedItem>, ITwoTierSelection> CloneModel(Func<List<TwoTierSelectionExtendedItem>> getItems)
         {
-            var items = tcc();
+            var items = getItems();
             var model = new TwoTierSelectionModel(() => items, FirstTierCheckbox)
             {
                 Caption = Caption,

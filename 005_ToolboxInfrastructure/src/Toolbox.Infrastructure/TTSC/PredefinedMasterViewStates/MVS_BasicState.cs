@@ -13,7 +13,7 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
             IsVisible = true;
 
             var nameSortingOption = new MasterViewSortOption(RENDALOR.Localization.ResourceManagerExtensions.Translate(Toolbox.Infrastructure.Properties.Lang.ResourceManager, "MasterViewOption.Name"),
-                (DataSourceBlock, iteration) => GetName(DataSourceBlock));
+                (item, iteration) => GetName(item));
 
             SortingOptions.Add(nameSortingOption);
             CurrentSortingOption = nameSortingOption;

@@ -13,26 +13,26 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
     {
         #region Private parts
 
-        private List<string> GithubOptions =
+        private List<string> AdoptedLabels =
             new List<string>() {"Adopted", "Adopted in version"};
         
-        private IEnumerable<string> ProcessItemsByAbout(object itm, Func<ITbObjectAbout, string> ress)
+        private IEnumerable<string> ProcessItemsByAbout(object item, Func<ITbObjectAbout, string> getValue)
         {
-            var q = itm as TwoTierSelectionExtendedItem;
-            if (q.ToolboxObject == null || q.ToolboxObject.ObjectAbout == null)
+            var extendedItem = item as TwoTierSelectionExtendedItem;
+            if (extendedItem.ToolboxObject == null || extendedItem.ToolboxObject.ObjectAbout == null)
                 return new string[] { UnknownGroup };
             
-            var res = ress.Invoke(q.ToolboxObject.ObjectAbout);
+            var res = getValue.Invoke(extendedItem.ToolboxObject.ObjectAbout);
             return new string[] {string.IsNullOrEmpty(res) ? UnknownGroup : res };
         }
         
-        private IEnumerable<string> ProcessItemsByInfo(object itm, Func<ToolboxObjectInfo, string> ress)
+        private IEnumerable<string> ProcessItemsByInfo(object item, Func<ToolboxObjectInfo, string> getValue)
         {
-            var q = itm as TwoTierSelectionExtendedItem;
-            if (q.ToolboxObject == null)
+            var extendedItem = item as TwoTierSelectionExtendedItem;
+            if (extendedItem.ToolboxObject == null)
                 return new string[] { UnknownGroup };
             
-            var res = ress.Invoke(q.ToolboxObject);
+            var res = getValue.Invoke(extendedItem.ToolboxObject);
             return new string[] {string.IsNullOrEmpty(res) ? UnknownGroup : res };
         }        
         
@@ -48,33 +48,33 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
         
         
         
-        private object AnyAboutU(object itm, Func<ITbObjectAbout, string> ress)
+        private object SortKeyByAbout(object item, Func<ITbObjectAbout, string> getValue)
         {
-            var q = itm as TwoTierSelectionExtendedItem;
-            if (q.ToolboxObject == null || q.ToolboxObject.ObjectAbout == null)
+            var extendedItem = item as TwoTierSelectionExtendedItem;
+            if (extendedItem.ToolboxObject == null || extendedItem.ToolboxObject.ObjectAbout == null)
                 return null;
             
-            return ress.Invoke(q.ToolboxObject.ObjectAbout);
+            return getValue.Invoke(extendedItem.ToolboxObject.ObjectAbout);
         }
         
         
-        private object AnyInfoU(object itm, Func<ToolboxObjectInfo, string> ress)
+        private object SortKeyByInfo(object item, Func<ToolboxObjectInfo, string> getValue)
         {
-            var q = itm as TwoTierSelectionExtendedItem;
-            if (q.ToolboxObject == null)
+            var extendedItem = item as TwoTierSelectionExtendedItem;
+            if (extendedItem.ToolboxObject == null)
                 return null;
 
-            return ress.Invoke(q.ToolboxObject);
+            return getValue.Invoke(extendedItem.ToolboxObject);
         }    
         
-        private string ProcessAboutsCommit(IReadOnlyList<AboutTextPair> abouts)
+        private string ProcessAboutsAdopted(IReadOnlyList<AboutTextPair> abouts)
         {
             if (abouts == null || !abouts.Any())
                 return null;
-            var version = abouts.FirstOrDefault(x=>GithubOptions.Contains(x.Label));
-            if (version == null)
+            var adopted = abouts.FirstOrDefault(x=>AdoptedLabels.Contains(x.Label));
+            if (adopted == null)
                 return null;
-            return version.Value;
+            return adopted.Value;
         }            
         
         private void DevEnvGrouping()
@@ -110,24 +110,24 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
             
             
             SortingOptions.Add(new MasterViewSortOption("DEV: Disclaimer", (x,f)=>
-                AnyAboutU(x, (i) => i.Disclaimer)
+                SortKeyByAbout(x, (i) => i.Disclaimer)
             ));            
             
             
             SortingOptions.Add(new MasterViewSortOption("DEV: Has options", (x,f)=>
-                AnyInfoU(x, (i) => i.HasOptions ? "Yes": "No")
+                SortKeyByInfo(x, (i) => i.HasOptions ? "Yes": "No")
             ));                  
 
             SortingOptions.Add(new MasterViewSortOption("DEV: Has about info", (x,f)=>
-                AnyInfoU(x, (i) => i.ObjectAbout != null ? "Yes": "No")
+                SortKeyByInfo(x, (i) => i.ObjectAbout != null ? "Yes": "No")
             ));                      
 
             SortingOptions.Add(new MasterViewSortOption("DEV: Works with tautomeric sets", (x,f)=>
-                AnyInfoU(x,  (i) => i.WorkWithTautomericSets ? "Yes" : "No")
+                SortKeyByInfo(x,  (i) => i.WorkWithTautomericSets ? "Yes" : "No")
             ));
 
             SortingOptions.Add(new MasterViewSortOption("DEV: Can be deleted", (x,f)=>
-                AnyInfoU(x, (i) => i.CanBeDeleted ? "Yes" : "No")
+                SortKeyByInfo(x, (i) => i.CanBeDeleted ? "Yes" : "No")
             ));                      
         }        
         
@@ -151,22 +151,22 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
                 x=> ProcessItemsByAbout(x, (_) => string.IsNullOrEmpty(_.Url) ? "Not available": "Available")) );
             
             GroupingOptions.Add(new MasterViewGroupOption(Lang.ResourceManager.Translate("MasterViewOption.Adopted"), 
-                x=> ProcessItemsByAbout(x,(_) => ProcessAboutsCommit(_.AdditionalInfo))) );
+                x=> ProcessItemsByAbout(x,(_) => ProcessAboutsAdopted(_.AdditionalInfo))) );
             
             SortingOptions.Add(new MasterViewSortOption(Lang.ResourceManager.Translate("MasterViewOption.Donator"),
-                (x,f)=>AnyAboutU(x, (_) => _.Donator) ));
+                (x,f)=>SortKeyByAbout(x, (_) => _.Donator) ));
             
             SortingOptions.Add(new MasterViewSortOption(Lang.ResourceManager.Translate("MasterViewOption.Authors"),
-                (x,f)=>AnyAboutU(x, (_) => _.Authors) ));
+                (x,f)=>SortKeyByAbout(x, (_) => _.Authors) ));
             
             SortingOptions.Add(new MasterViewSortOption(Lang.ResourceManager.Translate("MasterViewOption.Version"),
-                (x,f)=>AnyAboutU(x, (_) => ProcessAbouts(_.AdditionalInfo)) ));
+                (x,f)=>SortKeyByAbout(x, (_) => ProcessAbouts(_.AdditionalInfo)) ));
             
             SortingOptions.Add(new MasterViewSortOption(Lang.ResourceManager.Translate("MasterViewOption.Website"),
-                (x,f)=>AnyAboutU(x, (_) => (!string.IsNullOrEmpty(_.Url)).ToString()) ));
+                (x,f)=>SortKeyByAbout(x, (_) => (!string.IsNullOrEmpty(_.Url)).ToString()) ));
             
             SortingOptions.Add(new MasterViewSortOption(Lang.ResourceManager.Translate("MasterViewOption.Adopted"),
-                (x,f)=> AnyAboutU(x, (_) => ProcessAboutsCommit(_.AdditionalInfo)) ));
+                (x,f)=> SortKeyByAbout(x, (_) => ProcessAboutsAdopted(_.AdditionalInfo)) ));
             
             if (System.Diagnostics.Debugger.IsAttached)
                 DevEnvGrouping();

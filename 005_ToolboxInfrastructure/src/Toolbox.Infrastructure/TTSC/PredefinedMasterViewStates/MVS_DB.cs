@@ -74,18 +74,18 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
             if (db?.DataInfo == null || db.DataInfo.PathsList == null)
                 return new[] { "Unknown" };
 
-            IReadOnlyList<string> select = db.DataInfo.PathsList;
-            HashSet<string> Groups = new HashSet<string>(); 
+            IReadOnlyList<string> paths = db.DataInfo.PathsList;
+            HashSet<string> groups = new HashSet<string>(); 
 
-            foreach (var data in select)
+            foreach (var path in paths)
             {
-                var groups = data.Split('#');
-                if (groups?.Length > 0)
+                var parts = path.Split('#');
+                if (parts?.Length > 0)
                 {
-                    Groups.Add(groups[0]);
+                    groups.Add(parts[0]);
                 }
             }
-            return Groups;          
+            return groups;          
         }
     }
 

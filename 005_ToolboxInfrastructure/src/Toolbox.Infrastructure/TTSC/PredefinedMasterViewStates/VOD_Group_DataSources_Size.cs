@@ -61,11 +61,11 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
         }
         public override object GetItemSortingQuanta(object item, int sortingIteration = 1)
         {
-            if (item is TwoTierSelectionExtendedItem dbObj)
-                if (dbObj.ToolboxObject is DatabaseToolboxObjectInfo dbObj1)
-                    if (dbObj1.DataInfo != null)
+            if (item is TwoTierSelectionExtendedItem extendedItem)
+                if (extendedItem.ToolboxObject is DatabaseToolboxObjectInfo dbObj)
+                    if (dbObj.DataInfo != null)
                     {
-                        return dbObj1.DataInfo.Data;
+                        return dbObj.DataInfo.Data;
                     }
 
             return int.MinValue;

@@ -11,16 +11,16 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
     {
         public override IEnumerable<string> GetGroupsForItem(object item)
         {
-            TwoTierSelectionExtendedItem asSTsmp = item as TwoTierSelectionExtendedItem;
+            TwoTierSelectionExtendedItem extendedItem = item as TwoTierSelectionExtendedItem;
 
             // "Do not account metabolism" gets no group
-            if (asSTsmp.Name == Lang.ResourceManager.Translate("DoNotAccountMetabolism"))
+            if (extendedItem.Name == Lang.ResourceManager.Translate("DoNotAccountMetabolism"))
                 return null;
 
-            if (!string.IsNullOrEmpty(asSTsmp.Category))
-                return new[] { asSTsmp.Category };
+            if (!string.IsNullOrEmpty(extendedItem.Category))
+                return new[] { extendedItem.Category };
 
-            ToolboxObjectInfo asToolboxObject = asSTsmp.ToolboxObject;
+            ToolboxObjectInfo asToolboxObject = extendedItem.ToolboxObject;
 
             if (asToolboxObject is ProfilerToolboxObjectInfo)
             {

@@ -53,7 +53,7 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
         {
             if (DoNotGroupNoMetabolism)
             {
-                if (item is TwoTierSelectionExtendedItem sei && sei.Name == Lang.ResourceManager.Translate("DoNotAccountMetabolism"))
+                if (item is TwoTierSelectionExtendedItem extendedItem && extendedItem.Name == Lang.ResourceManager.Translate("DoNotAccountMetabolism"))
                     return null;
             }
             return _QualifierViewByRelevancyCore.GetGroupsForItem(item);

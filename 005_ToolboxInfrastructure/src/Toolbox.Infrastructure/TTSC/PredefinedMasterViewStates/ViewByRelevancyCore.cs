@@ -190,14 +190,14 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
             IWorkflowService wfSvc, IUiState currentState,
             ISessionApi sessionApi)
         {
-            var c = producer as ITreeNodeEndpoint;
-            if (c == null)
+            var endpoint = producer as ITreeNodeEndpoint;
+            if (endpoint == null)
                 return new List<string>();
 
             await Task.Run(() => producer.RelevantDataSources =
                 sessionApi.ExecuteSessionMethodAsync<SessionGetDatabasesContainingEndpointDataParameters,
                         SessionGetDatabasesContainingEndpointDataResult>(
-                            new SessionGetDatabasesContainingEndpointDataParameters(currentState.Document.Id, currentState.List.Id) {DataPointQuery = c.ToDataPointQuery(true)})
+                            new SessionGetDatabasesContainingEndpointDataParameters(currentState.Document.Id, currentState.List.Id) {DataPointQuery = endpoint.ToDataPointQuery(true)})
                     .Result.Databases);
 
             return producer.RelevantDataSources;
@@ -206,12 +206,12 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
         /// <summary>
         ///     Retrieves the relevant sources for the producer and the relevant producers of the list's target endpoint
         /// </summary>
-        /// <param name="c"></param>
+        /// <param name="selectedProducer"></param>
         /// <param name="list"></param>
         /// <returns></returns>
-        private async Task<List<string>> GetAllRelevantDataSourcesInternal(IResultProducer c, IChemicalList list)
+        private async Task<List<string>> GetAllRelevantDataSourcesInternal(IResultProducer selectedProducer, IChemicalList list)
         {
-            var possibleProducers = new List<IResultProducer> {c};
+            var possibleProducers = new List<IResultProducer> {selectedProducer};
             possibleProducers.AddRange(list.TargetEndpoint.RelevantProducers
                 .Cast<IResultProducer>().ToList());
 
@@ -236,15 +236,15 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
         /// <summary>
         ///     Retrieves the relevant sources for the selected path way
         /// </summary>
-        /// <param name="c"></param>
+        /// <param name="producer"></param>
         /// <returns></returns>
-        private async Task<List<string>> GetRelevantDataSourcesInternal(IResultProducer c)
+        private async Task<List<string>> GetRelevantDataSourcesInternal(IResultProducer producer)
         {
-            if (c == null)
+            if (producer == null)
                 return new List<string>();
 
-            if (c.RelevantDataSources != null && c.RelevantDataSources.Any())
-                return c.RelevantDataSources;
+            if (producer.RelevantDataSources != null && producer.RelevantDataSources.Any())
+                return producer.RelevantDataSources;
 
             if (this.wfSvc == null)
                 this.wfSvc = ServiceLocator.Current.GetInstance<IWorkflowService>();
@@ -252,7 +252,7 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
             var currentState = this.currentUiState.GetCurrentState();
             if (currentState.Document == null || currentState.List == null) return new List<string>();
 
-            return await GetRelevantDataSources(c, this.wfSvc, this.currentUiState.GetCurrentState(),
+            return await GetRelevantDataSources(producer, this.wfSvc, this.currentUiState.GetCurrentState(),
                 this.sessionApi);
         }
 
@@ -307,7 +307,7 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
 
         public IEnumerable<string> GetGroupsForItem(object item)
         {
-            if (!(item is TwoTierSelectionExtendedItem sx) || sx.ToolboxObject == null)
+            if (!(item is TwoTierSelectionExtendedItem extendedItem) || extendedItem.ToolboxObject == null)
                 return new[] {Unclassified};
 
             if (this.mode == ViewByRelevancyMode.GroupByDataForSelectedEndpoint ||
@@ -316,18 +316,18 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
                 if (RelevantDataSources == null)
                     return new VO_Group_Databases_HazardEffects().GetGroupsForItem(item);
 
-                return new[] {RelevantDataSources.Contains(sx.Name) ? DataAvailable : NoDataAvailable};
+                return new[] {RelevantDataSources.Contains(extendedItem.Name) ? DataAvailable : NoDataAvailable};
             }
 
             if (RelevantEntities == null) return new[] {Unclassified};
 
-            var c = sx.ToolboxObject.Guid;
+            var guid = extendedItem.ToolboxObject.Guid;
 
-            var i = RelevantEntities.FirstOrDefault(y => y.ItemGuid == c);
-            if (i == null)
+            var relevancy = RelevantEntities.FirstOrDefault(y => y.ItemGuid == guid);
+            if (relevancy == null)
                 return new[] {Unclassified};
 
-            return new[] {i.Relevancy.ToText(Unclassified)};
+            return new[] {relevancy.Relevancy.ToText(Unclassified)};
         }
 
         public object GetGroupSortingQuanta(string group)
@@ -367,13 +367,13 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
 
         public Brush GetItemStyle(object x)
         {
-            if (!(x is TwoTierSelectionExtendedItem sx) || sx.ToolboxObject == null)
+            if (!(x is TwoTierSelectionExtendedItem extendedItem) || extendedItem.ToolboxObject == null)
                 return null;
 
             if (this.mode.HasFlag(ViewByRelevancyMode.Database))
-                return GetItem_ForDatabase_Style(sx);
+                return GetItem_ForDatabase_Style(extendedItem);
 
-            return GetItem_ForRelevancy_Style(sx);
+            return GetItem_ForRelevancy_Style(extendedItem);
         }
 
 
@@ -388,18 +388,18 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
         {
             if (RelevantEntities == null) return null;
 
-            var c = x.ToolboxObject.Guid;
+            var guid = x.ToolboxObject.Guid;
 
-            var i = RelevantEntities?.FirstOrDefault(y => y.ItemGuid == c);
-            if (i == null)
+            var relevancy = RelevantEntities?.FirstOrDefault(y => y.ItemGuid == guid);
+            if (relevancy == null)
                 return null;
 
-            var s = new SolidColorBrush(Color.FromArgb(i.RelevancyColor.A, i.RelevancyColor.R, i.RelevancyColor.G,
-                i.RelevancyColor.B));
+            var brush = new SolidColorBrush(Color.FromArgb(relevancy.RelevancyColor.A, relevancy.RelevancyColor.R, relevancy.RelevancyColor.G,
+                relevancy.RelevancyColor.B));
 
-            s.Freeze();
+            brush.Freeze();
 
-            return s;
+            return brush;
         }
 
         public string Name => GetOptionName(this.mode);
@@ -452,13 +452,13 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
             }
             else
             {
-                var regionManager = ServiceLocator.Current.GetInstance<IMainDataMatrix>();
+                var dataMatrix = ServiceLocator.Current.GetInstance<IMainDataMatrix>();
 
                 DataMatrixCell cell = null;
 
-                Application.Current.Dispatcher.Invoke(() => cell = regionManager?.SelectedCell);
+                Application.Current.Dispatcher.Invoke(() => cell = dataMatrix?.SelectedCell);
 
-                if (regionManager != null)
+                if (dataMatrix != null)
                     await ExtractRelevantSelectedEndpointDesignationsAndSources(cell);
             }
         }
@@ -528,8 +528,8 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
 
         private async Task ExtractRelevantDesignationsAndSources(IResultProducer producer, IChemicalList list)
         {
-            var c = producer as ITreeNodeEndpoint;
-            if (c == null)
+            var endpoint = producer as ITreeNodeEndpoint;
+            if (endpoint == null)
                 return;
 
             await Task.Run(() =>
@@ -537,7 +537,7 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
                 if (this.mode.HasFlag(ViewByRelevancyMode.Prifiler))
                 {
                     RelevantEntities =
-                        this.toolboxClient.Relevancies.GetRelevancies(c,
+                        this.toolboxClient.Relevancies.GetRelevancies(endpoint,
                                 this.toolboxClient.Profilers.Select(p => p.Guid))
                             ?.Values.ToList();
                     return;
@@ -546,7 +546,7 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates
                 if (this.mode.HasFlag(ViewByRelevancyMode.Metabolism))
                 {
                     RelevantEntities =
-                        this.toolboxClient.Relevancies.GetRelevancies(c,
+                        this.toolboxClient.Relevancies.GetRelevancies(endpoint,
                                 this.toolboxClient.Metabolisms.Where(m =>
                                         m.Caption != Lang.ResourceManager.Translate("DoNotAccountMetabolism"))
                                     .Select(m => m.Guid))

@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using Toolbox.Client.Declarations;
 using Toolbox.Client.Declarations.Interfaces;
 using Toolbox.General.EndpointTree;
-using ToolboxObjectStorable = Toolbox.Client.Declarations.ToolboxUiState;
 
 namespace Toolbox.Infrastructure.Declarations
 {
-    public class DataMatrixCell : ToolboxObjectStorable
+    public class DataMatrixCell : ToolboxUiState
     {
         public readonly bool AggregatedData;
         private IDataMatrixSource _dataSource;

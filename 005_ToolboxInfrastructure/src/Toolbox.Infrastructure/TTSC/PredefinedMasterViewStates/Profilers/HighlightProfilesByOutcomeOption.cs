@@ -39,10 +39,10 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Profilers
         }
         public override Legend GetLegend()
         {
-            var l = new Legend();
-            l.Description = Name;
+            var legend = new Legend();
+            legend.Description = Name;
 
-            l.Items = new List<LegendInfo>()
+            legend.Items = new List<LegendInfo>()
             {
                 new ColorLegendInfo("Converges",GetBrushByOutcome(OutcomeType.Converges)),
                 new ColorLegendInfo("Improves statistic", GetBrushByOutcome(OutcomeType.ImprovesStatistic)),
@@ -51,7 +51,7 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Profilers
                 new ColorLegendInfo("Applied or Doesn't modify state", GetBrushByOutcome(OutcomeType.Applied)),
             };
 
-            return l;
+            return legend;
         }
         public override Brush GetItemStyle(object item)
         {
