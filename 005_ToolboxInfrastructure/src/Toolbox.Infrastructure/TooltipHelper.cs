@@ -15,12 +15,11 @@ namespace Toolbox.Infrastructure
     {
         public static RibbonItemTooltip CreateToolTip(string titleKey, string textKey, ResourceManager mgr)
         {
-            RibbonItemTooltip tt = new RibbonItemTooltip()
+            return new RibbonItemTooltip()
             {
                 Header = new DynamicString(titleKey, mgr),
                 Body = new DynamicString(textKey, mgr),
             };
-            return tt;
         }
 
         public static ExtendedToolTip CreateToolTip(DynamicString title, DynamicString text)

@@ -89,7 +89,7 @@ namespace Toolbox.Infrastructure.Helpers
 		    if (metadata == null) return "";
 
 		    if (metadata is IStringMetaData stringMetadata) return stringMetadata.Value;
-		    if (metadata is IDataMetaData dataMetadata) return DataValueTools.DataPointText((IScalarData)dataMetadata, new ToolboxFormatOptions((CultureInfo)null), "", out _, true, false, true, "???");
+		    if (metadata is IDataMetaData dataMetadata) return DataValueTools.DataPointText(dataMetadata, new ToolboxFormatOptions((CultureInfo)null), "", out _, true, false, true, "???");
 
 		    var text = metadata.ToString();
 		    return text.Substring(text.IndexOf('=') + 1);

@@ -121,7 +121,7 @@ namespace Toolbox.Infrastructure.TTSC
 
         public virtual object Clone()
         {
-            return new TwoTierSelectionExtendedItem(Category, Name, ToolboxObject, IsSelected == null ? (bool?)null : IsSelected.Value, IsExpanded, ExplicitOptions)
+            return new TwoTierSelectionExtendedItem(Category, Name, ToolboxObject, IsSelected, IsExpanded, ExplicitOptions)
             {
                 Color = this.Color,
                 SelectedSubSource = this.SelectedSubSource,

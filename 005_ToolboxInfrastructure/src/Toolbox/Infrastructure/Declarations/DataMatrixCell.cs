@@ -42,7 +42,7 @@ namespace Toolbox.Infrastructure.Declarations
 
         public override bool ProducerAggregateData => AggregatedData;
 
-        public DataMatrixCell(DataMatrixCell other) : base((IUiState)other)
+        public DataMatrixCell(DataMatrixCell other) : base(other)
         {
             AggregatedData = other.AggregatedData;
             DataSource = other.DataSource;

@@ -57,13 +57,13 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Profilers
         {
             TwoTierStatisticsItemContainer sContainer = item as TwoTierStatisticsItemContainer;
             if (sContainer == null) return null;
-            if (((bool)sContainer.GroupingQualifiers["IsUsed"])) return BrushDictionary[OutcomeType.Applied]; 
+            if (sContainer.GroupingQualifiers[QualifierConstants.IsUsed]) return BrushDictionary[OutcomeType.Applied]; 
 
-            if (!((bool)sContainer.GroupingQualifiers["IsValid"])) return BrushDictionary[OutcomeType.PredictionNotPossible];
-            if (!((bool)sContainer.GroupingQualifiers["ImprovesStatistics"])) return BrushDictionary[OutcomeType.DoesNotImproveStatistic];
+            if (!sContainer.GroupingQualifiers[QualifierConstants.IsValid]) return BrushDictionary[OutcomeType.PredictionNotPossible];
+            if (!sContainer.GroupingQualifiers[QualifierConstants.ImprovesStatistics]) return BrushDictionary[OutcomeType.DoesNotImproveStatistic];
 
-            if (((bool)sContainer.GroupingQualifiers[QualifierConstants.IsAcceptable])) return BrushDictionary[OutcomeType.Converges];
-            if (((bool)sContainer.GroupingQualifiers["ImprovesStatistics"])) return BrushDictionary[OutcomeType.ImprovesStatistic];
+            if (sContainer.GroupingQualifiers[QualifierConstants.IsAcceptable]) return BrushDictionary[OutcomeType.Converges];
+            if (sContainer.GroupingQualifiers[QualifierConstants.ImprovesStatistics]) return BrushDictionary[OutcomeType.ImprovesStatistic];
             return null;
         }
     }

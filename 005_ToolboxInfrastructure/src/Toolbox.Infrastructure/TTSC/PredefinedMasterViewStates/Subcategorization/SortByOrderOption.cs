@@ -16,9 +16,9 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Subcategorizati
             switch (sortingIteration)
             {
                 case 1:
-                    return container == null ? int.MinValue : ((bool)container.GroupingQualifiers["IsUsed"] ? -1: 1);
+                    return container == null ? int.MinValue : (container.GroupingQualifiers[QualifierConstants.IsUsed] ? -1: 1);
                 case 2:
-                    return container == null ? int.MinValue : container.SortingQualifiers["OrderIndex"];
+                    return container == null ? int.MinValue : container.SortingQualifiers[QualifierConstants.OrderIndex];
                 default:
                     return null;
             }

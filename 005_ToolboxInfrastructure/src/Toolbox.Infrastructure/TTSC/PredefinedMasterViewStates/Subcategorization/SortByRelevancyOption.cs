@@ -18,16 +18,16 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Subcategorizati
                     if (sContainer == null)
                         return int.MinValue;
 
-                    if (!(bool)sContainer.GroupingQualifiers["IsValid"])
+                    if (!sContainer.GroupingQualifiers[QualifierConstants.IsValid])
                         return 5;
-                    if (!(bool)sContainer.GroupingQualifiers["ImprovesStatistics"])
+                    if (!sContainer.GroupingQualifiers[QualifierConstants.ImprovesStatistics])
                         return 4;
-                    if (sContainer.GroupingQualifiers["IsUsed"])
+                    if (sContainer.GroupingQualifiers[QualifierConstants.IsUsed])
                         return 3;
 
                     if (sContainer.GroupingQualifiers[QualifierConstants.IsAcceptable])
                         return 1;
-                    if (sContainer.GroupingQualifiers["ImprovesStatistics"])
+                    if (sContainer.GroupingQualifiers[QualifierConstants.ImprovesStatistics])
                         return 2;
                     return 999;
                 case 2:

@@ -46,8 +46,8 @@ namespace Toolbox.Infrastructure.TTSC.PredefinedMasterViewStates.Subcategorizati
             if (sContainer.Name == Lang.ResourceManager.Translate("DoNotAccountMetabolism")) return null;
             
             if (sContainer.GroupingQualifiers[QualifierConstants.IsUsed]) return BrushDictionary[OutcomeType.Applied];
-            if (!(bool)sContainer.GroupingQualifiers[QualifierConstants.IsValid]) return BrushDictionary[OutcomeType.PredictionNotPossible];
-            if (!(bool)sContainer.GroupingQualifiers[QualifierConstants.ImprovesStatistics]) return BrushDictionary[OutcomeType.DoesNotImproveStatistic];
+            if (!sContainer.GroupingQualifiers[QualifierConstants.IsValid]) return BrushDictionary[OutcomeType.PredictionNotPossible];
+            if (!sContainer.GroupingQualifiers[QualifierConstants.ImprovesStatistics]) return BrushDictionary[OutcomeType.DoesNotImproveStatistic];
 
             if (sContainer.GroupingQualifiers[QualifierConstants.IsAcceptable]) return BrushDictionary[OutcomeType.Converges];
             if (sContainer.GroupingQualifiers[QualifierConstants.ImprovesStatistics]) return BrushDictionary[OutcomeType.ImprovesStatistic];
