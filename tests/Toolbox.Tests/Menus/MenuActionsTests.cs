@@ -148,7 +148,7 @@ namespace Toolbox.Tests.Menus
             Assert.Same(Row(FishRow), list.TargetEndpoint.Producer);
             Assert.True((bool)Call(provider, "IsUndefineAllowed"));
 
-            await RunAsync(provider, "DefineInTree");
+            await RunAsync(provider, "Undefine");
             Assert.Null(list.TargetEndpoint.Producer);
         }
 

@@ -79,7 +79,7 @@ namespace Toolbox.Modules.DataMatrix.MenuItemProviders
                     new ToolboxMenuItem()
                     {
                         Header = Lang.ResourceManager.Translate("Header.DefineHere"),
-                        Command = new ActionCommand(DefineHere,IsContextTrue),
+                        Command = new ActionCommand(DefineHere,IsEndpointRow),
                         Icon = MenuItemsIconProvider.GetMenuItemIcon("Define here")
                     },
                      new ToolboxMenuItem()
@@ -91,7 +91,7 @@ namespace Toolbox.Modules.DataMatrix.MenuItemProviders
                     new MenuItem()
                     {
                         Header = Lang.ResourceManager.Translate("Header.Undefine"),
-                        Command = new ActionCommand(DefineInTree,IsUndefineAllowed),
+                        Command = new ActionCommand(Undefine,IsUndefineAllowed),
                         Icon = MenuItemsIconProvider.GetMenuItemIcon("Undefine")
                     }
                     }
@@ -107,7 +107,7 @@ namespace Toolbox.Modules.DataMatrix.MenuItemProviders
 
         private async void DefineFromClipboard()
         {
-            DesignationOrdered? d = null;
+            DesignationOrdered? endpoint = null;
             List<DesignationOrdered>? supportingEndpoints = null;
             try
             {
@@ -115,7 +115,7 @@ namespace Toolbox.Modules.DataMatrix.MenuItemProviders
                 if (!string.IsNullOrEmpty(data))
                 {
                     data = data.Trim();
-                    d = DesignationHelper.FromREF(data, out supportingEndpoints);
+                    endpoint = DesignationHelper.FromREF(data, out supportingEndpoints);
                 }
             }
             catch (Exception)
@@ -123,12 +123,12 @@ namespace Toolbox.Modules.DataMatrix.MenuItemProviders
                 return;
             }
 
-            if (d == null || !d.RigidPath.Any())
+            if (endpoint == null || !endpoint.RigidPath.Any())
                 return;
             IReadOnlyList<IResultProducer> topList = Context.List.RootProducers;
-            if (CheckPathExist(topList, d.RigidPath))
+            if (CheckPathExist(topList, endpoint.RigidPath))
             {
-                await DefineEpAsync(d, supportingEndpoints);
+                await DefineEpAsync(endpoint, supportingEndpoints);
             }
         }
 
@@ -163,7 +163,7 @@ namespace Toolbox.Modules.DataMatrix.MenuItemProviders
             CommandInvokeService.Invoke(ToolboxConstants.IC_ShowSimpleColorLegend, null);
         }
 
-        private async void DefineInTree()
+        private async void Undefine()
         {
             await DefineEpAsync(null);
         }
@@ -172,9 +172,9 @@ namespace Toolbox.Modules.DataMatrix.MenuItemProviders
         {
             try
             {
-                ITargetEndpoint resultProducerWithRelevantProducers = Context.List.TargetEndpoint;
-                string s = DesignationHelper.CreateREF21((ITreeNodeEndpoint)resultProducerWithRelevantProducers.Producer, resultProducerWithRelevantProducers.RelevantProducers);
-                Clipboard.SetDataObject(s);
+                ITargetEndpoint targetEndpoint = Context.List.TargetEndpoint;
+                string reference = DesignationHelper.CreateREF21((ITreeNodeEndpoint)targetEndpoint.Producer, targetEndpoint.RelevantProducers);
+                Clipboard.SetDataObject(reference);
             }
             catch (Exception)
             {
@@ -183,14 +183,14 @@ namespace Toolbox.Modules.DataMatrix.MenuItemProviders
 
         private bool IsCopyAllowed()
         {
-            if (!IsContextTrue())
+            if (!IsEndpointRow())
                 return false;
             return Context.List.TargetEndpoint?.Producer != null;
         }
 
         private bool IsUndefineAllowed()
         {
-            if (!IsContextTrue())
+            if (!IsEndpointRow())
                 return false;
 
             if (Context.List is IGapFillingStateList)
@@ -199,7 +199,7 @@ namespace Toolbox.Modules.DataMatrix.MenuItemProviders
             return Context.List.TargetEndpoint?.Producer != null;
         }
 
-        private bool IsContextTrue()
+        private bool IsEndpointRow()
         {
             if (Context.ResultProducer is not ITreeNodeEndpoint)
                 return false;

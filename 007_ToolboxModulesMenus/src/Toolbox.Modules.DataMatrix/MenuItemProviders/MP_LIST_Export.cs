@@ -119,12 +119,12 @@ public class MP_LIST_Export : IMenuItemsProvider<IChemicalList>
         var sb = new StringBuilder();
         while (lists.Count > 0)
         {
-            var evalTask = lists.Pop();
-            if (evalTask == Context)
-                sb.AppendLine($"{GetListName(evalTask)}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.Chemicals"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.ChemicalsWithData"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.MeasuredData"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.DataForTE"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.MeasuredTE"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.Predictions"))}");
-            sb.AppendLine($"{GetListName(evalTask)}\t{evalTask.Statistics.ChemicalsCount}\t{evalTask.Statistics.ChemicalsWithDataCount}\t{evalTask.Statistics.MeasuredDataCount}\t{evalTask.Statistics.ChemicalsWithDataForTargetEndpointCount}\t{evalTask.Statistics.MeasuredDataForTargetEndpointCount}\t{evalTask.Statistics.PredictionsCount}");
-            for (var i = evalTask.ChildLists.Count - 1; i >= 0; i--)
-                lists.Push(evalTask.ChildLists[i]);
+            var list = lists.Pop();
+            if (list == Context)
+                sb.AppendLine($"{GetListName(list)}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.Chemicals"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.ChemicalsWithData"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.MeasuredData"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.DataForTE"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.MeasuredTE"))}\t{(global::Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("Label.Predictions"))}");
+            sb.AppendLine($"{GetListName(list)}\t{list.Statistics.ChemicalsCount}\t{list.Statistics.ChemicalsWithDataCount}\t{list.Statistics.MeasuredDataCount}\t{list.Statistics.ChemicalsWithDataForTargetEndpointCount}\t{list.Statistics.MeasuredDataForTargetEndpointCount}\t{list.Statistics.PredictionsCount}");
+            for (var i = list.ChildLists.Count - 1; i >= 0; i--)
+                lists.Push(list.ChildLists[i]);
         }
         Clipboard.SetText(sb.ToString());
         DialogService.ShowMessage(

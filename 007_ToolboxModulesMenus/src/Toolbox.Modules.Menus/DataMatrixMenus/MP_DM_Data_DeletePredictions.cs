@@ -116,9 +116,9 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
 
             var retVal = new List<PredictionText>();
 
-            for (int i1 = 0; i1 < predictions.Count; i1++)
+            for (int i = 0; i < predictions.Count; i++)
             {
-                retVal.Add(new PredictionText(result.PredictionTexts[i1], predictions[i1]));
+                retVal.Add(new PredictionText(result.PredictionTexts[i], predictions[i]));
             }
             return retVal;
         }

@@ -58,18 +58,18 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
         {
             get
             {
-                List<object> MenuItems = new();
+                List<object> menuItems = new();
 
-                MenuItem explainCommand = new MenuItem()
+                MenuItem explainMenuItem = new MenuItem()
                 {
                     Header = Lang.ResourceManager.Translate("MenuItem.ExplainPrediction"),
                     Command = new DelegateCommand(OnExplainPredictionInvokedAsync, CanExplainPrediction),
                     Icon = MenuItemsIconProvider.GetMenuItemIcon("Explain")
                 };
 
-                MenuItems.Add(explainCommand);
+                menuItems.Add(explainMenuItem);
 
-                return MenuItems;
+                return menuItems;
             }
         }
 

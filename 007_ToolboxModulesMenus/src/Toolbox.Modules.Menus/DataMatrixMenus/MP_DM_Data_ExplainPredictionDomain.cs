@@ -120,25 +120,25 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
             if (domains.Any())
             {
                 var state = UiStateService.GetCurrentState();
-                var first = domains.First();
-                var iResultFormatter = ClientService.Client.GetResultFormatter(null, true, int.MaxValue, true);
+                var domain = domains.First();
+                var formatter = ClientService.Client.GetResultFormatter(null, true, int.MaxValue, true);
 
                 if (domains.Count > 1)
                 {
-                    var items = domains.Select(r => new DomainResultSelection(r, state.Chemical, state.ResultProducer, iResultFormatter)).Cast<object>().ToList();
+                    var items = domains.Select(r => new DomainResultSelection(r, state.Chemical, state.ResultProducer, formatter)).Cast<object>().ToList();
                     var selected = items.First();
                     if (!DialogService.SelectOne(ResourceManagerExtensions.Translate(Properties.Lang.ResourceManager, "SelectPrediction"), "SingleSelection_List", items, ref selected) || selected == null)
                     {
                         return;
                     }
-                    first = ((DomainResultSelection)selected).Domain;
+                    domain = ((DomainResultSelection)selected).Domain;
                 }
 
-                if (first?.DomainMetaData != null) await ObjectViewService.DisplayObject(first.DomainMetaData, state);
-                if (first?.ModelMetaData != null)
+                if (domain?.DomainMetaData != null) await ObjectViewService.DisplayObject(domain.DomainMetaData, state);
+                if (domain?.ModelMetaData != null)
                 {
-                    var explainResult = new ExplainResult(state, null, first.ModelMetaData, null);
-                    await ExplainerService.DisplayDomain(first.ModelMetaData, explainResult, first.ModelMetaData.ClientDomainExplainer);
+                    var explainResult = new ExplainResult(state, null, domain.ModelMetaData, null);
+                    await ExplainerService.DisplayDomain(domain.ModelMetaData, explainResult, domain.ModelMetaData.ClientDomainExplainer);
                 }
             }
         }
@@ -150,7 +150,7 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
 
         private List<DomainResult> GetPredictionDomains()
         {
-            var map = new List<DomainResult>();
+            var domains = new List<DomainResult>();
             var results = Context.ResultProducer.GetResults(Context.Chemical, true) as ToolboxResultBucket;
             if (results != null)
             {
@@ -168,12 +168,12 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
                         {
                             if (!predictionData.DomainId.Guid.Equals(Guid.Empty))
                             {
-                                var domainMetadata1 = ClientService.Client.Domains.FirstOrDefault(o => o.Guid.Equals(predictionData.DomainId.Guid));
-                                var modelMetadata1 = ClientService.Client.Qsars.FirstOrDefault(o => o.Guid.Equals(predictionData.DomainId.Guid));
+                                var domainMetadata = ClientService.Client.Domains.FirstOrDefault(o => o.Guid.Equals(predictionData.DomainId.Guid));
+                                var modelMetadata = ClientService.Client.Qsars.FirstOrDefault(o => o.Guid.Equals(predictionData.DomainId.Guid));
 
-                                if (domainMetadata1 != null || modelMetadata1 != null)
+                                if (domainMetadata != null || modelMetadata != null)
                                 {
-                                    map.Add(new DomainResult(dataPoint, predictionData, domainMetadata1, modelMetadata1));
+                                    domains.Add(new DomainResult(dataPoint, predictionData, domainMetadata, modelMetadata));
                                 }
                             }
                         }
@@ -181,7 +181,7 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
                 }
             }
 
-            return map;
+            return domains;
         }
 
         private async void ExplainDomain()
@@ -220,13 +220,13 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
             names = null;
             if (Context.List == null) return false;
 
-            var res = Context.ResultProducer;
-            if (!(res is ITreeNodeChemicalName)) return false;
+            var producer = Context.ResultProducer;
+            if (!(producer is ITreeNodeChemicalName)) return false;
 
-            var o = res.GetResults(Context.Chemical, false);
+            var results = producer.GetResults(Context.Chemical, false);
 
             var allNames = new List<string>();
-            foreach (var cName in o.OfType<ChemicalNameResult>())
+            foreach (var cName in results.OfType<ChemicalNameResult>())
             {
                 allNames.AddRange(cName.Names);
             }
@@ -249,10 +249,10 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
         private bool CanSearchSpecies(out string species)
         {
             //either the node must be SpeciesNode or a string node with species metadata (or a measured physchem)
-            var res = Context?.ResultProducer as ITreeNodeStringMetadata;
-            if (res != null && (res.StringMetaData).Name.Equals(ToolboxConsts.SpeciesStringConstant))
+            var node = Context?.ResultProducer as ITreeNodeStringMetadata;
+            if (node != null && node.StringMetaData.Name.Equals(ToolboxConsts.SpeciesStringConstant))
             {
-                species = res.StringMetaData.Value;
+                species = node.StringMetaData.Value;
                 return !string.IsNullOrEmpty(species);
             }
             species = null;

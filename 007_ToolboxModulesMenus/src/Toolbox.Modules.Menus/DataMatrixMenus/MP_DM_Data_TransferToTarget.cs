@@ -65,14 +65,14 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
             {
                 var list = new List<object>();
 
-                MenuItem mi = new MenuItem()
+                MenuItem menuItem = new MenuItem()
                 {
                     Header = Properties.Lang.ResourceManager.Translate("MenuItem.TransferToTarget"),
                     Command = new ActionCommand(LoadData, CanLoadData),
                     Icon = MenuItemsIconProvider.GetMenuItemIcon("Transfer to target")
                 };
 
-                list.Add(mi);
+                list.Add(menuItem);
 
                 return list;
             }

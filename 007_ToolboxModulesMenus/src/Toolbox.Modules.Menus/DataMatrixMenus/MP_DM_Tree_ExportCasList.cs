@@ -54,9 +54,9 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
             {
                 List<String> casOnly = new List<String> { "CAS#" };
 
-                foreach (ChemicalRef context in Context.List)
+                foreach (ChemicalRef chemicalRef in Context.List)
                 {
-                    CasNumber cas = Context.List.CasProducer.GatCasNumber(new Chemical(Context.List, context));
+                    CasNumber cas = Context.List.CasProducer.GatCasNumber(new Chemical(Context.List, chemicalRef));
                     casOnly.Add(cas.ToString());
                 }
 

@@ -68,11 +68,11 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
             }
         }
 
-        private string ResultDisplay(Func<string> c)
+        private string ResultDisplay(Func<string> getText)
         {
             try
             {
-              return c().Trim();
+              return getText().Trim();
             } catch(Exception)
             {
               return "#ERR";
@@ -84,7 +84,7 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
             return ClientService.Client.Profilers.FirstOrDefault(x => x.Caption == caption);
         }
 
-        private void TranslateColumnConfigurationFromUiState()
+        private void ExportRow()
         {
             var uiState = Context as ToolboxUiState;
             var selectedList = uiState.List;
@@ -105,17 +105,17 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
                         writer.WriteLine(resultProducer.Caption);
                         for (var i = 0; i < selectedList.Count; i++)
                         {
-                            var c = selectedList.Chemical(i);
+                            var chemical = selectedList.Chemical(i);
                             if (progressToken.CancellationToken.IsCancellationRequested)
                             {
                                 return;
                             }
 
-                            var cas = ResultDisplay(() => c.Cas.ToString());
-                            var preferredName = ResultDisplay(() => string.Join("|", c.Names));
-                            var smiles = ResultDisplay(() => c.RSmiles);
-                            var parentCompound = ResultDisplay(() => selectedList.GetTextResult(resultProducer, c));
-                            var line = ResultDisplay(() => $"{cas}\t{preferredName}\t{smiles}\t{parentCompound}");
+                            var cas = ResultDisplay(() => chemical.Cas.ToString());
+                            var preferredName = ResultDisplay(() => string.Join("|", chemical.Names));
+                            var smiles = ResultDisplay(() => chemical.RSmiles);
+                            var rowValue = ResultDisplay(() => selectedList.GetTextResult(resultProducer, chemical));
+                            var line = ResultDisplay(() => $"{cas}\t{preferredName}\t{smiles}\t{rowValue}");
 
                             writer.WriteLine(line);
                             writer.Flush();
@@ -179,20 +179,20 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
             {
                 selectedList = ((ToolboxUiState)Context).List;
             }
-            var vm = new MatrixExportWindow(DialogService, ProgressPanel, ClientService.Client, uiState.Document, selectedList);
+            var exportWindow = new MatrixExportWindow(DialogService, ProgressPanel, ClientService.Client, uiState.Document, selectedList);
 
             using (ProgressToken progress = ProgressPanel.BeginProgress(Lang.ResourceManager.Translate("ExportingMatrixProgress"), selectedList.Count))
             {
                 availableProducers = availableProducers
                     .Select(x => selectedList.FindResultProducer(x.FullPath))
                     .Where(x => x != null).ToList();
-                vm.Build(availableProducers, selectedList.RootProducers, n =>
+                exportWindow.Build(availableProducers, selectedList.RootProducers, n =>
                 {
                    return !selectedList.HiddenNodes.Contains(n);
                 });
 
 
-                DialogService.ShowDialog(vm);
+                DialogService.ShowDialog(exportWindow);
             }
         }
 

@@ -81,7 +81,7 @@ public class MP_DM_Tree_Sort : IMenuItemsProvider<DM_TreeCellContext>
         set => _clientService = value;
     }
 
-    private async Task SortInternal(SortType transform)
+    private async Task SortInternal(SortType sortType)
     {
         var sortListResult =
             await ClientService.Client.ExecuteSessionActionAsync<SortListParameters, SortListResult>(
@@ -107,7 +107,7 @@ public class MP_DM_Tree_Sort : IMenuItemsProvider<DM_TreeCellContext>
             }
         }
 
-        var sortListParameters = new SortListParameters(transform, Context.ResultProducer.Id, Context.List.Id, Context.Document.Id)
+        var sortListParameters = new SortListParameters(sortType, Context.ResultProducer.Id, Context.List.Id, Context.Document.Id)
         {
             UnitToSortAgainst = sortCriteria
         };

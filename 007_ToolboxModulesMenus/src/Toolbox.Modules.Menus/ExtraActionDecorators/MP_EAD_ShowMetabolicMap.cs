@@ -40,16 +40,16 @@ namespace Toolbox.Modules.Menus.ExtraActionDecorators
             
             var list = state.List;
 
-            if (!Procuders(list.RootProducers,p => p.Caption != null && p.Caption.Equals("Metabolism/Transformation")))
+            if (!AnyProducer(list.RootProducers,p => p.Caption != null && p.Caption.Equals("Metabolism/Transformation")))
                 return false;
                 
             return true;
 
-            bool Procuders(IEnumerable<IResultProducer> pList, System.Predicate<IResultProducer> fun)
+            bool AnyProducer(IEnumerable<IResultProducer> producers, System.Predicate<IResultProducer> predicate)
             {
-                foreach (var p in pList)
+                foreach (var p in producers)
                 {
-                    if(fun(p) || Procuders(p.ChildNodes, fun))
+                    if(predicate(p) || AnyProducer(p.ChildNodes, predicate))
                         return true;
                 }
                 return false;

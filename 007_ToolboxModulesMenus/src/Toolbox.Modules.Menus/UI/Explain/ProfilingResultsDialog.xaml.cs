@@ -114,12 +114,12 @@ namespace Toolbox.Modules.Menus.UI.Explain
         /// <summary>
         /// Creates a new <see cref="ExplainTreeNode" />
         /// </summary>
-        /// <param name="c">The element the node represents</param>
-        private static ExplainTreeNode ExplainTreeSelector(ExplainResult c)
+        /// <param name="result">The element the node represents</param>
+        private static ExplainTreeNode ExplainTreeSelector(ExplainResult result)
         {
-            ExplainTreeNode node = new ExplainTreeNode(c);
+            ExplainTreeNode node = new ExplainTreeNode(result);
 
-            foreach (ExplainResult childElement in c.ChildResults)
+            foreach (ExplainResult childElement in result.ChildResults)
             {
                 ExplainTreeNode childNode = ExplainTreeSelector(childElement);
                 node.Children.Add(childNode);
@@ -167,13 +167,13 @@ namespace Toolbox.Modules.Menus.UI.Explain
         /// <summary>
         /// Checks whether an explain for the selected model is possible
         /// </summary>
-        /// <param name="c">The model to check</param>
-        private static bool CanExplainMatch(IExplainableNode c) => c?.ResultToExplain is not null &&
-                                                                   !String.IsNullOrWhiteSpace(c.ResultToExplain.Explainer);
+        /// <param name="node">The model to check</param>
+        private static bool CanExplainMatch(IExplainableNode node) => node?.ResultToExplain is not null &&
+                                                                   !String.IsNullOrWhiteSpace(node.ResultToExplain.Explainer);
 
-        private void ShowIndividualDepiction(IExplainableNode c)
+        private void ShowIndividualDepiction(IExplainableNode node)
         {
-            DepictionViewDialog dialog = new DepictionViewDialog(c.ResultToExplain.Smiles, c.ResultToExplain.Smiles)
+            DepictionViewDialog dialog = new DepictionViewDialog(node.ResultToExplain.Smiles, node.ResultToExplain.Smiles)
                                          {
                                              Owner = GetWindow(this),
                                              WindowStartupLocation = WindowStartupLocation.CenterOwner
@@ -181,9 +181,9 @@ namespace Toolbox.Modules.Menus.UI.Explain
             dialog.ShowDialog();
         }
 
-        private void ShowIndividualList(IExplainableNode c)
+        private void ShowIndividualList(IExplainableNode node)
         {
-            ChemicalListExplorerDialog listExplorerDialog = new ChemicalListExplorerDialog(c.ResultToExplain.ExplainList, ExplorerOptions.OnlyForDisplay)
+            ChemicalListExplorerDialog listExplorerDialog = new ChemicalListExplorerDialog(node.ResultToExplain.ExplainList, ExplorerOptions.OnlyForDisplay)
                                                             {
                                                                 Owner = this,
                                                                 WindowStartupLocation = WindowStartupLocation.CenterOwner
