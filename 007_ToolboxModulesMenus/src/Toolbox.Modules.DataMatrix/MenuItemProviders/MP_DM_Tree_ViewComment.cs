@@ -45,7 +45,7 @@ namespace Toolbox.Modules.DataMatrix.MenuItemProviders
                                 ToolboxResult comment = Context.ResultProducer.GetResults(Context.Chemical, false)?.FirstOrDefault();
                                 string text = comment?.GetText(Context.Chemical, Context.ResultProducer, ClientService.Client.GetResultFormatter(null, true, int.MaxValue, true, false));
                                 if (!string.IsNullOrWhiteSpace(text))
-                                    ((ITbDialogService)DialogService).ShowMessage(text, Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("MenuItem.ViewComment.DialogTitle"), null, TextAlignment.Center);
+                                    DialogService.ShowMessage(text, Toolbox.Modules.Menus.Properties.Lang.ResourceManager.Translate("MenuItem.ViewComment.DialogTitle"), null, TextAlignment.Center);
                             }),
                             Icon = MenuItemsIconProvider.GetMenuItemIcon("Comment")
                         });

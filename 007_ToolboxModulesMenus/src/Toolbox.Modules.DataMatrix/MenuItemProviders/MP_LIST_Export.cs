@@ -212,8 +212,7 @@ public class MP_LIST_Export : IMenuItemsProvider<IChemicalList>
         var caption = list.Caption;
         if (!caption.StartsWith("#"))
             return caption;
-        caption = string.Join(" ", caption.Split(" ", StringSplitOptions.None).Skip(2));
-        return caption;
+        return string.Join(" ", caption.Split(" ", StringSplitOptions.None).Skip(2));
     }
 
     public static IEnumerable<EnGfStateViewTypes> ReadAcrossViews { get; set; }

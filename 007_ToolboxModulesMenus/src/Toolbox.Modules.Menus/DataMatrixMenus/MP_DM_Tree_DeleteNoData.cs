@@ -86,8 +86,7 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
             {
                 if (this.Context.ResultProducer is ITreeNodeEndpoint)
                 {
-                    MenuItem Item = new MenuItem { Header = Properties.Lang.ResourceManager.Translate("MenuItem.RemoveChemicals"), Icon = MenuItemsIconProvider.GetMenuItemIcon("RemoveChemWithoutData"), IsCheckable = false, Command = new ActionCommand(DeleteWithoutData, CanDeleteWithoutData) };
-                    yield return Item;
+                    yield return new MenuItem { Header = Properties.Lang.ResourceManager.Translate("MenuItem.RemoveChemicals"), Icon = MenuItemsIconProvider.GetMenuItemIcon("RemoveChemWithoutData"), IsCheckable = false, Command = new ActionCommand(DeleteWithoutData, CanDeleteWithoutData) };
                 }
 
                 yield break;

@@ -177,7 +177,7 @@ namespace Toolbox.Modules.Menus.DataMatrixMenus
             }
             catch (Exception)
             {
-                selectedList = ((ToolboxUiState)Context).List;
+                selectedList = Context.List;
             }
             var exportWindow = new MatrixExportWindow(DialogService, ProgressPanel, ClientService.Client, uiState.Document, selectedList);
 
