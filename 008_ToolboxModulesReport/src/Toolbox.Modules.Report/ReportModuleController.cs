@@ -166,7 +166,7 @@ namespace Toolbox.Modules.Report
         /// <summary>
         /// Wokflow changed
         /// </summary>
-        private void OnWorkflowTypeChanged(object _1, UIWorkflowTypeChangedEventArgs _2)
+        private void OnWorkflowTypeChanged(object sender, UIWorkflowTypeChangedEventArgs e)
         {
         }
 
@@ -261,7 +261,7 @@ namespace Toolbox.Modules.Report
                 return;
             }
 
-            ToolboxDataPointResult dataPointResult = await SelectTemperaturePredictionFromCell(selectedCell);
+            ToolboxDataPointResult dataPointResult = await SelectPredictionFromCell(selectedCell);
             if (dataPointResult == null)
                 return;
 
@@ -269,11 +269,11 @@ namespace Toolbox.Modules.Report
         }
 
         /// <summary>
-        /// Asynchronously invokes a task for selecting a temperature prediction from a cell in the data matrix.
+        /// Asynchronously invokes a task for selecting a prediction from a cell in the data matrix.
         /// </summary>
         /// <param name="selectedCell">Selected table cell for predicitons</param>
-        /// <returns>Selected temperature prediciton data</returns>
-        private async Task<ToolboxDataPointResult> SelectTemperaturePredictionFromCell(DataMatrixCell selectedCell)
+        /// <returns>Selected prediciton data</returns>
+        private async Task<ToolboxDataPointResult> SelectPredictionFromCell(DataMatrixCell selectedCell)
         {
             IChemicalList list = selectedCell.List;
             IDocument document = selectedCell.List.Document;

@@ -115,9 +115,9 @@ namespace Toolbox.Modules.Report
                     ResourceManagerExtensions.Translate(Lang.ResourceManager, "Message.Information")));
                 return new ReportResults();
             }
-            if (prediction is ToolboxResults.QsarDataPointResult cd && !string.IsNullOrEmpty(cd.ErrorMessage))
+            if (prediction is ToolboxResults.QsarDataPointResult qsarResult && !string.IsNullOrEmpty(qsarResult.ErrorMessage))
             {
-                Application.Current.Dispatcher.Invoke(() => DialogService.ShowMessage(ResourceManagerExtensions.Format(Lang.ResourceManager, "CannotReportError", cd.ErrorMessage),
+                Application.Current.Dispatcher.Invoke(() => DialogService.ShowMessage(ResourceManagerExtensions.Format(Lang.ResourceManager, "CannotReportError", qsarResult.ErrorMessage),
                     ResourceManagerExtensions.Translate(Lang.ResourceManager, "Message.Information")));
                 return new ReportResults();
             }
@@ -138,14 +138,14 @@ namespace Toolbox.Modules.Report
             var importData = GetClientWizardImports();
             if (predictionLayout != null)
             {
-                var allPredictionIds2 = layout_userData.PredictionIds.Select(m => new ReportLayoutPredictionID(chemical.Document, m));
-                wizard = new PredictionReport4Wizard(wizardWindow, predictionLayout, layout_userData.UserData, importData, allPredictionIds2, OnPredictionWizardFinish);
+                var allPredictionIds = layout_userData.PredictionIds.Select(m => new ReportLayoutPredictionID(chemical.Document, m));
+                wizard = new PredictionReport4Wizard(wizardWindow, predictionLayout, layout_userData.UserData, importData, allPredictionIds, OnPredictionWizardFinish);
                 wizard.AddReportItems();
             }
             else if (mixtureLayout != null)
             {
-                var allPredictionIds2 = layout_userData.PredictionIds.Select(m => new ReportLayoutPredictionID(chemical.Document, m)).ToList();
-                wizard = new MixtureReportWizard(wizardWindow, mixtureLayout, layout_userData.UserData, importData, chemical.List, allPredictionIds2, OnMixtureWizardFinish);
+                var allPredictionIds = layout_userData.PredictionIds.Select(m => new ReportLayoutPredictionID(chemical.Document, m)).ToList();
+                wizard = new MixtureReportWizard(wizardWindow, mixtureLayout, layout_userData.UserData, importData, chemical.List, allPredictionIds, OnMixtureWizardFinish);
                 wizard.AddReportItems();
             }
             if (wizard == null) throw new InvalidOperationException("the wizard is not initialized.");
@@ -203,18 +203,18 @@ namespace Toolbox.Modules.Report
 
         private void OpenReportFilesWindow(IEnumerable<ReportFile> reportedFiles, Window wizardwindow)
         {
-            var ReportFilesWindow = new Toolbox.Modules.Report.Files.ReportFilesWindow(reportedFiles, DialogService);
+            var reportFilesWindow = new Toolbox.Modules.Report.Files.ReportFilesWindow(reportedFiles, DialogService);
             if (wizardwindow != null && wizardwindow.IsVisible)
             {
-                ReportFilesWindow.Owner = wizardwindow;
-                ReportFilesWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+                reportFilesWindow.Owner = wizardwindow;
+                reportFilesWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             }
             else
             {
-                ReportFilesWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                reportFilesWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
             }
 
-            ReportFilesWindow.ShowDialog();
+            reportFilesWindow.ShowDialog();
         }
 
         public bool IsBatchModePrediction(IDocument document, ToolboxResults.ToolboxDataPointResult prediction)

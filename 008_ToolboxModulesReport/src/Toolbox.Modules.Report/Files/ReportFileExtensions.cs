@@ -37,12 +37,12 @@ namespace Toolbox.Modules.Report.Files
 		/// <returns>True if a suitable Excel version is present</returns>
 		public static bool CheckExcelFile(int officeVersionMin, IDialogService dlgService)
 		{
-			var isExcelIssue = ReportFileTools.CheckOfficeVersion(officeVersionMin, out var errorMsg);
-			if (!isExcelIssue)
+			var isExcelSuitable = ReportFileTools.CheckOfficeVersion(officeVersionMin, out var errorMsg);
+			if (!isExcelSuitable)
 			{
 				((ITbDialogService)dlgService).ShowMessage(Lang.ResourceManager.Translate(errorMsg), Lang.ResourceManager.Translate("Message.Warning"), null, TextAlignment.Center);
 			}
-			return isExcelIssue;
+			return isExcelSuitable;
 		}
 
 		/// <summary>

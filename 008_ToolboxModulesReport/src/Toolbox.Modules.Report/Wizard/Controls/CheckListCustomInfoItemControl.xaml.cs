@@ -31,7 +31,7 @@ namespace Toolbox.Modules.Report.Wizard.Controls
                 {
                     foreach (CheckString item in CheckList)
                     {
-                        item.IsCheckedChanged += OnItemIsVisibleChanged;
+                        item.IsCheckedChanged += OnItemIsCheckedChanged;
                     }
                 }
             }
@@ -57,7 +57,7 @@ namespace Toolbox.Modules.Report.Wizard.Controls
             get { return _sectionItem.Caption; }
         }
 
-        private void OnItemIsVisibleChanged()
+        private void OnItemIsCheckedChanged()
         {
             var client = _wizardServices.GetClientMefImports().Client;
             var infoItemsRef = _sectionItem.CustomInfo.CustomInfos.Where(x=>x.InfoItem is CalculatorsValuesInfoItem);

@@ -44,7 +44,7 @@ namespace Toolbox.Modules.Report.Wizard.Controls
 
                     foreach (var designation in WizardDesignationSelections)
                     {
-                        designation.IsSelectedChanged += OnItemIsVisibleChanged;
+                        designation.IsSelectedChanged += OnDesignationIsSelectedChanged;
                     }
                 }                
             }
@@ -60,7 +60,7 @@ namespace Toolbox.Modules.Report.Wizard.Controls
             get { return _headerText; }
         }
 
-        private void OnItemIsVisibleChanged()
+        private void OnDesignationIsSelectedChanged()
         {
             var infoItemsRef = _sectionItem.CustomInfo.CustomInfos.Where(x=>x.InfoItem is ParametersValuesInfoItem);
             foreach (var infoItemRef in infoItemsRef)

@@ -48,13 +48,13 @@ namespace Toolbox.Modules.Report.Wizard.Dialogs
         public IList<MenuItem> GetPreviewMenuItem(TwoTierSelectionExtendedItem item)
         {
             // Preview
-            TwoTierInformationItemWrapper casted = (TwoTierInformationItemWrapper)item;
-            MenuItem preview = MenuFactory.CreateItem(Toolbox.Modules.Report.Properties.Lang.ResourceManager.Translate("MenuItem.Preview"), casted.InfoItemWrapper.PreviewItem);
+            TwoTierInformationItemWrapper wrapper = (TwoTierInformationItemWrapper)item;
+            MenuItem preview = MenuFactory.CreateItem(Toolbox.Modules.Report.Properties.Lang.ResourceManager.Translate("MenuItem.Preview"), wrapper.InfoItemWrapper.PreviewItem);
 
             MenuItem delete = MenuFactory.CreateItem(Toolbox.Modules.Report.Properties.Lang.ResourceManager.Translate("MenuItem.Delete"), async () =>
             {
-                await _viewModel.DeleteItemFromBasket(casted.InfoItemWrapper.InfoItemR);
-            }, () => _viewModel.CanDeleteItemFromBasket(casted.InfoItemWrapper.InfoItemR), null);
+                await _viewModel.DeleteItemFromBasket(wrapper.InfoItemWrapper.InfoItemR);
+            }, () => _viewModel.CanDeleteItemFromBasket(wrapper.InfoItemWrapper.InfoItemR), null);
 
             return new List<MenuItem>() { preview, delete };
         }

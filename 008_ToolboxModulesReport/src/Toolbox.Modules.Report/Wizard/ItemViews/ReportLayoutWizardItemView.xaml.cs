@@ -57,9 +57,9 @@ public partial class ReportLayoutWizardItemView : UserControl, IWizardStateContr
         }
     }
 
-    private void InitializeItemViewModel(ReportLayoutWizardItem d)
+    private void InitializeItemViewModel(ReportLayoutWizardItem wizardItem)
     {
-        if (d is ReportDynamicLayoutWizardItem reportDynamicLayoutWizardItem && reportDynamicLayoutWizardItem.CanConvertToJustificationLayout)
+        if (wizardItem is ReportDynamicLayoutWizardItem reportDynamicLayoutWizardItem && reportDynamicLayoutWizardItem.CanConvertToJustificationLayout)
         {
             var layout = (PredictionReportLayoutTB4)reportDynamicLayoutWizardItem.ReportLayout;
             _itemViewModel = new ReportDynamicLayoutWizardItemViewModel(reportDynamicLayoutWizardItem, layout.CanAppendRaafJustification, layout.JustificationType, MoveSectionUp, CanSectionMoveUp, MoveSectionDown, CanMoveSectionDown);
@@ -67,7 +67,7 @@ public partial class ReportLayoutWizardItemView : UserControl, IWizardStateContr
         }
         else
         {
-            _itemViewModel = new(d, MoveSectionUp, CanSectionMoveUp, MoveSectionDown, CanMoveSectionDown);
+            _itemViewModel = new(wizardItem, MoveSectionUp, CanSectionMoveUp, MoveSectionDown, CanMoveSectionDown);
             justificationGrid.Visibility = Visibility.Collapsed;
         }
     }

@@ -38,9 +38,9 @@ namespace Toolbox.Modules.Report.Wizard.Items
             }
 
             // fill user-data section
-            var rres = (SingleReportWizardResult)wizardResult;
+            var reportResult = (SingleReportWizardResult)wizardResult;
 
-            var userData = rres.UserData;
+            var userData = reportResult.UserData;
             if (userData != null)
             {
                 this.FillUserDataFromItems(userData); // fill user-specified result items

@@ -29,7 +29,7 @@ namespace Toolbox.Modules.Report.Wizard.Wizards;
 public class MixtureReportWizard : ReportWizard<MixtureReportWizardResult>, ITwoTierWizard, IPredictionWizard,
     IDynamicLayoutWizard
 {
-    private readonly IChemicalList _chemicalList1;
+    private readonly IChemicalList _chemicalList;
     private List<IWizardItem> _topLevelItems;
     private List<ReportLayoutPredictionID> _predictionIds;
     protected MixtureReportWizardResult _result;
@@ -48,7 +48,7 @@ public class MixtureReportWizard : ReportWizard<MixtureReportWizardResult>, ITwo
         : base(ownerWindow, onFinishAction, null)
     {
         _clientImports = clientImports;
-        _chemicalList1 = chemicalList;
+        _chemicalList = chemicalList;
         _predictionIds = predictionIds;
         _readOnlyPredictionIds = predictionIds.AsReadOnly();
         _predictionsUserData = predictionsUserData;
@@ -153,7 +153,7 @@ public class MixtureReportWizard : ReportWizard<MixtureReportWizardResult>, ITwo
 
     public override IChemicalList GetChemicalList()
     {
-        return _chemicalList1;
+        return _chemicalList;
     }
 
     public override WizardImports GetMefImports()
@@ -186,9 +186,9 @@ public class MixtureReportWizard : ReportWizard<MixtureReportWizardResult>, ITwo
 
             IEnumerable<IWizardItem> wizardItems = T4SingleLayoutWizardItems(sr[predIndex].Value.ReportLayout,
                     sr[predIndex].Value.UserData, predictionID);
-            List<IWizardItem> wizardItems2 = new List<IWizardItem>(){parent};
-            wizardItems2.AddRange(wizardItems);
-            _predictionsWizardItems.Add(sr[predIndex].Key, wizardItems2);
+            List<IWizardItem> predictionWizardItems = new List<IWizardItem>(){parent};
+            predictionWizardItems.AddRange(wizardItems);
+            _predictionsWizardItems.Add(sr[predIndex].Key, predictionWizardItems);
         }
     }
 
@@ -211,25 +211,25 @@ public class MixtureReportWizard : ReportWizard<MixtureReportWizardResult>, ITwo
         return null;
     }
 
-    private IEnumerable<IWizardItem> T4SingleLayoutWizardItems(SingleReportLayout layout1, UserData userData,
+    private IEnumerable<IWizardItem> T4SingleLayoutWizardItems(SingleReportLayout layout, UserData userData,
         ReportLayoutPredictionID predictionId, bool addBasicInfo = true)
     {
         List<IWizardItem> wizardItems = new List<IWizardItem>();
 
         if (addBasicInfo)
         {
-            if (layout1.CanAppendJustification)
+            if (layout.CanAppendJustification)
             {
-                wizardItems.Add(new ReportDynamicLayoutWizardItem(layout1, userData, this,
+                wizardItems.Add(new ReportDynamicLayoutWizardItem(layout, userData, this,
                     predictionId, this, _clientImports.Client, _clientImports.DialogService));
             }
             else
             {
-                wizardItems.Add(new ReportLayoutWizardItem(layout1, this));
+                wizardItems.Add(new ReportLayoutWizardItem(layout, this));
             }
         }
 
-        foreach (WizardLayoutBaseSection section in layout1.Sections)
+        foreach (WizardLayoutBaseSection section in layout.Sections)
         {
             if (section.Type == "DataMatrix.ChemicalsData")
             {

@@ -126,16 +126,16 @@ namespace Toolbox.Modules.Report.Wizard.Dialogs.ViewModels
         {
             IChemicalList chemList = _predictionID is null ? _chemList : _predictionID.Chemical.List;
 
-            var informationItem = new CreateNewInfoItemViewModel(ReportWizardTools.CreateTtscModel(
+            var createNewViewModel = new CreateNewInfoItemViewModel(ReportWizardTools.CreateTtscModel(
                                             _imports.InformationItemEditService.AllInfoProducers.Select(TwoTierInfoItemProducerWrapper).Cast<TwoTierSelectionExtendedItem>().ToList(), false, "Domain"));
 
             // Create new
-            var dialog = new CreateNewInfoItemDialog(informationItem);
+            var dialog = new CreateNewInfoItemDialog(createNewViewModel);
             bool? dialogResult = _imports.DialogService.ShowDialog(dialog, WindowStartupLocation.CenterOwner);
 
-            if ((dialogResult ?? false) == true && !(informationItem.TtscModel.SelectedItem is null))
+            if ((dialogResult ?? false) == true && !(createNewViewModel.TtscModel.SelectedItem is null))
             {
-                TwoTierInfoItemProducerWrapper selected = (TwoTierInfoItemProducerWrapper)informationItem.TtscModel.SelectedItem;
+                TwoTierInfoItemProducerWrapper selected = (TwoTierInfoItemProducerWrapper)createNewViewModel.TtscModel.SelectedItem;
 
                 var producedInfo = await _imports.InformationItemEditService.ProduceInfoItem(selected.InfoItemProducer, chemList);
 
@@ -158,9 +158,9 @@ namespace Toolbox.Modules.Report.Wizard.Dialogs.ViewModels
 
         #region [ ------------------------------------- ConvertTTSC ------------------------------------- ]
 
-        private TwoTierInfoItemProducerWrapper TwoTierInfoItemProducerWrapper(IToolboxInfoItemProducer d)
+        private TwoTierInfoItemProducerWrapper TwoTierInfoItemProducerWrapper(IToolboxInfoItemProducer producer)
         {
-            TwoTierInfoItemProducerWrapper wrapper = new TwoTierInfoItemProducerWrapper(d, _imports.ContentService);
+            TwoTierInfoItemProducerWrapper wrapper = new TwoTierInfoItemProducerWrapper(producer, _imports.ContentService);
             return wrapper;
         }
 

@@ -12,15 +12,15 @@ namespace Toolbox.Modules.Report.Wizard.ItemViewModels
     {
         #region Constructors
 
-        public ReportDynamicLayoutWizardItemViewModel(ReportDynamicLayoutWizardItem sectionItem,
+        public ReportDynamicLayoutWizardItemViewModel(ReportDynamicLayoutWizardItem wizardItem,
             bool canAddRaafJustification, JustificationDocumentType currentRaafScenario,
             Action moveItemUp, Func<bool> canMoveItemUp,
             Action moveItemDown, Func<bool> canMoveItemDown)
-            : base(sectionItem, moveItemUp, canMoveItemUp, moveItemDown, canMoveItemDown)
+            : base(wizardItem, moveItemUp, canMoveItemUp, moveItemDown, canMoveItemDown)
         {
             PossibleJustificationTypes = Enum.GetValues(typeof(JustificationDocumentType)).Cast<JustificationDocumentType>()
-                .Where(sc => sc != JustificationDocumentType.Base &&
-                             (canAddRaafJustification || !sc.IsReadAcrossJustification())).ToList();
+                .Where(type => type != JustificationDocumentType.Base &&
+                             (canAddRaafJustification || !type.IsReadAcrossJustification())).ToList();
             selectedJustificationType = currentRaafScenario;
             convertToJustificationLayout = currentRaafScenario != JustificationDocumentType.Base;
         }
