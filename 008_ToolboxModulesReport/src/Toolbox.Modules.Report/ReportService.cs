@@ -221,9 +221,8 @@ namespace Toolbox.Modules.Report
         {
             if (prediction.DataType == DataType.PredictionIndex || prediction.DataType.IsMixturePrediction()
                 || prediction.DataType == DataType.ReadAcrossGapFill) return false;
-            var isBatchMode = ChemListHelper.AllListInTree(document, true).Where(l => l is IGapFillingStateList).Cast<IGapFillingStateList>()
+            return ChemListHelper.AllListInTree(document, true).Where(l => l is IGapFillingStateList).Cast<IGapFillingStateList>()
                 .All(l => l.StateInformation.PredictionId != prediction.DataId);
-            return isBatchMode;
         }
 
         private async Task ReportDataMatrix(IChemicalList chemList, DataMatrixReportLayout reportLayout, Window wizardWindow)

@@ -19,7 +19,7 @@ namespace Toolbox.Modules.Report.Data
 
 		public override string ToString()
 		{
-			return $"[{Number}] {((ToolboxObjectId)Qsar).Caption} ({((ToolboxObjectId)Qsar).Version})";
+			return $"[{Number}] {Qsar.Caption} ({Qsar.Version})";
 		}
 	}
 }

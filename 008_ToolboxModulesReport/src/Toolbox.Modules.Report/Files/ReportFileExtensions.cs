@@ -40,7 +40,7 @@ namespace Toolbox.Modules.Report.Files
 			var isExcelSuitable = ReportFileTools.CheckOfficeVersion(officeVersionMin, out var errorMsg);
 			if (!isExcelSuitable)
 			{
-				((ITbDialogService)dlgService).ShowMessage(Lang.ResourceManager.Translate(errorMsg), Lang.ResourceManager.Translate("Message.Warning"), null, TextAlignment.Center);
+				dlgService.ShowMessage(Lang.ResourceManager.Translate(errorMsg), Lang.ResourceManager.Translate("Message.Warning"), null, TextAlignment.Center);
 			}
 			return isExcelSuitable;
 		}

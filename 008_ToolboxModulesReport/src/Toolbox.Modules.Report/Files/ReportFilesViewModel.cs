@@ -39,12 +39,11 @@ namespace Toolbox.Modules.Report.Files
         {
             get
             {
-                object obj;
-                if ((obj = this._openFile) == null)
+                if (this._openFile == null)
                 {
-                    obj = (this._openFile = new ActionCommand(new Action(this.OpenFile_Executed), new Func<bool>(this.AreCommandsActive)));
+                    this._openFile = new ActionCommand(this.OpenFile_Executed, this.AreCommandsActive);
                 }
-                return (ActionCommand)obj;
+                return this._openFile;
             }
             set
             {
@@ -56,12 +55,11 @@ namespace Toolbox.Modules.Report.Files
         {
             get
             {
-                object obj;
-                if ((obj = this._saveAs) == null)
+                if (this._saveAs == null)
                 {
-                    obj = (this._saveAs = new ActionCommand(new Action(this.SaveAs_Executed), new Func<bool>(this.AreCommandsActive)));
+                    this._saveAs = new ActionCommand(this.SaveAs_Executed, this.AreCommandsActive);
                 }
-                return (ActionCommand)obj;
+                return this._saveAs;
             }
             set
             {
@@ -78,9 +76,8 @@ namespace Toolbox.Modules.Report.Files
         {
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             string extension = this.SelectedFile.Extension;
-            string str = string.Concat(this.SelectedFile.Type, "s |*.", extension);
             saveFileDialog.DefaultExt = extension;
-            saveFileDialog.Filter = str;
+            saveFileDialog.Filter = string.Concat(this.SelectedFile.Type, "s |*.", extension);
             saveFileDialog.FileName = this.SelectedFile.Caption;
             if (saveFileDialog.ShowDialog().GetValueOrDefault())
             {

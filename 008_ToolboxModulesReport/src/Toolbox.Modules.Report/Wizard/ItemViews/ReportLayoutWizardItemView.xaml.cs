@@ -121,7 +121,7 @@ public partial class ReportLayoutWizardItemView : UserControl, IWizardStateContr
     {
         var checkedSectionViewIndex = int.Parse(((CheckBox)sender).Uid);
         WizardItemStateChanged(this, new WizardItemStateChangedEventArgs(checkedSectionViewIndex, WizardItemState.Undefined));
-        var section = (WizardLayoutBaseSection)((ReportSectionWizardItem)WizardItemViews.First(v => v.Index.Equals(checkedSectionViewIndex)).Item).Section;
+        var section = ((ReportSectionWizardItem)WizardItemViews.First(v => v.Index.Equals(checkedSectionViewIndex)).Item).Section;
         _itemViewModel.WizardItem.ChangeSectionVisibility(section, true);
     }
 
@@ -129,7 +129,7 @@ public partial class ReportLayoutWizardItemView : UserControl, IWizardStateContr
     {
         var uncheckedSectionViewIndex = int.Parse(((CheckBox)sender).Uid);
         WizardItemStateChanged(this, new WizardItemStateChangedEventArgs(uncheckedSectionViewIndex, WizardItemState.Ignored));
-        var section = (WizardLayoutBaseSection)((ReportSectionWizardItem)WizardItemViews.First(v => v.Index.Equals(uncheckedSectionViewIndex)).Item).Section;
+        var section = ((ReportSectionWizardItem)WizardItemViews.First(v => v.Index.Equals(uncheckedSectionViewIndex)).Item).Section;
         _itemViewModel.WizardItem.ChangeSectionVisibility(section, false);
     }
 

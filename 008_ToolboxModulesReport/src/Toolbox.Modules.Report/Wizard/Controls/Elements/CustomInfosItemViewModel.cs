@@ -102,9 +102,7 @@ namespace Toolbox.Modules.Report.Wizard.Controls.Elements
                 .Cast<TwoTierSelectionExtendedItem>()
                 .ToList();
 
-            var ttsCModel = ReportWizardTools.CreateTtscModel(infoItemList, true, "Domain");
-
-            return ttsCModel;
+            return ReportWizardTools.CreateTtscModel(infoItemList, true, "Domain");
         }
 
         public event PropertyChangedEventHandler? PropertyChanged;

@@ -187,7 +187,7 @@ namespace Toolbox.Modules.Report.Wizard.Controls.Elements
                 var layout = GetSingleWizardLayout();
                 if (layout != null)
                 {
-                    var section = (RENDALOR.Toolbox.CS.Declarations.Wizard.Layout.Components.Sections.WizardLayoutBaseSection)layout.LayoutSection;
+                    var section = layout.LayoutSection;
                     if (section.GetSectionItem(RENDALOR.Toolbox.CS.Declarations.Reporting.Layout.Components.ReportLayoutSectionItemType.Ccrf_Options_CategoryMembersLimit, "") is WizardLayoutCountSectionItem c)
                         count = c.OptionValue;
                 }

@@ -14,9 +14,7 @@ namespace Toolbox.Modules.Report.Wizard.Dialogs.Elements
 
         public override object Clone()
         {
-            TwoTierInfoItemProducerWrapper copy = new TwoTierInfoItemProducerWrapper(this.InfoItemProducer, _contentService) {SelectedSubSource = this.SelectedSubSource};
-            
-            return copy;
+            return new TwoTierInfoItemProducerWrapper(this.InfoItemProducer, _contentService) {SelectedSubSource = this.SelectedSubSource};
         }
 
         private Uri _iconUri;

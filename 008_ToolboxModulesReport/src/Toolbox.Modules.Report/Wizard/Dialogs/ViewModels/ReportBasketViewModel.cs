@@ -160,8 +160,7 @@ namespace Toolbox.Modules.Report.Wizard.Dialogs.ViewModels
 
         private TwoTierInfoItemProducerWrapper TwoTierInfoItemProducerWrapper(IToolboxInfoItemProducer producer)
         {
-            TwoTierInfoItemProducerWrapper wrapper = new TwoTierInfoItemProducerWrapper(producer, _imports.ContentService);
-            return wrapper;
+            return new TwoTierInfoItemProducerWrapper(producer, _imports.ContentService);
         }
 
         #endregion [ ------------------------------------ ConvertTTSC ------------------------------------- ] 

@@ -42,7 +42,7 @@ namespace Toolbox.Modules.Report.Wizard.Wizards.Abstraction
 
         public Dictionary<int, UserData> CurrentUserData =>
             new Dictionary<int, UserData>
-            { { ((SingleWizardLayout)_result.ReportLayout).ObjectId, _result.UserData } };
+            { { _result.ReportLayout.ObjectId, _result.UserData } };
 
         public void Reinitialize(WizardLayout reportLayout, UserData userData)
         {

@@ -17,7 +17,7 @@ namespace Toolbox.Modules.Report.Wizard.Items
         /// The item that customizes the report: which sections it shows and in which order, and the options of the layout.
         /// </summary>
         public ReportLayoutWizardItem(SingleReportLayout reportLayout, IWizardServices services)
-            : base((WizardLayoutBaseSection)reportLayout.LayoutSection, services)
+            : base(reportLayout.LayoutSection, services)
         {
             _reportLayout = reportLayout;
             SetSectionsVisibilityDictionaryAndSectionOrder(reportLayout);
