@@ -32,7 +32,7 @@ namespace Toolbox.Modules.Report
             IRibbonTab ribbonTab = ModuleIntegrationService.Ribbon.AddTab(new DynamicString("Ribbon.Tab.Report", Lang.ResourceManager),
                                                            RibbonTabType.Right,
                                                            ArtworkId: "ToolboxIconReport",
-                                                           Position: 95);
+                                                           Position: ToolboxConstants.RibbonTabReportPriority);
             ///Group reports
             IRibbonGroup ribbonGroupPrediction = ribbonTab.AddGroup(new DynamicString("Ribbon.Tab.Report.Group.Reports", Lang.ResourceManager));
             ribbonGroupPrediction.AddButton(new RibbonItemDescriptor()
