@@ -213,7 +213,6 @@ namespace Toolbox.UI.WPF.Controls.GapFilling {
 				approachView.ActiveDescriptors.CollectionChanged += viewModel.BuildModelWithNewDescriptors;
 			}
 			GapFillingSessionControl.LastControl = me;
-			viewModel.OptionsExport -= gfscOptionExport; //unregister in case it as already registered;
 			viewModel.OptionsExport += (x, y) => { me.OptionsExported(x, y); };
 
 			viewModel.Initialize(me,
@@ -254,10 +253,6 @@ namespace Toolbox.UI.WPF.Controls.GapFilling {
 			}
 
 			me.PredictionAccepted(viewModel, new PredictionAcceptedEventArgs(source.ChemicalList, workflow));
-		}
-
-		private static void gfscOptionExport(object sender, OptionsExportEventArgs e) {
-			GapFillingSessionControl.LastControl.OptionsExported(sender, e);
 		}
 
 		private void ViewModel_FilterDataRequested(object sender, ChemicalListDataPointEventArgs e) {
