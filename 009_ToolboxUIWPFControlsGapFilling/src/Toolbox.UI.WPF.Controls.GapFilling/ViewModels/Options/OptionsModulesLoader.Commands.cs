@@ -305,7 +305,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
             return;
         }
 
-        if (this.ActivePointsToSelectedPoints(out results))
+        if (this.GetFocusedPoints(out results))
         {
             var mi = results.FirstOrDefault();
             if (mi is not null && results.Count == 1 && !((PointState)mi.FullState).HasFlag(PointState.Indicated))
@@ -322,7 +322,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
             return false;
         }
         List<CompoundPoint> results;
-        if (this.ActivePointsToSelectedPoints(out results))
+        if (this.GetFocusedPoints(out results))
         {
             var mi = results.FirstOrDefault();
             return mi != null && results.Count == 1 && !((PointState)mi.FullState).HasFlag(PointState.Indicated);

@@ -240,20 +240,6 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         #region Option Node Methods
 
-        private void ShowHideMarks() => InitMarkFocusedPoints();
-
-        private void SetRelatedChemicalsDisplayFormat() => InitSelectionInRegion();
-
-        private void SetTitleDisplayFormat() => InitTriggerLegend();
-
-        private void SetAnalogueGroupDisplayFormat() => InitShowConfidenceIntervals();
-
-        private void EditDescriptors() => InitShowAxisRanges();
-
-        private void ShowPredictedChemicalsOptions() => InitShowIntercorrelationsView();
-
-        private void UpdateOptionNodes() => InitRedrawPlotNode();
-
         /// <summary>
         /// The toggles of the options hand their state on to the active view.
         /// </summary>

@@ -130,7 +130,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 CommandAction = new ParameterCommand(p => MarkFocusedChemicalRequest(), p => MarkFocusedChemicalEnabled())
             };
 
-            EditDescriptors();
+            InitShowAxisRanges();
 
             ChangeDescriptorUnits = new OptionNode(new DynamicString("ChangeDescriptorUnitsLabel", Lang.ResourceManager), "ChangeDescriptorUnitsLabel.Description")
             {
@@ -207,10 +207,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 CommandAction = new ParameterCommand(a => SetUnitsInFigureAsync(), b => SetUnitsInFigureEnabled())
             };
 
-            SetAnalogueGroupDisplayFormat();
-            SetTitleDisplayFormat();
-            ShowPredictedChemicalsOptions();
-            SetRelatedChemicalsDisplayFormat();
+            InitShowConfidenceIntervals();
+            InitTriggerLegend();
+            InitShowIntercorrelationsView();
+            InitSelectionInRegion();
 
 
             DetailsOfFocusedChemical = new OptionNode(new DynamicString("DetailsOfFocusedChemicalLabel", Lang.ResourceManager), "DetailsOfFocusedChemical.Description")
@@ -232,7 +232,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 CommandAction = new ParameterCommand(p => DifferencesToTargetRequest(), p => DifferencesToTargetEnabled())
             };
 
-            ShowHideMarks();
+            InitMarkFocusedPoints();
 
             Subcategorize = new OptionNode(new DynamicString("SubcategorizeLabel", Lang.ResourceManager), "Subcategorize.Description")
             {
@@ -278,7 +278,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 CommandAction = new ParameterCommand(p => DetailsOfTargetRequest(), p => DetailsOfTargetEnabled())
             };
 
-            UpdateOptionNodes();
+            InitRedrawPlotNode();
         }
 
         private bool RecalcEquationEnabled()

@@ -50,21 +50,11 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         /// </summary>
         public event EventHandler<ChemicalNodeEventArg> ChemIdentifierSelectedChanged = delegate { };
 
-        private bool IsCommandAvailable() => StateIsIdle();
-
         /// <summary>
         /// The options of the views of one approach, with the choices kept from the nodes of the view model before.
         /// </summary>
         public IEnumerable<OptionNode> MergeTransitionedNodes(ToolboxPredictionApproach approach, IEnumerable<OptionNode> previous) =>
             GetOptionConfigByPredictionApproach(approach, previous);
-
-        private bool ActivePointsToSelectedPoints(out List<CompoundPoint> result) => GetFocusedPoints(out result);
-
-        private bool TryGetSelectedPoints(out List<CompoundPoint> result) => GetFocusedPoints(out result);
-
-        private Task<CreateStateResult> CreateGfState(DataAggregationType aggregation) => ChangeAggregation(aggregation);
-
-        private Task<CreateStateResult> CreateNewGapfillingState(DataAggregationType aggregation) => ChangeAggregation(aggregation);
 
         private Task ComputeMissingValues(IGapFillingStateList list) => list.ActiveGapFillingSession.CreateCopyFrom(list);
 

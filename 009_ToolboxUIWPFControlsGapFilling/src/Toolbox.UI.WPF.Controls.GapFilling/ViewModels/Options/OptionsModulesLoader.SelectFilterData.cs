@@ -124,7 +124,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
         if (stateList.StateEntryOption.YDataOptions.AggregationType.Value != DataAggregationType.All &&
             this.DialogService.Confirm(Lang.ResourceManager.Translate("ChangeDataUsageALL"), null, false, TextAlignment.Center, 550, 200))
         {
-            var result = await this.CreateNewGapfillingState(DataAggregationType.All);
+            var result = await this.ChangeAggregation(DataAggregationType.All);
             if (result?.StateList != null)
             {
                 stateList = result.StateList;

@@ -113,7 +113,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         private async void ShowComparisonOfDifferences()
         {
-            if (!TryGetSelectedPoints(out List<CompoundPoint> points))
+            if (!GetFocusedPoints(out List<CompoundPoint> points))
             {
                 return;
             }

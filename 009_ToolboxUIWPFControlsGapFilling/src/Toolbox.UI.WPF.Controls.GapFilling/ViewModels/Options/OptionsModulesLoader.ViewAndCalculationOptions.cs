@@ -69,7 +69,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         private bool Common_CanExecute(object a)
         {
-            return IsCommandAvailable();
+            return StateIsIdle();
         }
 
         private void InvertMarkedPoints_Clicked(object a)
@@ -264,7 +264,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 return; // no change => no further actions
             }
 
-            await CreateGfState(newAggregation);
+            await ChangeAggregation(newAggregation);
         }
 
         /// <summary>
