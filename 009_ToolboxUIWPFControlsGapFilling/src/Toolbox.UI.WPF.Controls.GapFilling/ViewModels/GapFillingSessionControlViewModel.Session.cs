@@ -145,14 +145,14 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
 
         public void ExecuteShowDiagramLegendCommand() => OptionsModuleLoader.ShowLegend();
 
-        public void ExecuteDisplaySelectablePropertyLabelsCommand() => OptionsModuleLoader.ShowConfidenceRange();
+        public void ExecuteShowConfidenceRangeCommand() => OptionsModuleLoader.ShowConfidenceRange();
 
-        public void ExecuteAddAxisMarkersCommand() => OptionsModuleLoader.ShowAxisRangesOfView();
+        public void ExecuteShowAxisRangesCommand() => OptionsModuleLoader.ShowAxisRangesOfView();
 
         /// <summary>
         /// Shows the view of one descriptor against another.
         /// </summary>
-        public void ExecuteDisplaySelectableIcrelationsCommand()
+        public void ExecuteShowIntercorrelationsCommand()
         {
             var view = Views.FirstOrDefault(v => v.StateViews == RENDALOR.Toolbox.CS.Declarations.GapFilling.Views.EnGfStateViewTypes.Intercorrelation);
             if (view != null)
@@ -165,7 +165,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         /// <summary>
         /// Draws the active view again at its full range.
         /// </summary>
-        public void ExecuteReinterpolateOverPlotCommand()
+        public void ExecuteRedrawPlotCommand()
         {
             if (ActiveModel == null)
             {

@@ -15,9 +15,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Models.GapFillingModels
         /// <summary>
         /// The views that compare the state with another (their data are not the target's).
         /// </summary>
-        public static readonly EnGfStateViewTypes View2 = EnGfStateViewTypes.ComparingDiagram;
+        public static readonly EnGfStateViewTypes ComparingDiagramView = EnGfStateViewTypes.ComparingDiagram;
 
-        public static readonly EnGfStateViewTypes View3 = EnGfStateViewTypes.FreeList;
+        public static readonly EnGfStateViewTypes FreeListView = EnGfStateViewTypes.FreeList;
 
         private bool _isActivated;
 

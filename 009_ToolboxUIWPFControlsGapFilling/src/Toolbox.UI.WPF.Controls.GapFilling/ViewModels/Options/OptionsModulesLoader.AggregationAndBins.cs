@@ -43,7 +43,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         #region Methods
 
 
-        private async Task ToolboxQsarEditor_SaveQsar1(IGapFillingStateList iMapGapFillStateList, ToolboxQsarEditorWizardWindow qsarEditorWizard, ToolboxQsarEditorLayout wizResult, Wizard<ToolboxQsarEditorLayout> wiz)
+        private async Task ToolboxQsarEditor_SaveQsar(IGapFillingStateList iMapGapFillStateList, ToolboxQsarEditorWizardWindow qsarEditorWizard, ToolboxQsarEditorLayout wizResult, Wizard<ToolboxQsarEditorLayout> wiz)
         {
             ToolboxQsarEditorLayout res = ToolboxQsarEditorLayout.CopyFrom(wizResult);
 

@@ -202,7 +202,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
         return ViewModel.ChemicalList.StateInformation.HasPrediction;
     }
 
-    private void ExecuteClearResults(object a)
+    private void ExecuteUseTargetData(object a)
     {
         if (ViewModel.ChemicalList.StateEntryOption.PredictionOptions.approach == ToolboxPredictionApproach.LocalModel)
         {
@@ -219,9 +219,9 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
         }
     }
 
-    private bool CanClearResults(object a)
+    private bool CanUseTargetData(object a)
     {
-        if (this.ViewModel.Views.Any(v => v.StateViews == GapFillingView.View2))
+        if (this.ViewModel.Views.Any(v => v.StateViews == GapFillingView.ComparingDiagramView))
         {
             return false;
         }
@@ -229,7 +229,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
         return ViewModel.ChemicalList.StateInformation.PredictionOptions.useTargetData.HasValue && !ViewModel.ChemicalList.StateInformation.PredictionOptions.useTargetData.Value;
     }
 
-    private void ExecuteClearQuery(object a)
+    private void ExecuteDontUseTargetData(object a)
     {
         if (ViewModel.ChemicalList.StateEntryOption.PredictionOptions.approach == ToolboxPredictionApproach.LocalModel)
         {
@@ -246,9 +246,9 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
         }
     }
 
-    private bool CanClearQuery(object a)
+    private bool CanDontUseTargetData(object a)
     {
-        if (this.ViewModel.Views.Any(v => v.StateViews == GapFillingView.View3))
+        if (this.ViewModel.Views.Any(v => v.StateViews == GapFillingView.FreeListView))
         {
             return false;
         }
@@ -340,12 +340,12 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
         return this.ViewModel.ActiveModel is LineViewControl;
     }
 
-    private void ExecuteSetMarkChemicalsToWhoNotStep(object a)
+    private void ExecuteMarkChemicalsByWs(object a)
     {
         this.ViewModel.MarkChemicalsByWs();
     }
 
-    private bool CanExecuteSetMarkChemicalsToWhoNotStep(object a)
+    private bool CanExecuteMarkChemicalsByWs(object a)
     {
         var graphModel = this.ViewModel.ActiveModel as LineViewControl;
         return this.ViewModel.ActiveModel is not null && graphModel is not null && ViewModel.ChemicalList.TargetEndpoint.Producer.FullPath.Contains("Aquatic Toxicity");

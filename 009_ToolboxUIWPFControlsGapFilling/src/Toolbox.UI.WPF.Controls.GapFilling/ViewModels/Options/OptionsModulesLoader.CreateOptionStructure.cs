@@ -343,7 +343,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 "")
                                           {
                                               HelpTopic = "D54263Confidence_Range_Tool.html", 
-                                              CommandAction = new ParameterCommand(o => ViewModel?.ExecuteDisplaySelectablePropertyLabelsCommand(), () => (!ViewModel?.IsBusy) == true)
+                                              CommandAction = new ParameterCommand(o => ViewModel?.ExecuteShowConfidenceRangeCommand(), () => (!ViewModel?.IsBusy) == true)
                                               ,CanBeActivated = true
                                           };
         }
@@ -353,7 +353,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             ShowAxisRanges = new OptionNode(new DynamicString("ShowAxisRangesLabel", Lang.ResourceManager),
                 "ShowAxisRangesLabel")
                                  {
-                                     HelpTopic = "D54262_Axis_Range_Tool.html", CommandAction = new ParameterCommand(o => ViewModel.ExecuteAddAxisMarkersCommand(),
+                                     HelpTopic = "D54262_Axis_Range_Tool.html", CommandAction = new ParameterCommand(o => ViewModel.ExecuteShowAxisRangesCommand(),
                              () => (!ViewModel?.IsBusy) == true)
                                      , CanBeActivated = true
                                  };
@@ -365,7 +365,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 new DynamicString("ShowItercorrelationsLabel", Lang.ResourceManager), "ShowItercorrelations.Description")
                                             {
                                                 HelpTopic = "D54264_Intercorrelation_Tool1.html",
-                                                CommandAction = new ParameterCommand(o => ViewModel.ExecuteDisplaySelectableIcrelationsCommand(),
+                                                CommandAction = new ParameterCommand(o => ViewModel.ExecuteShowIntercorrelationsCommand(),
                                         _ => (!ViewModel?.IsBusy) == true)
                                             };
         }
@@ -377,7 +377,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 "RedrawPlotLabel")
                                  {
                                      HelpTopic     = "",
-                                     CommandAction = new ParameterCommand(o => ViewModel.ExecuteReinterpolateOverPlotCommand(), () => (!ViewModel?.IsBusy) == true)
+                                     CommandAction = new ParameterCommand(o => ViewModel.ExecuteRedrawPlotCommand(), () => (!ViewModel?.IsBusy) == true)
                                  };
         }
     }

@@ -89,7 +89,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         private void ClearExistingMarksRequestAsync() => ExecuteClearMarkedPoints(null);
 
-        private bool ClearExistingMarksEnabled() => EnableInvertFlagOption(null);
+        private bool ClearExistingMarksEnabled() => CanClearMarkedPoints(null);
 
         private void MarkFocusedChemicalRequest() => ExecuteMarkNodesInProfile(null);
 
@@ -103,9 +103,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         private bool SubcategorizeEnabled() => LineModelIsActive(null);
 
-        private void MarkChemicalsByWSRequestAsync() => ExecuteSetMarkChemicalsToWhoNotStep(null);
+        private void MarkChemicalsByWSRequestAsync() => ExecuteMarkChemicalsByWs(null);
 
-        private bool MarkChemicalsByWSEnabled() => CanExecuteSetMarkChemicalsToWhoNotStep(null);
+        private bool MarkChemicalsByWSEnabled() => CanExecuteMarkChemicalsByWs(null);
 
         private void MarkOutliersRequest() => ExecuteSetMarkOutliersInGraph(null);
 
@@ -146,13 +146,13 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         private bool LevelOfSignificanceEnabled() => ViewModel.ChemicalList.StateInformation.HasPrediction;
 
-        private void UseTargetDataForPredictionRequest() => ExecuteClearResults(null);
+        private void UseTargetDataForPredictionRequest() => ExecuteUseTargetData(null);
 
-        private bool UseTargetDataForPredictionEnabled() => CanClearResults(null);
+        private bool UseTargetDataForPredictionEnabled() => CanUseTargetData(null);
 
-        private void DontUseTargetDataForPredictionRequest() => ExecuteClearQuery(null);
+        private void DontUseTargetDataForPredictionRequest() => ExecuteDontUseTargetData(null);
 
-        private bool DontUseTargetDataForPredictionEnabled() => CanClearQuery(null);
+        private bool DontUseTargetDataForPredictionEnabled() => CanDontUseTargetData(null);
 
         /// <summary>
         /// The options of the read-across: the number of nearest analogues the prediction is the mean of.
@@ -178,9 +178,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private bool PredictionApproachEnabled() =>
             StateIsIdle() && ViewModel.ChemicalList.StateEntryOption.PredictionOptions.approach == ToolboxPredictionApproach.ReadAcross;
 
-        private void ActivateRecalcEquationRequestAsync() => EnableRbPenalty(0);
+        private void ActivateRecalcEquationRequestAsync() => ApplyRecalculatedEquation(0);
 
-        private void DeactivateRecalcEquationRequestAsync() => DisableRbPenalty(0);
+        private void DeactivateRecalcEquationRequestAsync() => ApplyOriginalEquation(0);
 
         #endregion
 
@@ -204,7 +204,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         /// <summary>
         /// Q2 is calculated for a model made by a fit (trend or QSAR).
         /// </summary>
-        private bool SaveResultsEnabled() =>
+        private bool CalculateQ2Enabled() =>
             StateIsIdle() && ViewModel.ChemicalList.StateInformation.HasPrediction
                           && ViewModel.ChemicalList.StateEntryOption.PredictionOptions.approach != ToolboxPredictionApproach.ReadAcross;
 
@@ -216,7 +216,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         private bool SetUnitsInFigureEnabled() => Common_CanExecute();
 
-        private void CopyPictureInClientAsync() => ExecuteCopyPictureExecute(null);
+        private void CopyPictureInClientAsync() => ExecuteCopyPicture(null);
 
         private bool CopyPictureOptionEnabled() => CanCopyExecute(null);
 
@@ -228,9 +228,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         private bool DetailsOfFocusedChemicalEnabled() => CanExecuteViewChemicalProductDetails(null);
 
-        private void DetailsOfTargetRequest() => LockPrediction(null);
+        private void DetailsOfTargetRequest() => RequestTargetPointDetails(null);
 
-        private bool DetailsOfTargetEnabled() => LockPredictionCanExecute(null);
+        private bool DetailsOfTargetEnabled() => CanRequestTargetPointDetails(null);
 
         private void DifferencesToTargetRequest() => ShowComparisonOfDifferences();
 
@@ -248,7 +248,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         /// <summary>
         /// The options of the state changed: the option nodes ask again whether they can run.
         /// </summary>
-        private void _OptionsLoaderItem_ParametersChanged(object parameter) => ViewModel_PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(null));
+        private void RefreshOptionNodes(object parameter) => ViewModel_PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(null));
 
         /// <summary>
         /// Gets the control the options work for.

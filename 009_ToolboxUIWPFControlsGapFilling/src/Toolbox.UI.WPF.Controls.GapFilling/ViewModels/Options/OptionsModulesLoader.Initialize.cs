@@ -177,7 +177,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             CalculateQ2 = new OptionNode(new DynamicString("CalculateQ2", Lang.ResourceManager), "CalculateQ2.Description")
             {
                 HelpTopic = "D54244_Calculate_Q2.html",
-                CommandAction = new ParameterCommand(p => CalculateQ2RequestAsync(), () => SaveResultsEnabled()),
+                CommandAction = new ParameterCommand(p => CalculateQ2RequestAsync(), () => CalculateQ2Enabled()),
             };
 
             PredictionApproach = new OptionNode(new DynamicString("PredictionApproachOptionsLabel", Lang.ResourceManager), "PredictionApproachOptions.Description")

@@ -158,14 +158,14 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             var list = ViewModel.ChemicalList;
             var layout = new ToolboxQsarEditorLayout { QmrfData = { Caption = $"{string.Join(" ", list.StateEntryOption.EndpointPath.Skip(2))} ({Description})" } };
             var window = new ToolboxQsarEditorWizardWindow(layout) { Owner = Application.Current?.MainWindow };
-            window.SaveRequested += async (sender, e) => await ToolboxQsarEditor_SaveQsar1(list, window, window.Wizard.Result, window.Wizard);
+            window.SaveRequested += async (sender, e) => await ToolboxQsarEditor_SaveQsar(list, window, window.Wizard.Result, window.Wizard);
             window.Show();
         }
 
         /// <summary>
         /// The level of significance typed is not a number between 0 and 1.
         /// </summary>
-        private void textBox_LosSSP_InputErrorCaught(object sender, EventArgs e)
+        private void LevelOfSignificanceBox_InputErrorCaught(object sender, EventArgs e)
         {
             DialogService.ShowMessage(Lang.ResourceManager.Translate("LevelOfSignificance.Dialog.TextBlock"), Lang.ResourceManager.Translate("WarningMessage.Title"),
                 null, TextAlignment.Center);

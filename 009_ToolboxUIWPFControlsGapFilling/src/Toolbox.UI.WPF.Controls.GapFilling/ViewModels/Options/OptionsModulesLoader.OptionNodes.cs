@@ -523,7 +523,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
     /// Executes the copy picture execute
     /// </summary>
     /// <param name="parameter"></param>
-    private void ExecuteCopyPictureExecute(object parameter)
+    private void ExecuteCopyPicture(object parameter)
     {
         this.ViewModel.ExportRequested(this, new ExportTypeEventArgs(OxyPlot.OxyExportType.PNG));
     }
@@ -573,7 +573,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
     /// </param>
     /// <returns>
     /// </returns>
-    private bool EnableInvertFlagOption(object parameter)
+    private bool CanClearMarkedPoints(object parameter)
     {
         return this.ViewModel.ActiveModel is LineViewControl;
     }

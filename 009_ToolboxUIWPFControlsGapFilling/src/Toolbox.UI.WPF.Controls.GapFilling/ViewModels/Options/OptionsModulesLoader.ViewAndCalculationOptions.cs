@@ -38,7 +38,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         /// Requests the details of the active points that belong to the target chemical.
         /// </summary>
         /// <param name="a"></param>
-        private void LockPrediction(object a)
+        private void RequestTargetPointDetails(object a)
         {
             if (ViewModel.ActiveView is CartesianPointView)
             {
@@ -53,7 +53,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             }
         }
 
-        private bool LockPredictionCanExecute(object a)
+        private bool CanRequestTargetPointDetails(object a)
         {
             return ViewModel.ActiveModel is LineViewControl;
         }
@@ -202,7 +202,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             double confidenceLevel = ViewModel.ChemicalList.StateInformation.PredictionOptions.confidenceLevel;
 
             var txtBox = new FloatingPointControl(confidenceLevel, 0, 1, false) { Margin = new Thickness(5, 0, 0, 0) };
-            txtBox.InputErrorCaught += textBox_LosSSP_InputErrorCaught;
+            txtBox.InputErrorCaught += LevelOfSignificanceBox_InputErrorCaught;
            
             var dlg = new OkCancelDialog
             {
@@ -268,21 +268,21 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
 
         /// <summary>
-        /// Recalculates the QSAR equation of the active session without the rotational barrier penalty.
+        /// Makes the active session use the QSAR's original equation.
         /// </summary>
-        public async void DisableRbPenalty(int _)
+        public async void ApplyOriginalEquation(int _)
         {
             await ViewModel.ChemicalList.ActiveGapFillingSession.ChangeQsarEquation(ViewModel.ChemicalList, false).ContinueWith(task =>
-                _OptionsLoaderItem_ParametersChanged(null), TaskScheduler.FromCurrentSynchronizationContext());
+                RefreshOptionNodes(null), TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>
-        /// Recalculates the QSAR equation of the active session with the rotational barrier penalty.
+        /// Makes the active session use the recalculated QSAR equation.
         /// </summary>
-        public async void EnableRbPenalty(int _)
+        public async void ApplyRecalculatedEquation(int _)
         {
             await ViewModel.ChemicalList.ActiveGapFillingSession.ChangeQsarEquation(ViewModel.ChemicalList, true).ContinueWith(task =>
-                _OptionsLoaderItem_ParametersChanged(null), TaskScheduler.FromCurrentSynchronizationContext());
+                RefreshOptionNodes(null), TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private class DataAggregationSelection
