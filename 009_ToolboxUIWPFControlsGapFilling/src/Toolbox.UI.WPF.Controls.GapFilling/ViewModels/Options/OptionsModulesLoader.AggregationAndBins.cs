@@ -43,22 +43,22 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         #region Methods
 
 
-        private async Task ToolboxQsarEditor_SaveQsar(IGapFillingStateList iMapGapFillStateList, ToolboxQsarEditorWizardWindow qsarEditorWizard, ToolboxQsarEditorLayout wizResult, Wizard<ToolboxQsarEditorLayout> wiz)
+        private async Task ToolboxQsarEditor_SaveQsar(IGapFillingStateList stateList, ToolboxQsarEditorWizardWindow qsarEditorWizard, ToolboxQsarEditorLayout editedLayout, Wizard<ToolboxQsarEditorLayout> wizard)
         {
-            ToolboxQsarEditorLayout res = ToolboxQsarEditorLayout.CopyFrom(wizResult);
+            ToolboxQsarEditorLayout layout = ToolboxQsarEditorLayout.CopyFrom(editedLayout);
 
             //Line breaks are removed from the caption before saving.
-            res.QmrfData.Caption = res.QmrfData.Caption.Replace("\n", "").Replace("\r", "");
+            layout.QmrfData.Caption = layout.QmrfData.Caption.Replace("\n", "").Replace("\r", "");
 
-            bool res2 = await iMapGapFillStateList.ActiveGapFillingSession.SaveToolboxQsar(iMapGapFillStateList, res);
+            bool saved = await stateList.ActiveGapFillingSession.SaveToolboxQsar(stateList, layout);
 
-            if (res2)
+            if (saved)
             {
                 DialogService.ShowMessage(
                   Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("OptionsModules.ModelSaved"), Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("Message.Information"),
                   null, TextAlignment.Center);
 
-                iMapGapFillStateList.StateInformation.HasSavedModel = true;
+                stateList.StateInformation.HasSavedModel = true;
                 Application.Current.Dispatcher.Invoke(qsarEditorWizard.Close);
             }
             else
@@ -155,18 +155,18 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 yBinnedDescriptor = new DescriptorRange(Toolbox.UI.WPF.Controls.GapFilling.Properties.Lang.ResourceManager.Translate("DescriptorY"), gfList.StateEntryOption.YDataOptions.Unit, rawYData.Item1.Value, rawYData.Item2.Value);
             }
 
-Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller.BinResult res = new Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller.BinResult();
+Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller.BinResult binResult = new Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller.BinResult();
 
             if (xDataAvailable && yDataAvailable)
             {
-                res = BinController.DefineBins(xBinnedDescriptor, yBinnedDescriptor);
+                binResult = BinController.DefineBins(xBinnedDescriptor, yBinnedDescriptor);
             }
             else if (xDataAvailable)
             {
                 var xBin = BinController.DefineBins(xBinnedDescriptor, null);
                 if (xBin != null)
                 {
-                    res.XBinnedDescriptor = xBin.XBinnedDescriptor;
+                    binResult.XBinnedDescriptor = xBin.XBinnedDescriptor;
                 }
             }
             else if (yDataAvailable)
@@ -175,25 +175,25 @@ Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller.BinResult res = new Toolbox.UI
 
                 if (yBin != null)
                 {
-                    res.YBinnedDescriptor = yBin.YBinnedDescriptor;
+                    binResult.YBinnedDescriptor = yBin.YBinnedDescriptor;
                 }
             }
 
-            if (res != null && (res.XBinnedDescriptor != null || res.YBinnedDescriptor != null))
+            if (binResult != null && (binResult.XBinnedDescriptor != null || binResult.YBinnedDescriptor != null))
             {
                 HashSet<Guid> descriptorQuantityFamilyIdentity = new HashSet<Guid>();
                 var list = new List<ICustomFamily>();
 
-                if (res.XBinnedDescriptor != null)
+                if (binResult.XBinnedDescriptor != null)
                 {
-                    list.Add(res.XBinnedDescriptor.UnitResult.BinnedFamily);
-                    descriptorQuantityFamilyIdentity.Add(res.XBinnedDescriptor.UnitResult.ContinuousUnit.Family.Identity);
+                    list.Add(binResult.XBinnedDescriptor.UnitResult.BinnedFamily);
+                    descriptorQuantityFamilyIdentity.Add(binResult.XBinnedDescriptor.UnitResult.ContinuousUnit.Family.Identity);
                 }
 
-                if (res.YBinnedDescriptor != null)
+                if (binResult.YBinnedDescriptor != null)
                 {
-                    list.Add(res.YBinnedDescriptor.UnitResult.BinnedFamily);
-                    descriptorQuantityFamilyIdentity.Add(res.YBinnedDescriptor.UnitResult.ContinuousUnit.Family.Identity);
+                    list.Add(binResult.YBinnedDescriptor.UnitResult.BinnedFamily);
+                    descriptorQuantityFamilyIdentity.Add(binResult.YBinnedDescriptor.UnitResult.ContinuousUnit.Family.Identity);
                 }
 
                 IFamilyGroup family = null;
@@ -209,21 +209,21 @@ Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller.BinResult res = new Toolbox.UI
 
                     var transformations = new List<RENDALOR.UoM.Interfaces.CustomTransformation.ITransformation>();
 
-                    if (res.XBinnedDescriptor != null)
+                    if (binResult.XBinnedDescriptor != null)
                     {
-                        transformations.Add(res.XBinnedDescriptor.UnitResult.Transformation);
+                        transformations.Add(binResult.XBinnedDescriptor.UnitResult.Transformation);
 
-                        gfBinnedDescriptorXBins = new GfBinnedDataSourceOptions(gfList.StateEntryOption.XDescriptors.First().Item1, familyGroup, res.XBinnedDescriptor.UnitResult.BinnedFamily);
-                        gfBinnedDescriptorXBins.DataOptions.AggregationType = res.XBinnedDescriptor.DescriptorAggregation;
+                        gfBinnedDescriptorXBins = new GfBinnedDataSourceOptions(gfList.StateEntryOption.XDescriptors.First().Item1, familyGroup, binResult.XBinnedDescriptor.UnitResult.BinnedFamily);
+                        gfBinnedDescriptorXBins.DataOptions.AggregationType = binResult.XBinnedDescriptor.DescriptorAggregation;
                     }
 
-                    if (res.YBinnedDescriptor != null)
+                    if (binResult.YBinnedDescriptor != null)
                     {
-                        transformations.Add(res.YBinnedDescriptor.UnitResult.Transformation);
+                        transformations.Add(binResult.YBinnedDescriptor.UnitResult.Transformation);
 
                         var gfBinnedDescriptorYOptions = gfList.StateEntryOption.YDataOptions;
-                        gfBinnedDescriptorYBins = new GfBinnedDataOptions(gfBinnedDescriptorYOptions, gfBinnedDescriptorYOptions.Unit, familyGroup, res.YBinnedDescriptor.UnitResult.BinnedFamily);
-                        gfBinnedDescriptorYBins.AggregationType = res.YBinnedDescriptor.DescriptorAggregation;
+                        gfBinnedDescriptorYBins = new GfBinnedDataOptions(gfBinnedDescriptorYOptions, gfBinnedDescriptorYOptions.Unit, familyGroup, binResult.YBinnedDescriptor.UnitResult.BinnedFamily);
+                        gfBinnedDescriptorYBins.AggregationType = binResult.YBinnedDescriptor.DescriptorAggregation;
                     }
 
                     familyGroup.SetTransformations(transformations, overwrite: false, addUsage: true);
@@ -232,17 +232,17 @@ Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller.BinResult res = new Toolbox.UI
                 }
                 finally
                 {
-                    if(res != null && family != null && family.Families() != null) //Should never happen, family should never be null
+                    if(binResult != null && family != null && family.Families() != null) //Should never happen, family should never be null
                     {
-                        if(res.XBinnedDescriptor != null && res.XBinnedDescriptor.UnitResult != null && res.XBinnedDescriptor.UnitResult.BinnedFamily != null)
+                        if(binResult.XBinnedDescriptor != null && binResult.XBinnedDescriptor.UnitResult != null && binResult.XBinnedDescriptor.UnitResult.BinnedFamily != null)
                         {
-                            if(!res.XBinnedDescriptor.UnitResult.BinnedFamily.Identity.Equals(System.Guid.Empty))
-                                family.RemoveCustomFamily(res.XBinnedDescriptor.UnitResult.BinnedFamily);
+                            if(!binResult.XBinnedDescriptor.UnitResult.BinnedFamily.Identity.Equals(System.Guid.Empty))
+                                family.RemoveCustomFamily(binResult.XBinnedDescriptor.UnitResult.BinnedFamily);
                         }
-                        if (res.YBinnedDescriptor != null && res.YBinnedDescriptor.UnitResult != null && res.YBinnedDescriptor.UnitResult.BinnedFamily != null)
+                        if (binResult.YBinnedDescriptor != null && binResult.YBinnedDescriptor.UnitResult != null && binResult.YBinnedDescriptor.UnitResult.BinnedFamily != null)
                         {
-                            if (!res.YBinnedDescriptor.UnitResult.BinnedFamily.Identity.Equals(System.Guid.Empty))
-                                family.RemoveCustomFamily(res.YBinnedDescriptor.UnitResult.BinnedFamily);
+                            if (!binResult.YBinnedDescriptor.UnitResult.BinnedFamily.Identity.Equals(System.Guid.Empty))
+                                family.RemoveCustomFamily(binResult.YBinnedDescriptor.UnitResult.BinnedFamily);
                         }
                     }
                 }

@@ -292,8 +292,8 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
 
     private bool CanExecuteMarkChemicals(object a)
     {
-        LineViewControl l = this.ViewModel.ActiveModel as LineViewControl;
-        return this.ViewModel.ActiveModel is not null && l is not null && l.MarkedPoints.Count != 0;
+        LineViewControl lineView = this.ViewModel.ActiveModel as LineViewControl;
+        return this.ViewModel.ActiveModel is not null && lineView is not null && lineView.MarkedPoints.Count != 0;
     }
 
     private async void ExecuteDetachChemical(object a)
@@ -307,10 +307,10 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
 
         if (this.GetFocusedPoints(out results))
         {
-            var mi = results.FirstOrDefault();
-            if (mi is not null && results.Count == 1 && !((PointState)mi.FullState).HasFlag(PointState.Indicated))
+            var point = results.FirstOrDefault();
+            if (point is not null && results.Count == 1 && !((PointState)point.FullState).HasFlag(PointState.Indicated))
             {
-                await this.ViewModel.DetachChemical(mi);
+                await this.ViewModel.DetachChemical(point);
             }
         }
     }
@@ -324,8 +324,8 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
         List<CompoundPoint> results;
         if (this.GetFocusedPoints(out results))
         {
-            var mi = results.FirstOrDefault();
-            return mi != null && results.Count == 1 && !((PointState)mi.FullState).HasFlag(PointState.Indicated);
+            var point = results.FirstOrDefault();
+            return point != null && results.Count == 1 && !((PointState)point.FullState).HasFlag(PointState.Indicated);
         }
         return false;
     }

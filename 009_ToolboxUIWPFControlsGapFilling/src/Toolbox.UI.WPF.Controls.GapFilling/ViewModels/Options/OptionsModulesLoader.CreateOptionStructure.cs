@@ -246,40 +246,40 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         private async Task ChangeDescriptorUnitsAsync(IGapFillingStateList stateList)
         {
-            var r            = stateList.AllStates.First().Descriptors.DescriptorMetaDataImplementations.First();
+            var firstDescriptor            = stateList.AllStates.First().Descriptors.DescriptorMetaDataImplementations.First();
             var options      = stateList.AllStates.First().Descriptors.DescriptorMetaDataImplementations;
-            var tt = new UoMSelectionItemsController(Container
+            var unitSelection = new UoMSelectionItemsController(Container
                 .GetInstance<ISelectionController<Quantity>>());
-            tt.RootXmlResource = XDocument.Parse(options.Select(d => d.QuantitySelectionNode).ToArray().First());
-            var l            = stateList.AllStates.First().Structures?.CompoundIDLabel;
-            var g = new List<CompoundIdentity>();
-            g.AddRange(stateList.AllStates.First().Structures?.ChemicalIdentifiers ?? Enumerable.Empty<CompoundIdentity>());
-            var q = new UnitSelectionDialog(new[] { tt }, l, options.Select(m => m.GetStringValue(0, PredefinedXmlNodes.NAME)).ToArray(), r, g.ToArray(), new List<double>(stateList.UserStatistics.Descriptors[0]))
+            unitSelection.RootXmlResource = XDocument.Parse(options.Select(d => d.QuantitySelectionNode).ToArray().First());
+            var compoundIdLabel            = stateList.AllStates.First().Structures?.CompoundIDLabel;
+            var chemicalIdentifiers = new List<CompoundIdentity>();
+            chemicalIdentifiers.AddRange(stateList.AllStates.First().Structures?.ChemicalIdentifiers ?? Enumerable.Empty<CompoundIdentity>());
+            var unitDialog = new UnitSelectionDialog(new[] { unitSelection }, compoundIdLabel, options.Select(m => m.GetStringValue(0, PredefinedXmlNodes.NAME)).ToArray(), firstDescriptor, chemicalIdentifiers.ToArray(), new List<double>(stateList.UserStatistics.Descriptors[0]))
             {
                 WindowStartupLocation = WindowStartupLocation.CenterOwner, Owner = Application.Current.MainWindow,
-                Title = Lang.SelectUnitForXTitle.ReplaceX(Description),
+                Title = Lang.SelectUnitForXTitle.ReplaceX(XDescriptorName),
             };
 
-            if (q.ShowDialog() != true) return;
+            if (unitDialog.ShowDialog() != true) return;
             stateList.AllStates.First().Descriptors.RewriteDescriptors(stateList.AllStates.First().Descriptors.DescriptorHandlingService.TransformAllDescriptors(stateList.AllStates.First().Descriptors,  options.Select(d => (XDocument.Parse(d.QuantitySelectionNode),
-                new[] {tt.SelectedItem.SelectedUnitKinds[d.XmlNode.GetChildNode(PredefinedXmlNodes.QUANTITYTYPE).Value]})).ToList()));
-            new List<(int item, int newValue)>(q.UnitIndexChanges).ForEach(change => stateList.UnitSelectionChanged(change.item, change.newValue));
+                new[] {unitSelection.SelectedItem.SelectedUnitKinds[d.XmlNode.GetChildNode(PredefinedXmlNodes.QUANTITYTYPE).Value]})).ToList()));
+            new List<(int item, int newValue)>(unitDialog.UnitIndexChanges).ForEach(change => stateList.UnitSelectionChanged(change.item, change.newValue));
         }
 
         private async Task EditDescriptorOptionsAsync(IGapFillingStateList stateList)
         {
-            var r            = stateList.AllStates.First().Descriptors.DescriptorMetaDataImplementations;
-            var dialog = new DescriptorOptionsEditor();
-            dialog.RootXmlResource = r.Select(a => a.XmlNode).ToArray();
-            var q = new ConfigurationDialog
+            var descriptors            = stateList.AllStates.First().Descriptors.DescriptorMetaDataImplementations;
+            var editor = new DescriptorOptionsEditor();
+            editor.RootXmlResource = descriptors.Select(a => a.XmlNode).ToArray();
+            var dialog = new ConfigurationDialog
             {
-                DataContext = dialog,
+                DataContext = editor,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner,
                 Owner = Application.Current.MainWindow,
-                Title = Lang.SelectUnitForXTitle.ReplaceX(Description),
+                Title = Lang.SelectUnitForXTitle.ReplaceX(XDescriptorName),
             };
-            if (q.ShowDialog() != true) return;
-            stateList.AllStates.First().ApplyDescriptorConfigChanges( dialog.RootXmlResource.Select(node =>
+            if (dialog.ShowDialog() != true) return;
+            stateList.AllStates.First().ApplyDescriptorConfigChanges( editor.RootXmlResource.Select(node =>
                 new UpdateDescriptorConfigurationNodeMessageArgs
                 {
                     NewValue = node,

@@ -63,13 +63,13 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
                     s.Key.Message,
                     ClientDataSourceDescriptorMapper.Map(s))));
 
-        var client1 = this.DataSources.Where(d => d.Source.DataUseType == (long)DataUseOptions.Client).FirstOrDefault(
+        var clientDataSource = this.DataSources.Where(d => d.Source.DataUseType == (long)DataUseOptions.Client).FirstOrDefault(
             d => (d.Source.Identifier == this.SelectDsClient1UseGuid)
                  || (d.Name.Contains("TSV") && (d.Name.Contains("2018") || d.Name.Contains("FY18"))));
 
-        if (client1 == null)
+        if (clientDataSource == null)
         {
-            client1 = this.DataSources.Where(d => d.Source.DataUseType == (long)DataUseOptions.Client).FirstOrDefault();
+            clientDataSource = this.DataSources.Where(d => d.Source.DataUseType == (long)DataUseOptions.Client).FirstOrDefault();
         }
 
         if (state != null)
@@ -88,14 +88,14 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
                 }
             }
 
-            client1 = this.DataSources.FirstOrDefault(
+            clientDataSource = this.DataSources.FirstOrDefault(
                           d => (d.DataUse == (long)(DataUseOptions.Client)) && (d.Source.Identifier == state.DataId))
-                      ?? client1;
+                      ?? clientDataSource;
         }
 
         if (affectSelection)
         {
-            this.SelectedDataSources = client1;
+            this.SelectedDataSources = clientDataSource;
         }
     }
 
@@ -358,14 +358,14 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
             return;
         }
 
-        var vc = (LineViewControl)this.DefaultView.GetChart();
-        var filter = vc.DefaultFilter();
+        var lineView = (LineViewControl)this.DefaultView.GetChart();
+        var filter = lineView.DefaultFilter();
         var valueSrc = SymbolsToolbooxService.Symbols.GfStateInfoParameterValues(NamesForCompoundGf.ValueSrc);
-        filter.Update(vc, new Dictionary<PointState, IEnumerable<int>> { { PointState.NotIsActived, new[] { valueSrc } } });
+        filter.Update(lineView, new Dictionary<PointState, IEnumerable<int>> { { PointState.NotIsActived, new[] { valueSrc } } });
 
-        var cp = new GFStateFilterByParamValue(d.Name);
+        var filterReason = new GFStateFilterByParamValue(d.Name);
 
-        vc.ApplyFilter(filter, cp);
+        lineView.ApplyFilter(filter, filterReason);
     }
 
     private void DesignationTreeControl_NodeSelected(object sender, ChemicalNodeEventArg e)

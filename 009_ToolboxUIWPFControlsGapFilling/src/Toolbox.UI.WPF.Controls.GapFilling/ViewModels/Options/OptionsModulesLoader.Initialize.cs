@@ -283,14 +283,14 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         private bool RecalcEquationEnabled()
         {
-            GFStateEntryOptions GFList = ViewModel.ChemicalList.StateEntryOption;
-            var analogueYValuesMinMax = ViewModel.ChemicalList.StateInformation.AnalogueChemicalsVariability.RawXData.Values;
+            GFStateEntryOptions entryOptions = ViewModel.ChemicalList.StateEntryOption;
+            var analogueXValuesMinMax = ViewModel.ChemicalList.StateInformation.AnalogueChemicalsVariability.RawXData.Values;
 
-            if (GFList.IsEndpointVsEndpoint() && !GFList.IsBinState() && ((ClientDataSourceOptions)GFList.XDescriptors[0].Item1).DataOptions.Unit.IsContinuousData() && analogueYValuesMinMax.Any())
+            if (entryOptions.IsEndpointVsEndpoint() && !entryOptions.IsBinState() && ((ClientDataSourceOptions)entryOptions.XDescriptors[0].Item1).DataOptions.Unit.IsContinuousData() && analogueXValuesMinMax.Any())
             {
-                if (analogueYValuesMinMax.First().Item1.HasValue)
+                if (analogueXValuesMinMax.First().Item1.HasValue)
                 {
-                    return analogueYValuesMinMax.First().Item2.HasValue;
+                    return analogueXValuesMinMax.First().Item2.HasValue;
                 }
             }
             return false;
@@ -298,10 +298,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         private bool DeactivateRecalcEquationEnabled()
         {
-            GFStateEntryOptions GFList = ViewModel.ChemicalList.StateEntryOption;
+            GFStateEntryOptions entryOptions = ViewModel.ChemicalList.StateEntryOption;
             var analogueYMinMaxValues = ViewModel.ChemicalList.StateInformation.AnalogueChemicalsVariability.RawYData;
 
-            if (!GFList.IsBinState() && GFList.YDataOptions.Unit.IsContinuousData() && analogueYMinMaxValues != null)
+            if (!entryOptions.IsBinState() && entryOptions.YDataOptions.Unit.IsContinuousData() && analogueYMinMaxValues != null)
             {
                 if (analogueYMinMaxValues.Item1.HasValue)
                 {
@@ -327,7 +327,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 });
             }
 
-            DataSetOptions sOptions = new DataSetOptions
+            DataSetOptions dataSetOptions = new DataSetOptions
             {
                 AcceptsBooleans = true,
                 AcceptsEmpties = true,
@@ -346,18 +346,18 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             };
 
 
-            var dsResults =
+            var dataSetResult =
                 await ViewModel.Contract.Shell.MessageBoxRequestProvider.RequestDataSetAsync
-                    ("Creation of Bins", sOptions, binString);
+                    ("Creation of Bins", dataSetOptions, binString);
 
-            if (!dsResults.Ok || dsResults.Result.DataColumns.Count < 2)
+            if (!dataSetResult.Ok || dataSetResult.Result.DataColumns.Count < 2)
             {
 
                 return;
             }
 
 
-            List<string> results2 = new List<string>();
+            List<string> bins = new List<string>();
 
             DataAggregationType newAggregationTypeOn;
             if (gfList.EndpointSummaryOptions.IsMediumPropertyState())
@@ -383,10 +383,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             }
 
             
-            var aggr = gfList.DataAggregationType;
+            var currentAggregation = gfList.DataAggregationType;
 
             CreateStateResult newStateResult;
-            if (aggr != newAggregationTypeOn)
+            if (currentAggregation != newAggregationTypeOn)
             {
                 if (!gfList.StateEntryOption.IsBinState())
                 {
@@ -405,7 +405,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                     };
                     ((IGapFillingStateList)newStateResult.NewState).DataAggregationType = newAggregationTypeOn;
 
-                    gfList.DataAggregationType = ViewModel.ChemicalList.StateInformation.DataAggregationType = aggr;
+                    gfList.DataAggregationType = ViewModel.ChemicalList.StateInformation.DataAggregationType = currentAggregation;
                 }
 
 
@@ -418,14 +418,14 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 if (newStateResult.NewLoadOption.RetrieveDescriptors && newStateResult.NewLoadOption.XDescriptors != null && newStateResult.NewLoadOption.XDescriptors.Count > 0)
                 {
                     var binResult = await Contract.DataExchange.GetBins(
-                          (IGapFillingStateList)newStateResult.NewState, dsResults.Result);
+                          (IGapFillingStateList)newStateResult.NewState, dataSetResult.Result);
 
                     if (binResult.Count == 0)
                     {
                         return;
                     }
-                    binResult.ForEach(e => results2.Add(e.Value));
-                    ViewModel.ChangeStateAsync(newStateResult, results2);
+                    binResult.ForEach(e => bins.Add(e.Value));
+                    ViewModel.ChangeStateAsync(newStateResult, bins);
                     return;
                 }
 
@@ -446,16 +446,16 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                             new[] { yDataSource.Descriptors[0].Id }, false, aggregationTypes: new List<DataAggregationType> { gfList.DataAggregationType });
                         gfList.StateInformation.DataCount = gfList.StateInformation.CumulatedData.Points.Rows.Count().ToString();
 
-                        var dsResults2 =
+                        var newDataSetResult =
                 await ViewModel.Contract.Shell.MessageBoxRequestProvider.RequestDataSetAsync
-                    ("Creation of Bins", sOptions, binString);
+                    ("Creation of Bins", dataSetOptions, binString);
 
-                        if (!dsResults2.Ok || dsResults2.Result.DataColumns.Count < 2)
+                        if (!newDataSetResult.Ok || newDataSetResult.Result.DataColumns.Count < 2)
                         {
                             return;
                         }
 
-                        dsResults.Result = dsResults2.Result;
+                        dataSetResult.Result = newDataSetResult.Result;
 
                         var answer =
                         await ViewModel.Contract.Messenger.RequestAnswerAsync(
@@ -471,36 +471,36 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
                     }
 
-                    var result1 = await Contract.DataExchange.GetBins(
-                         gfList, new[] { dsResults.Result.DataColumns[0], dsResults.Result.DataColumns[1] });
-                    if (result1.Count == 0)
+                    var binResult = await Contract.DataExchange.GetBins(
+                         gfList, new[] { dataSetResult.Result.DataColumns[0], dataSetResult.Result.DataColumns[1] });
+                    if (binResult.Count == 0)
                     {
                         return;
                     }
-                    result1.ForEach(e => results2.Add(e.Value));
+                    binResult.ForEach(e => bins.Add(e.Value));
                     await ViewModel.ChangeStateAsync(new CreateStateResult
                     {
                         NewLoadOption = ViewModel.ChemicalList.StateEntryOption.Clone() as LoadStateOptions,
                         NewState = gfList.Clone() as IGapFillingStateList,
-                    }, results2);
+                    }, bins);
                 }
             }
 
 
-            CreateStateResult result2 = await CreateBoxPlotStateAsync(gfList.DataAggregationType);
-            if (result2 == null)
+            CreateStateResult boxPlotState = await CreateBoxPlotStateAsync(gfList.DataAggregationType);
+            if (boxPlotState == null)
             {
                 return;
             }
-            result2.NewLoadOption.IndividualBinsMinCount = 1;
+            boxPlotState.NewLoadOption.IndividualBinsMinCount = 1;
 
-            if (result2.NewLoadOption.RetrieveDescriptors)
+            if (boxPlotState.NewLoadOption.RetrieveDescriptors)
             {
-                await Contract.CmdData?.AddDescriptorsAsync((GFStateEntryOptions)result2.NewLoadOption);
+                await Contract.CmdData?.AddDescriptorsAsync((GFStateEntryOptions)boxPlotState.NewLoadOption);
             }
            
-            await ViewModel.ChangeStateAsync(result2,
-                         results2);
+            await ViewModel.ChangeStateAsync(boxPlotState,
+                         bins);
         }
 
         private async Task<CreateStateResult> CreateBoxPlotStateAsync(DataAggregationType newAggregation)

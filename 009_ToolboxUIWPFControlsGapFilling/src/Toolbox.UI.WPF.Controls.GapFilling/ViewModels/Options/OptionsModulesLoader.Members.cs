@@ -38,7 +38,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         /// <summary>
         /// Gets the name of the descriptor the options work on (the one chosen on the X axis).
         /// </summary>
-        private string Description => ViewModel?.SelectedDescriptorX?.Name ?? ViewModel?.ChemicalList?.StateEntryOption.XDescriptors.FirstOrDefault()?.Item1.Caption;
+        private string XDescriptorName => ViewModel?.SelectedDescriptorX?.Name ?? ViewModel?.ChemicalList?.StateEntryOption.XDescriptors.FirstOrDefault()?.Item1.Caption;
 
         /// <summary>
         /// Gets or sets the unit the descriptor is switched to.
@@ -156,7 +156,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private void ShowNewModelWindow()
         {
             var list = ViewModel.ChemicalList;
-            var layout = new ToolboxQsarEditorLayout { QmrfData = { Caption = $"{string.Join(" ", list.StateEntryOption.EndpointPath.Skip(2))} ({Description})" } };
+            var layout = new ToolboxQsarEditorLayout { QmrfData = { Caption = $"{string.Join(" ", list.StateEntryOption.EndpointPath.Skip(2))} ({XDescriptorName})" } };
             var window = new ToolboxQsarEditorWizardWindow(layout) { Owner = Application.Current?.MainWindow };
             window.SaveRequested += async (sender, e) => await ToolboxQsarEditor_SaveQsar(list, window, window.Wizard.Result, window.Wizard);
             window.Show();

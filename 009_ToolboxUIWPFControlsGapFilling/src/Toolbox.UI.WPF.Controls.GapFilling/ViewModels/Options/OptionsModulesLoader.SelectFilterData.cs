@@ -36,59 +36,59 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
             .ToList();
 
         // only 1 descriptors. We can ask for the range on that
-        var result = new ChoiceDialog(descriptors, descriptors.FirstOrDefault(), "")
+        var dialog = new ChoiceDialog(descriptors, descriptors.FirstOrDefault(), "")
         {
             Width = 620d,
             ResizeMode = ResizeMode.CanResize,
         };
 
         // add two more textbox to ask for min and max
-        var text1 = new TextBlock { Text = "≥" };
-        text1.Margin = new Thickness(0d, 0d, 2d, 0d);
+        var minLabel = new TextBlock { Text = "≥" };
+        minLabel.Margin = new Thickness(0d, 0d, 2d, 0d);
 
-        var text2 = new TextBlock { Text = "≤" };
-        text2.Margin = new Thickness(10d, 0d, 2d, 0d);
+        var maxLabel = new TextBlock { Text = "≤" };
+        maxLabel.Margin = new Thickness(10d, 0d, 2d, 0d);
 
         var initialMinBox = new InputBox { InputType = InputTypes.Numeric, MinWidth = 80d };
         var initialMaxBox = new InputBox { InputType = InputTypes.Numeric, MinWidth = 80d };
 
         var tbUnit = new TextBlock { MinWidth = 80d, Margin = new Thickness(3d, 0d, 0d, 0d) };
-        tbUnit.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding { Path = new PropertyPath("Choice.Unit.Unit"), Source = result.ViewModel, Mode = System.Windows.Data.BindingMode.OneWay });
+        tbUnit.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding { Path = new PropertyPath("Choice.Unit.Unit"), Source = dialog.ViewModel, Mode = System.Windows.Data.BindingMode.OneWay });
 
         var btnUnit = new Button { Width = 80d, Content = Lang.ResourceManager.Translate("Button.ChangeUnit") };
         btnUnit.Margin = new Thickness(0d, 0d, 10d, 0d);
-        btnUnit.Command = new ActionCommand(() => result.ChooseUnit());
+        btnUnit.Command = new ActionCommand(() => dialog.ChooseUnit());
 
-        var controls = new StackPanel { Children = { text1, initialMinBox, text2, initialMaxBox, tbUnit }, Orientation = System.Windows.Controls.Orientation.Horizontal };
+        var controls = new StackPanel { Children = { minLabel, initialMinBox, maxLabel, initialMaxBox, tbUnit }, Orientation = System.Windows.Controls.Orientation.Horizontal };
 
-        result.Footer.Add(controls);
-        result.Buttons.Insert(0, btnUnit);
+        dialog.Footer.Add(controls);
+        dialog.Buttons.Insert(0, btnUnit);
 
-        ActiveWindowMonitor.EnsureOwnership(result);
-        if (result.ShowDialog() == true)
+        ActiveWindowMonitor.EnsureOwnership(dialog);
+        if (dialog.ShowDialog() == true)
         {
-            result.GroupMessage = Lang.ResourceManager.Translate("ChooseDescriptor");
+            dialog.GroupMessage = Lang.ResourceManager.Translate("ChooseDescriptor");
 
-            var tChoice = result.Choice;
+            var tChoice = dialog.Choice;
             choice = tChoice as FormattedDescriptor;
 
             if (choice != null)
             {
                 double minValue = double.MinValue, maxValue = double.MaxValue;
-                if (double.TryParse(initialMinBox.Text, out var d))
+                if (double.TryParse(initialMinBox.Text, out var typedMin))
                 {
-                    minValue = d;
+                    minValue = typedMin;
                 }
 
-                if (double.TryParse(initialMaxBox.Text, out var d2))
+                if (double.TryParse(initialMaxBox.Text, out var typedMax))
                 {
-                    maxValue = d2;
+                    maxValue = typedMax;
                 }
 
                 var options = await this.OptionsService.GetOptions(this.ViewModel.ChemicalList.ToUiState(), choice.Descriptor.Calculator);
 
                 // ask for the points between the range
-                var pts = await this.ViewModel.ChemicalList.ActiveGapFillingSession.GetPointsByDescriptorRange(this.ViewModel.ChemicalList, new Tuple<string, IUnitInfo, string>(choice.Descriptor.Name, choice.Unit, options), minValue, maxValue);
+                var points = await this.ViewModel.ChemicalList.ActiveGapFillingSession.GetPointsByDescriptorRange(this.ViewModel.ChemicalList, new Tuple<string, IUnitInfo, string>(choice.Descriptor.Name, choice.Unit, options), minValue, maxValue);
 
                 double? minimum = null;
                 if (minValue > double.MinValue)
@@ -105,7 +105,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
                 if (this.ViewModel.ActiveModel is LineViewControl lineViewControl)
                 {
                     // 213375 Multiple descriptors visualization fails with new polygon charts
-                    await Application.Current.Dispatcher.InvokeAsync(() => lineViewControl.InstantMultiSelectDescriptor(choice, pts, minimum, maximum));
+                    await Application.Current.Dispatcher.InvokeAsync(() => lineViewControl.InstantMultiSelectDescriptor(choice, points, minimum, maximum));
                 }
             }
             else

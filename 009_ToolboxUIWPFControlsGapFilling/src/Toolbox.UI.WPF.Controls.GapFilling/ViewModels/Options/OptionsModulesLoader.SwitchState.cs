@@ -54,8 +54,8 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             {
                 if (this.DialogService.Confirm(Lang.BuildModelRequest, Lang.BuildModelRequestTitle))
                 {
-                    var state2 = await GapFillingClientTools.ClientDescriptorToClinetServerDescriptor(this.OptionsService, ViewModel.ChemicalList, this.ViewModel.ActiveDescriptors);
-                    var stateResult = await ViewModel.ChemicalList.ActiveGapFillingSession.BuildModel(ViewModel.ChemicalList, state2);
+                    var serverDescriptors = await GapFillingClientTools.ClientDescriptorToClinetServerDescriptor(this.OptionsService, ViewModel.ChemicalList, this.ViewModel.ActiveDescriptors);
+                    var stateResult = await ViewModel.ChemicalList.ActiveGapFillingSession.BuildModel(ViewModel.ChemicalList, serverDescriptors);
 
                     if (!stateResult.Success)
                     {
@@ -86,8 +86,8 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         #region SelectEndpointDescriptor
         private async void ExecuteSelectEndpointDescriptorCommand(object sender, EventArgs e)
         {
-            SelectEndpointDescriptorDialog SelectEndpointDescriptorView = (SelectEndpointDescriptorDialog)sender;
-            var endpoint = SelectEndpointDescriptorView.SelectedResultProducer as ITreeNodeEndpoint;
+            SelectEndpointDescriptorDialog dialog = (SelectEndpointDescriptorDialog)sender;
+            var endpoint = dialog.SelectedResultProducer as ITreeNodeEndpoint;
 
             if (endpoint == null)
             {
@@ -109,8 +109,8 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 return;
             }
 
-            var dbs = this.EndpointController.GetSelectedDatabases();
-            var query = endpoint.ToDesignation().ToDataPointQuery(true, dbs);
+            var databases = this.EndpointController.GetSelectedDatabases();
+            var query = endpoint.ToDesignation().ToDataPointQuery(true, databases);
 
             if (ToolboxGeneralDataTools.IsCategoricalData(res.Options.SelectedUnit))
             {
@@ -120,7 +120,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 }
             }
 
-            SelectEndpointDescriptorView.Close();
+            dialog.Close();
             var state = await ViewModel.ChemicalList.ActiveGapFillingSession.SelectEndpointDescriptor(ViewModel.ChemicalList, query, endpoint.PathCaptions, res.Options);
 
             if (!string.IsNullOrWhiteSpace(state.ErrorMessage))
@@ -136,11 +136,11 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             this.ViewModel.SelectedDescriptorX = null;
             var selected = this.ViewModel.ChemicalList.StateEntryOption.XDescriptors.FirstOrDefault(o => o.Item1.Caption.ToLowerInvariant().Contains(caption.ToLowerInvariant()));
 
-            foreach (var descricptor in this.ViewModel.ActiveDescriptors)
+            foreach (var descriptor in this.ViewModel.ActiveDescriptors)
             {
-                if (descricptor.Name == caption)
+                if (descriptor.Name == caption)
                 {
-                    this.ExecuteCleanSelectedDescriptor(descricptor);
+                    this.ExecuteCleanSelectedDescriptor(descriptor);
                     break;
                 }
             }
@@ -238,38 +238,38 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
             foreach (var descriptor in descriptors)
             {
-                var otions = descriptor.Source;
-                otions.DataOptions.Option.ChemicalParameterList = ViewModel.ChemicalList.StateEntryOption.ChemicalParameter.ChemicalParameterList;
-                list.Add(descriptor, otions);
+                var options = descriptor.Source;
+                options.DataOptions.Option.ChemicalParameterList = ViewModel.ChemicalList.StateEntryOption.ChemicalParameter.ChemicalParameterList;
+                list.Add(descriptor, options);
             }
 
             await ExecuteSwitchStateCommand(list);
         }
         private async Task ExecuteClickSelectParameterCommand()
         {
-            var pl = this.QuerySourceService.GetItemsOfType<ChemicalParameterList>();
+            var parameterLists = this.QuerySourceService.GetItemsOfType<ChemicalParameterList>();
             var states = ViewModel.ChemicalList.StateEntryOption.XDescriptors;
             var statesToChange = ViewModel.ActiveDescriptors;
 
-            var pl2 = ViewModel.ChemicalList.StateEntryOption.ChemicalParameter;
+            var previousParameter = ViewModel.ChemicalList.StateEntryOption.ChemicalParameter;
 
-            this.DialogService.SelectParameterDialog(pl2, statesToChange);
+            this.DialogService.SelectParameterDialog(previousParameter, statesToChange);
 
-            var pl1 = ViewModel.ChemicalList.StateEntryOption.ChemicalParameter;
+            var chosenParameter = ViewModel.ChemicalList.StateEntryOption.ChemicalParameter;
 
-            if (pl1.ChemicalParameterList == null)
+            if (chosenParameter.ChemicalParameterList == null)
             {
                 this.ViewModel.InitExpertModeCommand.Execute();
                 return;
             }
 
-            if (pl1.ChemicalParameterList.Guid == pl2.ChemicalParameterList.Guid || (pl2.ParameterNumber != null && pl2.ParameterNumber == pl1.ParameterNumber))
+            if (chosenParameter.ChemicalParameterList.Guid == previousParameter.ChemicalParameterList.Guid || (previousParameter.ParameterNumber != null && previousParameter.ParameterNumber == chosenParameter.ParameterNumber))
             {
                 return;
             }
 
-            this.ViewModel.ChemicalList.StateEntryOption.ChemicalParameter = ViewModel.ChemicalList.AvailableParameterLists.First(p => p.ChemicalParameterOption.ChemicalParameterList.Guid == pl1.ChemicalParameterList.Guid).ChemicalParameterOption;
-            pl2.ChemicalParameterList.LazyLoad();
+            this.ViewModel.ChemicalList.StateEntryOption.ChemicalParameter = ViewModel.ChemicalList.AvailableParameterLists.First(p => p.ChemicalParameterOption.ChemicalParameterList.Guid == chosenParameter.ChemicalParameterList.Guid).ChemicalParameterOption;
+            previousParameter.ChemicalParameterList.LazyLoad();
 
             var dict = statesToChange.ToDictionary(n => n, n => n.Source);
 
@@ -277,7 +277,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             {
                 if (d.Value.DataOptions.Option is IParameterUseOptions)
                 {
-                    (d.Value.DataOptions.Option as IParameterUseOptions).ChemicalParameterList = (pl2.ChemicalParameterList ?? pl1.ChemicalParameterList);
+                    (d.Value.DataOptions.Option as IParameterUseOptions).ChemicalParameterList = (previousParameter.ChemicalParameterList ?? chosenParameter.ChemicalParameterList);
                 }
             }
 
@@ -334,14 +334,14 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
         private async Task ExecuteSwitchSubCategorisationCommand()
         {
-            var ig = await this.ViewModel.ChemicalList.GFPGetSubCategorisationsAsync();
+            var subCategorisations = await this.ViewModel.ChemicalList.GFPGetSubCategorisationsAsync();
 
-            if (ig == null || ig.Item2 == null)
+            if (subCategorisations == null || subCategorisations.Item2 == null)
             {
                 return;
             }
 
-            await ViewModel.SwitchActiveSubCategoryItem(ig.Item2);
+            await ViewModel.SwitchActiveSubCategoryItem(subCategorisations.Item2);
         }
 
         private void ExecuteSwitchActiveSubCategoryItem(SubcategorizationOptionsItem item)

@@ -197,7 +197,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
             InvalidateActivated(node.Children);
         }
 
-        async void ChangeLevelOfSignificance(int chemList)
+        async void ChangeLevelOfSignificance(int _)
         {
             double confidenceLevel = ViewModel.ChemicalList.StateInformation.PredictionOptions.confidenceLevel;
 
@@ -247,9 +247,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 return;
             IEnumerable<DataAggregationType> aggrTypes = GapFillingCalculationAggregation.GetAllRelevantAggregations(ViewModel.ChemicalList.StateEntryOption.YDataOptions.Unit.ValueType, true);
             var converter = new AggregationTypeConverter();
-            IEnumerable<string> n = aggrTypes.Select(a => (string)converter.Convert(a, typeof(string), null, System.Globalization.CultureInfo.InvariantCulture));
-            object selAggr = converter.Convert(ViewModel.ChemicalList.StateInformation.YAggregation, typeof(DataAggregationType), null, System.Globalization.CultureInfo.InvariantCulture) ?? DataAggregationType.Mean;
-            var dialog = new ChoiceDialog(n, selAggr);
+            IEnumerable<string> aggregationNames = aggrTypes.Select(a => (string)converter.Convert(a, typeof(string), null, System.Globalization.CultureInfo.InvariantCulture));
+            object selectedAggregation = converter.Convert(ViewModel.ChemicalList.StateInformation.YAggregation, typeof(DataAggregationType), null, System.Globalization.CultureInfo.InvariantCulture) ?? DataAggregationType.Mean;
+            var dialog = new ChoiceDialog(aggregationNames, selectedAggregation);
 
             if (!DialogService.ShowDialog(dialog, WindowStartupLocation.CenterOwner))
                 return;
