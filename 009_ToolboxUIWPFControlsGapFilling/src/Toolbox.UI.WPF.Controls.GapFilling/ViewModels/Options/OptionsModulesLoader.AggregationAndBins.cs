@@ -228,7 +228,7 @@ Toolbox.UI.WPF.Dialogs.GapFilling.Bins.Controller.BinResult binResult = new Tool
 
                     familyGroup.SetTransformations(transformations, overwrite: false, addUsage: true);
 
-                    var createBinsResult = await gfList.ActiveGapFillingSession.CreateBins(gfList, gfBinnedDescriptorXBins, gfBinnedDescriptorYBins);
+                    await gfList.ActiveGapFillingSession.CreateBins(gfList, gfBinnedDescriptorXBins, gfBinnedDescriptorYBins);
                 }
                 finally
                 {

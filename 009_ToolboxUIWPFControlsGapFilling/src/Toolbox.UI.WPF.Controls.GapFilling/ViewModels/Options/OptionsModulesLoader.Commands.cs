@@ -57,9 +57,8 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
                 }
 
                 var unitWindow = new SelectDefaultUnitWindow(defaultUnit, null);
-                SelectConvertUnitWindow window = unitWindow;
 
-                if ((bool)DialogService.ShowDialog(window, WindowStartupLocation.CenterScreen))
+                if (DialogService.ShowDialog(unitWindow, WindowStartupLocation.CenterScreen))
                 {
                     var unit = unitWindow.SelectedToUnit;
                     if (unit is null)
@@ -308,7 +307,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
         if (this.GetFocusedPoints(out results))
         {
             var point = results.FirstOrDefault();
-            if (point is not null && results.Count == 1 && !((PointState)point.FullState).HasFlag(PointState.Indicated))
+            if (point is not null && results.Count == 1 && !point.FullState.HasFlag(PointState.Indicated))
             {
                 await this.ViewModel.DetachChemical(point);
             }
@@ -325,7 +324,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
         if (this.GetFocusedPoints(out results))
         {
             var point = results.FirstOrDefault();
-            return point != null && results.Count == 1 && !((PointState)point.FullState).HasFlag(PointState.Indicated);
+            return point != null && results.Count == 1 && !point.FullState.HasFlag(PointState.Indicated);
         }
         return false;
     }

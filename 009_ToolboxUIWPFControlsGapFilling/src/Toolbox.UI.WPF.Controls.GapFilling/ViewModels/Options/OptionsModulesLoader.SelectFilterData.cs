@@ -69,8 +69,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
         {
             dialog.GroupMessage = Lang.ResourceManager.Translate("ChooseDescriptor");
 
-            var tChoice = dialog.Choice;
-            choice = tChoice as FormattedDescriptor;
+            choice = dialog.Choice as FormattedDescriptor;
 
             if (choice != null)
             {

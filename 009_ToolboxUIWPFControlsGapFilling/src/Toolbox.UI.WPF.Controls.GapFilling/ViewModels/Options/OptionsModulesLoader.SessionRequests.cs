@@ -67,8 +67,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         private async void CalculateQ2RequestAsync()
         {
             IGapFillingStateList chemicalList = ViewModel.ChemicalList;
-            var q2Task = chemicalList.ActiveGapFillingSession.CalculateQ2(chemicalList);
-            var q2Result = await q2Task;
+            var q2Result = await chemicalList.ActiveGapFillingSession.CalculateQ2(chemicalList);
 
             var message = string.IsNullOrEmpty(q2Result) ? Lang.ResourceManager.Translate("Q2CalculatedSuccessfully.Message") : q2Result;
 
@@ -94,9 +93,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                     }
                     else
                     {
-                        var titlesTask = ViewModel.ChemicalList.ActiveGapFillingSession.SetUnitsInFigureTitle(ViewModel.ChemicalList, fromConvertTo);
-
-                        var titles = await titlesTask;
+                        var titles = await ViewModel.ChemicalList.ActiveGapFillingSession.SetUnitsInFigureTitle(ViewModel.ChemicalList, fromConvertTo);
                         cartesianView.Titles = titles.Item2;
                         cartesianView.TitleUnit = titles.Item1;
                         ViewModel.ActiveView = ViewModel.ActiveView;
@@ -123,13 +120,12 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
                 firstPoint.DataIds.Count > 0 &&
                 !points[0].FullState.HasFlag(PointState.PredictedExternals))
             {
-                var selectedPoint = points.FirstOrDefault();
                 using (var progress = Progress.BeginIndeterminate(Lang.ResourceManager.Translate("RetrievingDifferences.ProgessBar")))
                 {
                     ChemicalRef[] targetRefs = new ChemicalRef[1]
                           {ViewModel.ChemicalList.TargetChemical.ChemRef };
                     ChemicalRef[] analogueRefs = new ChemicalRef[1]
-                        {ViewModel.ChemicalList.GetChemicalById(selectedPoint.ChemId) };
+                        {ViewModel.ChemicalList.GetChemicalById(firstPoint.ChemId) };
 
                     var differingProfilers = new List<ProfilerToolboxObjectInfo>();
 
