@@ -495,9 +495,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
                 if (this.mActiveModel != null)
                 {
                     this.mActiveModel.PropertyChanged -= this.OnPropertyChanged;
-                    if (this.mActiveModel is LineViewControl lmac)
+                    if (this.mActiveModel is LineViewControl previousLineView)
                     {
-                        lmac.MarkedPointsChanged -= this.UpdateLastReasonHistoryItem;
+                        previousLineView.MarkedPointsChanged -= this.UpdateLastReasonHistoryItem;
                     }
                 }
 
@@ -505,9 +505,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
 
                 if (this.mActiveModel != null)
                 {
-                    if (this.mActiveModel is LineViewControl rendalor)
+                    if (this.mActiveModel is LineViewControl lineView)
                     {
-                        rendalor.MarkedPointsChanged += this.UpdateLastReasonHistoryItem;
+                        lineView.MarkedPointsChanged += this.UpdateLastReasonHistoryItem;
                     }
 
                     this.mActiveModel.PropertyChanged += this.OnPropertyChanged;
@@ -903,17 +903,17 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         /// Expose axis ranges of the model.
         /// </summary>
         /// <param name="desc">Descriptor selected to calculate ranges for.</param>
-        /// <param name="a">The axis to receive the result.</param>
-        /// <param name="isVertical">Determines whether an x or y axis is targeted. <c>true</c> for the x, and <c>false</c> for the y axis.</param>
+        /// <param name="axis">The axis to receive the result.</param>
+        /// <param name="isXAxis">Determines whether an x or y axis is targeted. <c>true</c> for the x, and <c>false</c> for the y axis.</param>
         /// <returns>New axis for binding in the UI.</returns>
-        private ViewAxis SetAxisRange(Descriptor desc, ViewAxis a, bool isVertical)
+        private ViewAxis SetAxisRange(Descriptor desc, ViewAxis axis, bool isXAxis)
         {
             if (this.ActiveModel != null)
             {
-                a = isVertical ? this.ActiveModel.XViewAxis : this.ActiveModel.YViewAxis;
+                axis = isXAxis ? this.ActiveModel.XViewAxis : this.ActiveModel.YViewAxis;
             }
 
-            return a;
+            return axis;
         }
 
         /// <summary>
@@ -1378,7 +1378,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
 
             this.SelectNonIntercorrelationView();
 
-            this.Views.CollectionChanged += this.TogglePropertyOptions;
+            this.Views.CollectionChanged += this.ActivateLastShownView;
 
             // HasPrediction indicator to control the AcceptPrediction Button
             this.HasPrediction = this.ChemicalList.StateInformation.HasPrediction;
@@ -1467,9 +1467,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         /// <summary>
         /// Activates the last not hidden view if the collection of the views has been changed.
         /// </summary>
-        /// <param name="a">Sender object.</param>
-        /// <param name="b">ObserverCollection of gapFilling views.</param>
-        private void TogglePropertyOptions(object a, NotifyCollectionChangedEventArgs b)
+        /// <param name="sender">Sender object.</param>
+        /// <param name="e">ObserverCollection of gapFilling views.</param>
+        private void ActivateLastShownView(object sender, NotifyCollectionChangedEventArgs e)
         {
             this.ActiveView = this.Views.LastOrDefault(z => z.IsNotHidden);
 
@@ -1478,15 +1478,15 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
                 return;
             }
 
-            this.ToggleView();
+            this.DeselectAllViews();
 
             this.ActiveView.IsSelected = true;
         }
 
         /// <summary>
-        /// Invokes the updates the set IsSelected.
+        /// Deselects all views.
         /// </summary>
-        private void ToggleView()
+        private void DeselectAllViews()
         {
             foreach (GapFillingView item in this.Views)
             {
@@ -1525,9 +1525,9 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         /// <summary>
         /// Sets the options to ted the prediction type.
         /// </summary>
-        /// <param name="a">The new requested <see cref="ToolboxPredictionApproach"/>.</param>
+        /// <param name="approach">The new requested <see cref="ToolboxPredictionApproach"/>.</param>
         /// <param name="worker">External options client.</param>
-        private void SetOptions(ToolboxPredictionApproach a, IExternalFillingContract worker)
+        private void SetOptions(ToolboxPredictionApproach approach, IExternalFillingContract worker)
         {
             if (this.OptionsModuleLoader == null)
             {
@@ -1538,7 +1538,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
                 this.OptionsModuleLoader.Initialize(worker);
             }
 
-            switch (a)
+            switch (approach)
             {
                 case ToolboxPredictionApproach.ReadAcross:
                     this.Options = new ObservableCollection<OptionNode>(this.OptionsModuleLoader.GetReadAcrossNodes());
@@ -1564,10 +1564,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         /// <summary>
         /// Sets the visibility of the views depending on the prediction approach.
         /// </summary>
-        /// <param name="a">The prediction approach.</param>
-        private void SetViewVisibility(ToolboxPredictionApproach a)
+        /// <param name="approach">The prediction approach.</param>
+        private void SetViewVisibility(ToolboxPredictionApproach approach)
         {
-            switch (a)
+            switch (approach)
             {
                 case ToolboxPredictionApproach.ReadAcross:
                     this.Views.Where(z => z.StateViews == EnGfStateViewTypes.SingleDescriptorVsDataInterception).ToList().ForEach(view => view.IsNotHidden = false);
@@ -1610,11 +1610,11 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         /// <summary>
         /// Returns the name of the view type configured for the given setting, or null if none is configured.
         /// </summary>
-        /// <param name="w">The configuration setting.</param>
+        /// <param name="setting">The configuration setting.</param>
         /// <returns>The name of the view type.</returns>
-        private string ConfigurationStringToViewTypeName(object w)
+        private string ConfigurationStringToViewTypeName(object setting)
         {
-            if (ConfigurationConstants.ReverseSettings.TryGetValue(w as string, out EnGfStateViewTypes gapfillingStateview))
+            if (ConfigurationConstants.ReverseSettings.TryGetValue(setting as string, out EnGfStateViewTypes gapfillingStateview))
             {
                 return gapfillingStateview.ToString("g");
             }
