@@ -103,7 +103,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
 
                 if (this.ViewModel.ActiveModel is LineViewControl lineViewControl)
                 {
-                    // 213375 Multiple descriptors visualization fails with new polygon charts
+                    // Multiple descriptors visualization fails with new polygon charts
                     await Application.Current.Dispatcher.InvokeAsync(() => lineViewControl.InstantMultiSelectDescriptor(choice, points, minimum, maximum));
                 }
             }
