@@ -79,8 +79,8 @@ namespace Toolbox.UI.WPF.Controls.GapFilling {
 		}
 
 		public void MarkByWs(Guid wsCalculatorGuid) {
-			var s = ClientService.Client.Calculators.First(c => c.Guid.Equals(wsCalculatorGuid)).Caption;
-			MarkByWsRequested(this, new MarkByWsEventArgs(ViewModel.ChemicalList, new[] { s }));
+			var calculatorCaption = ClientService.Client.Calculators.First(c => c.Guid.Equals(wsCalculatorGuid)).Caption;
+			MarkByWsRequested(this, new MarkByWsEventArgs(ViewModel.ChemicalList, new[] { calculatorCaption }));
 		}
 
 		private static void OnPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
@@ -132,7 +132,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling {
 				return;
 			}
 
-			var vm = me.DataContext as GapFillingSessionControlViewModel;
+			var previousViewModel = me.DataContext as GapFillingSessionControlViewModel;
 			var viewModel = me.Container.GetExportedValue<GapFillingSessionControlViewModel>();
 			viewModel.PropertyChanged += (x, y) => {
 				if (y.PropertyName == "ActiveView") {
@@ -195,8 +195,8 @@ namespace Toolbox.UI.WPF.Controls.GapFilling {
 					if (me.DataSource == null || me.DataSource.ChemicalList == null) {
 						return false;
 					}
-					var s = me.DataSource.ChemicalList.StateEntryOption;
-					if (s.IsBinState() || s.IsEndpointVsEndpoint()) {
+					var entryOptions = me.DataSource.ChemicalList.StateEntryOption;
+					if (entryOptions.IsBinState() || entryOptions.IsEndpointVsEndpoint()) {
 						return false;
 					}
 
@@ -217,14 +217,14 @@ namespace Toolbox.UI.WPF.Controls.GapFilling {
 
 			viewModel.Initialize(me,
 				newSource.Views, me.DataSource.ChemicalList,
-				vm?.Views.FirstOrDefault(n => n.IsSelected)?.StateViews);
+				previousViewModel?.Views.FirstOrDefault(n => n.IsSelected)?.StateViews);
 
 			me.DataContext = viewModel;
 			viewModel.UpdateAcceptCanExecute(me, new GapFillListEventArg(me.DataSource.ChemicalList));
 
 			me.ChemicalListLoaded(me, new ChemicalListEventArgs(me.DataSource.ChemicalList));
-			if (vm != null) {
-				viewModel.ExtractTransitionedOptions(vm);
+			if (previousViewModel != null) {
+				viewModel.ExtractTransitionedOptions(previousViewModel);
 			}
 		}
 

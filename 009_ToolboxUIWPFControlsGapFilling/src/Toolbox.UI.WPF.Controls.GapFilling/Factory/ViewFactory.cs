@@ -28,29 +28,29 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Factory
         public IMainDataMatrix DataMatrix { get; set; }
 
         [Import]
-        public Prism.Events.IEventAggregator EventAggergator { get; set; }
+        public Prism.Events.IEventAggregator EventAggregator { get; set; }
 
         [Import]
         public CompositionContainer Container { get; set; }
 
-        public ViewControl GetControlForView(GapFillingSessionControlViewModel cartesian, IExternalFillingContract contract, IGapFillingStateList list)
+        public ViewControl GetControlForView(GapFillingSessionControlViewModel viewModel, IExternalFillingContract contract, IGapFillingStateList list)
         {
-            if (cartesian == null || cartesian.ActiveView == null || cartesian.ActiveView.IsAbstractChart)
+            if (viewModel == null || viewModel.ActiveView == null || viewModel.ActiveView.IsAbstractChart)
             {
                 return null;
             }
 
-            switch (cartesian.ActiveView.StateViews)
+            switch (viewModel.ActiveView.StateViews)
             {
                 case EnGfStateViewTypes.Cumulative:
                 case EnGfStateViewTypes.CumulativeBinning:
                 case EnGfStateViewTypes.Combination:
                 case EnGfStateViewTypes.MemoryPruning:
                 {
-                    return GetLineSeriesView(cartesian.ActiveView as CartesianPointView, cartesian.OptionsModuleLoader, contract, list);
+                    return GetLineSeriesView(viewModel.ActiveView as CartesianPointView, viewModel.OptionsModuleLoader, contract, list);
                 }
                 case EnGfStateViewTypes.MedoidIllustration:
-                    return GetCumulativeView(cartesian.ActiveView as CartesianView);
+                    return GetCumulativeView(viewModel.ActiveView as CartesianView);
             }
             return null;
         }
@@ -85,7 +85,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Factory
             return newControl;
         }
 
-        private LineViewControl GetLineSeriesView(CartesianPointView view, IOptionNodeContainer optionsModuleLoader, IExternalFillingContract contract, IGapFillingStateList currentCai)
+        private LineViewControl GetLineSeriesView(CartesianPointView view, IOptionNodeContainer optionsModuleLoader, IExternalFillingContract contract, IGapFillingStateList list)
         {
             var dataPoints = GetDataPoints(view);
             var curves = GetCurves(view);
@@ -98,12 +98,12 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Factory
             //Save the selected points so that they are still there if the view control is switched to another kind of view
 
             view.Model = controlToDraw;
-            controlToDraw.FocusedPointsChanged += (x, y) => { contract.SelectChemicalsRequested(y.Points, currentCai, y.AutoScroll); };
+            controlToDraw.FocusedPointsChanged += (x, y) => { contract.SelectChemicalsRequested(y.Points, list, y.AutoScroll); };
             controlToDraw.MarkedPointsChanged += (x, y) =>
             {
                 view.MarkedPointsChanged.Invoke(x, y);
             };
-            controlToDraw.DetailsWindowRequestedForPoints += (x, y) => { contract.RequestPointDetails(y.Points, currentCai); };
+            controlToDraw.DetailsWindowRequestedForPoints += (x, y) => { contract.RequestPointDetails(y.Points, list); };
             controlToDraw.LoadState(new ViewState
             {
                 MinimumX = view.MinimumX,
