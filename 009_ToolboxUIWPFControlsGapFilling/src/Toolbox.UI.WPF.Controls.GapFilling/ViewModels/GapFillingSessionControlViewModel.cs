@@ -938,9 +938,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         /// </returns>
         public async Task<CreateStateResult> StartSwitchCalculatorDescriptors(IEnumerable<Descriptor> toDescriptors)
         {
-            CreateStateResult result = await this.StartSwitchCalculatorDescriptors(toDescriptors.ToDictionary(d => d, d => (GfDataSourceOptions)null));
-
-            return result;
+            return await this.StartSwitchCalculatorDescriptors(toDescriptors.ToDictionary(d => d, d => (GfDataSourceOptions)null));
         }
 
         /// <summary>
@@ -952,9 +950,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
         /// </returns>
         public async Task<CreateStateResult> StartSwitchCalculatorDescriptors(IEnumerable<GfDataSourceOptions> toDescriptors)
         {
-            CreateStateResult result = await this.ChemicalList.ActiveGapFillingSession.ChangeDescriptors(this.ChemicalList, toDescriptors);
-
-            return result;
+            return await this.ChemicalList.ActiveGapFillingSession.ChangeDescriptors(this.ChemicalList, toDescriptors);
         }
 
         /// <summary>
@@ -978,9 +974,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
                 dataSources.Add(dataSourceOption);
             }
 
-            CreateStateResult result = await this.ChemicalList.ActiveGapFillingSession.ChangeDescriptors(this.ChemicalList, dataSources);
-
-            return result;
+            return await this.ChemicalList.ActiveGapFillingSession.ChangeDescriptors(this.ChemicalList, dataSources);
         }
 
         /// <summary>

@@ -106,21 +106,20 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Charts
 
         public void ChangeColorMenuItem_OnClick()
         {
-            OkCancelDialog d = new OkCancelDialog
+            OkCancelDialog dialog = new OkCancelDialog
             {
                 Height = 95,
                 Width = 300,
                 ConfirmExitDialogMessage = Lang.ResourceManager.Translate("Dialog.ReturnColor")
             };
-            var dlg = d;
 
             var picker = new Xceed.Wpf.Toolkit.ColorPicker();
             var currColor = _menuItemContextItem.OrigColor.ToColor();
             picker.SelectedColor = currColor;
-            dlg.Content = picker;
+            dialog.Content = picker;
             picker.SelectedColorChanged += PickerOnSelectedColorChanged;
 
-            if (!_windowService.ShowDialog(dlg, WindowStartupLocation.CenterOwner))
+            if (!_windowService.ShowDialog(dialog, WindowStartupLocation.CenterOwner))
             {
                 this.SetColor(currColor);
             }

@@ -161,8 +161,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
             ViewModel.ChemicalList.StateEntryOption.SelectedXNParameters.Add(selected.Item1.DataOptions);
             selected.Item1.DataOptions.Unit = PredefinedByRepsUnits.NearestPeriodicTableGroup;
-            var e = new AfterAddGfDescriptorEventArgs(selected);
-            this.ExecuteDescriptorAdded(e);
+            this.ExecuteDescriptorAdded(new AfterAddGfDescriptorEventArgs(selected));
         }
         #endregion
 
