@@ -35,12 +35,12 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var item = value as OptionNode;
-            var m = parameter as GapFillingSessionControlViewModel;
-            if (item != null && m != null)
+            var viewModel = parameter as GapFillingSessionControlViewModel;
+            if (item != null && viewModel != null)
             {
                 if (item.IsSelected.HasValue && item.Children.Any())
                 {
-                    if (item.IsSelected.Value && m.CurrentSubtree != item)
+                    if (item.IsSelected.Value && viewModel.CurrentSubtree != item)
                         return Visibility.Visible;
                 }
             }

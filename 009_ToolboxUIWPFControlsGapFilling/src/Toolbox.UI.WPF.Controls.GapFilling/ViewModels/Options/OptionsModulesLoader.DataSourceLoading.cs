@@ -77,12 +77,12 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
             if (state.ReferenceDataId != Guid.Empty)
             {
                 var index = Helper.FileIndex.Search(state.ReferenceDataId);
-                var s = this.DataSources.Where(d => d.Source.DataUseType == (long)DataUseOptions.QmrfReference)
+                var referenceDataSource = this.DataSources.Where(d => d.Source.DataUseType == (long)DataUseOptions.QmrfReference)
                     .FirstOrDefault(ds => ds.Source.Identifier == index);
 
-                if (s != null)
+                if (referenceDataSource != null)
                 {
-                    this.SelectedReferenceDataSource = s;
+                    this.SelectedReferenceDataSource = referenceDataSource;
                     this.SelectedQmrfState = this.GapFillingHubController.GetQmrfStateDescriptors(state)
                         .FirstOrDefault(q => q.Key == state.SelectedQmrfStateDescriptorName);
                 }
@@ -188,12 +188,12 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
                     s.Key.Message,
                     ClientDataSourceDescriptorMapper.Map(s))));
 
-        var ds = await this.SelectedState;
+        var state = await this.SelectedState;
 
-        var selectedDs = ds.LinkToQmrfData
+        var selectedDs = state.LinkToQmrfData
                              ? this.QmrfDataSources.FirstOrDefault(
                                    d => (d.DataUse == (long)DataUseOptions.ChemPropertyData)
-                                        && (ds.ReferenceDataId != Guid.Empty && d.Source.Identifier == ds.ReferenceDataId))
+                                        && (state.ReferenceDataId != Guid.Empty && d.Source.Identifier == state.ReferenceDataId))
                                ?? this.QmrfDataSources.FirstOrDefault(
                                    d =>
                                        (d.DataUse == (long)DataUseOptions.ChemPropertyData)
@@ -307,15 +307,15 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
         this.SelectedState.ContinueWith(
             t =>
                 {
-                    var s = t.Result;
-                    s.LoadedStateFilter = (byte)stateViewOptions.Filter;
-                    var e = new GapFillingStateEvent(s, GapFillingEventType.StateChanged);
+                    var state = t.Result;
+                    state.LoadedStateFilter = (byte)stateViewOptions.Filter;
+                    var e = new GapFillingStateEvent(state, GapFillingEventType.StateChanged);
                 });
     }
 
-    public void SyncNodes(IEnumerable<OptionNode> model, IEnumerable<OptionNode> stuctures)
+    public void SyncNodes(IEnumerable<OptionNode> model, IEnumerable<OptionNode> structures)
     {
-        stuctures.ToList().ForEach(
+        structures.ToList().ForEach(
             n =>
                 {
                     var node = model.FirstOrDefault(x => n.Name == x.Name);
@@ -351,9 +351,9 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
 
         var index = Helper.FileIndex.Search(guid);
 
-        var d = this.DataSources.FirstOrDefault(ds => ds.Source.Identifier == index);
+        var dataSource = this.DataSources.FirstOrDefault(ds => ds.Source.Identifier == index);
 
-        if (d == null)
+        if (dataSource == null)
         {
             return;
         }
@@ -363,7 +363,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
         var valueSrc = SymbolsToolbooxService.Symbols.GfStateInfoParameterValues(NamesForCompoundGf.ValueSrc);
         filter.Update(lineView, new Dictionary<PointState, IEnumerable<int>> { { PointState.NotIsActived, new[] { valueSrc } } });
 
-        var filterReason = new GFStateFilterByParamValue(d.Name);
+        var filterReason = new GFStateFilterByParamValue(dataSource.Name);
 
         lineView.ApplyFilter(filter, filterReason);
     }
@@ -396,7 +396,7 @@ public partial class OptionsModulesLoader : INotifyPropertyChanged, IOptionNodeC
 
     private void UoMSelectorControl_SelectUnitChanged(object? sender, EventArgs eventArgs)
     {
-        var d = (UoMSelectorViewModel)sender!;
+        var selector = (UoMSelectorViewModel)sender!;
 
         if (this.KeepValueOnUnitChange && this.LastUoM != null && this.SelectedProperty.IsNumberType)
         {

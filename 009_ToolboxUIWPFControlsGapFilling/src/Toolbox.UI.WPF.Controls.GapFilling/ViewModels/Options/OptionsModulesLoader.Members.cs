@@ -76,8 +76,8 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
         private bool YDataAvailable()
         {
-            var y = ViewModel.ChemicalList.StateInformation.AnalogueChemicalsVariability.RawYData;
-            return y != null && y.Item1.HasValue && y.Item2.HasValue && y.Item2 > y.Item1;
+            var rawYData = ViewModel.ChemicalList.StateInformation.AnalogueChemicalsVariability.RawYData;
+            return rawYData != null && rawYData.Item1.HasValue && rawYData.Item2.HasValue && rawYData.Item2 > rawYData.Item1;
         }
 
         /// <summary>

@@ -190,14 +190,14 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
 
             try
             {
-                var d = new Dictionary<Descriptor, GfDataSourceOptions>();
+                var remaining = new Dictionary<Descriptor, GfDataSourceOptions>();
 
                 foreach (var element in ViewModel.ActiveDescriptors.Where(a => descriptors.All(n => n.Name != a.Name)).ToArray())
                 {
-                    d.Add(element, null);
+                    remaining.Add(element, null);
                 }
 
-                await ExecuteSwitchStateCommand(d);
+                await ExecuteSwitchStateCommand(remaining);
             }
             catch (Exception exception)
             {
