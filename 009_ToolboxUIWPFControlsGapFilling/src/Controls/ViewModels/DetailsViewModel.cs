@@ -116,10 +116,10 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
 
         private void ShowEndpointData()
         {
-            ChemicalRef test =  StateList.GetChemicalById(this.ActiveStructure.ChemId);           
-            Chemical test1 = new Chemical(StateList, test);
+            ChemicalRef chemicalRef =  StateList.GetChemicalById(this.ActiveStructure.ChemId);           
+            Chemical chemical = new Chemical(StateList, chemicalRef);
 
-            ToolboxUiState uiState = new ToolboxUiState(StateList.Document, StateList, StateList.ActiveGapFillingSession.EntryPertinenceRecord(StateList), test1);
+            ToolboxUiState uiState = new ToolboxUiState(StateList.Document, StateList, StateList.ActiveGapFillingSession.EntryPertinenceRecord(StateList), chemical);
 
             ((ITbDialogService)this.DialogService).ShowDialog(new DatapointExplainerWindow(uiState, this.Client), WindowStartupLocation.CenterOwner);
 
