@@ -121,7 +121,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels
 
             ToolboxUiState uiState = new ToolboxUiState(StateList.Document, StateList, StateList.ActiveGapFillingSession.EntryPertinenceRecord(StateList), chemical);
 
-            ((ITbDialogService)this.DialogService).ShowDialog(new DatapointExplainerWindow(uiState, this.Client), WindowStartupLocation.CenterOwner);
+            this.DialogService.ShowDialog(new DatapointExplainerWindow(uiState, this.Client), WindowStartupLocation.CenterOwner);
 
         }
     }
