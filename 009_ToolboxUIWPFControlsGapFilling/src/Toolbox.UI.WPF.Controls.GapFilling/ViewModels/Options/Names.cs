@@ -52,7 +52,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
     /// <summary>
     /// The titles of the descriptor selections.
     /// </summary>
-    public static class L
+    public static class DialogTitles
     {
         public const string DescriptorSelectionIAO = "Descriptor selection: assessment outcomes";
         public const string DescriptorSelectionUTC = "Descriptor selection: uncertainty codes";

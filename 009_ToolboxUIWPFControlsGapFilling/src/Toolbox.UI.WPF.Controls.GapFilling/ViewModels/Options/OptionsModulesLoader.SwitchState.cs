@@ -295,7 +295,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
         private void ExecuteChangeIAOSelectionCommand()
         {
-            var res = this.DialogService.IAODialog(ViewModel.FactorIAOBehavior, L.DescriptorSelectionIAO);
+            var res = this.DialogService.IAODialog(ViewModel.FactorIAOBehavior, DialogTitles.DescriptorSelectionIAO);
 
             if (res == false)
             {
@@ -308,7 +308,7 @@ namespace Toolbox.UI.WPF.Controls.GapFilling.ViewModels.Options
         }
         private void ExecuteChangeUTCSelectionCommand()
         {
-            this.DialogService.UTCDialog(ViewModel.UncertaintyCodesBehavior, L.DescriptorSelectionUTC);
+            this.DialogService.UTCDialog(ViewModel.UncertaintyCodesBehavior, DialogTitles.DescriptorSelectionUTC);
             var selected = ViewModel.ChemicalList.StateEntryOption.UncertaintyCodesOption;
             ViewModel.ChemicalList.StateEntryOption.UncertaintyCodesOption = null;
             ViewModel.ChemicalList.StateEntryOption.UncertaintyCodesOption = selected;
