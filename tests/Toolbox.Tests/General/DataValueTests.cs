@@ -45,6 +45,16 @@ namespace Toolbox.Tests.General
             Assert.Equal(2.0, converted.MaxValue.Value, 12);
         }
 
+        [Fact]
+        public void Clone_KeepsTheMolecularWeight()
+        {
+            var prediction = new ToolboxPredictionData(new ToolboxData(2.5, DataQualifier.None, TestUnits.Unit("mg/L")), 1, null, default, false, default);
+            var data = new ToolboxPredictionDataMw(prediction, 58.08);
+
+            Assert.Equal(58.08, ((IDataWithMolWeight)data.Clone()).MolWeight);
+            Assert.Equal(58.08, ((IDataWithMolWeight)new ToolboxDataWithMolWeight(data).Clone()).MolWeight);
+        }
+
         [Theory]
         [InlineData("Toxicity class", "Highly toxic")] // same number of labels: the label at the same place
         [InlineData("Test result", null)]              // 2 labels against 3: no conversion

@@ -18,5 +18,10 @@ namespace Toolbox.General.Data
     {
       get { return _molWeight; }
     }
+
+    public override object Clone()
+    {
+      return new ToolboxDataWithMolWeight(this);
+    }
   }
 }

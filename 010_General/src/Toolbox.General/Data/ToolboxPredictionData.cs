@@ -81,5 +81,10 @@ namespace Toolbox.General.Data
         }
 
         public double? MolWeight { get; }
+
+        public override object Clone()
+        {
+            return new ToolboxPredictionDataMw(this, MolWeight);
+        }
     }
 }
