@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
 using RENDALOR.SearchQuery.IUCLID;
 using RENDALOR.SearchQuery.IUCLID.Identifiers;
 using RENDALOR.SearchQuery.IUCLID.WEB;
@@ -42,6 +44,15 @@ namespace Toolbox.Tests.General
                 HierarchicalProfilerCategoriesTools.StripUpperLevelProfilingResults(results));
             Assert.Equal(new[] { "Protein binding", "DNA binding" }, HierarchicalProfilerCategoriesTools.StripLowerLevelProfilingResults(results));
             Assert.Equal(new[] { "Aldehyde", "Aldehydes" }, HierarchicalProfilerCategoriesTools.StripLowerLevelProfilingResults(new[] { "Aldehyde", "Aldehydes" }));
+        }
+
+        [Fact]
+        public void CategoryNode_WritesItsCategoryWithOrWithoutItsVersion()
+        {
+            var node = (ProfilingCategoryNode)new ProfilingCategories(new[] { "Protein binding >> Acylation" }, null, Color.Red, Color.Gray).ChildList.Single();
+
+            Assert.Equal("Protein binding >> Acylation", node.CategoryToString());
+            Assert.Equal("Protein binding >> Acylation (3)", node.CategoryToString(true));
         }
 
         [Fact]

@@ -33,6 +33,8 @@ namespace Toolbox.General.Objects.Profiling
             ParentNode = parent;
             Color = color;
             ToxProfilerDefinition = toxProfilerDefinition ?? new List<ToxicologicalProfilerExtraInfoItem>();
+            _unversioned = FullCaption;
+            _versioned = $"{_unversioned} ({version})";
         }
 
         /// <summary>
@@ -51,6 +53,8 @@ namespace Toolbox.General.Objects.Profiling
             ParentNode = parent;
             Color = color;
             ToxProfilerDefinition = toxProfilerDefinition ?? new List<ToxicologicalProfilerExtraInfoItem>();
+            _unversioned = FullCaption;
+            _versioned = $"{_unversioned} ({version})";
         }
 
         public string NodeCaption { get; }
