@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
@@ -628,6 +629,7 @@ namespace ClientServer
 		{
 			// async/await needs to be called from different thread (otherwise deadlock occurs)
 			TApiResult result = default(TApiResult);
+			Exception error = null;
 			EventWaitHandle handle = new EventWaitHandle(false, EventResetMode.ManualReset);
 
 			Task.Run(() =>
@@ -636,6 +638,10 @@ namespace ClientServer
 				{
                     result = TbClient.ExecuteSessionActionAsync<TApiParams, TApiResult>(Lang.ResourceManager.Translate("Action.ApiCall"), null, null, apiParams, true, null).Result;
 				}
+				catch (Exception e)
+				{
+					error = e.GetBaseException();
+				}
 				finally
 				{
 					handle.Set();
@@ -643,6 +649,10 @@ namespace ClientServer
 			});
 
 			handle.WaitOne();
+			if (error != null)
+			{
+				ExceptionDispatchInfo.Capture(error).Throw();
+			}
 			return result;
 		}
 
