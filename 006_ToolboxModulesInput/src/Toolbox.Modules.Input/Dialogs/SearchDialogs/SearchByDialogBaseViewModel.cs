@@ -447,6 +447,10 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
                     LoadChemicalList(chemListView._searchResultChemicalList, chemListView.Items, dispatcher, toolboxClientService, cancellationTokenSource, chemStatuses, autoSelected);
                 }
             }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message);
+            }
             finally
             {
                 EndQuery(chemListView, searchButton, searchingSplashScreen, setIdle, raiseCanExecuteChanged);
@@ -545,6 +549,10 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
                     LoadChemicalList(chemListView._searchResultChemicalList, chemListView.Items, dispatcher, toolboxClientService, cancellationTokenSource, chemStatuses, autoSelected);
                 }
             }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message);
+            }
             finally
             {
                 EndQuery(chemListView, searchButton, searchingSplashScreen, setIdle, raiseCanExecuteChanged);
@@ -627,6 +635,10 @@ namespace Toolbox.Modules.Input.Dialogs.SearchDialogs
                     }
                     LoadChemicalList(chemListView._searchResultChemicalList, chemListView.Items, dispatcher, toolboxClientService, cancellationTokenSource, chemStatuses, autoSelected);
                 }
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message);
             }
             finally
             {
