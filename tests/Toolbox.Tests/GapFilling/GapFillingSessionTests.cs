@@ -129,13 +129,15 @@ namespace Toolbox.Tests.GapFilling
             await ShownGapFilling.WaitUntil(() => list.StateInformation.StatisticsNames.Contains("Slope"));
             await shown.ShowAsync();
             shown.ViewModel.Views.OfType<CartesianStatisticsView>().Single().CalculateQ2Command().Execute(null);
-            await ShownGapFilling.WaitUntil(() => list.StateInformation.StatisticsNames.Contains("Q2"));
+            var session = (GapFillingSession)list.ActiveGapFillingSession;
+            await ShownGapFilling.WaitUntil(() => session.Q2 != null);
 
             Assert.Equal(ToolboxPredictionApproach.TrendAnalysis, list.StateEntryOption.PredictionOptions.approach);
             Assert.Equal(5.975 - 4.05525 / 1.623675 * 0.7525, list.StateInformation.Prediction.Value, 6);
             // leave-one-out: the line through the other three misses each point by -1.773025, 0.643239, 0.480981, 2.712100;
             // PRESS 11.144205, total sum of squares 12.3875 (0.455625 + 0.225625 + 3.150625 + 8.555625), Q2 = 1 - PRESS / 12.3875
             Assert.Equal("0.100367", list.StateInformation.StatisticsValues[list.StateInformation.StatisticsNames.IndexOf("Q2")]);
+            Assert.Equal(0.100367, session.Q2);
         }
 
         [Fact]

@@ -135,7 +135,9 @@ namespace Toolbox.Client
                 return result.ErrorMessage;
             }
 
-            return list.StateInformation.StatisticsNames.Contains("Q2") ? null : "Q2 is calculated for a trend of four data points at least.";
+            var index = list.StateInformation.StatisticsNames.IndexOf("Q2");
+            Q2 = index < 0 ? null : double.Parse(list.StateInformation.StatisticsValues[index], CultureInfo.InvariantCulture);
+            return index < 0 ? "Q2 is calculated for a trend of four data points at least." : null;
         }
 
         public async Task<CreateStateResult> AcceptPrediction(IGapFillingStateList list)
